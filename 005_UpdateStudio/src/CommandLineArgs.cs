@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+
+namespace UpdateStudio
+{
+    internal sealed class CommandLineArgs
+    {
+        private static CommandLineArgs defaultobj = new CommandLineArgs();
+        private StringCollection colstring;
+        private NameValueCollection baseCollection = new NameValueCollection(new IgnoreCaseStringEqualityComparer());
+        private string stostring = string.Empty;
+
+        internal CommandLineArgs()
+        {
+            string[] args = Environment.GetCommandLineArgs();
+            colstring = new StringCollection();
+            colstring.AddRange(args);
+            char separator = '=';
+            for (int i = 1; i < args.Length; i++)
+            {
+                if (args[i].Contains(separator.ToString()))
+                {
+                    string[] parts = args[i].Split(new[] { separator }, StringSplitOptions.None);
+                    baseCollection.Add(parts[0].Trim(), args[i].Remove(0, args[i].IndexOf(separator) + 1));
+                }
+                else
+                {
+                    baseCollection.Add(args[i], string.Empty);
+                }
+                stostring = stostring + args[i] + " ";
+            }
+        }
+
+        internal static CommandLineArgs Default
+        {
+            get { return defaultobj; }
+        }
+
+        public string this[string name]
+        {
+            get { return baseCollection[name]; }
+        }
+
+        public string this[int index]
+        {
+            get { return colstring[index]; }
+        }
+
+        public bool Contains(string name)
+        {
+            return new List<string>(baseCollection.AllKeys).Contains(name);
+        }
+
+        public override string ToString()
+        {
+            return stostring;
+        }
+
+        internal enum Commands
+        {
+            None = 0,
+            Tip = 1,
+            Auto = 2,
+            Proc = 3,
+            Hold = 4,
+            Param = 5,
+            Proxy = 6,
+            CopyTemp = 7
+        }
+    }
+}
