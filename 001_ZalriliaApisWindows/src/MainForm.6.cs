@@ -39,7 +39,6 @@ namespace Zalrilia.Apis.Windows
 {
     public partial class MainForm : Form
     {
-        private Image printImage;
         #region InitializeComponent
 
        
@@ -721,100 +720,6 @@ namespace Zalrilia.Apis.Windows
                 this.barPrint.FloatSize = new Size(234, 22);
                 this.barPrint.Visible = true;
             }
-        }
-
-        private void miPrintPreview_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
-        {
-            if (this.ActiveMdiChild != null)
-            {
-                // The "~" prefix and the temp folder mark this bitmap as a scratch file; it is
-                // deleted once the preview closes.
-                string bmp = Path.Combine(Path.GetTempPath(), "~" + this.ActiveMdiChild.Text + ApplicationParamater.ServerTimeNow.ToBinary() + ".bmp");
-                this.SaveActiveMdiChildImage(bmp);
-                printImage = Image.FromFile(bmp);
-
-                PrintDocument pd = new PrintDocument();
-                pd.DocumentName = bmp;
-
-                // PaperSize takes hundredths of an inch, so 827 x 1169 is 8.27 x 11.69 inches.
-                pd.DefaultPageSettings.PaperSize = new PaperSize("LockA4", 827, 1169);
-                pd.DefaultPageSettings.Landscape = true;
-                pd.PrintPage += new PrintPageEventHandler(document_PrintPage);
-                try
-                {
-                    PrintManager.Preview(pd);
-                }
-                catch (Exception ex)
-                {
-                    MessageDialog.Show(this, ex.Message);
-                }
-                this.barPrint.Visible = false;
-                // Image.FromFile keeps the bitmap file open until the image is disposed, so the
-                // image must be disposed before File.Delete below or the delete fails.
-                printImage.Dispose();
-                printImage = null;
-                File.Delete(bmp);
-            }
-        }
-
-        private void document_PrintPage(object sender, PrintPageEventArgs e)
-        {
-            if (printImage != null)
-            {
-                RectangleF printArea = e.PageSettings.PrintableArea;
-                if (e.PageSettings.Landscape)
-                {
-                    // PrintableArea is reported in portrait orientation, so in landscape its width
-                    // and height are swapped to fill the rotated page.
-                    e.Graphics.DrawImage(printImage, printArea.X, printArea.Y, printArea.Height, printArea.Width);
-                }
-                else
-                {
-                    e.Graphics.DrawImage(printImage, printArea.X, printArea.Y, printArea.Width, printArea.Height);
-                }
-            }
-        }
-
-        private void barHKStockDataDistll_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
-        {
-            QuoteDataDistillFrom frm = DataOperateManager.OpenHKStockDataDistill();
-            this.ShowMdi(frm);
-        }
-
-
-        private void btnDomesticDistll_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
-        {
-            QuoteDataDistillFrom frm = DataOperateManager.OpenDomesticDataDistill();
-            this.ShowMdi(frm);
-        }
-
-        private void barAHYJ_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
-        {
-            AHStockBalanceFrom frm = PlusManager.OpenAHStockFrom();
-            this.ShowMdi(frm);
-        }
-
-        private void barAHFS_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
-        {
-            AHQuoteViewFrom frm = PlusManager.OpenQuoteView();
-            this.ShowMdi(frm);
-        }
-
-        private void timer2_Tick(object sender, EventArgs e)
-        {
-            this.HideCacheBar();
-        }
-
-        private void HideCacheBar()
-        {
-            // Each timer tick makes the static bar visible.
-            this.quoteStaticBar1.Visible = true;
-        }
-
-        private void barABYJ_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
-        {
-            ABStockBalanceFrom frm = PlusManager.OpenABStockFrom();
-            this.ShowMdi(frm);
         }
     }
 }
