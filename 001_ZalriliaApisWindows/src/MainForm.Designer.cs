@@ -1628,7 +1628,8 @@ namespace Zalrilia.Apis.Windows
             // 
             this.repositoryItemRadioGroup1.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] {
             new DevExpress.XtraEditors.Controls.RadioGroupItem((int)QuoteGridFontStyle.Normal, "标准字体"),
-            new DevExpress.XtraEditors.Controls.RadioGroupItem((int)QuoteGridFontStyle.Regular, "常规字体")});
+            new DevExpress.XtraEditors.Controls.RadioGroupItem(1, "大字体"),
+            new DevExpress.XtraEditors.Controls.RadioGroupItem(2, "特大字体")});
             this.repositoryItemRadioGroup1.Name = "repositoryItemRadioGroup1";
             this.repositoryItemRadioGroup1.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(this.repositoryItemRadioGroup1_EditValueChanging);
             // 
