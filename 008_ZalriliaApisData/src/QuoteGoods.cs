@@ -1368,8 +1368,8 @@ namespace Zalrilia.Apis.Data
         /// </summary>
         public long TotalQuantity
         {
-            get { return m_TotalShares; }
-            set { m_TotalShares = value; }
+            get { return m_TotalQuantity; }
+            set { m_TotalQuantity = value; }
         }
 
         /// <summary>
@@ -1381,8 +1381,8 @@ namespace Zalrilia.Apis.Data
             get
             {
                 return Last != 0
-                    ? m_TotalShares * Last
-                    : m_TotalShares * Preclose;
+                    ? m_TotalQuantity * Last
+                    : m_TotalQuantity * Preclose;
             }
         }
 
