@@ -1040,7 +1040,6 @@ namespace Zalrilia.Apis.Windows
             this.barButtonItem80.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem80_ItemClick);
 
             this.chkTools.Caption = "工具栏";
-            this.chkTools.Checked = true;
             this.chkTools.Name = "chkTools";
             this.chkTools.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.chkTools_CheckedChanged);
 
