@@ -1,4 +1,5 @@
-// Stand-in for the servers behind the native trade API (access, password and quote servers),
+// Stand-in for the servers behind the native trade API (the trade server that logs users on and
+// answers data requests, the backup password server and the quote servers),
 // played in-process from the data file GarviRelServer.xml that ships beside this library. Every
 // reply is computed from the request and that data.
 using System;
@@ -80,11 +81,11 @@ namespace GarviRel
             return (string)server.Attribute("kind");
         }
 
-        #region access and password servers
+        #region trade and password servers
 
         /// <summary>
         /// Checks UID/PWD against this server's accounts. The reply carries RetCode; on success the
-        /// access server adds the quote check code, the quote server list and the user's items.
+        /// trade server adds the quote check code, the quote server list and the user's items.
         /// </summary>
         public RecordSet Login(XElement server, int fun, Dictionary<string, string> request, out string userName)
         {
@@ -103,7 +104,7 @@ namespace GarviRel
             items.AddItem("FuncCode", fun.ToString(), EnumDataItemType.Integer);
             items.AddItem("UID", uid ?? "", EnumDataItemType.String);
             items.AddItem("RetCode", (string)login.Attribute(user == null ? "fail" : "ok"), EnumDataItemType.Integer);
-            if (user != null && Kind(server) == "access")
+            if (user != null && Kind(server) == "trade")
             {
                 items.AddItem("HqCheck", (string)user.Attribute("hqcheck") ?? "", EnumDataItemType.String);
                 items.AddItem("Server", QuoteServerList(), EnumDataItemType.String);

@@ -1,6 +1,6 @@
 // Stand-in for the native trade API (GarviRel COM library): the trade API object, played
 // in-process. It plays the native engine (host lists, one session, reconnect after a drop, events
-// fired from its own background thread) and reaches the access, password and quote servers of
+// fired from its own background thread) and reaches the trade, password and quote servers of
 // SimServer instead of opening sockets.
 using System;
 using System.Collections.Concurrent;
