@@ -542,7 +542,6 @@ namespace Zalrilia.Apis.Windows
             // 
             // barMainMenu
             // 
-            this.barMainMenu.BarName = "主菜单";
             this.barMainMenu.Text = "主菜单";
             this.barMainMenu.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
             this.barMainMenu.DockRow = 0;
@@ -560,7 +559,6 @@ namespace Zalrilia.Apis.Windows
             // 
             // barWebBrowser
             // 
-            this.barWebBrowser.BarName = "浏览";
             this.barWebBrowser.Text = "浏览";
             this.barWebBrowser.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
             this.barWebBrowser.DockRow = 1;
@@ -577,7 +575,6 @@ namespace Zalrilia.Apis.Windows
             // 
             // barQuoteListOperator
             // 
-            this.barQuoteListOperator.BarName = "行情列表";
             this.barQuoteListOperator.Text = "行情列表";
             this.barQuoteListOperator.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
             this.barQuoteListOperator.DockRow = 1;
@@ -600,7 +597,6 @@ namespace Zalrilia.Apis.Windows
             // 
             // barQuoteView
             // 
-            this.barQuoteView.BarName = "行情图";
             this.barQuoteView.Text = "行情图";
             this.barQuoteView.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
             this.barQuoteView.DockRow = 1;
@@ -626,7 +622,6 @@ namespace Zalrilia.Apis.Windows
             // 
             // barDrawLine
             // 
-            this.barDrawLine.BarName = "画线";
             this.barDrawLine.Text = "画线";
             this.barDrawLine.DockStyle = DevExpress.XtraBars.BarDockStyle.Left;
             this.barDrawLine.DockRow = 2;
@@ -644,7 +639,6 @@ namespace Zalrilia.Apis.Windows
             // 
             // barQuoteDetail
             // 
-            this.barQuoteDetail.BarName = "明细";
             this.barQuoteDetail.Text = "明细";
             this.barQuoteDetail.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
             this.barQuoteDetail.DockRow = 1;
@@ -658,7 +652,6 @@ namespace Zalrilia.Apis.Windows
             // 
             // barMulitView
             // 
-            this.barMulitView.BarName = "多股同列";
             this.barMulitView.Text = "多股同列";
             this.barMulitView.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
             this.barMulitView.DockRow = 1;
@@ -678,7 +671,6 @@ namespace Zalrilia.Apis.Windows
             // 
             // barPrint
             // 
-            this.barPrint.BarName = "打印";
             this.barPrint.Text = "打印";
             this.barPrint.DockStyle = DevExpress.XtraBars.BarDockStyle.None;
             this.barPrint.DockRow = 0;
@@ -693,7 +685,6 @@ namespace Zalrilia.Apis.Windows
             // 
             // barNewsRect
             // 
-            this.barNewsRect.BarName = "滚动资讯";
             this.barNewsRect.Text = "滚动资讯";
             this.barNewsRect.DockStyle = DevExpress.XtraBars.BarDockStyle.Bottom;
             this.barNewsRect.DockRow = 0;
@@ -702,7 +693,6 @@ namespace Zalrilia.Apis.Windows
             // 
             // barStatus
             // 
-            this.barStatus.BarName = "状态栏";
             this.barStatus.Text = "状态栏";
             this.barStatus.DockStyle = DevExpress.XtraBars.BarDockStyle.Bottom;
             this.barStatus.DockRow = 1;
@@ -1250,7 +1240,6 @@ namespace Zalrilia.Apis.Windows
             this.barlistOpenMutilStock.Name = "barlistOpenMutilStock";
             this.barlistOpenMutilStock.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barlistOpenMutilStock_ItemClick);
 
-            this.miFontStyleChanger.Width = 120;
             this.miFontStyleChanger.Edit = this.repositoryItemRadioGroup1;
             this.miFontStyleChanger.Name = "miFontStyleChanger";
 
@@ -1490,7 +1479,6 @@ namespace Zalrilia.Apis.Windows
             this.miOperateState.Name = "miOperateState";
 
             this.miMarquee.Visibility = BarItemVisibility.Never;
-            this.miMarquee.Width = 150;
             this.miMarquee.Edit = this.repositoryItemMarqueeProgressBar1;
             this.miMarquee.Name = "miMarquee";
 
@@ -1619,17 +1607,12 @@ namespace Zalrilia.Apis.Windows
             this.barDockControlRight.Dock = System.Windows.Forms.DockStyle.Right;
             this.barDockControlRight.Name = "barDockControlRight";
             // 
-            // repositoryItemMarqueeProgressBar1
-            // 
-            this.repositoryItemMarqueeProgressBar1.Name = "repositoryItemMarqueeProgressBar1";
-            // 
             // repositoryItemRadioGroup1: the values are QuoteGridFontStyle's, as ints
             // 
             this.repositoryItemRadioGroup1.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] {
             new DevExpress.XtraEditors.Controls.RadioGroupItem((int)QuoteGridFontStyle.Normal, "标准字体"),
             new DevExpress.XtraEditors.Controls.RadioGroupItem(1, "大字体"),
             new DevExpress.XtraEditors.Controls.RadioGroupItem(2, "特大字体")});
-            this.repositoryItemRadioGroup1.Name = "repositoryItemRadioGroup1";
             this.repositoryItemRadioGroup1.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(this.repositoryItemRadioGroup1_EditValueChanging);
             // 
             // xtraTabbedMdiManager1
