@@ -308,7 +308,10 @@ namespace UpdateStudio
                         string tmpFilename = System.IO.Path.Combine(this.m_TempPath, file3.Name + str2);
                         m_CurrentOperateFile = tmpFilename;
                         Decompress(this.serverSetting.CompressType, tmpFilename);
-                        System.IO.File.Delete(tmpFilename);
+                        if (!string.IsNullOrEmpty(str2))
+                        {
+                            System.IO.File.Delete(tmpFilename);
+                        }
                         this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(progressPercentage, currentProgress, file3.Name, ProgressStatus.DecompressFinish));
                         currentProgress++;
                     }
