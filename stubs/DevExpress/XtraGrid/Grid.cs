@@ -1,0 +1,47 @@
+// Stands in for the DevExpress WinForms suite (commercial, not served here), built on
+// System.Windows.Forms: the grid column, focus and state types the quote grid exposes.
+using System;
+using System.Collections.ObjectModel;
+
+namespace DevExpress.XtraGrid.Columns
+{
+    public class GridColumn
+    {
+        public string FieldName { get; set; }
+
+        public int Width { get; set; }
+
+        public bool Visible { get; set; }
+
+        /// <summary>Position among the shown columns.</summary>
+        public int VisibleIndex { get; set; }
+    }
+
+    public class GridColumnCollection : Collection<GridColumn>
+    {
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    public class FocusedRowChangedEventArgs : EventArgs
+    {
+        private readonly int prevFocusedRowHandle;
+        private readonly int focusedRowHandle;
+
+        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
+        {
+            this.prevFocusedRowHandle = prevFocusedRowHandle;
+            this.focusedRowHandle = focusedRowHandle;
+        }
+
+        public int PrevFocusedRowHandle { get { return prevFocusedRowHandle; } }
+
+        public int FocusedRowHandle { get { return focusedRowHandle; } }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Grid
+{
+    public enum GridState { Normal }
+}
