@@ -353,6 +353,16 @@ namespace Zalrilia.Apis.CommonControl
         public MouseListWheelMode MouseListWheelMode { get; set; }
 
         /// <summary>
+        /// Modifier keys of the main-window hot key, as the int of KeyModifiers; 0 is none.
+        /// </summary>
+        public int KeyModifiers { get; set; }
+
+        /// <summary>
+        /// Key of the main-window hot key, as the int of Keys.
+        /// </summary>
+        public int MainPress { get; set; }
+
+        /// <summary>
         /// The setter is private, so callers change the fields of the same QuoteViewOption object
         /// and cannot replace it.
         /// </summary>

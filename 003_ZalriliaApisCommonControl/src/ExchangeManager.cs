@@ -11,6 +11,16 @@ namespace Zalrilia.Apis.CommonControl
         {
             get { return ExchangeManager.exchanges; }
         }
+
+        private static Collection<ExchangeChange> changeList = new Collection<ExchangeChange>();
+
+        /// <summary>
+        /// The latest dated state change of each exchange group; guarded by GroupConfigManager.SyncRoot.
+        /// </summary>
+        public static Collection<ExchangeChange> ChangeList
+        {
+            get { return ExchangeManager.changeList; }
+        }
     }
 
     /// <summary>

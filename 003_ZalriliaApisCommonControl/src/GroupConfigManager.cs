@@ -83,9 +83,10 @@ namespace Zalrilia.Apis.CommonControl
                 {
                   result=0;
                 }
-                // This key is the collection key returned by GetKeyForItem, so an existing entry
-                // with the same key is updated instead of added twice.
-                string configId=exchangeCode + " " + sort;
+                // This key is the collection key returned by GetKeyForItem, built from the parsed
+                // number as the config's Id is, so an existing entry with the same key is updated
+                // instead of added twice.
+                string configId=exchangeCode + " " + result;
                 GoodsGroupConfig data=null;
                 // Updating the existing instance keeps goods that already hold it in step with the
                 // new settings.

@@ -234,7 +234,7 @@ namespace Zalrilia.Apis.CommonControl
 			{
 				newsList1.Items = null;
 				newsList2.Items = null;
-                newsList2.Items = null;
+                newsList3.Items = null;
 				return;
 			}
 

@@ -41,6 +41,24 @@ namespace Zalrilia.Apis.CommonControl
             }
             return str;
         }
+
+        /// <summary>
+        /// Null gives null, so an empty password box reads as empty. With dispose true, the given
+        /// SensitiveString is disposed after reading.
+        /// </summary>
+        public static string ReleaseString(SensitiveString sensitive, bool dispose)
+        {
+            if (sensitive == null)
+            {
+                return null;
+            }
+            string str = sensitive.ReleaseString();
+            if (dispose)
+            {
+                sensitive.Dispose();
+            }
+            return str;
+        }
         #endregion
 
         #region Public Operator

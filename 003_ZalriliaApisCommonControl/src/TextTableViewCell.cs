@@ -1,58 +1,92 @@
 using System.ComponentModel;
-using System.Drawing.Design;
 
 namespace Zalrilia.Apis.CommonControl
 {
     /// <summary>
-    /// The expandable converter lets the property grid open the cell's members.
+    /// 单元格
     /// </summary>
     [TypeConverter(typeof(ExpandableObjectConverter))]
     public class TextTableViewCell
     {
+        #region Fields
 
-        public TextTableViewCell()
-        {
-            // Border and Appearance are created here and have no setters, so they are never null;
-            // Content serialization writes their members instead of replacing them.
-            this.m_Border = new Border();
-            this.m_Appearance = new AppearanceStyle();
-        }
-
-        public TextTableViewCell(string text)
-            : this()
-        {
-            this.m_Text = text;
-        }
-
+        /// <summary>
+        /// Border and Appearance are read-only and created in the constructor, so they are never
+        /// null; the designer serializes their contents.
+        /// </summary>
         private Border m_Border;
-        [Category("Appearance"), Description("获取边框")]
+        private string m_Text;
+        private AppearanceStyle m_Appearance;
+
+        #endregion
+
+        #region Propperty
+
+        /// <summary>
+        /// 获取边框
+        /// </summary>
+        [Category("Appearance")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        [Description("获取边框")]
         public Border Border
         {
             get { return m_Border; }
         }
 
-        private string m_Text;
-        [DefaultValue(null), Bindable(true), Localizable(true)]
-        [Category("Appearance"), Description("获取或设置文本")]
+        /// <summary>
+        /// 获取或设置文本
+        /// </summary>
+        [Description("获取或设置文本")]
+        [Category("Appearance")]
+        [DefaultValue(null)]
+        [Bindable(true)]
+        [Localizable(true)]
         public string Text
         {
+            // Text may be null, which is the declared default.
             get { return m_Text; }
             set { m_Text = value; }
         }
 
-        private AppearanceStyle m_Appearance;
+        /// <summary>
+        /// 获取单元格外观样式
+        /// </summary>
+        [Category("Appearance")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        [Category("Appearance"), Description("获取单元格外观样式")]
+        [Description("获取单元格外观样式")]
         public AppearanceStyle Appearance
         {
             get { return m_Appearance; }
         }
 
+        #endregion
+
+        #region Constructors
+
+        public TextTableViewCell()
+        {
+            m_Border = new Border();
+            m_Appearance = new AppearanceStyle();
+        }
+
+        /// <summary>
+        /// Chains to the parameterless constructor so Border and Appearance also exist here.
+        /// </summary>
+        public TextTableViewCell(string text) : this()
+        {
+            m_Text = text;
+        }
+
+        #endregion
+
+        #region Methods
+
         public override string ToString()
         {
-            // A null text gives "{Text=}".
+            // A null Text shows as "{Text=}".
             return "{Text=" + m_Text + "}";
         }
+
+        #endregion
     }
 }

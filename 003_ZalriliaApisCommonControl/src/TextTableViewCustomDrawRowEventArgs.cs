@@ -4,44 +4,57 @@ using System.Drawing;
 namespace Zalrilia.Apis.CommonControl
 {
     /// <summary>
-    /// Row data, graphics and bounds are read-only; Handled starts false like any HandledEventArgs.
+    /// Row-level counterpart of the cell draw event; setting Handled lets the handler draw the
+    /// whole row.
     /// </summary>
     public class TextTableViewCustomDrawRowEventArgs : HandledEventArgs
     {
+        #region Fields
+
         private int m_RowIndex;
+        private TextTableViewRow m_Row;
+        private Graphics m_Graphics;
+        private RectangleF m_ClipBound;
+
+        #endregion
+
+        #region Property
+
         public int RowIndex
         {
             get { return m_RowIndex; }
         }
 
-        private TextTableViewRow m_Row;
         public TextTableViewRow Row
         {
             get { return m_Row; }
         }
 
-        private Graphics m_Graphics;
         public Graphics Graphics
         {
             get { return m_Graphics; }
         }
 
-        private RectangleF m_ClipBound;
         public RectangleF ClipBound
         {
             get { return m_ClipBound; }
         }
 
-        public TextTableViewCustomDrawRowEventArgs(
-            int rowIndex,
-            TextTableViewRow row,
-            Graphics graphics,
-            RectangleF clipBound)
+        #endregion
+
+        #region Constructors
+
+        /// <summary>
+        /// The Graphics is held as given and is meant for use during the event only.
+        /// </summary>
+        public TextTableViewCustomDrawRowEventArgs(int rowIndex, TextTableViewRow row, Graphics graphics, RectangleF clipBound)
         {
-            this.m_Row = row;
-            this.m_RowIndex = rowIndex;
-            this.m_ClipBound = clipBound;
-            this.m_Graphics = graphics;
+            m_Row = row;
+            m_RowIndex = rowIndex;
+            m_ClipBound = clipBound;
+            m_Graphics = graphics;
         }
+
+        #endregion
     }
 }

@@ -470,7 +470,7 @@ namespace Zalrilia.Apis.QuoteList
         /// 自定义画单元格
         /// </summary>
         /// <param name="sender">The sender.</param>
-        /// <param name="e">The <see cref="Zalrilia.Apis.CommonControl.Quote.CustomDrawCellEventArgs"/> instance containing the event data.</param>
+        /// <param name="e">The <see cref="Zalrilia.Apis.CommonControl.CustomDrawCellEventArgs"/> instance containing the event data.</param>
         private void quoteGrid1_CustomDrawCell(object sender, CustomDrawCellEventArgs e)
         {
             if (e.DrawArgs.RowHandle > -1)

@@ -1,0 +1,28 @@
+using System;
+
+namespace Zalrilia.Apis.CommonControl
+{
+    /// <summary>
+    /// 应用程序参数
+    /// </summary>
+    public static class ApplicationParamater
+    {
+        /// <summary>
+        /// 资讯站点根地址; null when not configured.
+        /// </summary>
+        public static Uri InformationRoot { get; set; }
+
+        /// <summary>
+        /// 新闻站点根地址; null when not configured.
+        /// </summary>
+        public static Uri NewsAddressRoot { get; set; }
+
+        /// <summary>
+        /// 服务器当前时间
+        /// </summary>
+        public static DateTime ServerTimeNow
+        {
+            get { return DateTime.Now; }
+        }
+    }
+}
