@@ -1,0 +1,208 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.CSharp;
+using Xunit;
+using Zalrilia.Apis.CommonControl;
+using Zalrilia.Apis.CommonControl.Quote;
+using Zalrilia.Apis.Data;
+
+namespace Zalrilia.Tests
+{
+    public class CommonControlTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "cc-" + Guid.NewGuid().ToString("N"));
+
+        public CommonControlTests()
+        {
+            Directory.CreateDirectory(dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void OptionsFileIsSavedAndLoadedBack()
+        {
+            var saved = new ApplicationOptions();
+            saved.MdiLayoutMode = 2;
+            saved.ToolBarMode = DevExpress.XtraBars.BarDockStyle.Top;
+            saved.ToolBarVisible = false;
+            saved.NewsBarVisible = false;
+            saved.ImportExportMode = ImportExportMode.UserData;
+            saved.QuoteView.OpenMode = QuoteViewOpenMode.NewWindows;
+            saved.QuoteView.PricePanelWidth = 300;
+            saved.QuoteView.RelevancePanelState = true;
+            saved.QuoteView.ViewCount = ViewCount.Nine;
+            saved.QuoteView.LeftAxis = AxisShow.Price;
+            saved.Save(dir);
+
+            var loaded = new ApplicationOptions();
+            loaded.Load(dir);
+
+            Assert.Equal(2, loaded.MdiLayoutMode);
+            Assert.Equal(DevExpress.XtraBars.BarDockStyle.Top, loaded.ToolBarMode);
+            Assert.False(loaded.ToolBarVisible);
+            Assert.True(loaded.StatusBarVisible);
+            Assert.False(loaded.NewsBarVisible);
+            Assert.Equal(ImportExportMode.UserData, loaded.ImportExportMode);
+            Assert.Equal(QuoteViewOpenMode.NewWindows, loaded.QuoteView.OpenMode);
+            Assert.Equal(300, loaded.QuoteView.PricePanelWidth);
+            Assert.True(loaded.QuoteView.RelevancePanelState);
+            Assert.Equal(ViewCount.Nine, loaded.QuoteView.ViewCount);
+            Assert.Equal(AxisShow.Price, loaded.QuoteView.LeftAxis);
+            Assert.Equal(AxisShow.Price, loaded.QuoteView.RightAxis);
+        }
+
+        [Fact]
+        public void NominalGoodsGroupFileUpdatesTheConfigOfItsSort()
+        {
+            // The group the server already announced, with the Id the feed builds ("exchange sort").
+            var announced = new GoodsGroupConfig("251", (GoodsType)3);
+            GroupConfigManager.Configs.Add(announced);
+            string file = Path.Combine(dir, "NominalGroup.xml");
+            File.WriteAllText(file,
+                "<configuration>" +
+                "<Other Exchange=\"17\" Sort=\"1\" Prefix=\"X\" ExchangeName=\"x\"><Properties Category=\"0\" Cycle=\"0\" Scale=\"1\" AverageLine=\"1\" HasVolume=\"false\"/></Other>" +
+                "<Gold Exchange=\"251\" Sort=\"03\" Prefix=\"NG\" ExchangeName=\"名义金\">" +
+                "<Properties Category=\"0\" Cycle=\"1120\" Scale=\"240\" AverageLine=\"x\" HasVolume=\"True\"/></Gold>" +
+                "</configuration>");
+            string before = QuoteCategoryManager.NominalExchangeCode;
+            QuoteCategoryManager.NominalExchangeCode = "251";
+            try
+            {
+                GroupConfigManager.InitNominalGroupConfig(file);
+            }
+            finally
+            {
+                QuoteCategoryManager.NominalExchangeCode = before;
+            }
+
+            Assert.Same(announced, GroupConfigManager.Configs["251 3"]);
+            Assert.Equal(CycleType.M_1120, announced.DefaultCycle);
+            Assert.Equal(240, announced.Scale);
+            Assert.Equal((AveragePriceCalculateMode)2, announced.AverageLineMode);
+            Assert.True(announced.HasVolume);
+            Assert.Equal("NG", PriceSources.NominalPrefix);
+            var goods = new QuoteGoods("251", "AU", announced.QuoteCategory) { Sort = (GoodsType)3 };
+            GroupConfigManager.FillConfig(goods);
+            Assert.Same(announced, goods.Config);
+        }
+
+        [Fact]
+        public void QuoteGridShowsGoodsRowsAndRefreshesARowOnATick()
+        {
+            var table = new DataTable("AdvQuote");
+            table.Columns.Add("Exchange");
+            table.Columns.Add("SecCode");
+            table.Columns.Add("Name");
+            table.Columns.Add("Sort");
+            table.Columns.Add("DecimalPlace");
+            table.PrimaryKey = new[] { table.Columns["Exchange"], table.Columns["SecCode"] };
+            table.Rows.Add("17", "600000", "浦发银行", "1", "2");
+            table.Rows.Add("17", "600001", "邯郸钢铁", "1", "2");
+            table.Rows.Add("18", "000001", "平安银行", "1", "2");
+            Caches.MemoryData[MemoryCacheType.AdvQuote] = table;
+
+            var drawn = new Dictionary<string, string>();
+            using (var form = new Form())
+            {
+                var list = new QuoteList { Dock = DockStyle.Fill };
+                list.CustomDrawCell += (s, e) =>
+                {
+                    var goods = (QuoteGoods)list.GetRow(e.DrawArgs.RowHandle);
+                    PriceSources.CustomDrawCell(goods.Category, goods, e);
+                    drawn[goods.GoodsCode + " " + e.DrawArgs.Column.FieldName] = e.DrawArgs.DisplayText;
+                };
+                form.Size = new System.Drawing.Size(800, 400);
+                form.Controls.Add(list);
+                form.Show();
+
+                list.GoodsRows = QuoteCategoryManager.SelectGoodsRow("Exchange='17'", true);
+                PriceSources.CreateField(list.Columns, list.VisibleGoods.QuoteCategory);
+                form.Refresh();
+                Application.DoEvents();
+
+                Assert.Equal(2, list.RowCount);
+                Assert.Equal(2, list.VisibleGoods.Count);
+                var first = (QuoteGoods)list.GetRow(0);
+                Assert.Equal("600000", first.GoodsCode);
+                Assert.Equal("浦发银行", first.Name);
+                Assert.Same(first, QuoteCategoryManager.FindGoods("17", "600000"));
+                Assert.Equal("浦发银行", drawn["600000 Name"]);
+                Assert.Equal("-", drawn["600000 Last"]);
+
+                var tik = new TikQuote(new Goods("17", "600000"));
+                tik.Add(QuotePartical.Last, 10.5m);
+                first.UpdateTikQuote(tik);
+                int index = list.VisibleGoods.IndexOf(tik.Goods.Id);
+                list.RefreshRow(list.GetRowHandle(index));
+                Application.DoEvents();
+
+                Assert.Equal("10.50", drawn["600000 Last"]);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void UpdateCheckStartsTheUpdaterWithItsArguments()
+        {
+            File.WriteAllText(Path.Combine(dir, "UpdateList.xml"),
+                "<?xml version=\"1.0\"?><AutoUpdater><Application><Version>1.2.3.4</Version></Application>" +
+                "<Updater><Url>http://127.0.0.1:8765/</Url></Updater></AutoUpdater>");
+            UpdateManager.Load(Path.Combine(dir, "UpdateList.xml"));
+            Assert.Equal(new Version(1, 2, 3, 4), UpdateManager.UpdateInfo.Version);
+            Assert.Equal(new Uri("http://127.0.0.1:8765/"), UpdateManager.UpdateInfo.Url);
+
+            // Update.exe is looked up beside the running program, so a small client is built into
+            // the folder with a recording Update.exe and asked for an unattended update.
+            string apis = typeof(UpdateManager).Assembly.Location;
+            foreach (string dll in Directory.GetFiles(Path.GetDirectoryName(apis), "*.dll"))
+            {
+                File.Copy(dll, Path.Combine(dir, Path.GetFileName(dll)));
+            }
+            Compile("Update.exe", "class P { static void Main() { System.IO.File.WriteAllLines(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, \"args.txt\"), System.Environment.GetCommandLineArgs()); } }");
+            Compile("Client.exe", "class P { static void Main(string[] a) { Zalrilia.Apis.CommonControl.UpdateManager.Load(a[0]); Zalrilia.Apis.CommonControl.UpdateManager.Update(Zalrilia.Apis.CommonControl.UpdateMode.Compulsion); System.Console.WriteLine(\"not exited\"); } }",
+                Path.Combine(dir, "ZalriliaApis.dll"), "System.Windows.Forms.dll");
+
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(dir, "Client.exe") + "\" \"" + Path.Combine(dir, "UpdateList.xml") + "\"");
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            string output;
+            using (Process client = Process.Start(start))
+            {
+                output = client.StandardOutput.ReadToEnd();
+                client.WaitForExit();
+            }
+            string argsFile = Path.Combine(dir, "args.txt");
+            for (int i = 0; i < 100 && !File.Exists(argsFile); i++)
+            {
+                Thread.Sleep(100);
+            }
+            Thread.Sleep(200);
+
+            Assert.Equal(string.Empty, output);
+            string[] args = File.ReadAllLines(argsFile);
+            Assert.Equal(new[] { "Auto=True", "Param=AutoRun" }, new[] { args[2], args[3] });
+            Assert.Equal(Path.Combine(dir, "Client.exe"), args[1]);
+        }
+
+        private void Compile(string name, string source, params string[] references)
+        {
+            using (var provider = new CSharpCodeProvider())
+            {
+                var options = new CompilerParameters(references, Path.Combine(dir, name), false);
+                options.GenerateExecutable = true;
+                CompilerResults results = provider.CompileAssemblyFromSource(options, source);
+                Assert.False(results.Errors.HasErrors, name);
+            }
+        }
+    }
+}
