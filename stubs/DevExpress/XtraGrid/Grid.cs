@@ -9,6 +9,8 @@ namespace DevExpress.XtraGrid.Columns
     {
         public string FieldName { get; set; }
 
+        public string Caption { get; set; }
+
         public int Width { get; set; }
 
         public bool Visible { get; set; }
@@ -19,6 +21,21 @@ namespace DevExpress.XtraGrid.Columns
 
     public class GridColumnCollection : Collection<GridColumn>
     {
+        /// <summary>Adds a shown column after the shown ones.</summary>
+        public GridColumn AddVisible(string fieldName, string caption)
+        {
+            int visibleIndex = 0;
+            foreach (GridColumn item in this)
+            {
+                if (item.Visible)
+                {
+                    visibleIndex++;
+                }
+            }
+            GridColumn column = new GridColumn { FieldName = fieldName, Caption = caption, Visible = true, VisibleIndex = visibleIndex, Width = 75 };
+            this.Add(column);
+            return column;
+        }
     }
 }
 
