@@ -8,6 +8,16 @@ namespace Zalrilia.Apis.CommonControl
     public static class ApplicationParamater
     {
         /// <summary>
+        /// 会员信息
+        /// </summary>
+        public static NominalInfo NominalInfo { get; set; }
+
+        /// <summary>
+        /// 个人资讯门户的根地址; null when not configured.
+        /// </summary>
+        public static Uri MyInfromationRoot { get; set; }
+
+        /// <summary>
         /// 资讯站点根地址; null when not configured.
         /// </summary>
         public static Uri InformationRoot { get; set; }

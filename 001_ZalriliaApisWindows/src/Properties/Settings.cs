@@ -1,0 +1,135 @@
+namespace Zalrilia.Apis.Properties
+{
+    /// <summary>
+    /// 程序设置
+    /// </summary>
+    internal sealed partial class Settings : System.Configuration.ApplicationSettingsBase
+    {
+        private static Settings defaultInstance = ((Settings)(System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
+
+        public static Settings Default
+        {
+            get { return defaultInstance; }
+        }
+
+        /// <summary>
+        /// 接入服务器, 地址:端口
+        /// </summary>
+        [System.Configuration.ApplicationScopedSettingAttribute()]
+        [System.Configuration.DefaultSettingValueAttribute("127.0.0.1:17001")]
+        public string AccessServer
+        {
+            get { return ((string)(this["AccessServer"])); }
+        }
+
+        /// <summary>
+        /// 配置文件目录
+        /// </summary>
+        [System.Configuration.ApplicationScopedSettingAttribute()]
+        [System.Configuration.DefaultSettingValueAttribute("Config")]
+        public string ConfigDir
+        {
+            get { return ((string)(this["ConfigDir"])); }
+        }
+
+        /// <summary>
+        /// 会员商品组配置文件名, 在配置文件目录下
+        /// </summary>
+        [System.Configuration.ApplicationScopedSettingAttribute()]
+        [System.Configuration.DefaultSettingValueAttribute("NominalGoodsGroup.xml")]
+        public string NominalGoodsGroupFileName
+        {
+            get { return ((string)(this["NominalGoodsGroupFileName"])); }
+        }
+
+        /// <summary>
+        /// 静态指标列表文件名, 在配置文件目录下
+        /// </summary>
+        [System.Configuration.ApplicationScopedSettingAttribute()]
+        [System.Configuration.DefaultSettingValueAttribute("StaticIndexList.xml")]
+        public string StaticIndexListFileName
+        {
+            get { return ((string)(this["StaticIndexListFileName"])); }
+        }
+
+        /// <summary>
+        /// 个人资讯门户的等待页, 在程序目录下
+        /// </summary>
+        [System.Configuration.ApplicationScopedSettingAttribute()]
+        [System.Configuration.DefaultSettingValueAttribute("Html\\Default.htm")]
+        public string DefaultPage
+        {
+            get { return ((string)(this["DefaultPage"])); }
+        }
+
+        /// <summary>
+        /// 个人资讯门户的错误页, 在程序目录下
+        /// </summary>
+        [System.Configuration.ApplicationScopedSettingAttribute()]
+        [System.Configuration.DefaultSettingValueAttribute("Html\\Error.htm")]
+        public string ErrorPage
+        {
+            get { return ((string)(this["ErrorPage"])); }
+        }
+
+        /// <summary>
+        /// 主窗体标题
+        /// </summary>
+        [System.Configuration.ApplicationScopedSettingAttribute()]
+        [System.Configuration.DefaultSettingValueAttribute("Zalrilia Apis")]
+        public string NominalMainFormText
+        {
+            get { return ((string)(this["NominalMainFormText"])); }
+        }
+
+        /// <summary>
+        /// 启动后打开的首页
+        /// </summary>
+        [System.Configuration.ApplicationScopedSettingAttribute()]
+        [System.Configuration.DefaultSettingValueAttribute("QuoteList")]
+        public Zalrilia.Apis.CommonControl.NominalFirstPage NominalFirstPage
+        {
+            get { return ((Zalrilia.Apis.CommonControl.NominalFirstPage)(this["NominalFirstPage"])); }
+        }
+
+        /// <summary>
+        /// 会员网站
+        /// </summary>
+        [System.Configuration.ApplicationScopedSettingAttribute()]
+        [System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1/")]
+        public string NominalWebSite
+        {
+            get { return ((string)(this["NominalWebSite"])); }
+        }
+
+        /// <summary>
+        /// 交易程序的路径
+        /// </summary>
+        [System.Configuration.ApplicationScopedSettingAttribute()]
+        [System.Configuration.DefaultSettingValueAttribute("")]
+        public string NominalTradeSystemPath
+        {
+            get { return ((string)(this["NominalTradeSystemPath"])); }
+        }
+
+        /// <summary>
+        /// 交易程序的名称
+        /// </summary>
+        [System.Configuration.ApplicationScopedSettingAttribute()]
+        [System.Configuration.DefaultSettingValueAttribute("交易系统")]
+        public string NominalTradeName
+        {
+            get { return ((string)(this["NominalTradeName"])); }
+        }
+
+        /// <summary>
+        /// 关于菜单的文字, 空时用程序自己的
+        /// </summary>
+        [System.Configuration.ApplicationScopedSettingAttribute()]
+        [System.Configuration.DefaultSettingValueAttribute("")]
+        public string NominalAboutText
+        {
+            get { return ((string)(this["NominalAboutText"])); }
+        }
+    }
+}
