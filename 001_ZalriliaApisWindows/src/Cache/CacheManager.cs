@@ -133,7 +133,7 @@ namespace Zalrilia.Apis.Cache
                 table.LoadDataRow(new object[] { row["Exchange"], row["SecCode"], row["SName"], row["Sort"], row["Sort2"], row["IndexCode"],
                     row["HqExchange"], row["HqCode"], row["DPlace"], row["MarketCode"], row["MinQPrice"] }, true);
             }
-            Caches.MemoryData[MemoryCacheType.AdvQuote] = table;
+            CommonControl.Caches.MemoryData[MemoryCacheType.AdvQuote] = table;
         }
 
         private static DataTable BuildTable(CacheType type, CacheResponseData data)

@@ -53,6 +53,15 @@ namespace Zalrilia.Apis.CommonControl.Quote
             }
         }
 
+        /// <summary>
+        /// Starts the engine with the folder it keeps the user's formulas and settings in.
+        /// </summary>
+        public static void Init(string configDirectory)
+        {
+            Init();
+            engine.Init(configDirectory);
+        }
+
         public static void AddWare(WareAttributeClass ware)
         {
             Init();
