@@ -1,0 +1,145 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+using Zalrilia.Apis.CommBiz;
+using Zalrilia.Apis.CommonControl;
+using Zalrilia.Apis.Data;
+using Zalrilia.Apis.Data.CommResponse;
+using Zalrilia.Apis.Information;
+
+namespace Zalrilia.Tests
+{
+    /// <summary>
+    /// The information jobs: news and F10 pages on the site roots, back and forward, and the
+    /// rolling news from the GarviRel stand-in playing Data/Info/GarviRelServer.xml.
+    /// </summary>
+    public class InfoTests : IDisposable
+    {
+        public InfoTests()
+        {
+            ApplicationParamater.InformationRoot = new Uri("http://127.0.0.1:8081/");
+            ApplicationParamater.NewsAddressRoot = new Uri("http://127.0.0.1:8082/news/");
+        }
+
+        public void Dispose()
+        {
+            ApplicationParamater.InformationRoot = null;
+            ApplicationParamater.NewsAddressRoot = null;
+            foreach (Form form in new FormCollectionCopy())
+                form.Dispose();
+        }
+
+        private class FormCollectionCopy : System.Collections.Generic.List<Form>
+        {
+            public FormCollectionCopy()
+            {
+                foreach (Form form in Application.OpenForms)
+                    Add(form);
+            }
+        }
+
+        [Fact]
+        public void NewsAndF10PagesOpenOnTheSiteRoots()
+        {
+            WebSiteFrom f10 = InfoManager.OpenSubSite(WebSiteType.HSF10, string.Format("ForClient/StockInfoA/F11/CPTS.aspx?TradeCode={0}&exchange={1}&IsFree={2}", "600000", "17", 1));
+            WebSiteFrom news = InfoManager.OpenSubSite(WebSiteType.Active, @"/default.aspx?userGroup=8");
+
+            Assert.Equal("http://127.0.0.1:8081/ForClient/StockInfoA/F11/CPTS.aspx?TradeCode=600000&exchange=17&IsFree=1", f10.Url.ToString());
+            Assert.Equal("http://127.0.0.1:8082/default.aspx?userGroup=8", news.Url.ToString());
+            // The next page of a site type goes to that type's window.
+            Assert.Same(f10, InfoManager.OpenSubSite(WebSiteType.F9Overall, "ForClient/F10/CPTS.aspx"));
+            ApplicationParamater.InformationRoot = null;
+            Assert.Null(InfoManager.OpenSubSite(WebSiteType.NewHK, "ForClient/MoreListNews.aspx"));
+        }
+
+        [Fact]
+        public void BackAndForwardGoThroughThePagesShown()
+        {
+            WebSiteFrom form = InfoManager.OpenWebSite(new Uri("http://127.0.0.1:8081/a.aspx"));
+            int navigated = 0;
+            form.Navigated += delegate { navigated++; };
+            form.Navigate(new Uri("http://127.0.0.1:8081/b.aspx"));
+            Assert.True(form.CanGoBack);
+            Assert.False(form.CanGoForward);
+
+            form.GoBack();
+            Assert.Equal("http://127.0.0.1:8081/a.aspx", form.Url.ToString());
+            Assert.False(form.CanGoBack);
+            form.GoForward();
+            Assert.Equal("http://127.0.0.1:8081/b.aspx", form.Url.ToString());
+            form.GoBack();
+            // A new page drops the pages after the current one.
+            form.Navigate(new Uri("http://127.0.0.1:8081/c.aspx"));
+            Assert.False(form.CanGoForward);
+            Assert.Equal(4, navigated);
+        }
+
+        [Fact]
+        public void RollingNewsBarShowsTheServersNews()
+        {
+            Environment.SetEnvironmentVariable("GARVIREL_SERVER",
+                Path.Combine(Path.GetDirectoryName(typeof(InfoTests).Assembly.Location), "..", "..", "..", "Data", "Info", "GarviRelServer.xml"));
+            BlockingCollection<ResponseEventArgs> responses = new BlockingCollection<ResponseEventArgs>();
+            EventHandler<ResponseEventArgs> onResponse = delegate(object sender, ResponseEventArgs e) { responses.Add(e); };
+            LinkerManager.Response += onResponse;
+            RollingNewsBar bar = new RollingNewsBar();
+            try
+            {
+                InfoHelper.LogIn(responses);
+                bar.CreateControl();
+                NewsManager.Manage(bar);
+                DateTime end = DateTime.Now.AddSeconds(10);
+                while (bar.News.Count < 2 && DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                }
+                Assert.Equal(new[] { "金价早盘窄幅震荡", "隔夜原油收涨" }, new[] { bar.News[0].Title, bar.News[1].Title });
+                Assert.True(bar.AnimalEnabled);
+            }
+            finally
+            {
+                NewsManager.Unmanage(bar);
+                bar.Dispose();
+                LinkerManager.Response -= onResponse;
+                LinkerManager.CloseAllLinker();
+                Environment.SetEnvironmentVariable("GARVIREL_SERVER", null);
+            }
+        }
+    }
+
+    internal static class InfoHelper
+    {
+        /// <summary>Links to the stand-in's access server and logs in as demo.</summary>
+        public static void LogIn(BlockingCollection<ResponseEventArgs> responses)
+        {
+            BlockingCollection<ClientNetEventArgs> netEvents = new BlockingCollection<ClientNetEventArgs>();
+            EventHandler<ClientNetEventArgs> onNet = delegate(object sender, ClientNetEventArgs e) { netEvents.Add(e); };
+            LinkerManager.NetEvents += onNet;
+            try
+            {
+                LinkerManager.CreateAppLink();
+                ClientNetEventArgs net;
+                do
+                {
+                    Assert.True(netEvents.TryTake(out net, TimeSpan.FromSeconds(10)), "no link");
+                }
+                while (net.ServerInfo.ServerType != ServerType.Transaction);
+                Assert.Equal(ClientNetState.Connected, net.ClientNetState);
+            }
+            finally
+            {
+                LinkerManager.NetEvents -= onNet;
+            }
+            LinkerManager.Login("demo", "demo", "1.0");
+            ResponseEventArgs reply;
+            do
+            {
+                Assert.True(responses.TryTake(out reply, TimeSpan.FromSeconds(10)), "no login reply");
+            }
+            while (reply.FunCode != 4);
+            Assert.Equal(LogOnState.Success, reply.Data);
+        }
+    }
+}
