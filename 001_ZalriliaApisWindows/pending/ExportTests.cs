@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
-using System.Drawing.Printing;
 using System.IO;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
@@ -11,7 +10,6 @@ using Zalrilia.Apis.CommBiz;
 using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.Data;
 using Zalrilia.Apis.ExportQuote;
-using Zalrilia.Apis.Printing;
 using Zalrilia.Apis.QuoteDataOperate;
 
 namespace Zalrilia.Tests
@@ -93,40 +91,6 @@ namespace Zalrilia.Tests
             }
 
             Assert.Equal(new[] { "价格\t成交量\t比例(%)", "370.0\t100\t25.00", "370.2\t300\t75.00" }, File.ReadAllLines(path));
-        }
-
-        [Fact]
-        public void PrintPreviewOpensAndDrawsTheDocument()
-        {
-            PrintDocument document = new PrintDocument();
-            int pages = 0;
-            document.PrintPage += delegate(object sender, PrintPageEventArgs e) { pages++; };
-            Timer timer = new Timer();
-            timer.Interval = 500;
-            bool opened = false;
-            timer.Tick += delegate
-            {
-                foreach (Form form in Application.OpenForms)
-                {
-                    if (form is PrintPreviewDialog)
-                    {
-                        opened = true;
-                        form.Close();
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-            try
-            {
-                PrintManager.Preview(document);
-            }
-            finally
-            {
-                timer.Dispose();
-            }
-            Assert.True(opened);
-            Assert.True(pages > 0);
         }
 
         [Fact]

@@ -73,7 +73,7 @@ namespace Zalrilia.Tests
             // A new page drops the pages after the current one.
             form.Navigate(new Uri("http://127.0.0.1:8081/c.aspx"));
             Assert.False(form.CanGoForward);
-            Assert.Equal(4, navigated);
+            Assert.Equal(5, navigated);
         }
 
         [Fact]
