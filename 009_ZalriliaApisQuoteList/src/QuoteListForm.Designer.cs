@@ -57,7 +57,7 @@ namespace Zalrilia.Apis.QuoteList
             this.quoteGrid1.Name = "quoteGrid1";
             this.quoteGrid1.Size = new System.Drawing.Size(784, 562);
             this.quoteGrid1.TabIndex = 0;
-            this.quoteGrid1.CustomDrawCell += new System.EventHandler<Zalrilia.Apis.CommonControl.Quote.CustomDrawCellEventArgs>(this.quoteGrid1_CustomDrawCell);
+            this.quoteGrid1.CustomDrawCell += new System.EventHandler<Zalrilia.Apis.CommonControl.CustomDrawCellEventArgs>(this.quoteGrid1_CustomDrawCell);
             this.quoteGrid1.HeaderClick += new System.EventHandler<Zalrilia.Apis.CommonControl.Quote.HeaderClickEventArgs>(this.quoteGrid1_HeaderClick);
             this.quoteGrid1.FocusedRowChanged += new System.EventHandler<DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs>(this.quoteGrid1_FocusedRowChanged);
             this.quoteGrid1.ColumnSort += new System.EventHandler<Zalrilia.Apis.CommonControl.Quote.QuoteSortEventArgs>(this.quoteGrid1_ColumnSort);

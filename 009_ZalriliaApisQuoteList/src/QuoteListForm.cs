@@ -19,10 +19,10 @@ namespace Zalrilia.Apis.QuoteList
     public partial class QuoteListForm : Form, IQuoteListOperate
     {
         /// <summary>
-        /// One key object shared by every instance of this form. AddGoods and Remove calls from any
-        /// open quote list therefore act on the same registration in QuoteGoodsManager.
+        /// This form's own key object. AddGoods and Remove calls from this list act only on its
+        /// registration in QuoteGoodsManager, so other open lists keep theirs.
         /// </summary>
-        private static object QuoteListGoodsKey = new object();
+        private readonly object QuoteListGoodsKey = new object();
         private QuoteGoods m_MainGoods;
         private SortBoard sortBoard;
         /// <summary>
@@ -425,7 +425,7 @@ namespace Zalrilia.Apis.QuoteList
             }
             else
             {
-                // An empty or missing list drops the shared registration.
+                // An empty or missing list drops this list's registration.
                 QuoteGoodsManager.Remove(QuoteListGoodsKey);
             }
         }
@@ -470,7 +470,7 @@ namespace Zalrilia.Apis.QuoteList
         /// 自定义画单元格
         /// </summary>
         /// <param name="sender">The sender.</param>
-        /// <param name="e">The <see cref="Zalrilia.Apis.CommonControl.Quote.CustomDrawCellEventArgs"/> instance containing the event data.</param>
+        /// <param name="e">The <see cref="Zalrilia.Apis.CommonControl.CustomDrawCellEventArgs"/> instance containing the event data.</param>
         private void quoteGrid1_CustomDrawCell(object sender, CustomDrawCellEventArgs e)
         {
             if (e.DrawArgs.RowHandle > -1)
@@ -898,13 +898,23 @@ namespace Zalrilia.Apis.QuoteList
         {
             QuoteCategoryDetail detail = null;
             // Details are stored by each column's VisibleIndex, so the array order follows display
-            // order rather than collection order.
+            // order rather than collection order. Hidden columns (VisibleIndex -1) follow the
+            // visible ones in collection order.
             QuoteCategoryDetail[] details = new QuoteCategoryDetail[this.Columns.Count];
+            int hiddenIndex = this.Columns.Count;
+
+            foreach (GridColumn gc in this.Columns)
+            {
+                if (gc.VisibleIndex < 0)
+                {
+                    hiddenIndex--;
+                }
+            }
 
             foreach (GridColumn gc in this.Columns)
             {
                 detail = new QuoteCategoryDetail(gc.FieldName, gc.Width, gc.Visible);
-                details.SetValue(detail, gc.VisibleIndex);
+                details.SetValue(detail, gc.VisibleIndex > -1 ? gc.VisibleIndex : hiddenIndex++);
             }
 
             Collection<QuoteCategoryDetail> detailCol = new Collection<QuoteCategoryDetail>(details);
