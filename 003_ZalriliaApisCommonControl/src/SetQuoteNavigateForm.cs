@@ -344,7 +344,7 @@ namespace Zalrilia.Apis.CommonControl
         /// Builds a DataTable row-filter expression for one category. A non-empty indexcode wins
         /// and the other arguments are ignored.
         /// </summary>
-        private static string GetSortFilter(string exchange, string sort, string indexcode, string sort2)
+        internal static string GetSortFilter(string exchange, string sort, string indexcode, string sort2)
         {
             if (indexcode != "")
             {
