@@ -3,44 +3,28 @@ using System.Collections.ObjectModel;
 namespace Zalrilia.Apis.Data
 {
     /// <summary>
-    /// 以商品Id为键的行情商品集合(行情列表的可显示品种)
+    /// A page of quote goods keyed by goods Id, in display order.
     /// </summary>
     public class GoodsKeyedCollection : KeyedCollection<string, QuoteGoods>
     {
         /// <summary>
-        /// 集合中品种的类别: 全部品种同一类别时为该类别, 类别不一时为 QuoteList, 空集合为 Unknown
+        /// The category of the goods held: that of the first one, or the default when empty.
         /// </summary>
         public QuoteCategory QuoteCategory
         {
-            get
-            {
-                if (this.Count == 0)
-                {
-                    return QuoteCategory.Unknown;
-                }
-                QuoteCategory category = this[0].Category;
-                foreach (QuoteGoods goods in this)
-                {
-                    if (goods.Category != category)
-                    {
-                        return QuoteCategory.QuoteList;
-                    }
-                }
-                return category;
-            }
+            get { return this.Count > 0 ? this[0].Category : default(QuoteCategory); }
         }
 
         /// <summary>
-        /// 按商品Id查找序号, 没有时返回 -1
+        /// Index of the goods with the given Id, or -1.
         /// </summary>
-        /// <param name="id">商品Id(交易所 + " " + 商品代码)</param>
         public int IndexOf(string id)
         {
-            if (id == null || !this.Contains(id))
+            if (id != null && this.Contains(id))
             {
-                return -1;
+                return this.IndexOf(this[id]);
             }
-            return this.IndexOf(this[id]);
+            return -1;
         }
 
         protected override string GetKeyForItem(QuoteGoods item)
