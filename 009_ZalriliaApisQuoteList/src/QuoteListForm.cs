@@ -827,6 +827,11 @@ namespace Zalrilia.Apis.QuoteList
         {
             // Applied directly to the grid, so the stored options are not written back on show.
             this.quoteGrid1.FontStyle = ApplicationOptions.Default.QuoteList.FontStyle;
+            // Rows loaded before the form was shown are subscribed once it has an active control.
+            // Activated does not follow Show everywhere (Mono without a window manager), so the
+            // grid is made the active control here, as activation would.
+            this.ActiveControl = this.quoteGrid1;
+            this.OnGoodsListChanged();
         }
         /// <summary>
         /// Handles the Opening event of the contextMenuStrip1 control.
