@@ -1,0 +1,222 @@
+// Pending: goes to tests/Zalrilia.Tests/QuoteListTests.cs once 009 and 007 have joined the build.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Xunit;
+using Zalrilia.Apis.CommBiz;
+using Zalrilia.Apis.CommonControl;
+using Zalrilia.Apis.CommonControl.Quote;
+using Zalrilia.Apis.Data;
+using Zalrilia.Apis.Data.CommResponse;
+using Zalrilia.Apis.Management;
+using Zalrilia.Apis.MultinomialCycView;
+using Zalrilia.Apis.QuoteList;
+using Zalrilia.Apis.Users;
+
+namespace Zalrilia.Tests
+{
+    /// <summary>
+    /// The quote list's jobs on the GarviRel stand-in's own data (GarviRelServer.xml beside it):
+    /// the goods table comes from its cache table 4057, the live quotes from its quote servers.
+    /// </summary>
+    public class QuoteListTests : IDisposable
+    {
+        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+        private readonly string userDirectory = Path.Combine(Path.GetTempPath(), "QuoteListTests" + Guid.NewGuid().ToString("N"));
+        private readonly BlockingCollection<ResponseEventArgs> responses = new BlockingCollection<ResponseEventArgs>();
+        private readonly BlockingCollection<ClientNetEventArgs> netEvents = new BlockingCollection<ClientNetEventArgs>();
+        private readonly List<Form> forms = new List<Form>();
+
+        public QuoteListTests()
+        {
+            Environment.SetEnvironmentVariable("GARVIREL_SERVER", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GarviRelServer.xml"));
+            UserManager.UserConfigDirectory = userDirectory;
+            LinkerManager.Response += OnResponse;
+            LinkerManager.NetEvents += OnNetEvents;
+            LinkerManager.CreateAppLink();
+            Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Transaction && e.ClientNetState == ClientNetState.Connected);
+            LinkerManager.Login("demo", "demo123", "1.0");
+            Assert.Equal(LogOnState.Success, Next(responses, e => e.FunCode == 4).Data);
+            LinkerManager.RequestCache(4057, string.Empty, string.Empty, null);
+            Caches.MemoryData[MemoryCacheType.AdvQuote] = GoodsTable((CacheResponseData)Next(responses, e => e.FunCode == 4057).Data);
+            UserManager.LoadUserConfig();
+        }
+
+        public void Dispose()
+        {
+            foreach (Form form in forms)
+            {
+                form.Close();
+                form.Dispose();
+            }
+            QuoteGoodsManager.StopQuote();
+            LinkerManager.CloseAllLinker();
+            LinkerManager.Response -= OnResponse;
+            LinkerManager.NetEvents -= OnNetEvents;
+            Caches.MemoryData.Remove(MemoryCacheType.AdvQuote);
+            UserManager.UserConfigDirectory = null;
+            if (Directory.Exists(userDirectory))
+            {
+                Directory.Delete(userDirectory, true);
+            }
+        }
+
+        private void OnResponse(object sender, ResponseEventArgs e)
+        {
+            responses.Add(e);
+        }
+
+        private void OnNetEvents(object sender, ClientNetEventArgs e)
+        {
+            netEvents.Add(e);
+        }
+
+        private static T Next<T>(BlockingCollection<T> queue, Func<T, bool> match)
+        {
+            DateTime end = DateTime.Now + Wait;
+            T item;
+            while (queue.TryTake(out item, end - DateTime.Now > TimeSpan.Zero ? end - DateTime.Now : TimeSpan.Zero))
+            {
+                if (match(item))
+                    return item;
+            }
+            throw new TimeoutException("no matching event");
+        }
+
+        /// <summary>The goods table the way the cache keeps it: keyed by exchange and code.</summary>
+        private static DataTable GoodsTable(CacheResponseData data)
+        {
+            DataTable table = new DataTable("Goods");
+            foreach (string column in new[] { "Exchange", "SecCode", "Name", "Sort", "Sort2", "IndexCode", "DecimalPlace", "MarketCode", "MiniFluct" })
+                table.Columns.Add(column);
+            table.PrimaryKey = new[] { table.Columns["Exchange"], table.Columns["SecCode"] };
+            foreach (Dictionary<string, string> row in data.DataCollection)
+            {
+                table.Rows.Add(row["Exchange"], row["SecCode"], row["SName"], row["Sort"], null, null, row["DPlace"], row.ContainsKey("MarketCode") ? row["MarketCode"] : null, row["MinQPrice"]);
+            }
+            return table;
+        }
+
+        private QuoteListForm Show(Form form, int height)
+        {
+            forms.Add(form);
+            form.ClientSize = new System.Drawing.Size(600, height);
+            form.Show();
+            Application.DoEvents();
+            return (QuoteListForm)form;
+        }
+
+        private static string[] Ids(GoodsKeyedCollection goods)
+        {
+            return goods.Select(g => g.Id).ToArray();
+        }
+
+        [Fact]
+        public void CategoryListShowsTheGoodsOfItsFilter()
+        {
+            IQuoteListOperate list = Show(QuoteListManager.OpenQuoteList("港股", "Exchange='81'"), 400);
+
+            Assert.Equal("行情列表[港股]", ((Form)list).Text);
+            Assert.Equal(new[] { "81 00005", "81 00700" }, Ids(list.DataSource));
+            Assert.Equal("汇丰控股", list.MainGoods.Name);
+            Assert.Equal(2, list.GoodsRow.Length);
+            Assert.Contains(list.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>(), c => c.FieldName == "Last");
+        }
+        [Fact]
+        public void PagesAndChangesTheFont()
+        {
+            // A list a few rows high holds the stand-in's four goods on more than one page.
+            QuoteListForm list = Show(QuoteListManager.OpenQuoteList("全部", string.Empty), 90);
+            string[] first = Ids(list.DataSource);
+            Assert.True(first.Length < 4);
+
+            list.MoveNextPage();
+            Assert.DoesNotContain(Ids(list.DataSource)[0], first);
+            list.MovePrevPage();
+            Assert.Equal(first, Ids(list.DataSource));
+
+            list.FontStyle = (QuoteGridFontStyle)2;
+            Assert.Equal((QuoteGridFontStyle)2, list.FontStyle);
+            Assert.Equal((QuoteGridFontStyle)2, ApplicationOptions.Default.QuoteList.FontStyle);
+            list.FontStyle = QuoteGridFontStyle.Normal;
+        }
+
+        [Fact]
+        public void SelfSelectListKeepsItsGoodsInTheUsersFile()
+        {
+            QuoteGoods gold = QuoteCategoryManager.FindGoods("12", "AUTD");
+            string file = Path.Combine(userDirectory, "CustomPlate.xml");
+
+            UserManager.AddCustomGoods(gold, null);
+            IQuoteListOperate list = Show(QuoteListManager.OpenQuoteList(), 300);
+            Assert.Equal(new[] { "12 AUTD" }, Ids(list.DataSource));
+            UserManager.LoadUserCustomPlate(userDirectory);
+            Assert.Equal(gold, QuoteCategoryManager.CustomPlate["ZXG"].Goods.Single());
+            Assert.True(UserManager.IsExitGoodsPlate(gold));
+
+            UserManager.RemoveCustomGoods(gold, null);
+            UserManager.LoadUserCustomPlate(userDirectory);
+            Assert.Empty(QuoteCategoryManager.CustomPlate["ZXG"].Goods);
+            Assert.False(UserManager.IsExitGoodsPlate(gold));
+            Assert.True(File.Exists(file));
+        }
+
+        [Fact]
+        public void LiveTicksChangeThePriceShown()
+        {
+            QuoteListForm list = Show(QuoteListManager.OpenQuoteList("港股", "Exchange='81'"), 300);
+            QuoteGoodsManager.Init();
+            QuoteGoods tencent = list.DataSource["81 00700"];
+            List<decimal> shown = new List<decimal>();
+            EventHandler<UpdateTikQuoteEventArgs> onTick = (sender, e) =>
+            {
+                if (e.Goods == tencent)
+                    shown.Add(list.DataSource["81 00700"].Last);
+            };
+            QuoteGoodsManager.TikQuoteUpdate += onTick;
+            try
+            {
+                // Subscribing happens as the list is shown and activated.
+                list.Activate();
+                DateTime end = DateTime.Now + Wait + Wait;
+                while (shown.Distinct().Count() < 2 && DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+            }
+            finally
+            {
+                QuoteGoodsManager.TikQuoteUpdate -= onTick;
+            }
+            Assert.Contains(370.2m, shown);
+            Assert.Contains(370.4m, shown);
+        }
+
+        [Fact]
+        public void MultiCycleViewOfAGoodsAndMultiStockViewOfAList()
+        {
+            DataRow[] rows = QuoteCategoryManager.SelectGoodsRow(string.Empty, true);
+            QuoteGoods tencent = QuoteCategoryManager.FindGoods("81", "00700");
+
+            MultinoCycViewForm cycView = CycViewManager.OpenMultionCycView(new QuoteGoodsEventArgs(tencent, rows, 3));
+            forms.Add(cycView);
+            Assert.Equal("多周期图[腾讯控股]", cycView.Text);
+            Assert.Equal(4, cycView.Charts.Count);
+            Assert.All(cycView.Charts, chart => Assert.Same(tencent, chart.Goods));
+            Assert.Equal(4, cycView.Charts.Select(chart => chart.CycleType).Distinct().Count());
+
+            MultinoStockViewForm stockView = CycViewManager.OpenMultionStockView(new QuoteGoodsEventArgs(null, rows, 0), CycleType.M_1120);
+            forms.Add(stockView);
+            Assert.Equal("多股同列[]", stockView.Text);
+            Assert.Equal(rows.Select(r => r["Exchange"] + " " + r["SecCode"]), stockView.Charts.Select(chart => chart.Goods.Id));
+            Assert.All(stockView.Charts, chart => Assert.Equal(CycleType.M_1120, chart.CycleType));
+            Assert.Same(stockView.Charts[0].Goods, stockView.MainGoods);
+        }
+    }
+}
