@@ -6,6 +6,7 @@ using Zalrilia.Apis.CommBiz;
 using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.CommonControl.Quote;
 using Zalrilia.Apis.Data;
+using Zalrilia.Apis.PlusView;
 
 namespace Zalrilia.Apis.Management
 {
@@ -33,6 +34,11 @@ namespace Zalrilia.Apis.Management
         /// 打开品种(行情图)
         /// </summary>
         public static event EventHandler<QuoteGoodsEventArgs> GoodsOpen;
+
+        /// <summary>
+        /// 打开A股与H股(或B股)的分时图
+        /// </summary>
+        public static event EventHandler<AHQuoteGoodsEventArgs> AHGoodsOpen;
 
         /// <summary>
         /// 品种需要重画
@@ -115,6 +121,22 @@ namespace Zalrilia.Apis.Management
             if (GoodsOpen != null)
             {
                 GoodsOpen(null, new QuoteGoodsEventArgs(goods, goodsList, goodsIndex));
+            }
+        }
+
+        /// <summary>
+        /// 打开列表中的A股与H股(或B股); A股成为主品种
+        /// </summary>
+        public static void Open(AHGoods goods, DataRow[] goodsList, int goodsIndex)
+        {
+            if (goods == null)
+            {
+                return;
+            }
+            m_MainGoods = goods.AGoods;
+            if (AHGoodsOpen != null)
+            {
+                AHGoodsOpen(null, new AHQuoteGoodsEventArgs(goods, goodsList, goodsIndex));
             }
         }
 
