@@ -6,6 +6,7 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using DevExpress.XtraBars;
 using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.CommonControl.Quote;
 using Zalrilia.Apis.Communication;
@@ -403,17 +404,77 @@ namespace Zalrilia.Apis.Users
                 ComboBox cmbFont = NewChoice(form, 0, "列表字体", new string[] { "标准字体", "大字体", "特大字体" }, (int)options.QuoteList.FontStyle);
                 ComboBox cmbOpen = NewChoice(form, 1, "打开行情图", new string[] { "替换当前窗口", "新窗口" }, (int)options.QuoteView.OpenMode);
                 ComboBox cmbCount = NewChoice(form, 2, "多图个数", new string[] { "4", "6", "9" }, options.QuoteView.ViewCount == ViewCount.Nine ? 2 : (options.QuoteView.ViewCount == ViewCount.Six ? 1 : 0));
+                // The main window applies layout modes 0, 1, 2 and 4 and toolbars docked left, top
+                // or right when the options change.
+                int[] layoutModes = new int[] { 0, 1, 2, 4 };
+                ComboBox cmbLayout = NewChoice(form, 3, "窗口排列", new string[] { "层叠", "水平平铺", "垂直平铺", "标签页" }, Array.IndexOf(layoutModes, options.MdiLayoutMode));
+                BarDockStyle[] toolBarModes = new BarDockStyle[] { BarDockStyle.Left, BarDockStyle.Top, BarDockStyle.Right };
+                ComboBox cmbToolBar = NewChoice(form, 4, "工具栏位置", new string[] { "左边", "上边", "右边" }, Array.IndexOf(toolBarModes, options.ToolBarMode));
+                ComboBox cmbToolBarVisible = NewChoice(form, 5, "工具栏", new string[] { "显示", "隐藏" }, options.ToolBarVisible ? 0 : 1);
+                ComboBox cmbStatusBarVisible = NewChoice(form, 6, "状态栏", new string[] { "显示", "隐藏" }, options.StatusBarVisible ? 0 : 1);
                 if (ShowDialog(form, owner, "选项") == DialogResult.OK)
                 {
                     options.QuoteList.FontStyle = (QuoteGridFontStyle)cmbFont.SelectedIndex;
                     options.QuoteView.OpenMode = (QuoteViewOpenMode)cmbOpen.SelectedIndex;
                     options.QuoteView.ViewCount = new ViewCount[] { ViewCount.Four, ViewCount.Six, ViewCount.Nine }[cmbCount.SelectedIndex];
+                    options.MdiLayoutMode = layoutModes[cmbLayout.SelectedIndex];
+                    options.ToolBarMode = toolBarModes[cmbToolBar.SelectedIndex];
+                    options.ToolBarVisible = cmbToolBarVisible.SelectedIndex == 0;
+                    options.StatusBarVisible = cmbStatusBarVisible.SelectedIndex == 0;
                     Directory.CreateDirectory(UserConfigDirectory);
                     options.Save(UserConfigDirectory);
                     if (UserOptionsChanged != null)
                     {
                         UserOptionsChanged(null, EventArgs.Empty);
                     }
+                }
+            }
+        }
+
+        /// <summary>
+        /// 静态指标设置: 在状态栏显示哪些指标. listPath lists the indices that can be shown as
+        /// &lt;StaticIndex&gt;&lt;Goods Exchange="" Code="" Name="" /&gt;...&lt;/StaticIndex&gt;; the ones
+        /// chosen are saved in the same form to the user's CustomStaticIndex.xml (all are shown
+        /// while the user has not chosen).
+        /// </summary>
+        public static void ShowCustomStaticIndexDialog(IWin32Window owner, string listPath)
+        {
+            if (!File.Exists(listPath))
+            {
+                MessageDialog.Show(owner, "没有可设置的静态指标.", "静态指标设置");
+                return;
+            }
+            string userPath = Path.Combine(UserConfigDirectory, ConfigFiles.CustomStaticIndex);
+            List<XElement> indices = new List<XElement>(XDocument.Load(listPath).Root.Elements("Goods"));
+            HashSet<string> chosen = null;
+            if (File.Exists(userPath))
+            {
+                chosen = new HashSet<string>();
+                foreach (XElement item in XDocument.Load(userPath).Root.Elements("Goods"))
+                {
+                    chosen.Add((string)item.Attribute("Exchange") + " " + (string)item.Attribute("Code"));
+                }
+            }
+            using (Form form = new Form())
+            {
+                CheckedListBox lstIndex = new CheckedListBox();
+                lstIndex.CheckOnClick = true;
+                lstIndex.SetBounds(12, 12, 286, 150);
+                foreach (XElement item in indices)
+                {
+                    string key = (string)item.Attribute("Exchange") + " " + (string)item.Attribute("Code");
+                    lstIndex.Items.Add((string)item.Attribute("Name") ?? key, chosen == null || chosen.Contains(key));
+                }
+                form.Controls.Add(lstIndex);
+                if (ShowDialog(form, owner, "静态指标设置") == DialogResult.OK)
+                {
+                    XElement root = new XElement("StaticIndex");
+                    foreach (int index in lstIndex.CheckedIndices)
+                    {
+                        root.Add(new XElement(indices[index]));
+                    }
+                    Directory.CreateDirectory(UserConfigDirectory);
+                    new XDocument(root).Save(userPath);
                 }
             }
         }
@@ -521,14 +582,20 @@ namespace Zalrilia.Apis.Users
             Button btnCancel = new Button();
             btnOK.Text = "确定";
             btnOK.DialogResult = DialogResult.OK;
-            btnOK.SetBounds(142, 172, 75, 23);
+            // The buttons go under the lowest control.
+            int top = 172;
+            foreach (Control control in form.Controls)
+            {
+                top = Math.Max(top, control.Bottom + 10);
+            }
+            btnOK.SetBounds(142, top, 75, 23);
             btnCancel.Text = "取消";
             btnCancel.DialogResult = DialogResult.Cancel;
-            btnCancel.SetBounds(223, 172, 75, 23);
+            btnCancel.SetBounds(223, top, 75, 23);
             form.Controls.AddRange(new Control[] { btnOK, btnCancel });
             form.AcceptButton = btnOK;
             form.CancelButton = btnCancel;
-            form.ClientSize = new System.Drawing.Size(310, 207);
+            form.ClientSize = new System.Drawing.Size(310, top + 35);
             form.FormBorderStyle = FormBorderStyle.FixedDialog;
             form.MaximizeBox = false;
             form.MinimizeBox = false;

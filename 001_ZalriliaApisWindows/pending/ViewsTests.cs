@@ -1,0 +1,235 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using Zalrilia.Apis.CommBiz;
+using Zalrilia.Apis.CommonControl;
+using Zalrilia.Apis.CommonControl.Quote;
+using Zalrilia.Apis.Data;
+using Zalrilia.Apis.Data.CommResponse;
+using Zalrilia.Apis.Management;
+using Zalrilia.Apis.MultinomialCycView;
+using Zalrilia.Apis.PlusView;
+using Zalrilia.Apis.QuoteRelevance;
+using Zalrilia.Apis.QuoteView;
+using Zalrilia.Apis.Users;
+
+namespace Zalrilia.Tests
+{
+    /// <summary>
+    /// The multi-view, linked goods, premium and added-goods jobs, logged in to the GarviRel
+    /// stand-in playing Data/Views/GarviRelServer.xml: thirteen A shares, two of them with H shares.
+    /// </summary>
+    public class ViewsTests : IDisposable
+    {
+        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+        private readonly string userDirectory = Path.Combine(Path.GetTempPath(), "ViewsTests" + Guid.NewGuid().ToString("N"));
+        private readonly BlockingCollection<ResponseEventArgs> responses = new BlockingCollection<ResponseEventArgs>();
+        private readonly BlockingCollection<ClientNetEventArgs> netEvents = new BlockingCollection<ClientNetEventArgs>();
+        private readonly List<Form> forms = new List<Form>();
+
+        public ViewsTests()
+        {
+            Environment.SetEnvironmentVariable("GARVIREL_SERVER",
+                Path.Combine(Path.GetDirectoryName(typeof(ViewsTests).Assembly.Location), "..", "..", "..", "Data", "Views", "GarviRelServer.xml"));
+            UserManager.UserConfigDirectory = userDirectory;
+            LinkerManager.Response += OnResponse;
+            LinkerManager.NetEvents += OnNetEvents;
+            LinkerManager.CreateAppLink();
+            Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Transaction && e.ClientNetState == ClientNetState.Connected);
+            LinkerManager.Login("demo", "demo", "1.0");
+            Assert.Equal(LogOnState.Success, Next(responses, e => e.FunCode == 4).Data);
+            Next(netEvents, e => (int)e.ServerInfo.ServerType == 1 && e.ClientNetState == ClientNetState.Connected);
+            LinkerManager.RequestCache(4057, string.Empty, string.Empty, null);
+            Caches.MemoryData[MemoryCacheType.AdvQuote] = GoodsTable((CacheResponseData)Next(responses, e => e.FunCode == 4057).Data);
+            QuoteGoodsManager.Init();
+        }
+
+        public void Dispose()
+        {
+            foreach (Form form in forms)
+            {
+                form.Close();
+                form.Dispose();
+            }
+            ApplicationOptions.Default.QuoteView.ViewCount = ViewCount.Four;
+            AddGoodsToViewManager.Goods.Clear();
+            QuoteGoodsManager.StopQuote();
+            LinkerManager.CloseAllLinker();
+            LinkerManager.Response -= OnResponse;
+            LinkerManager.NetEvents -= OnNetEvents;
+            Caches.MemoryData.Remove(MemoryCacheType.AdvQuote);
+            UserManager.UserConfigDirectory = null;
+            Environment.SetEnvironmentVariable("GARVIREL_SERVER", null);
+            if (Directory.Exists(userDirectory))
+            {
+                Directory.Delete(userDirectory, true);
+            }
+        }
+
+        private void OnResponse(object sender, ResponseEventArgs e)
+        {
+            responses.Add(e);
+        }
+
+        private void OnNetEvents(object sender, ClientNetEventArgs e)
+        {
+            netEvents.Add(e);
+        }
+
+        private static T Next<T>(BlockingCollection<T> queue, Func<T, bool> match)
+        {
+            DateTime end = DateTime.Now + Wait;
+            T item;
+            while (queue.TryTake(out item, end - DateTime.Now > TimeSpan.Zero ? end - DateTime.Now : TimeSpan.Zero))
+            {
+                if (match(item))
+                    return item;
+            }
+            throw new TimeoutException("no matching event");
+        }
+
+        /// <summary>Pumps the UI until the condition holds or the wait ends.</summary>
+        private static void PumpUntil(Func<bool> done)
+        {
+            DateTime end = DateTime.Now + Wait;
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        private static DataTable GoodsTable(CacheResponseData data)
+        {
+            DataTable table = new DataTable("Goods");
+            foreach (string column in new[] { "Exchange", "SecCode", "Name", "Sort", "Sort2", "IndexCode", "DecimalPlace" })
+                table.Columns.Add(column);
+            table.PrimaryKey = new[] { table.Columns["Exchange"], table.Columns["SecCode"] };
+            foreach (Dictionary<string, string> row in data.DataCollection)
+            {
+                table.Rows.Add(row["Exchange"], row["SecCode"], row["SName"], row["Sort"], null, null, row["DPlace"]);
+            }
+            return table;
+        }
+
+        private T Show<T>(T form) where T : Form
+        {
+            forms.Add(form);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        private static string[] Shown(MultinoViewForm view)
+        {
+            return view.Charts.Where(chart => chart.Visible).Select(chart => chart.Goods.GoodsCode).ToArray();
+        }
+
+        [Fact]
+        public void MultiStockViewShowsFourSixAndNineGoodsAndPages()
+        {
+            DataRow[] rows = QuoteCategoryManager.SelectGoodsRow("Exchange='17'", true);
+            string[] codes = rows.Select(r => r["SecCode"].ToString()).ToArray();
+            Assert.Equal(13, codes.Length);
+
+            MultinoStockViewForm view = Show(CycViewManager.OpenMultionStockView(new QuoteGoodsEventArgs(null, rows, 0), CycleType.M_1120));
+            Assert.Equal(codes.Take(4), Shown(view));
+            view.MoveNextPage();
+            Assert.Equal(codes.Skip(4).Take(4), Shown(view));
+
+            ApplicationOptions.Default.QuoteView.ViewCount = ViewCount.Nine;
+            view.UpdateViewCount();
+            Assert.Equal(9, view.Charts.Count);
+            Assert.Equal(codes.Skip(4).Take(9), Shown(view));
+            // The last page is shown: no next page.
+            view.MoveNextPage();
+            Assert.Equal(codes.Skip(4).Take(9), Shown(view));
+            view.MovePrevPage();
+            Assert.Equal(codes.Take(9), Shown(view));
+
+            ApplicationOptions.Default.QuoteView.ViewCount = ViewCount.Six;
+            view.UpdateViewCount();
+            Assert.Equal(codes.Take(6), Shown(view));
+            view.ChangeCyc(CycleType.M_Min);
+            Assert.All(view.Charts, chart => Assert.Equal(CycleType.M_Min, chart.CycleType));
+        }
+
+        [Fact]
+        public void LinkedGoodsOfAGoodsAreItsKindAndItsNews()
+        {
+            QuoteGoods goods = QuoteCategoryManager.FindGoods("17", "601939");
+
+            RelevanceForm form = Show(RelevanceManager.Open(goods));
+            form.ClientSize = new System.Drawing.Size(600, 500);
+            PumpUntil(() => form.VisibleGoods != null && form.VisibleGoods.Count > 0);
+
+            Assert.Equal("联动[建设银行]", form.Text);
+            Assert.Contains("17 600000", form.VisibleGoods.Select(g => g.Id));
+            Assert.All(form.VisibleGoods, g => Assert.Equal("17", g.ExchangeCode));
+            Assert.Same(goods, QuoteGoodsManager.MainGoods);
+            QuoteNews news = (QuoteNews)Next(responses, e => e.FunCode == 3050).Data;
+            Assert.Equal("建设银行季度业绩", news.List.Single().Title);
+            // The window is reused for the next goods.
+            Assert.Same(form, RelevanceManager.Open(QuoteCategoryManager.FindGoods("17", "600001")));
+            Assert.Equal("联动[邯郸钢铁]", form.Text);
+        }
+
+        [Fact]
+        public void AHPremiumListIsComputedFromTheQuotesOfBothShares()
+        {
+            AHStockBalanceFrom form = Show(PlusManager.OpenAHStockFrom());
+            PumpUntil(() => form.Items.Count == 2 && form.Items[0].SubItems[7].Text != "--");
+
+            string[] first = form.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
+            Assert.Equal(new[] { "建设银行", "601939", "7.36", "00939", "6.00", "0.9200", "5.52", "33.33" }, first);
+            // A pair without quotes has no premium.
+            Assert.Equal("--", form.Items[1].SubItems[7].Text);
+
+            // Opening a pair from the list opens its A/H view.
+            AHQuoteViewFrom view = null;
+            EventHandler<AHQuoteGoodsEventArgs> onOpen = (sender, e) => view = PlusManager.OpenQuoteView(e.Goods, e.GoodsList, e.GoodsIndex);
+            QuoteGoodsManager.AHGoodsOpen += onOpen;
+            try
+            {
+                form.Items[0].Selected = true;
+                QuoteGoodsManager.Open(form.Goods[0], PlusManager.AHGoodsTable.Select(), 0);
+            }
+            finally
+            {
+                QuoteGoodsManager.AHGoodsOpen -= onOpen;
+            }
+            Show(view);
+            Assert.Equal("AH分时[建设银行]", view.Text);
+            Assert.Same(form.Goods[0].AGoods, view.MainGoods);
+        }
+
+        [Fact]
+        public void GoodsAddedToTheViewsAreKeptAfterAReload()
+        {
+            AddGoodsToViewManager.InitAddGoodsToViewManager();
+            Assert.Empty(AddGoodsToViewManager.Goods);
+            int changes = 0;
+            using (AddGoodsManageForm form = AddGoodsToViewManager.OpenAddGoodsManage())
+            {
+                form.AddGoodsChange += (sender, e) => changes++;
+                form.Show();
+                form.Controls.OfType<TextBox>().Single().Text = "00939";
+                form.Controls.OfType<Button>().Single(b => b.Text == "添加").PerformClick();
+                form.Close();
+            }
+            Assert.Equal(1, changes);
+
+            AddGoodsToViewManager.SaveAddGoodsListToDisk();
+            AddGoodsToViewManager.Goods.Clear();
+            AddGoodsToViewManager.InitAddGoodsToViewManager();
+
+            Assert.Equal(new[] { "81 00939" }, AddGoodsToViewManager.Goods.Select(g => g.Id));
+            Assert.True(File.Exists(Path.Combine(userDirectory, "AddGoodsView.xml")));
+        }
+    }
+}
