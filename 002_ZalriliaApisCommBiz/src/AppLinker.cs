@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Zalrilia.Apis.Communication;
-using Zalrilia.Apis.Data.CommRequest;
 using Zalrilia.Apis.Data;
 using GarviRel;
 

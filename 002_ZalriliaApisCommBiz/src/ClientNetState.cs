@@ -17,6 +17,30 @@ namespace Zalrilia.Apis.CommBiz
         /// <summary>
         /// 用户登入
         /// </summary>
-        UserLogOn = 3
+        UserLogOn = 3,
+        /// <summary>
+        /// 连接超时(同ConnectTimeout)
+        /// </summary>
+        TimeOut = ConnectTimeout,
+        /// <summary>
+        /// 已连接(同Enabled)
+        /// </summary>
+        Connected = Enabled,
+        /// <summary>
+        /// 连接断开(同Disabled)
+        /// </summary>
+        ConnDisconnected = Disabled,
+        /// <summary>
+        /// 断开后正在重连(同Disabled)
+        /// </summary>
+        ReConnecting = Disabled,
+        /// <summary>
+        /// 断开后重新连接有效
+        /// </summary>
+        ReConnected = 4,
+        /// <summary>
+        /// 从未连接成功
+        /// </summary>
+        ConnectFault = 5
     }
 }

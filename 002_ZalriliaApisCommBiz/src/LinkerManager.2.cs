@@ -41,13 +41,12 @@ namespace Zalrilia.Apis.CommBiz
             // LocalTime comes from the server clock as well, not the PC clock.
             tikQuote.LocalTime = nowTime;
 
-            // Ask prices are stored one level down from the tick's naming. Ask5 goes to Ask4 and
-            // so on, and the tick's Ask goes to BestAsk. Any change here must keep the depth
-            // display lined up with the bid side below.
-            AddQuoteTikToDataDecType(tikQuote, QuotePartical.Ask4, quote.Ask5);
-            AddQuoteTikToDataDecType(tikQuote, QuotePartical.Ask3, quote.Ask4);
-            AddQuoteTikToDataDecType(tikQuote, QuotePartical.Ask2, quote.Ask3);
-            AddQuoteTikToDataDecType(tikQuote, QuotePartical.Ask1, quote.Ask2);
+            // Ask prices keep the tick's level names, Ask5 to Ask5 and so on, the same levels
+            // QuoteGoods reads and the bid side below uses.
+            AddQuoteTikToDataDecType(tikQuote, QuotePartical.Ask5, quote.Ask5);
+            AddQuoteTikToDataDecType(tikQuote, QuotePartical.Ask4, quote.Ask4);
+            AddQuoteTikToDataDecType(tikQuote, QuotePartical.Ask3, quote.Ask3);
+            AddQuoteTikToDataDecType(tikQuote, QuotePartical.Ask2, quote.Ask2);
             AddQuoteTikToDataDecType(tikQuote, QuotePartical.BestAsk, quote.Ask);
 
             AddQuoteTikToDataIntType(tikQuote, QuotePartical.AskQuantity5, quote.AskVolume5);
@@ -188,8 +187,6 @@ namespace Zalrilia.Apis.CommBiz
                         string exchange = string.Empty;
                         string group = string.Empty;
 
-                        DateTime date = DateTime.MinValue;
-
                         // After the 10-byte header each record is 6 bytes: exchange byte, group
                         // byte and an Int32 count of seconds after BasicDateTime. For example, a
                         // 22-byte message holds two records, at 10 and 16. A trailing partial
@@ -212,6 +209,7 @@ namespace Zalrilia.Apis.CommBiz
                             string config_id = exchange + ' ' + group;
                             int day = BitConverter.ToInt32(e.Data, i + 2);
 
+                            DateTime date = DateTime.MinValue;
                             if (day > 0)
                             {
                                 date = ApplicationParamater.BasicDateTime.AddSeconds(day);

@@ -228,7 +228,7 @@ namespace Zalrilia.Apis.CommBiz
         /// <summary>
         /// Only AdditionalGoods responses are handled; other function codes are ignored.
         /// </summary>
-        private static void QuoteLink_Response(object sender, ResponseEventArgs e)
+        private static void QuoteLink_Response(object sender, Communication.ResponseEventArgs e)
         {
             GarviRel.RecordSet rs = e.RecordSet;
 
@@ -496,7 +496,7 @@ namespace Zalrilia.Apis.CommBiz
             try
             {
                 string SpecialStr = EnumTypeToString.GetStringQuoteHistoryRequestType(
-                    CommResponse.QuoteHistoryRequestType.Notifys);
+                    Data.CommResponse.QuoteHistoryRequestType.Notifys);
                 foreach (var quote in reqQuotes)
                 {
                     ReqHisQuoteTik goodsEntity = new ReqHisQuoteTik();

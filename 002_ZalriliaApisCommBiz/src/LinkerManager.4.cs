@@ -9,7 +9,6 @@ using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.Data;
 using Zalrilia.Apis.Data.CommResponse;
 using Zalrilia.Diagnostics;
-using WELVAZAGoodsType = Zalrilia.Apis.Data.WELVAZAGoodsType;
 
 namespace Zalrilia.Apis.CommBiz
 {
@@ -471,10 +470,11 @@ namespace Zalrilia.Apis.CommBiz
         /// <returns>服务器ID</returns>
         private static int GetServerIndex(string exchange, string sort)
         {
-            // The permission string is read as a chain of underscore-separated fields,
-            // exchange_sort_server_. With "10_3_7_" in it, exchange "10" and sort "3" match
-            // "10_3_" and give server 7. Sort "0" matches "10_", skips the sort field and also
-            // gives 7. A server field that does not parse as an integer returns 0, which
+            // The permission string is a chain of underscore-separated triples,
+            // exchange_sort_server_. With "10_3_7_" in it, exchange "10" and sort "3" give server
+            // 7. Sort "0" takes the first triple of the exchange, whatever its sort. Fields are
+            // compared whole, so exchange "1" does not match inside "81". A server field that does
+            // not parse as an integer, or an exchange with no triple, returns 0, which
             // RequestHisQuoteChart treats as no server.
             int index = 0;
             if (string.IsNullOrEmpty(sort))
@@ -482,51 +482,25 @@ namespace Zalrilia.Apis.CommBiz
                 // A null or empty sort counts as "0", which selects the lookup by exchange alone.
                 sort = "0";
             }//首先在所有的权限集合中找到该权限对应的服务器ID
-            string premission = PremissionHelper.QuotePremission;
-            string tempPerm = "";
-            bool defaultFlag = false;
-            if (string.IsNullOrEmpty(sort) || sort == "0")
-            {
-                tempPerm = exchange + "_";
-                defaultFlag = true;
-            }
-            else
-            {
-                tempPerm = exchange + "_" + sort + "_";
-            }
-            int tempPerIndex = premission.IndexOf(tempPerm);
-            //如果没找到 则去掉类型尝试查找
-            if (tempPerIndex < 0 && sort != "0")
-            {
-                // When no entry exists for this sort, the lookup falls back to the first entry of
-                // the exchange, whatever its sort, because IndexOf returns the first occurrence.
-                tempPerm = exchange + "_";
-                defaultFlag = true;
-                tempPerIndex = premission.IndexOf(tempPerm);
-            }
-
-            //获取对应服务器ID
-            int tempIndex2 = premission.IndexOf("_", tempPerIndex + 1);
-            // In the exchange-only case the field right after exchange_ is the sort and is
-            // skipped. The server is the field after it.
-            if (defaultFlag)
-            {
-                tempPerIndex = premission.IndexOf("_", tempPerIndex + tempPerm.Length);
-                tempIndex2 = premission.IndexOf("_", tempPerIndex + 1);
-            }
-            else
-            {
-                tempPerIndex = premission.IndexOf(tempPerm);
-                tempIndex2 = premission.IndexOf("_", tempPerIndex + tempPerm.Length);
-            }
+            string[] premission = PremissionHelper.QuotePremission.Split('_');
             string tempServer = null;
-            if (defaultFlag == true)
+            for (int i = 0; i + 2 < premission.Length; i += 3)
             {
-                tempServer = premission.Substring(tempPerIndex + 1, tempIndex2 - tempPerIndex - 1);
-            }
-            else
-            {
-                tempServer = premission.Substring(tempPerIndex + tempPerm.Length, tempIndex2 - tempPerIndex - tempPerm.Length);
+                if (premission[i] != exchange)
+                {
+                    continue;
+                }
+                // When no triple exists for this sort, the lookup falls back to the first triple
+                // of the exchange, whatever its sort.
+                if (tempServer == null)
+                {
+                    tempServer = premission[i + 2];
+                }
+                if (sort != "0" && premission[i + 1] == sort)
+                {
+                    tempServer = premission[i + 2];
+                    break;
+                }
             }
             int.TryParse(tempServer, out index);
             return index;
@@ -616,7 +590,7 @@ namespace Zalrilia.Apis.CommBiz
             records.Add(record);
             recordSet.SetRecords(records);
             //把recordset送到队列里面向服务器发送请求
-            AppLink.RequestData((int)4040, recordSet);
+            AppLink.RequestData((int)4025, recordSet);
         }
         /// <summary>
         /// 请求数据抽取方案目录

@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.Text;
 using System.Data;
 using Zalrilia.Apis.Communication;
-using Zalrilia.Apis.Communication.FileTransfers;
 using Zalrilia.Apis.Data;
 using Zalrilia.Apis.Data.CommResponse;
 using System.Xml;
 using Zalrilia.Diagnostics;
 using Zalrilia.Apis.CommonControl.Quote;
-using Zalrilia.Apis.Communication.Managers;
 using System.Windows.Forms;
 using System.Collections.ObjectModel;
 using GarviRel;
@@ -26,7 +24,7 @@ namespace Zalrilia.Apis.CommBiz
         /// 发送除权除息内容
         /// </summary>
         /// <param name="e"></param>
-        static void ResponseFactorContent(ResponseEventArgs e)
+        static void ResponseFactorContent(Communication.ResponseEventArgs e)
         {
             GarviRel.Records pRecs = null;
             GarviRel.Items pCommItems = null;
@@ -90,7 +88,7 @@ namespace Zalrilia.Apis.CommBiz
         /// <summary>
         /// 除权除息内容
         /// </summary>
-        static void ResponseFactorOption(ResponseEventArgs e)
+        static void ResponseFactorOption(Communication.ResponseEventArgs e)
         {
             GarviRel.Records pRecs = null;
             GarviRel.Items pCommItems = null;
@@ -172,7 +170,7 @@ namespace Zalrilia.Apis.CommBiz
         /// 返回分笔数据
         /// </summary>
         /// <param name="e"></param>
-        static void ResponseDistllContent(ResponseEventArgs e)
+        static void ResponseDistllContent(Communication.ResponseEventArgs e)
         {
             GarviRel.Records pRecs = null;
             GarviRel.Items pCommItems = null;
@@ -223,7 +221,7 @@ namespace Zalrilia.Apis.CommBiz
         /// 法人股东动态数据
         /// </summary>
         /// <param name="e"></param>
-        static void ResponseMineReright(ResponseEventArgs e)
+        static void ResponseMineReright(Communication.ResponseEventArgs e)
         {
             GarviRel.Records pRecs = null;
             GarviRel.Items pCommItems = null;
@@ -304,7 +302,7 @@ namespace Zalrilia.Apis.CommBiz
         /// 法人股东数据
         /// </summary>
         /// <param name="e"></param>
-        static void ResponseMine(ResponseEventArgs e)
+        static void ResponseMine(Communication.ResponseEventArgs e)
         {
             GarviRel.Records pRecs = null;
             GarviRel.Items pCommItems = null;
@@ -373,7 +371,7 @@ namespace Zalrilia.Apis.CommBiz
         /// 发送市场滚动咨询数据
         /// </summary>
         /// <param name="e"></param>
-        static void ResponseRollingNews(ResponseEventArgs e)
+        static void ResponseRollingNews(Communication.ResponseEventArgs e)
         {
             NewsResponseData result = UnpackRollingNews(e.RecordSet);
             if (result != null)
@@ -492,7 +490,7 @@ namespace Zalrilia.Apis.CommBiz
         /// 发送市场咨询数据
         /// </summary>
         /// <param name="e"></param>
-        static void ResponseNews(ResponseEventArgs e)
+        static void ResponseNews(Communication.ResponseEventArgs e)
         {
             QuoteNews result = UnpackNews(e.RecordSet);
             if (result != null)
@@ -591,7 +589,7 @@ namespace Zalrilia.Apis.CommBiz
         /// 发送财务数据
         /// </summary>
         /// <param name="e"></param>
-        static void ResponseCache(ResponseEventArgs e)
+        static void ResponseCache(Communication.ResponseEventArgs e)
         {
             GarviRel.Records pRecs;
             GarviRel.Record pRec;
@@ -672,7 +670,7 @@ namespace Zalrilia.Apis.CommBiz
         /// 发送紧急播报数据
         /// </summary>
         /// <param name="e"></param>
-        static void ResponseRepeat(ResponseEventArgs e)
+        static void ResponseRepeat(Communication.ResponseEventArgs e)
         {
             GarviRel.Items pCommItems;
             GarviRel.Item pCommItem;
@@ -760,6 +758,10 @@ namespace Zalrilia.Apis.CommBiz
                 m_HQCheckCode = pCommItem.Value;
 
             }
+            if (state == LogOnState.Success)
+            {
+                ReadPremission(pCommItems);
+            }
             Dictionary<int, List<ServerInfo>> infoList = new Dictionary<int, List<ServerInfo>>();
             foreach (ServerInfo si in serverlist)
             {
@@ -780,8 +782,8 @@ namespace Zalrilia.Apis.CommBiz
                 }
             }
 
-            // Only types that already have a linker flagged IsNeedReCreate are rebuilt. A type new
-            // to this reply gets no linker, and a linker whose type is absent from the reply stays
+            // A type new to this reply gets a linker once the login succeeded, and a linker
+            // flagged IsNeedReCreate is rebuilt. A linker whose type is absent from the reply stays
             // as it is.
             foreach (var pair in infoList)
             {
@@ -789,43 +791,16 @@ namespace Zalrilia.Apis.CommBiz
                 {
                     if (netlinkerList[pair.Key].IsNeedReCreate)
                     {
-                        // Every handler is detached before Close. Otherwise the closed linker
-                        // keeps references to these handlers, and any event it raises later still
-                        // reaches this manager.
-                        netlinkerList[pair.Key].NetLinker.NetEvents -= new EventHandler<NetEventsEventArgs>(netLinkers_NetMaintainMsg);
-                        netlinkerList[pair.Key].NetLinker.Quote -= new EventHandler<QuoteTickEventArgs>(netLinkers_QuoteMsg);
-                        netlinkerList[pair.Key].NetLinker.HistoryQuoteReceive -= new EventHandler<HistoryQuoteEventArgs>(netLinkers_HisQuoteMsg);
-                        netlinkerList[pair.Key].NetLinker.QuoteControl -= new EventHandler<QuoteControlEventArgs>(netLinkers_QuoteCtrlMsg);
-                        netlinkerList[pair.Key].NetLinker.Response -= new EventHandler<ResponseEventArgs>(QuoteLink_Response);
-                        netlinkerList[pair.Key].Close();
+                        CloseQuoteLinker(netlinkerList[pair.Key]);
                         // The old entry must be removed before the Add below, since Dictionary.Add
                         // throws on a key that is already present.
                         netlinkerList.Remove(pair.Key);
-
-                        QuoteLinker ql = new QuoteLinker();
-                            // Cleared so that the next server-list reply leaves this linker alone
-                            // unless the flag is set again.
-                            ql.IsNeedReCreate = false;
-                            foreach (ServerInfo serinfo in pair.Value)
-                            {
-                                ql.NetLinker.ServerList.Add(serinfo);
-                            }
-                            if (_Proxy != null)
-                                ql.Proxy = _Proxy;
-                            // Proxy, check code and handlers are all set before Connect, so no
-                            // event raised while connecting goes unhandled.
-                            ql.SetCheckCode(m_HQCheckCode);
-                            ql.NetLinker.TakeLinkCount = 0;
-                            
-                            ql.NetLinker.NetEvents += new EventHandler<NetEventsEventArgs>(netLinkers_NetMaintainMsg);
-                            ql.NetLinker.Quote += new EventHandler<QuoteTickEventArgs>(netLinkers_QuoteMsg);
-                            ql.NetLinker.HistoryQuoteReceive += new EventHandler<HistoryQuoteEventArgs>(netLinkers_HisQuoteMsg);
-                            ql.NetLinker.QuoteControl += new EventHandler<QuoteControlEventArgs>(netLinkers_QuoteCtrlMsg);
-                            ql.NetLinker.Response += new EventHandler<ResponseEventArgs>(QuoteLink_Response);
-                            ql.Connect();
-                            netlinkerList.Add(pair.Key, ql);
-                        
+                        netlinkerList.Add(pair.Key, CreateQuoteLinker(pair.Value));
                     }
+                }
+                else if (state == LogOnState.Success)
+                {
+                    netlinkerList.Add(pair.Key, CreateQuoteLinker(pair.Value));
                 }
             }
             IsReSendedLogin = false;
@@ -835,7 +810,7 @@ namespace Zalrilia.Apis.CommBiz
             {
                 OutTimeQuoteLinker.Clear();
             }
-
+            b(null, new ResponseEventArgs(ServerType.Transaction, e.FunctionCode, state));
         }      
     }
 }

@@ -8,6 +8,9 @@ namespace Zalrilia.Apis.CommBiz
         /// </summary>
         Success = 1,
         NotAllowed = 2,
-        Failure = 3
+        Failure = 3,
+        ModifySuccedd = Success,
+        ModifyNoUserPrivided = NotAllowed,
+        ModifyFailure = Failure
     }
 }

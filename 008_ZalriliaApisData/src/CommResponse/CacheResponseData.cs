@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+
+namespace Zalrilia.Apis.Data.CommResponse
+{
+    /// <summary>
+    /// 缓存数据应答, 每行数据为一个字段名到值的字典
+    /// </summary>
+    public class CacheResponseData
+    {
+        private DateTime m_SendDate;
+        private Collection<Dictionary<string, string>> m_DataCollection = new Collection<Dictionary<string, string>>();
+
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        /// <param name="sendDate">应答日期</param>
+        public CacheResponseData(DateTime sendDate)
+        {
+            m_SendDate = sendDate;
+        }
+
+        /// <summary>应答日期</summary>
+        public DateTime SendDate
+        {
+            get { return m_SendDate; }
+        }
+
+        /// <summary>数据行</summary>
+        public Collection<Dictionary<string, string>> DataCollection
+        {
+            get { return m_DataCollection; }
+        }
+    }
+}
