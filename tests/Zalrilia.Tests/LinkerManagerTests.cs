@@ -2,7 +2,9 @@ using System;
 using System.Collections.Concurrent;
 using System.IO;
 using Xunit;
+using System.Text;
 using Zalrilia.Apis.CommBiz;
+using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.Data;
 using Zalrilia.Apis.Data.CommResponse;
 
@@ -22,7 +24,7 @@ namespace Zalrilia.Tests
         public LinkerManagerTests()
         {
             Environment.SetEnvironmentVariable("GARVIREL_SERVER",
-                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "LinkerManager", "GarviRelServer.xml"));
+                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "Data", "LinkerManager", "GarviRelServer.xml"));
             LinkerManager.Response += OnResponse;
             LinkerManager.NetEvents += OnNetEvents;
             LinkerManager.CreateAppLink();
@@ -60,9 +62,9 @@ namespace Zalrilia.Tests
         }
 
         /// <summary>Logs in and waits until both quote links of the reply are connected.</summary>
-        private void LogIn()
+        private void LogIn(string user = "demo", string password = "demo")
         {
-            LinkerManager.Login("demo", "demo", "1.0");
+            LinkerManager.Login(user, password, "1.0");
             Assert.Equal(LogOnState.Success, Next(responses, e => e.FunCode == 4).Data);
             Next(netEvents, e => (int)e.ServerInfo.ServerType == 1 && e.ClientNetState == ClientNetState.Connected);
             Next(netEvents, e => (int)e.ServerInfo.ServerType == 999 && e.ClientNetState == ClientNetState.Connected);
@@ -94,6 +96,103 @@ namespace Zalrilia.Tests
             {
                 Assert.False(LinkerManager.linkerStatus.ContainsKey(1));
             }
+        }
+        [Fact]
+        public void CacheTableComesBackRowByRowWithoutEmptyValues()
+        {
+            LogIn();
+            LinkerManager.RequestCache(4057, string.Empty, string.Empty, null);
+
+            CacheResponseData data = (CacheResponseData)Next(responses, e => e.FunCode == 4057).Data;
+            Assert.Equal(new DateTime(2024, 5, 6), data.SendDate);
+            Assert.Equal(2, data.DataCollection.Count);
+            Assert.Equal("腾讯控股", data.DataCollection[0]["SName"]);
+            Assert.False(data.DataCollection[1].ContainsKey("MarketCode"));
+        }
+
+        [Fact]
+        public void HistoryGoesToTheQuoteServerOfItsExchangeAndComesBack()
+        {
+            LogIn();
+            BlockingCollection<ResponseEventArgs> history = new BlockingCollection<ResponseEventArgs>();
+            EventHandler<ResponseEventArgs> onHistory = (sender, e) => history.Add(e);
+            LinkerManager.HisQuoteResponse += onHistory;
+            try
+            {
+                // Exchange "1" is also the tail of "81" in the permission "81_3_1_1_2_999_".
+                ReqViewHisArgs args = new ReqViewHisArgs();
+                args.ExchangeCode = "1";
+                args.WareCode = "AG";
+                args.WareSort = "0";
+                args.ReqType = "n";
+                args.DataLen = 2;
+                LinkerManager.RequestHisQuoteChart(args);
+
+                ResponseEventArgs reply = Next(history, e => true);
+                Assert.Equal(999, (int)reply.ServerType);
+                Assert.Equal("1,AG\n09:00:05,5795,12\n09:00:10,5800,8", Encoding.UTF8.GetString((byte[])reply.Data, 1, ((byte[])reply.Data).Length - 1));
+            }
+            finally
+            {
+                LinkerManager.HisQuoteResponse -= onHistory;
+            }
+        }
+
+        [Fact]
+        public void TradeDateOfEachGroupIsItsOwn()
+        {
+            LogIn();
+            LinkerManager.RequestExchangeDate();
+
+            DateTime end = DateTime.Now + Wait;
+            while (!GroupConfigManager.Configs.Contains("1 2") && DateTime.Now < end)
+                System.Threading.Thread.Sleep(50);
+            lock (GroupConfigManager.SyncRoot)
+            {
+                Assert.Equal(new DateTime(2024, 5, 6), GroupConfigManager.Configs["81 3"].TradeDate);
+                // Day 0 in the reply: no date, not the record before it.
+                Assert.Equal(DateTime.MinValue, GroupConfigManager.Configs["1 2"].TradeDate);
+                GroupConfigManager.Configs.Remove("81 3");
+                GroupConfigManager.Configs.Remove("1 2");
+            }
+        }
+
+        [Fact]
+        public void GoodsNewsRequestGetsTheGoodsNews()
+        {
+            LogIn();
+            LinkerManager.RequestGoodsNews(new Goods("81", "00700"), 10, NewsKind.Company);
+
+            QuoteNews news = (QuoteNews)Next(responses, e => e.FunCode == 3050).Data;
+            Assert.Equal(2, news.List.Count);
+            Assert.Equal("业绩公告", news.List[0].Title);
+            Assert.Equal(new DateTime(2024, 5, 3, 9, 0, 0), news.List[1].Time);
+        }
+
+        [Fact]
+        public void DroppedQuoteLinkIsReportedAndReconnected()
+        {
+            LogIn();
+            GarviRel.WELVAZATradeAPIClass.DropLink("127.0.0.1", 7101);
+
+            Assert.Equal(ClientNetState.ReConnecting, Next(netEvents, e => (int)e.ServerInfo.ServerType == 1).ClientNetState);
+            Assert.Equal(ClientNetState.ReConnected, Next(netEvents, e => (int)e.ServerInfo.ServerType == 1).ClientNetState);
+            lock (LinkerManager.linkerStatus)
+            {
+                Assert.True(LinkerManager.linkerStatus[1].IsEnabled);
+            }
+        }
+
+        [Fact]
+        public void PasswordChangeIsReportedAndUsedForTheNextCheck()
+        {
+            LogIn("pwd", "old");
+            LinkerManager.ModifyPassword("pwd", "old", "new");
+
+            ResponseEventArgs reply = Next(responses, e => e.FunCode == 38);
+            Assert.Equal(ServerType.Transaction, reply.ServerType);
+            Assert.Equal(ModifyPasswordState.ModifySuccedd, reply.Data);
+            Assert.True(LinkerManager.IsPassWord("new"));
         }
     }
 }
