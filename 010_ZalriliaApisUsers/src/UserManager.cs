@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Xml.Linq;
+using Zalrilia.Apis.CommonControl;
+using Zalrilia.Apis.Data;
 
 namespace Zalrilia.Apis.Users
 {
@@ -20,7 +23,8 @@ namespace Zalrilia.Apis.Users
         }
 
         /// <summary>
-        /// 从配置目录读取用户的自定义盘面
+        /// 从配置目录读取用户的自定义盘面到QuoteCategoryManager.CustomPlate. 文件格式:
+        /// &lt;CustomPlate&gt;&lt;Plate Code="ZXG" Name="自选"&gt;&lt;Goods Exchange="81" Code="00700"/&gt;&lt;/Plate&gt;&lt;/CustomPlate&gt;
         /// </summary>
         /// <param name="directory">配置目录</param>
         public static void LoadUserCustomPlate(string directory)
@@ -30,6 +34,17 @@ namespace Zalrilia.Apis.Users
             {
                 return;
             }
+            PlateCollection plates = new PlateCollection();
+            foreach (XElement element in XDocument.Load(path).Root.Elements("Plate"))
+            {
+                Plate plate = new Plate((string)element.Attribute("Code"), (string)element.Attribute("Name"));
+                foreach (XElement goods in element.Elements("Goods"))
+                {
+                    plate.Goods.Add(new GoodsBase((string)goods.Attribute("Exchange"), (string)goods.Attribute("Code")));
+                }
+                plates.Add(plate);
+            }
+            QuoteCategoryManager.CustomPlate = plates;
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Zalrilia.Apis.Properties
         /// 接入服务器, 地址:端口
         /// </summary>
         [System.Configuration.ApplicationScopedSettingAttribute()]
-        [System.Configuration.DefaultSettingValueAttribute("127.0.0.1:7001")]
+        [System.Configuration.DefaultSettingValueAttribute("127.0.0.1:17001")]
         public string AccessServer
         {
             get { return ((string)(this["AccessServer"])); }
