@@ -37,6 +37,7 @@ namespace Zalrilia.Tests
             LinkerManager.CloseAllLinker();
             LinkerManager.Response -= OnResponse;
             LinkerManager.NetEvents -= OnNetEvents;
+            Environment.SetEnvironmentVariable("GARVIREL_SERVER", null);
         }
 
         private void OnResponse(object sender, ResponseEventArgs e)
@@ -97,6 +98,40 @@ namespace Zalrilia.Tests
                 Assert.False(LinkerManager.linkerStatus.ContainsKey(1));
             }
         }
+        [Fact]
+        public void TickUpdatesTheGoodsOfTheQuoteList()
+        {
+            LogIn();
+            QuoteGoods goods = new QuoteGoods("81", "00700", QuoteCategory.HKStock);
+            goods.DecimalPlaces = 2;
+            LastTikQuote snapshot = new LastTikQuote(new Goods("81", "00700"));
+            snapshot.AskList.Add(new Commissioned(350m, 100, 1));
+            snapshot.AskList.Add(new Commissioned(350.2m, 100, 1));
+            snapshot.BidList.Add(new Commissioned(349.8m, 100, 1));
+            goods.UpdateLastTik(snapshot);
+            GoodsKeyedCollection visible = new GoodsKeyedCollection();
+            visible.Add(goods);
+            QuoteCategoryManager.VisibleGoods = visible;
+            BlockingCollection<ResponseTikQuoteEventArgs> ticks = new BlockingCollection<ResponseTikQuoteEventArgs>();
+            EventHandler<ResponseTikQuoteEventArgs> onTick = (sender, e) => ticks.Add(e);
+            LinkerManager.TikQuoteResponse += onTick;
+            try
+            {
+                LinkerManager.RequestTikQuote(new QuoteGoods[] { goods }, QuoteHistoryRequestType.MarketSnapshot);
+
+                Next(ticks, e => e.TikQuote.Goods.Id == "81 00700");
+                Assert.Equal(351m, goods.High);
+                Assert.Equal(350.4m, goods.Ask);
+                // The tick's second ask level is the quote's second level.
+                Assert.Equal(350.6m, goods.AskList[1].Price);
+            }
+            finally
+            {
+                LinkerManager.TikQuoteResponse -= onTick;
+                QuoteCategoryManager.VisibleGoods = null;
+            }
+        }
+
         [Fact]
         public void CacheTableComesBackRowByRowWithoutEmptyValues()
         {
