@@ -18,6 +18,14 @@ namespace Zalrilia.Apis.CommonControl
         public static Uri NewsAddressRoot { get; set; }
 
         /// <summary>
+        /// 服务器日期的起点, 交易日等以距此的秒数传送
+        /// </summary>
+        public static DateTime BasicDateTime
+        {
+            get { return new DateTime(1970, 1, 1); }
+        }
+
+        /// <summary>
         /// 服务器当前时间
         /// </summary>
         public static DateTime ServerTimeNow

@@ -22,6 +22,11 @@ namespace Zalrilia.Apis.CommonControl
         /// </summary>
         public static string NominalExchangeAbbr { get; set; }
 
+        /// <summary>
+        /// 行情列表当前显示的商品; null when no list shows goods.
+        /// </summary>
+        public static GoodsKeyedCollection VisibleGoods { get; set; }
+
         public static bool HasNominalQuote
         {
             get { return !string.IsNullOrEmpty(NominalExchangeCode); }

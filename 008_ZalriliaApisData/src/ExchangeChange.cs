@@ -7,6 +7,11 @@ namespace Zalrilia.Apis.Data
     /// </summary>
     public class ExchangeChange
     {
+        public ExchangeChange(string exchange, int group, DateTime date)
+            : this(exchange, group.ToString(), date)
+        {
+        }
+
         public ExchangeChange(string exchange, string group, DateTime date)
         {
             this.Exchange = exchange;

@@ -20,7 +20,7 @@ namespace Zalrilia.Apis.Data
 
         public string Title { get; set; }
 
-        public string Kind { get; set; }
+        public int Kind { get; set; }
 
         public string KindName { get; set; }
 

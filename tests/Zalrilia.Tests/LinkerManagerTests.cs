@@ -24,7 +24,7 @@ namespace Zalrilia.Tests
         public LinkerManagerTests()
         {
             Environment.SetEnvironmentVariable("GARVIREL_SERVER",
-                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "Data", "LinkerManager", "GarviRelServer.xml"));
+                Path.Combine(Path.GetDirectoryName(typeof(LinkerManagerTests).Assembly.Location), "..", "..", "..", "Data", "LinkerManager", "GarviRelServer.xml"));
             LinkerManager.Response += OnResponse;
             LinkerManager.NetEvents += OnNetEvents;
             LinkerManager.CreateAppLink();
