@@ -67,8 +67,9 @@ namespace Zalrilia.Tests
         {
             LinkerManager.Login(user, password, "1.0");
             Assert.Equal(LogOnState.Success, Next(responses, e => e.FunCode == 4).Data);
-            Next(netEvents, e => (int)e.ServerInfo.ServerType == 1 && e.ClientNetState == ClientNetState.Connected);
-            Next(netEvents, e => (int)e.ServerInfo.ServerType == 999 && e.ClientNetState == ClientNetState.Connected);
+            // Each quote link connects on its own engine thread, so either may come first.
+            int first = (int)Next(netEvents, e => ((int)e.ServerInfo.ServerType == 1 || (int)e.ServerInfo.ServerType == 999) && e.ClientNetState == ClientNetState.Connected).ServerInfo.ServerType;
+            Next(netEvents, e => (int)e.ServerInfo.ServerType == (first == 1 ? 999 : 1) && e.ClientNetState == ClientNetState.Connected);
         }
 
         [Fact]
