@@ -32,10 +32,10 @@ namespace Zalrilia.Apis.QuoteList
         /// </summary>
         private GoodsKeyedCollection Requested;
         /// <summary>
-        /// This is the custom plate code last chosen from the header. It stays null until a plate
-        /// header is clicked. UserManager_CustomPlateChanged uses it to reload that plate.
+        /// This is the custom plate code last chosen from the header, or the self-select plate of a
+        /// list QuoteListManager opened on it. UserManager_CustomPlateChanged uses it to reload that plate.
         /// </summary>
-        private string m_plateCode;
+        internal string m_plateCode;
         #region event
         public event EventHandler OpenRelevanceExpress;
         #endregion

@@ -25,6 +25,7 @@ namespace Zalrilia.Apis.QuoteList
             {
                 form.InitQuote(QuoteCategoryManager.SelectCustomPlateGoods(CustomGoodsPlate),
                     QuoteCategoryManager.CustomPlate[CustomGoodsPlate].Name, QuoteCategory.QuoteList);
+                form.m_plateCode = CustomGoodsPlate;
             }
             return form;
         }

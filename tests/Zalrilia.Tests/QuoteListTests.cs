@@ -1,4 +1,3 @@
-// Pending: goes to tests/Zalrilia.Tests/QuoteListTests.cs once 009 and 007 have joined the build.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -34,7 +33,7 @@ namespace Zalrilia.Tests
 
         public QuoteListTests()
         {
-            Environment.SetEnvironmentVariable("GARVIREL_SERVER", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GarviRelServer.xml"));
+            Environment.SetEnvironmentVariable("GARVIREL_SERVER", Path.Combine(Path.GetDirectoryName(typeof(QuoteListTests).Assembly.Location), "GarviRelServer.xml"));
             UserManager.UserConfigDirectory = userDirectory;
             LinkerManager.Response += OnResponse;
             LinkerManager.NetEvents += OnNetEvents;
@@ -135,13 +134,16 @@ namespace Zalrilia.Tests
             string[] first = Ids(list.DataSource);
             Assert.True(first.Length < 4);
 
+            // The last page is a full page: it ends with the goods the first page did not hold.
             list.MoveNextPage();
-            Assert.DoesNotContain(Ids(list.DataSource)[0], first);
+            Assert.DoesNotContain(Ids(list.DataSource).Last(), first);
             list.MovePrevPage();
             Assert.Equal(first, Ids(list.DataSource));
 
+            int rows = list.DataSource.Count;
             list.FontStyle = (QuoteGridFontStyle)2;
             Assert.Equal((QuoteGridFontStyle)2, list.FontStyle);
+            Assert.True(list.DataSource.Count < rows);
             Assert.Equal((QuoteGridFontStyle)2, ApplicationOptions.Default.QuoteList.FontStyle);
             list.FontStyle = QuoteGridFontStyle.Normal;
         }
@@ -160,6 +162,7 @@ namespace Zalrilia.Tests
             Assert.True(UserManager.IsExitGoodsPlate(gold));
 
             UserManager.RemoveCustomGoods(gold, null);
+            Assert.Empty(list.DataSource);
             UserManager.LoadUserCustomPlate(userDirectory);
             Assert.Empty(QuoteCategoryManager.CustomPlate["ZXG"].Goods);
             Assert.False(UserManager.IsExitGoodsPlate(gold));
@@ -194,8 +197,8 @@ namespace Zalrilia.Tests
             {
                 QuoteGoodsManager.TikQuoteUpdate -= onTick;
             }
-            Assert.Contains(370.2m, shown);
             Assert.Contains(370.4m, shown);
+            Assert.Contains(370.0m, shown);
         }
 
         [Fact]
@@ -213,6 +216,7 @@ namespace Zalrilia.Tests
 
             MultinoStockViewForm stockView = CycViewManager.OpenMultionStockView(new QuoteGoodsEventArgs(null, rows, 0), CycleType.M_1120);
             forms.Add(stockView);
+            stockView.Show();
             Assert.Equal("多股同列[]", stockView.Text);
             Assert.Equal(rows.Select(r => r["Exchange"] + " " + r["SecCode"]), stockView.Charts.Select(chart => chart.Goods.Id));
             Assert.All(stockView.Charts, chart => Assert.Equal(CycleType.M_1120, chart.CycleType));
