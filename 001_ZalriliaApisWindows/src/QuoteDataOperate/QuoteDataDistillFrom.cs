@@ -154,9 +154,12 @@ namespace Zalrilia.Apis.QuoteDataOperate
                         row = result.NewRow();
                         row["代码"] = goods["SecCode"];
                         row["名称"] = goods["SName"];
-                        result.Rows.Add(row);
                     }
                     row[name] = value["Value"];
+                }
+                if (row != null)
+                {
+                    result.Rows.Add(row);
                 }
             }
             this.lblState.Text = "共 " + result.Rows.Count + " 个品种";

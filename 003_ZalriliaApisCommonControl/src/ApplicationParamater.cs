@@ -1,0 +1,36 @@
+using System;
+
+namespace Zalrilia.Apis.CommonControl
+{
+    /// <summary>
+    /// 应用程序参数
+    /// </summary>
+    public static class ApplicationParamater
+    {
+        /// <summary>
+        /// 资讯站点根地址; null when not configured.
+        /// </summary>
+        public static Uri InformationRoot { get; set; }
+
+        /// <summary>
+        /// 新闻站点根地址; null when not configured.
+        /// </summary>
+        public static Uri NewsAddressRoot { get; set; }
+
+        /// <summary>
+        /// 服务器日期的起点, 交易日等以距此的秒数传送
+        /// </summary>
+        public static DateTime BasicDateTime
+        {
+            get { return new DateTime(1970, 1, 1); }
+        }
+
+        /// <summary>
+        /// 服务器当前时间
+        /// </summary>
+        public static DateTime ServerTimeNow
+        {
+            get { return DateTime.Now; }
+        }
+    }
+}
