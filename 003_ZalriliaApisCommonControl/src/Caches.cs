@@ -14,5 +14,26 @@ namespace Zalrilia.Apis.CommonControl
         {
             get { return Caches.memoryData; }
         }
+
+        /// <summary>
+        /// 查询缓存表; null when the table is not loaded.
+        /// </summary>
+        public static DataRow[] Select(MemoryCacheType type, string filter)
+        {
+            return Select(type, filter, string.Empty);
+        }
+
+        /// <summary>
+        /// 查询缓存表, in the order given; null when the table is not loaded.
+        /// </summary>
+        public static DataRow[] Select(MemoryCacheType type, string filter, string sort)
+        {
+            DataTable table;
+            if (!memoryData.TryGetValue(type, out table))
+            {
+                return null;
+            }
+            return table.Select(filter, sort);
+        }
     }
 }
