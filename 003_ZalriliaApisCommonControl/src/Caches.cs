@@ -16,7 +16,7 @@ namespace Zalrilia.Apis.CommonControl
         }
 
         /// <summary>
-        /// 内存表中符合条件的行; 没有该表时为 null
+        /// 查询缓存表; null when the table is not loaded.
         /// </summary>
         public static DataRow[] Select(MemoryCacheType type, string filter)
         {
@@ -24,7 +24,7 @@ namespace Zalrilia.Apis.CommonControl
         }
 
         /// <summary>
-        /// 内存表中符合条件的行, 按 sort 排序; 没有该表时为 null
+        /// 查询缓存表, in the order given; null when the table is not loaded.
         /// </summary>
         public static DataRow[] Select(MemoryCacheType type, string filter, string sort)
         {
@@ -33,10 +33,7 @@ namespace Zalrilia.Apis.CommonControl
             {
                 return null;
             }
-            lock (table.Rows.SyncRoot)
-            {
-                return table.Select(filter, sort);
-            }
+            return table.Select(filter, sort);
         }
     }
 }

@@ -14,6 +14,7 @@ namespace FINANCEPRICELib
     {
         private readonly Dictionary<string, WareAttributeClass> wares = new Dictionary<string, WareAttributeClass>();
         private readonly Dictionary<int, WareAttributeClass> views = new Dictionary<int, WareAttributeClass>();
+        private readonly Dictionary<string, List<string>> infos = new Dictionary<string, List<string>>();
 
         /// <summary>
         /// The folder the engine keeps its formulas and settings in.
@@ -48,6 +49,19 @@ namespace FINANCEPRICELib
             this.SetWare(ware);
             views[hwnd] = ware;
             Repaint(hwnd);
+        }
+
+        /// <summary>
+        /// Keeps an ex-rights or news entry ("FQ", "Mine") of a goods for its views.
+        /// </summary>
+        public void AddInfo(string exchange, string code, string kind, string entry)
+        {
+            List<string> list;
+            if (!infos.TryGetValue(exchange + "_" + code, out list))
+            {
+                infos[exchange + "_" + code] = list = new List<string>();
+            }
+            list.Add(kind + ":" + entry);
         }
 
         public void CloseView(int hwnd)

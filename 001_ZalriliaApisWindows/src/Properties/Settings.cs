@@ -23,6 +23,26 @@ namespace Zalrilia.Apis.Properties
         }
 
         /// <summary>
+        /// 资讯门户打开时显示的本地页面, relative to the program's folder
+        /// </summary>
+        [System.Configuration.ApplicationScopedSettingAttribute()]
+        [System.Configuration.DefaultSettingValueAttribute("Html\\InformDefault.htm")]
+        public string DefaultPage
+        {
+            get { return ((string)(this["DefaultPage"])); }
+        }
+
+        /// <summary>
+        /// 资讯门户打不开时显示的本地页面, relative to the program's folder
+        /// </summary>
+        [System.Configuration.ApplicationScopedSettingAttribute()]
+        [System.Configuration.DefaultSettingValueAttribute("Html\\InformError.htm")]
+        public string ErrorPage
+        {
+            get { return ((string)(this["ErrorPage"])); }
+        }
+
+        /// <summary>
         /// 配置文件目录
         /// </summary>
         [System.Configuration.ApplicationScopedSettingAttribute()]
@@ -50,26 +70,6 @@ namespace Zalrilia.Apis.Properties
         public string StaticIndexListFileName
         {
             get { return ((string)(this["StaticIndexListFileName"])); }
-        }
-
-        /// <summary>
-        /// 个人资讯门户的等待页, 在程序目录下
-        /// </summary>
-        [System.Configuration.ApplicationScopedSettingAttribute()]
-        [System.Configuration.DefaultSettingValueAttribute("Html\\Default.htm")]
-        public string DefaultPage
-        {
-            get { return ((string)(this["DefaultPage"])); }
-        }
-
-        /// <summary>
-        /// 个人资讯门户的错误页, 在程序目录下
-        /// </summary>
-        [System.Configuration.ApplicationScopedSettingAttribute()]
-        [System.Configuration.DefaultSettingValueAttribute("Html\\Error.htm")]
-        public string ErrorPage
-        {
-            get { return ((string)(this["ErrorPage"])); }
         }
 
         /// <summary>
