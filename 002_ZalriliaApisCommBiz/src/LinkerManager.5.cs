@@ -353,6 +353,13 @@ namespace Zalrilia.Apis.CommBiz
                 PremissionHelper.RollingNewsPremission = pCommItem.Value;
             if (pCommItems.GetItemByKey("NominalNewsPremission", out pCommItem))
                 PremissionHelper.NominalNewsPremission = pCommItem.Value;
+            if (pCommItems.GetItemByKey("ModulePremission", out pCommItem))
+                PremissionHelper.ModulePremission = pCommItem.Value;
+            if (pCommItems.GetItemByKey("UserGroupCode", out pCommItem))
+                PremissionHelper.UserGroupCode = pCommItem.Value;
+            int moduleState;
+            if (pCommItems.GetItemByKey("ModuleState", out pCommItem) && int.TryParse(pCommItem.Value, out moduleState))
+                PremissionHelper.ModuleState = (ModuleState)moduleState;
         }
 
         #endregion

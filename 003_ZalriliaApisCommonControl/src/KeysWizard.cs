@@ -22,6 +22,38 @@ namespace Zalrilia.Apis.CommonControl
         }
 
         /// <summary>
+        /// 重建键盘精灵表(MemoryCacheType.KeysWizard): 商品表中每个商品一行, 可按代码、
+        /// 选择码、拼音或名称找到它
+        /// </summary>
+        public static void RebuildIndicator()
+        {
+            DataTable goods;
+            if (!Caches.MemoryData.TryGetValue(MemoryCacheType.AdvQuote, out goods))
+            {
+                return;
+            }
+            DataTable table = new DataTable("KeysWizard");
+            table.Columns.Add("Type", typeof(int));
+            foreach (string column in new string[] { "Value", "Value2", "ChooseCode", "Name", "Spell", "Remark" })
+            {
+                table.Columns.Add(column);
+            }
+            lock (goods.Rows.SyncRoot)
+            {
+                foreach (DataRow row in goods.Rows)
+                {
+                    table.Rows.Add((int)KeysWizardFilters.Goods, row["Exchange"], row["SecCode"], row["MarketCode"], row["Name"],
+                        Zalrilia.Apis.Data.ConvertHelper.GetPinYinFromChsWord(row["Name"].ToString()), null);
+                }
+            }
+            table.AcceptChanges();
+            lock (SyncObj)
+            {
+                Caches.MemoryData[MemoryCacheType.KeysWizard] = table;
+            }
+        }
+
+        /// <summary>
         /// 键盘精灵: 以按下的字符开始输入, 按代码、拼音或名称查找商品与自定义板块
         /// </summary>
         /// <param name="owner">所属窗体</param>
