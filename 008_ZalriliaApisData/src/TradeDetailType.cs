@@ -1,20 +1,16 @@
 namespace Zalrilia.Apis.Data
 {
     /// <summary>
-    /// 明细窗口的种类；打开时的名称与窗口报告的名称互为别名。
+    /// 明细类别. The names of two versions are kept; names for one value are aliases.
     /// </summary>
     public enum TradeDetailType
     {
-        /// <summary>
-        /// 成交明细
-        /// </summary>
         OnlyTradeDetail = 0,
-        GoodsChangeDetail = OnlyTradeDetail,
-
-        /// <summary>
-        /// 分价表
-        /// </summary>
+        TechTrade = OnlyTradeDetail,
         OnlyPriceDetail = 1,
-        PriceVolumeRate = OnlyPriceDetail,
+        Entrust = OnlyPriceDetail,
+        GoodsChangeDetail = 2,
+        PriceVolumeRate = 3,
+        PriceVolumRate = PriceVolumeRate
     }
 }

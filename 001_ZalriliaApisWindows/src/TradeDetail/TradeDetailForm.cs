@@ -14,6 +14,8 @@ namespace Zalrilia.Apis.TradeDetail
     {
         private PriceDetailTabControl priceDetailTabControl1;
         private TradeDetailType m_DetailType;
+        private object m_GoodsChange;
+        private object m_PriceVolume;
 
         public TradeDetailForm()
         {
@@ -23,14 +25,21 @@ namespace Zalrilia.Apis.TradeDetail
         }
 
         /// <summary>
-        /// 显示品种的明细
+        /// 显示品种的明细，选中该种明细的页签；分价表即分价页
         /// </summary>
         public void OpenDetail(QuoteGoods goods, TradeDetailType type)
         {
             m_DetailType = type;
-            this.priceDetailTabControl1.DetailType = type;
             this.priceDetailTabControl1.Goods = goods;
-            this.Text = goods.Name + " " + goods.GoodsCode + (type == TradeDetailType.OnlyTradeDetail ? " 成交明细" : " 分价表");
+            TradeDetailType pageType = type == TradeDetailType.OnlyPriceDetail ? TradeDetailType.PriceVolumeRate : type;
+            foreach (TabPage page in this.priceDetailTabControl1.TabPages)
+            {
+                if (page.Tag is TradeDetailType && (TradeDetailType)page.Tag == pageType)
+                {
+                    this.priceDetailTabControl1.SelectedTab = page;
+                }
+            }
+            this.Text = goods.Name + " " + goods.GoodsCode + (type == TradeDetailType.OnlyPriceDetail || type == TradeDetailType.PriceVolumeRate ? " 分价表" : " 成交明细");
         }
 
         public QuoteGoods MainGoods
@@ -38,24 +47,87 @@ namespace Zalrilia.Apis.TradeDetail
             get { return this.priceDetailTabControl1.Goods; }
         }
 
+        /// <summary>
+        /// 正在看的页签的明细种类
+        /// </summary>
         public TradeDetailType DetailType
         {
-            get { return m_DetailType; }
+            get
+            {
+                TabPage page = this.priceDetailTabControl1.SelectedTab;
+                if (page != null && page.Tag is TradeDetailType)
+                {
+                    return (TradeDetailType)page.Tag;
+                }
+                return m_DetailType;
+            }
         }
 
+        /// <summary>
+        /// 明细页为收到的成交明细，分价页为收到的分价表，其他为 null
+        /// </summary>
         public object DataSource
         {
-            get { return this.priceDetailTabControl1.DataSource; }
+            get
+            {
+                switch (DetailType)
+                {
+                    case TradeDetailType.GoodsChangeDetail:
+                        return m_GoodsChange;
+                    case TradeDetailType.PriceVolumeRate:
+                        return m_PriceVolume;
+                    default:
+                        return null;
+                }
+            }
+        }
+
+        public void SetGoodsChange(GoodsChangeDetailEventArgs e)
+        {
+            if (e.Goods.Equals(MainGoods))
+            {
+                m_GoodsChange = e.Details;
+            }
+            this.priceDetailTabControl1.SetGoodsChange(e);
+        }
+
+        public void SetPriceVolume(PriceVolumeRateEventArgs e)
+        {
+            if (e.Goods.Equals(MainGoods))
+            {
+                m_PriceVolume = e.Details;
+            }
+            this.priceDetailTabControl1.SetPriceVolume(e);
         }
 
         public void MovePrevPage()
         {
-            this.priceDetailTabControl1.MovePrevPage();
+            MovePage(-1);
         }
 
         public void MoveNextPage()
         {
-            this.priceDetailTabControl1.MoveNextPage();
+            MovePage(1);
+        }
+
+        /// <summary>
+        /// 正在看的页签的列表上下翻一屏
+        /// </summary>
+        private void MovePage(int step)
+        {
+            TabPage page = this.priceDetailTabControl1.SelectedTab;
+            if (page == null || page.Controls.Count == 0)
+            {
+                return;
+            }
+            ListBox list = page.Controls[0] as ListBox;
+            if (list == null || list.Items.Count == 0)
+            {
+                return;
+            }
+            int rows = Math.Max(1, list.ClientSize.Height / list.ItemHeight);
+            int top = Math.Max(0, Math.Min(list.Items.Count - 1, list.TopIndex + step * rows));
+            list.TopIndex = top;
         }
 
         private void QuoteGoodsManager_LastTikUpdate(object sender, UpdateLastTikEventArgs e)

@@ -1,32 +1,23 @@
 namespace Zalrilia.Apis.CommonControl.Quote
 {
     /// <summary>
-    /// K线复权方式；工具栏菜单的名称为图表名称的别名（菜单项 1 至 4 依次为 Before、After、Non、Both）。
+    /// 复权方式. The names of three versions are kept; names for one value are aliases. The menu
+    /// names follow the check items 1 to 4, which the other version names 未复权, 前复权,
+    /// 等比前复权 and 后复权.
     /// </summary>
     public enum Rehanotation
     {
-        /// <summary>
-        /// 等比前复权，图表的初始方式
-        /// </summary>
-        None = 0,
-        menuToolBarRehanotationNon = None,
-
-        /// <summary>
-        /// 未复权
-        /// </summary>
-        NO = 1,
+        NO = 0,
+        未复权 = NO,
         menuToolBarRehanotationBefore = NO,
-
-        /// <summary>
-        /// 前复权
-        /// </summary>
-        BEFORE = 2,
+        BEFORE = 1,
+        前复权 = BEFORE,
         menuToolBarRehanotationAfter = BEFORE,
-
-        /// <summary>
-        /// 后复权
-        /// </summary>
-        AFTER = 3,
+        AFTER = 2,
+        后复权 = AFTER,
         menuToolBarRehanotationBoth = AFTER,
+        None = 4,
+        等比前复权 = None,
+        menuToolBarRehanotationNon = None
     }
 }
