@@ -56,6 +56,7 @@ namespace Zalrilia.Apis.QuoteView
             GoodsKeyedCollection viewGoods = new GoodsKeyedCollection();
             viewGoods.Add(goods);
             QuoteGoodsManager.AddGoods(this, viewGoods, goods);
+            AddGoodsToViewManager.AddGoodsToView(this.quoteChart1);
         }
 
         public QuoteGoods MainGoods
@@ -152,7 +153,7 @@ namespace Zalrilia.Apis.QuoteView
 
         public void AddgoodsChange()
         {
-            this.quoteChart1.ChartRefresh();
+            AddGoodsToViewManager.AddGoodsToView(this.quoteChart1);
         }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
