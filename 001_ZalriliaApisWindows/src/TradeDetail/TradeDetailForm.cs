@@ -31,6 +31,10 @@ namespace Zalrilia.Apis.TradeDetail
         {
             m_DetailType = type;
             this.priceDetailTabControl1.Goods = goods;
+            // The goods is subscribed under this window, so its ticks keep coming while it is open.
+            GoodsKeyedCollection detailGoods = new GoodsKeyedCollection();
+            detailGoods.Add(goods);
+            QuoteGoodsManager.AddGoods(this, detailGoods, goods);
             TradeDetailType pageType = type == TradeDetailType.OnlyPriceDetail ? TradeDetailType.PriceVolumeRate : type;
             foreach (TabPage page in this.priceDetailTabControl1.TabPages)
             {
@@ -163,6 +167,12 @@ namespace Zalrilia.Apis.TradeDetail
                 e.Handled = true;
             }
             base.OnKeyDown(e);
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            QuoteGoodsManager.Remove(this);
+            base.OnFormClosed(e);
         }
 
         protected override void Dispose(bool disposing)
