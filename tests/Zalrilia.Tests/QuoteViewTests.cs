@@ -1,37 +1,51 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Windows.Forms;
 using Xunit;
+using Zalrilia.Apis.CommBiz;
 using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.CommonControl.Quote;
 using Zalrilia.Apis.Data;
+using Zalrilia.Apis.Data.CommResponse;
 using Zalrilia.Apis.Management;
+using Zalrilia.Apis.QuoteList;
 using Zalrilia.Apis.QuoteView;
 using Zalrilia.Apis.TradeDetail;
+using Zalrilia.Apis.Users;
 
 namespace Zalrilia.Tests
 {
+    /// <summary>
+    /// The quote view's and the detail window's jobs on the GarviRel stand-in's data: the goods
+    /// table from its cache table 4057, the list the goods are opened from a quote list of it.
+    /// </summary>
     public class QuoteViewTests : IDisposable
     {
+        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+        private readonly string userDirectory = Path.Combine(Path.GetTempPath(), "QuoteViewTests" + Guid.NewGuid().ToString("N"));
+        private readonly BlockingCollection<ResponseEventArgs> responses = new BlockingCollection<ResponseEventArgs>();
+        private readonly BlockingCollection<ClientNetEventArgs> netEvents = new BlockingCollection<ClientNetEventArgs>();
         private readonly List<Form> forms = new List<Form>();
-        private readonly DataRow[] listRows;
+        private readonly IQuoteListOperate list;
 
         public QuoteViewTests()
         {
-            var table = new DataTable("AdvQuote");
-            table.Columns.Add("Exchange");
-            table.Columns.Add("SecCode");
-            table.Columns.Add("Name");
-            table.Columns.Add("Sort");
-            table.Columns.Add("DecimalPlace");
-            table.PrimaryKey = new[] { table.Columns["Exchange"], table.Columns["SecCode"] };
-            table.Rows.Add("17", "600000", "浦发银行", "1", "2");
-            table.Rows.Add("17", "600001", "邯郸钢铁", "1", "2");
-            table.Rows.Add("17", "600004", "白云机场", "1", "2");
-            Caches.MemoryData[MemoryCacheType.AdvQuote] = table;
-            listRows = QuoteCategoryManager.SelectGoodsRow("Exchange='17'", true);
+            Environment.SetEnvironmentVariable("GARVIREL_SERVER", Path.Combine(Path.GetDirectoryName(typeof(QuoteViewTests).Assembly.Location), "GarviRelServer.xml"));
+            UserManager.UserConfigDirectory = userDirectory;
+            LinkerManager.Response += OnResponse;
+            LinkerManager.NetEvents += OnNetEvents;
+            LinkerManager.CreateAppLink();
+            Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Transaction && e.ClientNetState == ClientNetState.Connected);
+            LinkerManager.Login("demo", "demo123", "1.0");
+            Assert.Equal(LogOnState.Success, Next(responses, e => e.FunCode == 4).Data);
+            LinkerManager.RequestCache(4057, string.Empty, string.Empty, null);
+            Caches.MemoryData[MemoryCacheType.AdvQuote] = GoodsTable((CacheResponseData)Next(responses, e => e.FunCode == 4057).Data);
+            UserManager.LoadUserConfig();
             ApplicationOptions.Default.QuoteView.OpenMode = QuoteViewOpenMode.ModifyCurrent;
+            list = Show<IQuoteListOperate>(QuoteListManager.OpenQuoteList("港股", "Exchange='81'"));
         }
 
         public void Dispose()
@@ -42,6 +56,51 @@ namespace Zalrilia.Tests
                 form.Dispose();
             }
             ApplicationOptions.Default.QuoteView.OpenMode = QuoteViewOpenMode.ModifyCurrent;
+            QuoteGoodsManager.StopQuote();
+            LinkerManager.CloseAllLinker();
+            LinkerManager.Response -= OnResponse;
+            LinkerManager.NetEvents -= OnNetEvents;
+            Caches.MemoryData.Remove(MemoryCacheType.AdvQuote);
+            UserManager.UserConfigDirectory = null;
+            if (Directory.Exists(userDirectory))
+            {
+                Directory.Delete(userDirectory, true);
+            }
+        }
+
+        private void OnResponse(object sender, ResponseEventArgs e)
+        {
+            responses.Add(e);
+        }
+
+        private void OnNetEvents(object sender, ClientNetEventArgs e)
+        {
+            netEvents.Add(e);
+        }
+
+        private static T Next<T>(BlockingCollection<T> queue, Func<T, bool> match)
+        {
+            DateTime end = DateTime.Now + Wait;
+            T item;
+            while (queue.TryTake(out item, end - DateTime.Now > TimeSpan.Zero ? end - DateTime.Now : TimeSpan.Zero))
+            {
+                if (match(item))
+                    return item;
+            }
+            throw new TimeoutException("no matching event");
+        }
+
+        private static DataTable GoodsTable(CacheResponseData data)
+        {
+            DataTable table = new DataTable("Goods");
+            foreach (string column in new[] { "Exchange", "SecCode", "Name", "Sort", "DecimalPlace" })
+                table.Columns.Add(column);
+            table.PrimaryKey = new[] { table.Columns["Exchange"], table.Columns["SecCode"] };
+            foreach (Dictionary<string, string> row in data.DataCollection)
+            {
+                table.Rows.Add(row["Exchange"], row["SecCode"], row["SName"], row["Sort"], row["DPlace"]);
+            }
+            return table;
         }
 
         private T Show<T>(Form form)
@@ -54,15 +113,15 @@ namespace Zalrilia.Tests
 
         private QuoteGoods Goods(int row)
         {
-            return QuoteCategoryManager.FindGoods("17", listRows[row]["SecCode"].ToString());
+            return QuoteCategoryManager.FindGoods("81", list.GoodsRow[row]["SecCode"].ToString());
         }
 
         [Fact]
         public void MinuteAndDayViewsOfAListGoodsOpenInTheCurrentViewOrANewOne()
         {
-            // The list's 分时 and 技术分析 commands open its focused goods in those cycles.
-            QuoteGoods goods = Goods(1);
-            var minute = Show<IQuoteViewOperate>(QuoteViewManager.Open(goods, CycleType.分时, listRows, 1));
+            // The list's goods opened the way 分时图 and 技术分析 open it.
+            QuoteGoods goods = list.MainGoods;
+            var minute = Show<IQuoteViewOperate>(QuoteViewManager.Open(goods, CycleType.分时, null, -1));
             Assert.Equal(CycleType.MinuteTick, minute.CurrCycleType);
             Assert.Same(goods, minute.MainGoods);
             Assert.Same(goods, QuoteGoodsManager.MainGoods);
@@ -72,7 +131,7 @@ namespace Zalrilia.Tests
             Assert.Equal(CycleType.KLine, minute.CurrCycleType);
 
             ApplicationOptions.Default.QuoteView.OpenMode = QuoteViewOpenMode.NewWindows;
-            var other = Show<IQuoteViewOperate>(QuoteViewManager.Open(Goods(2), CycleType.分时, null, -1));
+            var other = Show<IQuoteViewOperate>(QuoteViewManager.Open(Goods(1), CycleType.分时, null, -1));
             Assert.NotSame(minute, other);
             Assert.Equal(CycleType.KLine, minute.CurrCycleType);
             Assert.Null(QuoteViewManager.Open(null, CycleType.分时, null, -1));
@@ -81,7 +140,8 @@ namespace Zalrilia.Tests
         [Fact]
         public void CycleButtonsSwitchTheViewAndNextGoodsWalksTheListRound()
         {
-            var view = Show<IQuoteViewOperate>(QuoteViewManager.Open(Goods(0), listRows, 0));
+            // A goods the list opens comes with the list's rows and its place in them.
+            var view = Show<IQuoteViewOperate>(QuoteViewManager.Open(list.MainGoods, list.GoodsRow, list.GoodsIndex));
             int menuChanges = 0;
             view.OnChangeMenuStatus += (s, e) => menuChanges++;
 
@@ -96,9 +156,10 @@ namespace Zalrilia.Tests
             view.OpenNextGoods();
             Assert.Same(Goods(1), view.MainGoods);
             Assert.Same(Goods(1), QuoteGoodsManager.MainGoods);
+            view.OpenNextGoods();
+            Assert.Same(Goods(0), view.MainGoods);
             view.OpenPrevGoods();
-            view.OpenPrevGoods();
-            Assert.Same(Goods(2), view.MainGoods);
+            Assert.Same(Goods(1), view.MainGoods);
             Assert.Equal(CycleType.MinuteLine, view.CurrCycleType);
         }
 
