@@ -1,0 +1,172 @@
+using System;
+using System.Collections.Concurrent;
+using System.Data;
+using System.IO;
+using System.IO.Pipes;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+using Zalrilia.Apis.CommBiz;
+using Zalrilia.Apis.CommonControl;
+using Zalrilia.Apis.Data;
+using Zalrilia.Apis.Data.CommResponse;
+using Zalrilia.Apis.Handle;
+using Zalrilia.Apis.InvestLog;
+using Zalrilia.Apis.QuoteScout;
+using Zalrilia.Apis.QuoteScout.DataModel;
+using Zalrilia.Apis.Users;
+
+namespace Zalrilia.Tests
+{
+    /// <summary>
+    /// Condition alerts on the GarviRel stand-in's ticks (data file beside it: 81 00700 quotes
+    /// 370.2, then ticks 370.4, 370.0, 370.6), the investment log of the user's folder, and the
+    /// trading program's pipe. The goods table holds 81 00700.
+    /// </summary>
+    public class AlertsTests : IDisposable
+    {
+        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
+        private readonly string directory = Path.Combine(Path.GetTempPath(), "AlertsTests" + Guid.NewGuid().ToString("N"));
+
+        public AlertsTests()
+        {
+            Directory.CreateDirectory(directory);
+            UserManager.UserConfigDirectory = directory;
+            DataTable goods = new DataTable();
+            goods.Columns.Add("Exchange");
+            goods.Columns.Add("SecCode");
+            goods.Columns.Add("Sort");
+            goods.Columns.Add("Name");
+            goods.Rows.Add("81", "00700", "3", "腾讯控股");
+            Caches.MemoryData[MemoryCacheType.AdvQuote] = goods;
+        }
+
+        public void Dispose()
+        {
+            Caches.MemoryData.Remove(MemoryCacheType.AdvQuote);
+            UserManager.UserConfigDirectory = null;
+            Directory.Delete(directory, true);
+        }
+
+        private static T Next<T>(BlockingCollection<T> queue, Func<T, bool> match)
+        {
+            DateTime end = DateTime.Now + Wait;
+            while (DateTime.Now < end)
+            {
+                T item;
+                if (queue.TryTake(out item, 20) && match(item))
+                    return item;
+                Application.DoEvents();
+            }
+            throw new TimeoutException("no matching event");
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        [Fact]
+        public void AlertSetOnGoodsFiresWhenATickCrossesItsPrice()
+        {
+            BlockingCollection<ResponseEventArgs> responses = new BlockingCollection<ResponseEventArgs>();
+            BlockingCollection<ClientNetEventArgs> netEvents = new BlockingCollection<ClientNetEventArgs>();
+            BlockingCollection<AlarmArg> alarms = new BlockingCollection<AlarmArg>();
+            EventHandler<ResponseEventArgs> onResponse = (sender, e) => responses.Add(e);
+            EventHandler<ClientNetEventArgs> onNet = (sender, e) => netEvents.Add(e);
+            EventHandler<AlarmArg> onAlarm = (sender, e) => alarms.Add(e);
+            LinkerManager.Response += onResponse;
+            LinkerManager.NetEvents += onNet;
+            QuoteScoutOption.AlarmEvent += onAlarm;
+            try
+            {
+                LinkerManager.CreateAppLink();
+                Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Transaction);
+                LinkerManager.Login("demo", "demo123", "1.0");
+                Assert.Equal(LogOnState.Success, Next(responses, e => e.FunCode == (int)AppFunction.LogOn).Data);
+                Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Quote && e.ClientNetState == ClientNetState.Connected);
+                QuoteScoutOption.Init();
+
+                // Set in the alert settings, kept in the user's file and read back.
+                using (Form set = QuoteScontManager.OpenVigilanceSet())
+                {
+                    Field<TextBox>(set, "txtExchange").Text = "81";
+                    Field<TextBox>(set, "txtCode").Text = "00700";
+                    Field<TextBox>(set, "txtUpPrice").Text = "370.5";
+                    Field<Button>(set, "btnAdd").PerformClick();
+                    Field<Button>(set, "btnOK").PerformClick();
+                }
+                QuoteScoutOption.Init();
+                Assert.Equal("腾讯控股", QuoteScoutOption.PredictVigilanceList[0].GoodsName);
+
+                ConditionVigilanceForm form = QuoteScontManager.OpenConditionVigilance();
+                AlarmArg alarm = Next(alarms, e => true);
+                Assert.Equal("00700", alarm.Vigilance.GoodsCode);
+                Assert.Equal(370.6m, alarm.Price);
+                Assert.Equal(1, Field<ListView>(form, "lvAlarm").Items.Count);
+            }
+            finally
+            {
+                QuoteScontManager.ClearConditionVigilance();
+                QuoteScoutOption.AlarmEvent -= onAlarm;
+                LinkerManager.CloseAllLinker();
+                LinkerManager.Response -= onResponse;
+                LinkerManager.NetEvents -= onNet;
+            }
+        }
+
+        [Fact]
+        public void InvestLogEntryIsAddedAndKeptAfterAReload()
+        {
+            int changes = 0;
+            using (InvestLogFrom form = InvestManages.OpenInvestLogForm())
+            {
+                form.investChange += (sender, e) => changes++;
+                Field<TextBox>(form, "txtExchange").Text = "81";
+                Field<TextBox>(form, "txtCode").Text = "00700";
+                Field<TextBox>(form, "txtPrice").Text = "370.2";
+                Field<TextBox>(form, "txtVolume").Text = "100";
+                Field<TextBox>(form, "txtContent").Text = "建仓";
+                Field<Button>(form, "btnAdd").PerformClick();
+            }
+            Assert.Equal(1, changes);
+
+            using (InvestLogFrom form = InvestManages.OpenInvestLogForm())
+            {
+                ListView list = Field<ListView>(form, "lvLog");
+                Assert.Equal(1, list.Items.Count);
+                Assert.Equal("81 00700", list.Items[0].SubItems[1].Text);
+                Assert.Equal("买入", list.Items[0].SubItems[2].Text);
+                Assert.Equal("370.2", list.Items[0].SubItems[3].Text);
+                Assert.Equal("建仓", list.Items[0].SubItems[5].Text);
+            }
+        }
+
+        [Fact]
+        public void OpenGoodsSentOnThePipeIsReceivedWithThatGoods()
+        {
+            BlockingCollection<PipeCommandEventArgs> received = new BlockingCollection<PipeCommandEventArgs>();
+            EventHandler<PipeCommandEventArgs> onReceived = (sender, e) => received.Add(e);
+            TradePipeManager.Received += onReceived;
+            try
+            {
+                TradePipeManager.Start();
+                using (NamedPipeClientStream client = new NamedPipeClientStream(".", TradePipeManager.PipeName, PipeDirection.Out))
+                {
+                    client.Connect(5000);
+                    byte[] line = Encoding.UTF8.GetBytes("OpenGoods 81,00700\n");
+                    client.Write(line, 0, line.Length);
+                }
+                PipeCommandEventArgs command = Next(received, e => true);
+                Assert.Equal(TradeNamedPipeCommand.OpenGoods, command.Command);
+                Assert.Equal("81 00700", ((QuoteGoods)command.Tag).Id);
+            }
+            finally
+            {
+                TradePipeManager.Stop();
+                TradePipeManager.Received -= onReceived;
+            }
+        }
+    }
+}

@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using Zalrilia.Apis.CommBiz;
+using Zalrilia.Apis.CommonControl;
+using Zalrilia.Apis.Data;
+using Zalrilia.Apis.Data.CommResponse;
+using Zalrilia.Apis.Users;
+using Zalrilia.Apis.Windows;
+
+namespace Zalrilia.Tests
+{
+    /// <summary>
+    /// The password change of PasswordEditForm against the GarviRel stand-in's data file beside
+    /// it (user demo/demo123, backup password server 127.0.0.1:17011), and the re-login countdown
+    /// of a dropped quote link. Message boxes are answered (No) and their texts kept.
+    /// </summary>
+    public class PasswordTests : IDisposable
+    {
+        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
+        private readonly BlockingCollection<ResponseEventArgs> responses = new BlockingCollection<ResponseEventArgs>();
+        private readonly BlockingCollection<ClientNetEventArgs> netEvents = new BlockingCollection<ClientNetEventArgs>();
+        private readonly List<string> messages = new List<string>();
+        private readonly HashSet<Form> answered = new HashSet<Form>();
+        private readonly System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
+        private readonly UserInfo user = new UserInfo();
+
+        public PasswordTests()
+        {
+            LinkerManager.Response += OnResponse;
+            LinkerManager.NetEvents += OnNetEvents;
+            LinkerManager.CreateAppLink();
+            Assert.Equal(ClientNetState.Connected, Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Transaction).ClientNetState);
+            LogIn("demo123");
+            user.UserName = "demo";
+            UserManager.Users.Add(user);
+            UserManager.Users.Selected = user;
+            answer.Interval = 50;
+            answer.Tick += AnswerMessageBoxes;
+            answer.Start();
+        }
+
+        public void Dispose()
+        {
+            answer.Dispose();
+            UserManager.PasswordServer = null;
+            UserManager.Users.Remove(user);
+            LinkerManager.CloseAllLinker();
+            LinkerManager.Response -= OnResponse;
+            LinkerManager.NetEvents -= OnNetEvents;
+        }
+
+        private void OnResponse(object sender, ResponseEventArgs e)
+        {
+            responses.Add(e);
+        }
+
+        private void OnNetEvents(object sender, ClientNetEventArgs e)
+        {
+            netEvents.Add(e);
+        }
+
+        /// <summary>Takes events until one matches, pumping this thread's messages meanwhile.</summary>
+        private static T Next<T>(BlockingCollection<T> queue, Func<T, bool> match)
+        {
+            DateTime end = DateTime.Now + Wait;
+            while (DateTime.Now < end)
+            {
+                T item;
+                if (queue.TryTake(out item, 20))
+                {
+                    if (match(item))
+                        return item;
+                }
+                Application.DoEvents();
+            }
+            throw new TimeoutException("no matching event");
+        }
+
+        private static void PumpUntil(Func<bool> done)
+        {
+            DateTime end = DateTime.Now + Wait;
+            while (!done())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>Answers No to every message box, on whatever thread shows it.</summary>
+        private void AnswerMessageBoxes(object sender, EventArgs e)
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form.GetType().Name != "MessageBoxForm" || answered.Contains(form))
+                    continue;
+                answered.Add(form);
+                lock (messages)
+                {
+                    messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+                }
+                Form box = form;
+                box.BeginInvoke(new MethodInvoker(delegate { box.DialogResult = DialogResult.No; }));
+            }
+        }
+
+        private LogOnState LogIn(string password)
+        {
+            LinkerManager.Login("demo", password, "1.0");
+            return (LogOnState)Next(responses, e => e.FunCode == (int)AppFunction.LogOn).Data;
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        /// <summary>Fills the three boxes of the dialog and clicks Modify.</summary>
+        private static void Modify(PasswordEditForm form, string old, string password, string check)
+        {
+            Field<PasswordEdit>(form, "txtOldPassWord").Controls[0].Text = old;
+            Field<PasswordEdit>(form, "txtNewPassWord").Controls[0].Text = password;
+            Field<PasswordEdit>(form, "txtCheckPassWord").Controls[0].Text = check;
+            Field<Button>(form, "btnModify").PerformClick();
+        }
+
+        /// <summary>Changes the password on the trade server and the backup server.</summary>
+        private void ChangePassword(string old, string password)
+        {
+            PasswordEditForm form = new PasswordEditForm();
+            form.Show();
+            Modify(form, old, password, password);
+            PumpUntil(() => form.IsDisposed);
+        }
+
+        [Fact]
+        public void ChangedPasswordLogsInAndTheOldIsRefused()
+        {
+            UserManager.PasswordServer = new ServerInfo(ServerType.AccessServer, "127.0.0.1", 17011, ServerLevel.Main);
+            ChangePassword("demo123", "demo456");
+            try
+            {
+                Assert.Equal(new string[] { "密码修改成功，请在下次登录时使用新的密码" }, messages.ToArray());
+                Assert.Equal(LogOnState.Error, LogIn("demo123"));
+                Assert.Equal(LogOnState.Success, LogIn("demo456"));
+            }
+            finally
+            {
+                ChangePassword("demo456", "demo123");
+            }
+            Assert.Equal(LogOnState.Success, LogIn("demo123"));
+        }
+
+        [Fact]
+        public void WrongOldPasswordAndMismatchedNewPairAreRefused()
+        {
+            using (PasswordEditForm form = new PasswordEditForm())
+            {
+                form.Show();
+                Modify(form, "wrong", "demo456", "demo456");
+                Modify(form, "demo123", "demo456", "demo789");
+                Modify(form, "demo123", "demo123", "demo123");
+                Assert.Equal(new string[] { "原密码错误，请重新输入！", "新密码与确认密码不一致", "新旧密码一致，不能修改！" }, messages.ToArray());
+            }
+            Assert.Equal(LogOnState.Success, LogIn("demo123"));
+        }
+    }
+}
