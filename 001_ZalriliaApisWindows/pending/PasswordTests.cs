@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -31,6 +32,11 @@ namespace Zalrilia.Tests
 
         public PasswordTests()
         {
+            // The backup server's login sends the version of the program's update list.
+            string list = Path.Combine(Path.GetTempPath(), "PasswordTests.UpdateList.xml");
+            File.WriteAllText(list, "<AutoUpdater><Application><Version>1.0.0.0</Version></Application><Updater><Url>http://localhost/</Url></Updater></AutoUpdater>");
+            UpdateManager.Load(list);
+            File.Delete(list);
             LinkerManager.Response += OnResponse;
             LinkerManager.NetEvents += OnNetEvents;
             LinkerManager.CreateAppLink();

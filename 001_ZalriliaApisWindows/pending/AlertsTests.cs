@@ -91,6 +91,7 @@ namespace Zalrilia.Tests
                 // Set in the alert settings, kept in the user's file and read back.
                 using (Form set = QuoteScontManager.OpenVigilanceSet())
                 {
+                    set.Show();
                     Field<TextBox>(set, "txtExchange").Text = "81";
                     Field<TextBox>(set, "txtCode").Text = "00700";
                     Field<TextBox>(set, "txtUpPrice").Text = "370.5";
@@ -123,6 +124,7 @@ namespace Zalrilia.Tests
             using (InvestLogFrom form = InvestManages.OpenInvestLogForm())
             {
                 form.investChange += (sender, e) => changes++;
+                form.Show();
                 Field<TextBox>(form, "txtExchange").Text = "81";
                 Field<TextBox>(form, "txtCode").Text = "00700";
                 Field<TextBox>(form, "txtPrice").Text = "370.2";
