@@ -99,13 +99,18 @@ namespace Zalrilia.Tests
                     Field<Button>(set, "btnOK").PerformClick();
                 }
                 QuoteScoutOption.Init();
-                Assert.Equal("腾讯控股", QuoteScoutOption.PredictVigilanceList[0].GoodsName);
+                Assert.Equal(370.5m, QuoteScoutOption.PredictVigilanceList[0].UpPrice);
 
                 ConditionVigilanceForm form = QuoteScontManager.OpenConditionVigilance();
                 AlarmArg alarm = Next(alarms, e => true);
                 Assert.Equal("00700", alarm.Vigilance.GoodsCode);
                 Assert.Equal(370.6m, alarm.Price);
-                Assert.Equal(1, Field<ListView>(form, "lvAlarm").Items.Count);
+                // The alert window lists it too (it hears the alarm after this test does).
+                ListView list = Field<ListView>(form, "lvAlarm");
+                DateTime end = DateTime.Now + Wait;
+                while (list.Items.Count == 0 && DateTime.Now < end)
+                    Application.DoEvents();
+                Assert.Equal("370.6", list.Items[0].SubItems[2].Text);
             }
             finally
             {

@@ -101,7 +101,17 @@ namespace Zalrilia.Tests
         /// <summary>Answers No to every message box, on whatever thread shows it.</summary>
         private void AnswerMessageBoxes(object sender, EventArgs e)
         {
-            foreach (Form form in Application.OpenForms)
+            Form[] forms;
+            try
+            {
+                forms = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<Form>(Application.OpenForms));
+            }
+            catch (InvalidOperationException)
+            {
+                // A form opened or closed on another thread meanwhile: the next tick looks again.
+                return;
+            }
+            foreach (Form form in forms)
             {
                 if (form.GetType().Name != "MessageBoxForm" || answered.Contains(form))
                     continue;
@@ -174,6 +184,21 @@ namespace Zalrilia.Tests
                 Assert.Equal(new string[] { "原密码错误，请重新输入！", "新密码与确认密码不一致", "新旧密码一致，不能修改！" }, messages.ToArray());
             }
             Assert.Equal(LogOnState.Success, LogIn("demo123"));
+        }
+
+        [Fact]
+        public void ReLoginCountdownSendsTheLoginAgain()
+        {
+            using (ReLoginFrom form = new ReLoginFrom())
+            {
+                form.Show();
+                Assert.False(form.IsCountTimeOut());
+                Field<Button>(form, "btnReLogin").PerformClick();
+
+                Assert.True(form.IsSendedRequest);
+                Assert.True(form.IsCountTimeOut());
+                Assert.Equal(LogOnState.Success, Next(responses, e => e.FunCode == (int)AppFunction.LogOn).Data);
+            }
         }
     }
 }
