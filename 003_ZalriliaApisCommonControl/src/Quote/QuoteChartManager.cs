@@ -163,6 +163,24 @@ namespace Zalrilia.Apis.CommonControl.Quote
             return GetState(hwnd).CrossLine;
         }
 
+        /// <summary>
+        /// 复权信息: an ex-rights entry of a goods, for the engine's price adjustment.
+        /// </summary>
+        public static void AddFQInfo(string date, double bonusPShare, double allotPShare, double subdiPShare, double consoPShare, double cashPShare1, double scashPShare1, double allotPrice, double trunPShare, string exchange, string code)
+        {
+            Init();
+            engine.AddInfo(exchange, code, "FQ", string.Join(",", date, bonusPShare, allotPShare, subdiPShare, consoPShare, cashPShare1, scashPShare1, allotPrice, trunPShare));
+        }
+
+        /// <summary>
+        /// 信息地雷: a news mark of a goods, shown on its K line at the declare time.
+        /// </summary>
+        public static void AddMineInfo(string exchange, string code, string id, string title, int type, string time)
+        {
+            Init();
+            engine.AddInfo(exchange, code, "Mine", string.Join(",", id, title, type, time));
+        }
+
         public static void ChartRefresh()
         {
             Init();
