@@ -38,7 +38,8 @@ namespace Zalrilia.Tests
             goods.Columns.Add("SecCode");
             goods.Columns.Add("Sort");
             goods.Columns.Add("Name");
-            goods.Rows.Add("81", "00700", "3", "腾讯控股");
+            goods.Columns.Add("DecimalPlace");
+            goods.Rows.Add("81", "00700", "3", "腾讯控股", "1");
             Caches.MemoryData[MemoryCacheType.AdvQuote] = goods;
         }
 

@@ -21,5 +21,25 @@ namespace Zalrilia.Apis.Properties
         {
             get { return ((string)(this["AccessServer"])); }
         }
+
+        /// <summary>
+        /// 资讯门户打开时显示的本地页面, relative to the program's folder
+        /// </summary>
+        [System.Configuration.ApplicationScopedSettingAttribute()]
+        [System.Configuration.DefaultSettingValueAttribute("Html\\InformDefault.htm")]
+        public string DefaultPage
+        {
+            get { return ((string)(this["DefaultPage"])); }
+        }
+
+        /// <summary>
+        /// 资讯门户打不开时显示的本地页面, relative to the program's folder
+        /// </summary>
+        [System.Configuration.ApplicationScopedSettingAttribute()]
+        [System.Configuration.DefaultSettingValueAttribute("Html\\InformError.htm")]
+        public string ErrorPage
+        {
+            get { return ((string)(this["ErrorPage"])); }
+        }
     }
 }
