@@ -1,21 +1,23 @@
 namespace Zalrilia.Apis.CommonControl.Quote
 {
     /// <summary>
-    /// 复权方式. The names of three versions are kept; names for one value are aliases.
+    /// 复权方式. The names of three versions are kept; names for one value are aliases. The menu
+    /// names follow the check items 1 to 4, which the other version names 未复权, 前复权,
+    /// 等比前复权 and 后复权.
     /// </summary>
     public enum Rehanotation
     {
         NO = 0,
         未复权 = NO,
-        menuToolBarRehanotationNon = NO,
+        menuToolBarRehanotationBefore = NO,
         BEFORE = 1,
         前复权 = BEFORE,
-        menuToolBarRehanotationBefore = BEFORE,
+        menuToolBarRehanotationAfter = BEFORE,
         AFTER = 2,
         后复权 = AFTER,
-        menuToolBarRehanotationAfter = AFTER,
-        等比前复权 = 3,
-        menuToolBarRehanotationBoth = 等比前复权,
-        None = 4
+        menuToolBarRehanotationBoth = AFTER,
+        None = 4,
+        等比前复权 = None,
+        menuToolBarRehanotationNon = None
     }
 }

@@ -1,0 +1,231 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+using Zalrilia.Apis.CommBiz;
+using Zalrilia.Apis.CommonControl;
+using Zalrilia.Apis.CommonControl.Quote;
+using Zalrilia.Apis.Data;
+using Zalrilia.Apis.Data.CommResponse;
+using Zalrilia.Apis.Management;
+using Zalrilia.Apis.QuoteList;
+using Zalrilia.Apis.QuoteView;
+using Zalrilia.Apis.TradeDetail;
+using Zalrilia.Apis.Users;
+
+namespace Zalrilia.Tests
+{
+    /// <summary>
+    /// The quote view's and the detail window's jobs on the GarviRel stand-in's data: the goods
+    /// table from its cache table 4057, the list the goods are opened from a quote list of it.
+    /// </summary>
+    public class QuoteViewTests : IDisposable
+    {
+        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+        private readonly string userDirectory = Path.Combine(Path.GetTempPath(), "QuoteViewTests" + Guid.NewGuid().ToString("N"));
+        private readonly BlockingCollection<ResponseEventArgs> responses = new BlockingCollection<ResponseEventArgs>();
+        private readonly BlockingCollection<ClientNetEventArgs> netEvents = new BlockingCollection<ClientNetEventArgs>();
+        private readonly List<Form> forms = new List<Form>();
+        private readonly IQuoteListOperate list;
+
+        public QuoteViewTests()
+        {
+            Environment.SetEnvironmentVariable("GARVIREL_SERVER", Path.Combine(Path.GetDirectoryName(typeof(QuoteViewTests).Assembly.Location), "GarviRelServer.xml"));
+            UserManager.UserConfigDirectory = userDirectory;
+            LinkerManager.Response += OnResponse;
+            LinkerManager.NetEvents += OnNetEvents;
+            LinkerManager.CreateAppLink();
+            Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Transaction && e.ClientNetState == ClientNetState.Connected);
+            LinkerManager.Login("demo", "demo123", "1.0");
+            Assert.Equal(LogOnState.Success, Next(responses, e => e.FunCode == 4).Data);
+            LinkerManager.RequestCache(4057, string.Empty, string.Empty, null);
+            Caches.MemoryData[MemoryCacheType.AdvQuote] = GoodsTable((CacheResponseData)Next(responses, e => e.FunCode == 4057).Data);
+            UserManager.LoadUserConfig();
+            ApplicationOptions.Default.QuoteView.OpenMode = QuoteViewOpenMode.ModifyCurrent;
+            list = Show<IQuoteListOperate>(QuoteListManager.OpenQuoteList("港股", "Exchange='81'"));
+        }
+
+        public void Dispose()
+        {
+            foreach (Form form in forms)
+            {
+                form.Close();
+                form.Dispose();
+            }
+            ApplicationOptions.Default.QuoteView.OpenMode = QuoteViewOpenMode.ModifyCurrent;
+            QuoteGoodsManager.StopQuote();
+            LinkerManager.CloseAllLinker();
+            LinkerManager.Response -= OnResponse;
+            LinkerManager.NetEvents -= OnNetEvents;
+            Caches.MemoryData.Remove(MemoryCacheType.AdvQuote);
+            UserManager.UserConfigDirectory = null;
+            if (Directory.Exists(userDirectory))
+            {
+                Directory.Delete(userDirectory, true);
+            }
+        }
+
+        private void OnResponse(object sender, ResponseEventArgs e)
+        {
+            responses.Add(e);
+        }
+
+        private void OnNetEvents(object sender, ClientNetEventArgs e)
+        {
+            netEvents.Add(e);
+        }
+
+        private static T Next<T>(BlockingCollection<T> queue, Func<T, bool> match)
+        {
+            DateTime end = DateTime.Now + Wait;
+            T item;
+            while (queue.TryTake(out item, end - DateTime.Now > TimeSpan.Zero ? end - DateTime.Now : TimeSpan.Zero))
+            {
+                if (match(item))
+                    return item;
+            }
+            throw new TimeoutException("no matching event");
+        }
+
+        private static DataTable GoodsTable(CacheResponseData data)
+        {
+            DataTable table = new DataTable("Goods");
+            foreach (string column in new[] { "Exchange", "SecCode", "Name", "Sort", "DecimalPlace" })
+                table.Columns.Add(column);
+            table.PrimaryKey = new[] { table.Columns["Exchange"], table.Columns["SecCode"] };
+            foreach (Dictionary<string, string> row in data.DataCollection)
+            {
+                table.Rows.Add(row["Exchange"], row["SecCode"], row["SName"], row["Sort"], row["DPlace"]);
+            }
+            return table;
+        }
+
+        private T Show<T>(Form form)
+        {
+            forms.Add(form);
+            form.Show();
+            Application.DoEvents();
+            return (T)(object)form;
+        }
+
+        private QuoteGoods Goods(int row)
+        {
+            return QuoteCategoryManager.FindGoods("81", list.GoodsRow[row]["SecCode"].ToString());
+        }
+
+        [Fact]
+        public void MinuteAndDayViewsOfAListGoodsOpenInTheCurrentViewOrANewOne()
+        {
+            // The list's goods opened the way 分时图 and 技术分析 open it.
+            QuoteGoods goods = list.MainGoods;
+            var minute = Show<IQuoteViewOperate>(QuoteViewManager.Open(goods, CycleType.分时, null, -1));
+            Assert.Equal(CycleType.MinuteTick, minute.CurrCycleType);
+            Assert.Same(goods, minute.MainGoods);
+            Assert.Same(goods, QuoteGoodsManager.MainGoods);
+
+            var day = QuoteViewManager.Open(goods, CycleType.ArtSystem, null, -1);
+            Assert.Same(minute, day);
+            Assert.Equal(CycleType.KLine, minute.CurrCycleType);
+
+            ApplicationOptions.Default.QuoteView.OpenMode = QuoteViewOpenMode.NewWindows;
+            var other = Show<IQuoteViewOperate>(QuoteViewManager.Open(Goods(1), CycleType.分时, null, -1));
+            Assert.NotSame(minute, other);
+            Assert.Equal(CycleType.KLine, minute.CurrCycleType);
+            Assert.Null(QuoteViewManager.Open(null, CycleType.分时, null, -1));
+        }
+
+        [Fact]
+        public void CycleButtonsSwitchTheViewAndNextGoodsWalksTheListRound()
+        {
+            // A goods the list opens comes with the list's rows and its place in them.
+            var view = Show<IQuoteViewOperate>(QuoteViewManager.Open(list.MainGoods, list.GoodsRow, list.GoodsIndex));
+            int menuChanges = 0;
+            view.OnChangeMenuStatus += (s, e) => menuChanges++;
+
+            view.ChangeCycView(MenuItemMessage.menuMainCycleKLine);
+            Assert.Equal(CycleType.KLine, view.CurrCycleType);
+            view.ChangeCycView(MenuItemMessage.menuMainCycleTick);
+            Assert.Equal(CycleType.MinuteTick, view.CurrCycleType);
+            view.ChangeCycView(MenuItemMessage.menuMainCycleMinute);
+            Assert.Equal(CycleType.MinuteLine, view.CurrCycleType);
+            Assert.Equal(3, menuChanges);
+
+            view.OpenNextGoods();
+            Assert.Same(Goods(1), view.MainGoods);
+            Assert.Same(Goods(1), QuoteGoodsManager.MainGoods);
+            view.OpenNextGoods();
+            Assert.Same(Goods(0), view.MainGoods);
+            view.OpenPrevGoods();
+            Assert.Same(Goods(1), view.MainGoods);
+            Assert.Equal(CycleType.MinuteLine, view.CurrCycleType);
+        }
+
+        [Fact]
+        public void PriceAdjustmentTakesTheMenuItemsModeInTheDayKLine()
+        {
+            var view = Show<IQuoteViewOperate>(QuoteViewManager.Open(Goods(0), CycleType.日线, null, -1));
+            view.ViewRehabilitation(Rehanotation.menuToolBarRehanotationAfter);
+            Assert.Equal(Rehanotation.None, view.CurrRehanotation);
+
+            view.ChangeCycView(MenuItemMessage.menuMainCycleKLine);
+            view.ViewRehabilitation(Rehanotation.menuToolBarRehanotationAfter);
+            Assert.Equal(Rehanotation.前复权, view.CurrRehanotation);
+            view.ViewRehabilitation(Rehanotation.menuToolBarRehanotationBefore);
+            Assert.Equal(Rehanotation.未复权, view.CurrRehanotation);
+        }
+
+        [Fact]
+        public void DrawingIsSwitchedOffAndOnAndAToolIsPicked()
+        {
+            var view = Show<QuoteViewForm>(QuoteViewManager.Open(Goods(0), CycleType.KLine, null, -1));
+            Assert.True(view.IsDisplayDraw);
+            view.SetChartDisplayState(false);
+            Assert.False(view.IsDisplayDraw);
+            view.SetChartDisplayState(true);
+            Assert.True(view.IsDisplayDraw);
+            view.DrawLine(2);
+
+            // The chart's right click menu asks the main form for the drawing toolbar.
+            int asked = 0;
+            view.OpenDrawTool += (s, e) => asked++;
+            var menu = (ContextMenuStrip)typeof(QuoteViewForm).GetField("chartMenu", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view);
+            menu.Items[0].PerformClick();
+            Assert.Equal(1, asked);
+        }
+
+        [Fact]
+        public void TickAndPriceDetailOpenOncePerGoodsAndPageThroughTheirLines()
+        {
+            QuoteGoods goods = Goods(0);
+            var tick = Show<IQuoteDetailOperate>(TradeDetailManager.OpenTradeDetail(goods, TradeDetailType.OnlyTradeDetail));
+            Assert.Equal(TradeDetailType.OnlyTradeDetail, tick.DetailType);
+            Assert.Same(tick, TradeDetailManager.OpenTradeDetail(goods, TradeDetailType.OnlyTradeDetail));
+
+            var price = Show<TradeDetailForm>(TradeDetailManager.OpenTradeDetail(goods, TradeDetailType.OnlyPriceDetail));
+            Assert.NotSame(tick, price);
+            Assert.Same(goods, price.MainGoods);
+            Assert.Equal(TradeDetailType.PriceVolumeRate, price.DetailType);
+
+            var lines = new List<string>();
+            for (int i = 0; i < 200; i++)
+            {
+                lines.Add((10m + i / 100m) + "  " + i * 100);
+            }
+            price.SetPriceVolume(new PriceVolumeRateEventArgs(goods, lines));
+            Assert.Same(lines, price.DataSource);
+
+            ListBox list = (ListBox)((TabControl)price.Controls[0]).SelectedTab.Controls[0];
+            price.MoveNextPage();
+            int page = list.TopIndex;
+            Assert.True(page > 0);
+            price.MoveNextPage();
+            Assert.Equal(2 * page, list.TopIndex);
+            price.MovePrevPage();
+            price.MovePrevPage();
+            Assert.Equal(0, list.TopIndex);
+        }
+    }
+}
