@@ -79,6 +79,22 @@ namespace Zalrilia.Apis.CommonControl
         }
 
         /// <summary>
+        /// The rows of the goods' exchange.
+        /// </summary>
+        public static DataRow[] SelectGoodsExchangeRow(QuoteGoods goods)
+        {
+            return SelectGoodsRow("Exchange='" + goods.ExchangeCode.Replace("'", "''") + "'", false);
+        }
+
+        /// <summary>
+        /// The rows of the goods' exchange and sort.
+        /// </summary>
+        public static DataRow[] SelectGoodsSortRow(QuoteGoods goods)
+        {
+            return SelectGoodsRow("Exchange='" + goods.ExchangeCode.Replace("'", "''") + "' And Sort='" + (int)goods.Sort + "'", false);
+        }
+
+        /// <summary>
         /// 指数成份品种: the rows whose IndexCode is the goods' code.
         /// </summary>
         public static DataRow[] SelectIndexComponentRow(QuoteGoods goods)

@@ -168,9 +168,10 @@ namespace Zalrilia.Tests
             {
                 File.Copy(dll, Path.Combine(dir, Path.GetFileName(dll)));
             }
+            File.Copy(apis, Path.Combine(dir, Path.GetFileName(apis)));
             Compile("Update.exe", "class P { static void Main() { System.IO.File.WriteAllLines(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, \"args.txt\"), System.Environment.GetCommandLineArgs()); } }");
             Compile("Client.exe", "class P { static void Main(string[] a) { Zalrilia.Apis.CommonControl.UpdateManager.Load(a[0]); Zalrilia.Apis.CommonControl.UpdateManager.Update(Zalrilia.Apis.CommonControl.UpdateMode.Compulsion); System.Console.WriteLine(\"not exited\"); } }",
-                Path.Combine(dir, "ZalriliaApis.dll"), "System.Windows.Forms.dll");
+                Path.Combine(dir, Path.GetFileName(apis)), "System.Windows.Forms.dll");
 
             var start = new ProcessStartInfo("mono", "\"" + Path.Combine(dir, "Client.exe") + "\" \"" + Path.Combine(dir, "UpdateList.xml") + "\"");
             start.UseShellExecute = false;

@@ -238,6 +238,22 @@ namespace Zalrilia.Apis.CommonControl.Quote
             PostMessage(hwnd, 1139, "DrawOnOff", on ? "1" : "0");
         }
 
+        /// <summary>
+        /// 坐标轴显示: what the left and right axes of every view show.
+        /// </summary>
+        public static void SetAxisShow(AxisShow left, AxisShow right)
+        {
+            List<int> handles;
+            lock (syncRoot)
+            {
+                handles = new List<int>(views.Keys);
+            }
+            foreach (int hwnd in handles)
+            {
+                PostMessage(hwnd, 1139, "AxisShow", (int)left + "," + (int)right);
+            }
+        }
+
         public static void ShowFormula(int hwnd)
         {
             PostMessage(hwnd, 1139, (int)MenuItemMessage.IDM_CONFIGURE_INDEX, 0);
