@@ -1041,16 +1041,19 @@ namespace Zalrilia.Apis.Windows
             this.barToolLeft.Caption = "左";
             this.barToolLeft.Tag = BarDockStyle.Left;
             this.barToolLeft.Name = "barToolLeft";
+            this.barToolLeft.GroupIndex = 1;
             this.barToolLeft.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barToolVisible_ItemClick);
 
             this.barToolTop.Caption = "上";
             this.barToolTop.Tag = BarDockStyle.Top;
             this.barToolTop.Name = "barToolTop";
+            this.barToolTop.GroupIndex = 1;
             this.barToolTop.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barToolVisible_ItemClick);
 
             this.barToolRight.Caption = "右";
             this.barToolRight.Tag = BarDockStyle.Right;
             this.barToolRight.Name = "barToolRight";
+            this.barToolRight.GroupIndex = 1;
             this.barToolRight.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barToolVisible_ItemClick);
 
             this.barSubItem3.Caption = "工具栏位置";
@@ -1076,18 +1079,22 @@ namespace Zalrilia.Apis.Windows
 
             this.miCarry.Caption = "层叠";
             this.miCarry.Name = "miCarry";
+            this.miCarry.GroupIndex = 2;
             this.miCarry.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.miCarry_ItemClick);
 
             this.miHo.Caption = "水平平铺";
             this.miHo.Name = "miHo";
+            this.miHo.GroupIndex = 2;
             this.miHo.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barCheckItem18_ItemClick);
 
             this.miVert.Caption = "垂直平铺";
             this.miVert.Name = "miVert";
+            this.miVert.GroupIndex = 2;
             this.miVert.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barCheckItem19_ItemClick);
 
             this.miNagvit.Caption = "标签页";
             this.miNagvit.Name = "miNagvit";
+            this.miNagvit.GroupIndex = 2;
             this.miNagvit.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barCheckItem20_ItemClick);
 
             this.barButtonItem34.Caption = "关闭当前窗口";

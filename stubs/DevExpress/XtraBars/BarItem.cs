@@ -174,10 +174,16 @@ namespace DevExpress.XtraBars
         }
     }
 
-    /// <summary>A click turns Checked over first, then raises ItemClick.</summary>
+    /// <summary>
+    /// A click turns Checked over first, then raises ItemClick. Items of the manager sharing a
+    /// GroupIndex other than 0 are a radio group: checking one unchecks the others, and a click
+    /// leaves a checked one checked.
+    /// </summary>
     public class BarCheckItem : BarItem
     {
         private bool isChecked;
+
+        public int GroupIndex { get; set; }
 
         /// <summary>Raised whenever Checked changes, by a click or by code.</summary>
         public event ItemClickEventHandler CheckedChanged;
@@ -196,6 +202,17 @@ namespace DevExpress.XtraBars
                 {
                     SetChecked(link);
                 }
+                if (value && GroupIndex != 0 && Manager != null)
+                {
+                    foreach (BarItem item in Manager.Items)
+                    {
+                        BarCheckItem other = item as BarCheckItem;
+                        if (other != null && other != this && other.GroupIndex == GroupIndex)
+                        {
+                            other.Checked = false;
+                        }
+                    }
+                }
                 if (CheckedChanged != null)
                 {
                     CheckedChanged(this, new ItemClickEventArgs(this));
@@ -205,7 +222,7 @@ namespace DevExpress.XtraBars
 
         internal override void OnClick()
         {
-            Checked = !Checked;
+            Checked = GroupIndex != 0 || !Checked;
             base.OnClick();
         }
 

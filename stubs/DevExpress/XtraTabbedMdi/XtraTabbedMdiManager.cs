@@ -127,19 +127,20 @@ namespace DevExpress.XtraTabbedMdi
             selectedPage = null;
         }
 
-        /// <summary>Keeps the tab row right behind the MDI area in z-order, so it docks before the area fills.</summary>
+        /// <summary>
+        /// Keeps the tab row in front of every other docked control in z-order: docking runs from
+        /// the back, so the row docks after the bars, on top of the MDI area (which fills last).
+        /// </summary>
         private void PlaceHeader()
         {
-            MdiClient client = mdiParent.Controls.OfType<MdiClient>().FirstOrDefault();
-            if (client == null)
+            if (!mdiParent.Controls.OfType<MdiClient>().Any())
             {
                 return;
             }
-            int clientIndex = mdiParent.Controls.GetChildIndex(client);
-            int headerIndex = mdiParent.Controls.GetChildIndex(header);
-            if (headerIndex != clientIndex + 1)
+            int first = mdiParent.Controls.Cast<Control>().Where(c => c != header && c.Dock != DockStyle.None).Min(c => mdiParent.Controls.GetChildIndex(c));
+            if (mdiParent.Controls.GetChildIndex(header) > first)
             {
-                mdiParent.Controls.SetChildIndex(header, headerIndex < clientIndex ? clientIndex : clientIndex + 1);
+                mdiParent.Controls.SetChildIndex(header, first);
             }
         }
 
