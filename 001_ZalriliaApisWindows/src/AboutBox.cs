@@ -6,7 +6,7 @@ using Zalrilia.Apis.CommonControl;
 namespace Zalrilia.Apis.Windows
 {
     /// <summary>
-    /// 关于产品: 产品名称(主窗体标题)与版本(版本文件的版本, 没有时为程序集版本)
+    /// 关于产品: 产品名称(NominalInfo 的主窗体标题)与版本(版本文件的版本, 没有时为程序集版本)
     /// </summary>
     public class AboutBox : Form
     {
@@ -46,7 +46,8 @@ namespace Zalrilia.Apis.Windows
 
         private void AboutBox_Load(object sender, EventArgs e)
         {
-            string product = this.Owner != null ? this.Owner.Text : Application.ProductName;
+            // Not Owner.Text: with a maximized MDI child that holds the child's title too.
+            string product = ApplicationParamater.NominalInfo != null ? ApplicationParamater.NominalInfo.MainFormText : Application.ProductName;
             this.Text = "关于 " + product;
             this.lblProduct.Text = product;
             Version version = UpdateManager.UpdateInfo != null && UpdateManager.UpdateInfo.Version != null
