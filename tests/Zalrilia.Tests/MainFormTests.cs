@@ -1,6 +1,6 @@
-// Pending: goes to tests/Zalrilia.Tests/MainFormTests.cs once 001 joins the build (MainForm.csproj.join).
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -8,9 +8,13 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using DevExpress.XtraBars;
+using DevExpress.XtraTab;
+using DevExpress.XtraTabbedMdi;
 using GarviRel;
 using Xunit;
 using Zalrilia.Apis.CommBiz;
+using Zalrilia.Apis.CommonControl;
+using Zalrilia.Apis.CommonControl.Quote;
 using Zalrilia.Apis.QuoteList;
 using Zalrilia.Apis.Users;
 using Zalrilia.Apis.Windows;
@@ -46,6 +50,11 @@ namespace Zalrilia.Tests
                 UserManager.Users.Remove(user);
             }
             UserManager.UserConfigDirectory = null;
+            // With no options file a start keeps the options in memory: back to the defaults.
+            ApplicationOptions.Default.MdiLayoutMode = 4;
+            ApplicationOptions.Default.ToolBarMode = BarDockStyle.Left;
+            ApplicationOptions.Default.StatusBarVisible = true;
+            ApplicationOptions.Default.QuoteList.FontStyle = QuoteGridFontStyle.Normal;
             if (Directory.Exists(userDirectory))
             {
                 Directory.Delete(userDirectory, true);
@@ -62,6 +71,7 @@ namespace Zalrilia.Tests
         {
             MainForm main = null;
             Exception failure = null;
+            bool closing = false;
             DateTime end = DateTime.Now + Wait;
             Thread thread = new Thread(delegate()
             {
@@ -90,10 +100,13 @@ namespace Zalrilia.Tests
                             }));
                         }
                     }
-                    if ((failure != null || DateTime.Now > end) && main != null && !main.IsDisposed)
+                    if ((failure != null || DateTime.Now > end) && main != null && !main.IsDisposed && !closing)
                     {
+                        // Once, and outside this tick: the close waits in its confirmation box,
+                        // which the ticks answer.
+                        closing = true;
                         answer = DialogResult.OK;
-                        main.Close();
+                        main.BeginInvoke(new MethodInvoker(main.Close));
                     }
                 };
                 poll.Start();
@@ -161,6 +174,12 @@ namespace Zalrilia.Tests
             BarSubItem item = Field<BarSubItem>(form, menu);
             List<BarItem> items = (List<BarItem>)typeof(BarSubItem).GetField("items", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item);
             return items.Select(i => i.Caption).ToArray();
+        }
+
+        /// <summary>The menu entries and strip items showing a bar item.</summary>
+        private static IEnumerable<ToolStripItem> Links(BarItem item)
+        {
+            return (IEnumerable<ToolStripItem>)typeof(BarItem).GetProperty("Links", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item);
         }
 
         [Fact]
@@ -259,6 +278,144 @@ namespace Zalrilia.Tests
             Assert.True(enabledBeforeClose);
             Assert.False(LinkerManager.IsEnabled());
             Assert.Empty(LinkerManager.linkerStatus);
+        }
+
+        [Fact]
+        public void WindowMenuCascadesTilesAndTabsTheWindows()
+        {
+            Start(delegate(MainForm form)
+            {
+                Field<BarItem>(form, "barButtonItem1").PerformClick();
+                XtraTabbedMdiManager tabs = Field<XtraTabbedMdiManager>(form, "xtraTabbedMdiManager1");
+                BarCheckItem[] layouts = new[] { "miCarry", "miHo", "miVert", "miNagvit" }.Select(n => Field<BarCheckItem>(form, n)).ToArray();
+                Form[] children = form.MdiChildren;
+                Assert.Equal(2, children.Length);
+
+                layouts[0].PerformClick();
+                Assert.Null(tabs.MdiParent);
+                Assert.All(children, c => Assert.Equal(FormWindowState.Normal, c.WindowState));
+                Assert.NotEqual(children[0].Location, children[1].Location);
+                layouts[1].PerformClick();
+                Assert.Equal(children[0].Left, children[1].Left);
+                Assert.NotEqual(children[0].Top, children[1].Top);
+                layouts[2].PerformClick();
+                Assert.Equal(children[0].Top, children[1].Top);
+                Assert.NotEqual(children[0].Left, children[1].Left);
+                Assert.Equal(2, ApplicationOptions.Default.MdiLayoutMode);
+
+                // A second click leaves the layout chosen.
+                layouts[3].PerformClick();
+                layouts[3].PerformClick();
+                Assert.Same(form, tabs.MdiParent);
+                Assert.Equal(2, tabs.Pages.Count);
+                Assert.Equal(FormWindowState.Maximized, form.ActiveMdiChild.WindowState);
+                Assert.Equal(new[] { false, false, false, true }, layouts.Select(l => l.Checked));
+                Assert.Equal(4, ApplicationOptions.Default.MdiLayoutMode);
+                // The tab row is back under the bars.
+                Assert.Equal(Field<Control>(form, "barDockControlTop").Bottom, form.Controls.OfType<XtraTabControl>().Single().Top);
+                form.Close();
+            }, "User=demo", "Password=demo123");
+        }
+
+        [Fact]
+        public void TabMenuClosesTheCurrentWindowThenTheOthersButNeverTheLast()
+        {
+            Start(delegate(MainForm form)
+            {
+                Field<BarItem>(form, "barButtonItem1").PerformClick();
+                Field<BarItem>(form, "barButtonItem1").PerformClick();
+                Form current = form.ActiveMdiChild;
+                Assert.Equal(3, form.MdiChildren.Length);
+                Field<ToolStripMenuItem>(form, "miCurrClose").PerformClick();
+                Assert.True(current.IsDisposed);
+                Assert.Equal(2, form.MdiChildren.Length);
+
+                current = form.ActiveMdiChild;
+                Field<ToolStripMenuItem>(form, "miCloseRest").PerformClick();
+                Assert.Equal(new[] { current }, form.MdiChildren);
+                Field<ToolStripMenuItem>(form, "miCurrClose").PerformClick();
+                Assert.Equal(new[] { current }, form.MdiChildren);
+                form.Close();
+            }, "User=demo", "Password=demo123");
+        }
+
+        [Fact]
+        public void ToolbarPlaceAndHiddenStatusBarAreKeptAfterARestart()
+        {
+            Start(delegate(MainForm form)
+            {
+                Field<BarItem>(form, "barToolTop").PerformClick();
+                Field<BarItem>(form, "chkStatusBar").PerformClick();
+                Assert.Equal(BarDockStyle.Top, Field<Bar>(form, "barQuoteListOperator").DockStyle);
+                Assert.False(Field<Bar>(form, "barStatus").Visible);
+                form.Close();
+            }, "User=demo", "Password=demo123");
+            // What a new process starts with.
+            ApplicationOptions.Default.ToolBarMode = BarDockStyle.Left;
+            ApplicationOptions.Default.StatusBarVisible = true;
+
+            Start(delegate(MainForm form)
+            {
+                Assert.Equal(BarDockStyle.Top, Field<Bar>(form, "barQuoteListOperator").DockStyle);
+                Assert.False(Field<Bar>(form, "barStatus").Visible);
+                Assert.Equal(new[] { false, true, false }, new[] { "barToolLeft", "barToolTop", "barToolRight" }.Select(n => Field<BarCheckItem>(form, n).Checked));
+                Assert.False(Field<BarCheckItem>(form, "chkStatusBar").Checked);
+                form.Close();
+            }, "User=demo", "Password=demo123");
+        }
+
+        [Fact]
+        public void ListBarPagesTheQuoteListAndItsFontMenuSetsTheFont()
+        {
+            Start(delegate(MainForm form)
+            {
+                // The stand-in's four goods in a list a few rows high: more than one page.
+                form.WindowState = FormWindowState.Normal;
+                form.ClientSize = new Size(800, 190);
+                typeof(MainForm).GetMethod("ShowMdi", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { QuoteListManager.OpenQuoteList("全部", string.Empty) });
+                IQuoteListOperate list = (IQuoteListOperate)form.ActiveMdiChild;
+                Func<string[]> ids = () => list.DataSource.Select(g => g.Id).ToArray();
+                string[] first = ids();
+                Assert.InRange(first.Length, 1, 3);
+                Field<BarItem>(form, "miQuoteListNextPage").PerformClick();
+                Assert.NotEqual(first, ids());
+                Field<BarItem>(form, "miQuoteListFirstPage").PerformClick();
+                Assert.Equal(first, ids());
+
+                RadioButton large = Links(Field<BarItem>(form, "miFontStyleChanger")).OfType<ToolStripControlHost>().First()
+                    .Control.Controls.OfType<RadioButton>().Single(b => Equals(b.Tag, 1));
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(large, new object[] { EventArgs.Empty });
+                Assert.Equal((QuoteGridFontStyle)1, list.FontStyle);
+                form.Close();
+            }, "User=demo", "Password=demo123");
+        }
+
+        [Fact]
+        public void OptionChangedInTheOptionsWindowIsAppliedToTheMainWindow()
+        {
+            Start(delegate(MainForm form)
+            {
+                using (OptionsTests.AnswerOptions("确定", "状态栏", "隐藏", "工具栏位置", "右边", "窗口排列", "层叠"))
+                {
+                    Field<BarItem>(form, "miOption").PerformClick();
+                }
+                Assert.False(Field<Bar>(form, "barStatus").Visible);
+                Assert.Equal(BarDockStyle.Right, Field<Bar>(form, "barQuoteListOperator").DockStyle);
+                Assert.Null(Field<XtraTabbedMdiManager>(form, "xtraTabbedMdiManager1").MdiParent);
+                form.Close();
+            }, "User=demo", "Password=demo123");
+        }
+
+        [Fact]
+        public void TrayMenuRestoresTheHiddenMainWindow()
+        {
+            Start(delegate(MainForm form)
+            {
+                form.Hide();
+                Field<ToolStripMenuItem>(form, "miResumeMainForm").PerformClick();
+                Assert.True(form.Visible);
+                form.Close();
+            }, "User=demo", "Password=demo123");
         }
     }
 }

@@ -34,10 +34,10 @@ namespace Zalrilia.Tests
         }
 
         /// <summary>
-        /// Shows the options window; once it is up, picks the item of each named choice and presses
-        /// the given button.
+        /// Once the options window is up, picks the item of each named choice and presses the
+        /// given button. Returns the started timer that does it; the caller disposes of it.
         /// </summary>
-        private static void ShowOptions(string button, params string[] choices)
+        internal static Timer AnswerOptions(string button, params string[] choices)
         {
             Timer timer = new Timer();
             timer.Interval = 50;
@@ -56,13 +56,14 @@ namespace Zalrilia.Tests
                 dialog.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
             };
             timer.Start();
-            try
+            return timer;
+        }
+
+        private static void ShowOptions(string button, params string[] choices)
+        {
+            using (AnswerOptions(button, choices))
             {
                 UserManager.ShowOptionDialog(null);
-            }
-            finally
-            {
-                timer.Dispose();
             }
         }
 
