@@ -49,7 +49,7 @@ namespace Zalrilia.Apis.ExportQuote
         /// <summary>
         /// 保存为文本文件: 首行为列名, 每行一个品种, 以制表符分隔
         /// </summary>
-        private void Save(string path)
+        public void Save(string path)
         {
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < this.m_Data.Columns.Count; i++)
@@ -70,6 +70,7 @@ namespace Zalrilia.Apis.ExportQuote
             {
                 dialog.Filter = "文本文件(*.txt)|*.txt|所有文件(*.*)|*.*";
                 dialog.FileName = this.m_Data.TableName + ".txt";
+                dialog.InitialDirectory = ExportQuoteManager.ExportDirectory;
                 if (dialog.ShowDialog(this) == DialogResult.OK)
                 {
                     this.Save(dialog.FileName);
