@@ -61,6 +61,10 @@ namespace Zalrilia.Tests
             LinkerManager.Response -= OnResponse;
             LinkerManager.NetEvents -= OnNetEvents;
             Caches.MemoryData.Remove(MemoryCacheType.AdvQuote);
+            lock (GroupConfigManager.SyncRoot)
+            {
+                GroupConfigManager.Configs.Remove("81 3");
+            }
             UserManager.UserConfigDirectory = null;
             if (Directory.Exists(userDirectory))
             {
@@ -199,15 +203,33 @@ namespace Zalrilia.Tests
         [Fact]
         public void TickAndPriceDetailOpenOncePerGoodsAndPageThroughTheirLines()
         {
-            QuoteGoods goods = Goods(0);
-            var tick = Show<IQuoteDetailOperate>(TradeDetailManager.OpenTradeDetail(goods, TradeDetailType.OnlyTradeDetail));
+            // The goods' group config, which the trade date messages make, lets the window ask
+            // the stand-in for the day's detail and price volume.
+            lock (GroupConfigManager.SyncRoot)
+            {
+                if (!GroupConfigManager.Configs.Contains("81 3"))
+                {
+                    GroupConfigManager.Configs.Add(new GoodsGroupConfig("81", (GoodsType)3));
+                }
+            }
+            QuoteGoods goods = Goods(1);
+            var tick = Show<TradeDetailForm>(TradeDetailManager.OpenTradeDetail(goods, TradeDetailType.OnlyTradeDetail));
             Assert.Equal(TradeDetailType.OnlyTradeDetail, tick.DetailType);
             Assert.Same(tick, TradeDetailManager.OpenTradeDetail(goods, TradeDetailType.OnlyTradeDetail));
+            ((TabControl)tick.Controls[0]).SelectedIndex = 1;
+            Assert.Equal(TradeDetailType.GoodsChangeDetail, tick.DetailType);
 
             var price = Show<TradeDetailForm>(TradeDetailManager.OpenTradeDetail(goods, TradeDetailType.OnlyPriceDetail));
             Assert.NotSame(tick, price);
             Assert.Same(goods, price.MainGoods);
             Assert.Equal(TradeDetailType.PriceVolumeRate, price.DetailType);
+            DateTime end = DateTime.Now + Wait;
+            while ((price.DataSource == null || tick.DataSource == null) && DateTime.Now < end)
+            {
+                Application.DoEvents();
+            }
+            Assert.Equal(new[] { 370.0m, 370.2m, 370.4m }, ((PriceVolumeRate)price.DataSource).Volumes.Keys);
+            Assert.Equal(new[] { 1000L, 400L, 1200L }, ((List<GoodsChangeDetail>)tick.DataSource).ConvertAll(d => d.Volume));
 
             var lines = new List<string>();
             for (int i = 0; i < 200; i++)

@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
 using System.Windows.Forms;
+using Zalrilia.Apis.CommBiz;
 using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.CommonControl.Quote;
 using Zalrilia.Apis.Data;
@@ -22,6 +26,7 @@ namespace Zalrilia.Apis.TradeDetail
             InitializeComponent();
             QuoteGoodsManager.LastTikUpdate += new EventHandler<UpdateLastTikEventArgs>(QuoteGoodsManager_LastTikUpdate);
             QuoteGoodsManager.TikQuoteUpdate += new EventHandler<UpdateTikQuoteEventArgs>(QuoteGoodsManager_TikQuoteUpdate);
+            LinkerManager.HisQuoteResponse += new EventHandler<ResponseEventArgs>(LinkerManager_HisQuoteResponse);
         }
 
         /// <summary>
@@ -35,6 +40,15 @@ namespace Zalrilia.Apis.TradeDetail
             GoodsKeyedCollection detailGoods = new GoodsKeyedCollection();
             detailGoods.Add(goods);
             QuoteGoodsManager.AddGoods(this, detailGoods, goods);
+            // The day's detail and price volume are asked for from the clear time on, all of
+            // them; the price volume request needs the goods' group config, which may have come
+            // after the goods was made.
+            GroupConfigManager.FillConfig(goods);
+            if (goods.Config != null)
+            {
+                LinkerManager.RequestGoodsChange(goods, 0);
+                LinkerManager.RequestPriceVolume(goods, 0);
+            }
             TradeDetailType pageType = type == TradeDetailType.OnlyPriceDetail ? TradeDetailType.PriceVolumeRate : type;
             foreach (TabPage page in this.priceDetailTabControl1.TabPages)
             {
@@ -134,6 +148,68 @@ namespace Zalrilia.Apis.TradeDetail
             list.TopIndex = top;
         }
 
+        /// <summary>
+        /// A history answer is the request's type, then "exchange,code" and a line per record:
+        /// time, price and volume for the detail ('n'), price and volume for the price volume ('a').
+        /// </summary>
+        private void LinkerManager_HisQuoteResponse(object sender, ResponseEventArgs e)
+        {
+            byte[] data = e.Data as byte[];
+            QuoteGoods goods = MainGoods;
+            if (data == null || data.Length < 2 || goods == null || (e.FunCode != 'n' && e.FunCode != 'a'))
+            {
+                return;
+            }
+            string[] lines = Encoding.UTF8.GetString(data, 1, data.Length - 1).Split('\n');
+            if (lines[0] != goods.ExchangeCode + "," + goods.GoodsCode)
+            {
+                return;
+            }
+            List<string> texts = new List<string>();
+            List<GoodsChangeDetail> details = new List<GoodsChangeDetail>();
+            PriceVolumeRate priceVolume = new PriceVolumeRate();
+            for (int i = 1; i < lines.Length; i++)
+            {
+                string[] values = lines[i].Split(',');
+                if (e.FunCode == 'n' && values.Length >= 3)
+                {
+                    GoodsChangeDetail detail = new GoodsChangeDetail(DateTime.Parse(values[0], CultureInfo.InvariantCulture), decimal.Parse(values[1], CultureInfo.InvariantCulture), long.Parse(values[2], CultureInfo.InvariantCulture));
+                    details.Add(detail);
+                    texts.Add(detail.Time.ToString("HH:mm:ss") + "  " + detail.Price + "  " + detail.Volume);
+                }
+                else if (e.FunCode == 'a' && values.Length >= 2)
+                {
+                    decimal price = decimal.Parse(values[0], CultureInfo.InvariantCulture);
+                    priceVolume.Volumes[price] = long.Parse(values[1], CultureInfo.InvariantCulture);
+                }
+            }
+            foreach (KeyValuePair<decimal, long> pair in priceVolume.Volumes)
+            {
+                texts.Add(pair.Key + "  " + pair.Value + "  " + (priceVolume.GetRate(pair.Key) * 100).ToString("F2") + "%");
+            }
+            MethodInvoker show = delegate
+            {
+                if (e.FunCode == 'n')
+                {
+                    SetGoodsChange(new GoodsChangeDetailEventArgs(goods, texts));
+                    m_GoodsChange = details;
+                }
+                else
+                {
+                    SetPriceVolume(new PriceVolumeRateEventArgs(goods, texts));
+                    m_PriceVolume = priceVolume;
+                }
+            };
+            if (this.IsHandleCreated && this.InvokeRequired)
+            {
+                this.BeginInvoke(show);
+            }
+            else
+            {
+                show();
+            }
+        }
+
         private void QuoteGoodsManager_LastTikUpdate(object sender, UpdateLastTikEventArgs e)
         {
             foreach (LastTikQuote tick in e.QuoteTiks)
@@ -179,6 +255,7 @@ namespace Zalrilia.Apis.TradeDetail
         {
             QuoteGoodsManager.LastTikUpdate -= new EventHandler<UpdateLastTikEventArgs>(QuoteGoodsManager_LastTikUpdate);
             QuoteGoodsManager.TikQuoteUpdate -= new EventHandler<UpdateTikQuoteEventArgs>(QuoteGoodsManager_TikQuoteUpdate);
+            LinkerManager.HisQuoteResponse -= new EventHandler<ResponseEventArgs>(LinkerManager_HisQuoteResponse);
             base.Dispose(disposing);
         }
 
