@@ -23,6 +23,16 @@ namespace Zalrilia.Apis.Properties
         }
 
         /// <summary>
+        /// 备份密码服务器, 地址:端口; 修改密码时同步修改, 空为没有
+        /// </summary>
+        [System.Configuration.ApplicationScopedSettingAttribute()]
+        [System.Configuration.DefaultSettingValueAttribute("127.0.0.1:17011")]
+        public string PasswordServer
+        {
+            get { return ((string)(this["PasswordServer"])); }
+        }
+
+        /// <summary>
         /// 资讯门户打开时显示的本地页面, relative to the program's folder
         /// </summary>
         [System.Configuration.ApplicationScopedSettingAttribute()]
