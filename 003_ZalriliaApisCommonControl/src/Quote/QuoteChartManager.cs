@@ -53,6 +53,15 @@ namespace Zalrilia.Apis.CommonControl.Quote
             }
         }
 
+        /// <summary>
+        /// Starts the engine with the folder it keeps the user's formulas and settings in.
+        /// </summary>
+        public static void Init(string configDirectory)
+        {
+            Init();
+            engine.Init(configDirectory);
+        }
+
         public static void AddWare(WareAttributeClass ware)
         {
             Init();
@@ -227,6 +236,22 @@ namespace Zalrilia.Apis.CommonControl.Quote
         {
             GetState(hwnd).DrawOn = on;
             PostMessage(hwnd, 1139, "DrawOnOff", on ? "1" : "0");
+        }
+
+        /// <summary>
+        /// 坐标轴显示: what the left and right axes of every view show.
+        /// </summary>
+        public static void SetAxisShow(AxisShow left, AxisShow right)
+        {
+            List<int> handles;
+            lock (syncRoot)
+            {
+                handles = new List<int>(views.Keys);
+            }
+            foreach (int hwnd in handles)
+            {
+                PostMessage(hwnd, 1139, "AxisShow", (int)left + "," + (int)right);
+            }
         }
 
         public static void ShowFormula(int hwnd)
