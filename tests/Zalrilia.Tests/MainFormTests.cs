@@ -35,6 +35,9 @@ namespace Zalrilia.Tests
         {
             Environment.SetEnvironmentVariable("GARVIREL_SERVER", dataFile);
             UserManager.UserConfigDirectory = userDirectory;
+            // Mono posts every WindowsFormsSynchronizationContext through one control, made on the
+            // first thread that uses one: that must be the tests' thread, not the program's below.
+            new WindowsFormsSynchronizationContext().Dispose();
         }
 
         public void Dispose()
