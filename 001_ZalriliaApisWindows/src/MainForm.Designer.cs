@@ -1641,6 +1641,7 @@ namespace Zalrilia.Apis.Windows
             // 
             // InfromTime
             // 
+            this.InfromTime.Enabled = true;
             this.InfromTime.Interval = 1000;
             this.InfromTime.Tick += new System.EventHandler(this.InfromTime_Tick);
             // 

@@ -24,6 +24,10 @@ namespace Zalrilia.Apis.Data
         /// </summary>
         SHLBAG = 2,
         Ｂ股 = SHLBAG,
+        /// <summary>
+        /// 与A股联合报价的B股: its pair opens the AB view
+        /// </summary>
+        Joint = SHLBAG,
 
         /// <summary>
         /// 简易股票型基金
@@ -98,10 +102,5 @@ namespace Zalrilia.Apis.Data
         TradeArams03 = 36,
         WarrantType = 37,
         WarrantT = 38,
-
-        /// <summary>
-        /// AH 联合报价
-        /// </summary>
-        Joint = 40,
     }
 }

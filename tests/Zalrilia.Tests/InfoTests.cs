@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
@@ -8,6 +10,8 @@ using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.Data;
 using Zalrilia.Apis.Data.CommResponse;
 using Zalrilia.Apis.Information;
+using Zalrilia.Apis.InformationNotify;
+using Zalrilia.Apis.Windows;
 
 namespace Zalrilia.Tests
 {
@@ -106,6 +110,40 @@ namespace Zalrilia.Tests
                 LinkerManager.CloseAllLinker();
                 Environment.SetEnvironmentVariable("GARVIREL_SERVER", null);
             }
+        }
+
+        [Fact]
+        public void PersonalPortalOpensOnceOnItsTimerOnTheSettingsRoots()
+        {
+            int portals = 0;
+            Uri portal = null;
+            using (MainFormTests program = new MainFormTests())
+            {
+                program.Start(delegate(MainForm main)
+                {
+                    int ticks = 0;
+                    Timer poll = new Timer();
+                    poll.Interval = 100;
+                    poll.Tick += delegate
+                    {
+                        List<InformManagerFrom> open = Application.OpenForms.OfType<InformManagerFrom>().ToList();
+                        // Two more timer ticks after the first window: no second one opens.
+                        if (open.Count > 0 && ++ticks > 25)
+                        {
+                            poll.Dispose();
+                            portals = open.Count;
+                            portal = open[0].Url;
+                            main.Close();
+                        }
+                    };
+                    poll.Start();
+                }, "User=demo", "Password=demo123");
+            }
+
+            Assert.Equal(1, portals);
+            Assert.Equal("http://127.0.0.1/newsprop/Default.aspx?GroupID=8&LoginName=demo", portal.ToString());
+            Assert.Equal("http://127.0.0.1/info/", ApplicationParamater.InformationRoot.ToString());
+            Assert.Equal("http://127.0.0.1/news/", ApplicationParamater.NewsAddressRoot.ToString());
         }
     }
 

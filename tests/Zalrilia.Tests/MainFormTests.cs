@@ -58,7 +58,7 @@ namespace Zalrilia.Tests
         /// opened its start page, ready runs on it from inside the window's message loop.
         /// Returns the main window, or null when none opened.
         /// </summary>
-        private MainForm Start(Action<MainForm> ready, params string[] args)
+        internal MainForm Start(Action<MainForm> ready, params string[] args)
         {
             MainForm main = null;
             Exception failure = null;

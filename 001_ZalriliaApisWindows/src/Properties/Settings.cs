@@ -131,5 +131,35 @@ namespace Zalrilia.Apis.Properties
         {
             get { return ((string)(this["NominalAboutText"])); }
         }
+
+        /// <summary>
+        /// 资讯站点根地址; empty when there is none
+        /// </summary>
+        [System.Configuration.ApplicationScopedSettingAttribute()]
+        [System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1/info/")]
+        public string InformationRoot
+        {
+            get { return ((string)(this["InformationRoot"])); }
+        }
+
+        /// <summary>
+        /// 新闻站点根地址; empty when there is none
+        /// </summary>
+        [System.Configuration.ApplicationScopedSettingAttribute()]
+        [System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1/news/")]
+        public string NewsAddressRoot
+        {
+            get { return ((string)(this["NewsAddressRoot"])); }
+        }
+
+        /// <summary>
+        /// 个人资讯门户的根地址; empty when there is none
+        /// </summary>
+        [System.Configuration.ApplicationScopedSettingAttribute()]
+        [System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1/")]
+        public string MyInfromationRoot
+        {
+            get { return ((string)(this["MyInfromationRoot"])); }
+        }
     }
 }
