@@ -3,7 +3,10 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Columns;
 using Xunit;
 using Zalrilia.Apis.CommBiz;
@@ -11,6 +14,7 @@ using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.Data;
 using Zalrilia.Apis.ExportQuote;
 using Zalrilia.Apis.QuoteDataOperate;
+using Zalrilia.Apis.Windows;
 
 namespace Zalrilia.Tests
 {
@@ -141,6 +145,49 @@ namespace Zalrilia.Tests
                 Assert.Equal(new object[] { "12345", "腾讯法兴购" }, derivatives.Result.Rows[0].ItemArray);
                 Assert.Equal(1, derivatives.Result.Rows.Count);
             }
+        }
+
+        [Fact]
+        public void PrintPreviewOpensOnTheActiveWindowsImage()
+        {
+            string document = null;
+            bool drawn = false;
+            int pages = 0, ticks = 0;
+            using (MainFormTests program = new MainFormTests())
+            {
+                program.Start(delegate(MainForm main)
+                {
+                    Timer poll = new Timer();
+                    poll.Interval = 100;
+                    poll.Tick += delegate
+                    {
+                        PrintPreviewDialog preview = Application.OpenForms.OfType<PrintPreviewDialog>().FirstOrDefault();
+                        if (preview != null && ticks++ == 0)
+                        {
+                            document = preview.Document.DocumentName;
+                            drawn = File.Exists(document);
+                            // The page is drawn again, counted, on the preview's next paint.
+                            preview.Document.PrintPage += delegate { pages++; };
+                            preview.PrintPreviewControl.InvalidatePreview();
+                        }
+                        else if (preview != null && ticks > 20)
+                        {
+                            poll.Dispose();
+                            preview.Close();
+                        }
+                    };
+                    poll.Start();
+                    ((BarItem)typeof(MainForm).GetField("miPrintPreview", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).PerformClick();
+                    main.Close();
+                }, "User=demo", "Password=demo123");
+            }
+
+            // A printer must be installed (.ci/run adds one): without it Mono opens no preview.
+            Assert.NotNull(document);
+            Assert.StartsWith(Path.Combine(Path.GetTempPath(), "~行情列表"), document);
+            Assert.True(drawn);
+            Assert.Equal(1, pages);
+            Assert.False(File.Exists(document));
         }
 
         private static void Wait(Func<bool> done)
