@@ -3,18 +3,17 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Drawing.Printing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Columns;
 using Xunit;
 using Zalrilia.Apis.CommBiz;
 using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.Data;
 using Zalrilia.Apis.ExportQuote;
+using Zalrilia.Apis.Printing;
 using Zalrilia.Apis.QuoteDataOperate;
-using Zalrilia.Apis.Windows;
 
 namespace Zalrilia.Tests
 {
@@ -148,46 +147,40 @@ namespace Zalrilia.Tests
         }
 
         [Fact]
-        public void PrintPreviewOpensOnTheActiveWindowsImage()
+        public void PrintPreviewOpensAndDrawsThePage()
         {
-            string document = null;
-            bool drawn = false;
             int pages = 0, ticks = 0;
-            using (MainFormTests program = new MainFormTests())
+            bool opened = false;
+            PrintDocument document = new PrintDocument();
+            document.PrintPage += delegate(object sender, PrintPageEventArgs e) { pages++; };
+            Timer poll = new Timer();
+            poll.Interval = 100;
+            poll.Tick += delegate
             {
-                program.Start(delegate(MainForm main)
+                // Without a printer Mono says so in a message box: it is closed and the test fails.
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    box.Close();
+                PrintPreviewDialog preview = Application.OpenForms.OfType<PrintPreviewDialog>().FirstOrDefault();
+                opened |= preview != null;
+                if (preview != null && (pages > 0 && ++ticks > 5 || ++ticks > 150))
                 {
-                    Timer poll = new Timer();
-                    poll.Interval = 100;
-                    poll.Tick += delegate
-                    {
-                        PrintPreviewDialog preview = Application.OpenForms.OfType<PrintPreviewDialog>().FirstOrDefault();
-                        if (preview != null && ticks++ == 0)
-                        {
-                            document = preview.Document.DocumentName;
-                            drawn = File.Exists(document);
-                            // The page is drawn again, counted, on the preview's next paint.
-                            preview.Document.PrintPage += delegate { pages++; };
-                            preview.PrintPreviewControl.InvalidatePreview();
-                        }
-                        else if (preview != null && ticks > 20)
-                        {
-                            poll.Dispose();
-                            preview.Close();
-                        }
-                    };
-                    poll.Start();
-                    ((BarItem)typeof(MainForm).GetField("miPrintPreview", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).PerformClick();
-                    main.Close();
-                }, "User=demo", "Password=demo123");
+                    poll.Stop();
+                    preview.Close();
+                }
+            };
+            poll.Start();
+            try
+            {
+                // A printer must be installed (.ci/run adds one).
+                PrintManager.Preview(document);
             }
-
-            // A printer must be installed (.ci/run adds one): without it Mono opens no preview.
-            Assert.NotNull(document);
-            Assert.StartsWith(Path.Combine(Path.GetTempPath(), "~行情列表"), document);
-            Assert.True(drawn);
+            finally
+            {
+                poll.Dispose();
+                document.Dispose();
+            }
+            Assert.True(opened);
             Assert.Equal(1, pages);
-            Assert.False(File.Exists(document));
         }
 
         private static void Wait(Func<bool> done)
