@@ -12,6 +12,7 @@ using Zalrilia.Apis.Data;
 using Zalrilia.Apis.Data.CommResponse;
 using Zalrilia.Apis.Users;
 using Zalrilia.Apis.Windows;
+using DevExpress.XtraBars;
 
 namespace Zalrilia.Tests
 {
@@ -198,6 +199,33 @@ namespace Zalrilia.Tests
                 Assert.True(form.IsSendedRequest);
                 Assert.True(form.IsCountTimeOut());
                 Assert.Equal(LogOnState.Success, Next(responses, e => e.FunCode == (int)AppFunction.LogOn).Data);
+            }
+        }
+
+        [Fact]
+        public void DroppedQuoteLinkShowsTheReLoginCountdownUntilItIsBack()
+        {
+            Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Quote && e.ClientNetState == ClientNetState.Connected);
+            ApplicationParamater.NominalInfo = new NominalInfo();
+            using (MainForm main = new MainForm())
+            {
+                // The link events reach the window through Invoke, which needs its handle.
+                Assert.NotEqual(IntPtr.Zero, main.Handle);
+                Assert.Equal(1, GarviRel.WELVAZATradeAPIClass.DropLink("127.0.0.1", 17101));
+                Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Quote && e.ClientNetState == ClientNetState.ReConnecting);
+                PumpUntil(() => !Field<bool>(main, "IsEnadble"));
+
+                // The pointer on the link status item brings up the countdown.
+                BarItem status = Field<BarItem>(main, "barButtonItem4");
+                IEnumerable<ToolStripItem> links = (IEnumerable<ToolStripItem>)typeof(BarItem).GetProperty("Links", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(status);
+                typeof(ToolStripItem).GetMethod("OnMouseEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(System.Linq.Enumerable.First(links), new object[] { EventArgs.Empty });
+                ReLoginFrom countdown = System.Linq.Enumerable.Single(System.Linq.Enumerable.OfType<ReLoginFrom>(Application.OpenForms));
+                Assert.True(countdown.Visible);
+                Assert.False(countdown.IsCountTimeOut());
+
+                Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Quote && e.ClientNetState == ClientNetState.ReConnected);
+                PumpUntil(() => countdown.IsDisposed);
+                Assert.Null(Field<ReLoginFrom>(main, "fr"));
             }
         }
     }
