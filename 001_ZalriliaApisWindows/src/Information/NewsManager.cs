@@ -42,8 +42,6 @@ namespace Zalrilia.Apis.Information
                     return;
                 }
                 bars.Add(bar);
-                // A new bar has none of the news yet: the next request asks for all of it.
-                lastResponse = DateTime.MinValue;
             }
             bar.NewsClick += new EventHandler<NewsLineEventArgs>(bar_NewsClick);
             if (bars.Count == 1)
