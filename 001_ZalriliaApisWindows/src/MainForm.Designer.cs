@@ -1648,6 +1648,7 @@ namespace Zalrilia.Apis.Windows
             // 
             // InfromTime
             // 
+            this.InfromTime.Enabled = true;
             this.InfromTime.Interval = 1000;
             this.InfromTime.Tick += new System.EventHandler(this.InfromTime_Tick);
             // 

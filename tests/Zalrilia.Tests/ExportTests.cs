@@ -3,6 +3,8 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Drawing.Printing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
 using Xunit;
@@ -10,6 +12,7 @@ using Zalrilia.Apis.CommBiz;
 using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.Data;
 using Zalrilia.Apis.ExportQuote;
+using Zalrilia.Apis.Printing;
 using Zalrilia.Apis.QuoteDataOperate;
 
 namespace Zalrilia.Tests
@@ -141,6 +144,43 @@ namespace Zalrilia.Tests
                 Assert.Equal(new object[] { "12345", "腾讯法兴购" }, derivatives.Result.Rows[0].ItemArray);
                 Assert.Equal(1, derivatives.Result.Rows.Count);
             }
+        }
+
+        [Fact]
+        public void PrintPreviewOpensAndDrawsThePage()
+        {
+            int pages = 0, ticks = 0;
+            bool opened = false;
+            PrintDocument document = new PrintDocument();
+            document.PrintPage += delegate(object sender, PrintPageEventArgs e) { pages++; };
+            Timer poll = new Timer();
+            poll.Interval = 100;
+            poll.Tick += delegate
+            {
+                // Without a printer Mono says so in a message box: it is closed and the test fails.
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    box.Close();
+                PrintPreviewDialog preview = Application.OpenForms.OfType<PrintPreviewDialog>().FirstOrDefault();
+                opened |= preview != null;
+                if (preview != null && (pages > 0 && ++ticks > 5 || ++ticks > 150))
+                {
+                    poll.Stop();
+                    preview.Close();
+                }
+            };
+            poll.Start();
+            try
+            {
+                // A printer must be installed (.ci/run adds one).
+                PrintManager.Preview(document);
+            }
+            finally
+            {
+                poll.Dispose();
+                document.Dispose();
+            }
+            Assert.True(opened);
+            Assert.Equal(1, pages);
         }
 
         private static void Wait(Func<bool> done)
