@@ -409,6 +409,12 @@ namespace Zalrilia.Apis.CommBiz
                 }
             }
 
+            // A validated quote link asks for its exchanges' trade dates, which make the goods' configs.
+            if (isQuoteLink && enabled)
+                foreach (QuoteLinker quoteLinker in netlinkerList.Values)
+                    if (quoteLinker.NetLinker == linker)
+                        quoteLinker.RequestQuoteData(ReqHisQuote.ReqQuoteExchangeDate, new GarviRel.RowsClass());
+
             if (NetEvents != null)
                 NetEvents(null, new ClientNetEventArgs(server, state));
         }
