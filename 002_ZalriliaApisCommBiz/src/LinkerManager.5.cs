@@ -409,6 +409,10 @@ namespace Zalrilia.Apis.CommBiz
                 }
             }
 
+            // 行情连接可用后请求它的交易日
+            if (isQuoteLink && enabled)
+                RequestExchangeDate((ServerType)linker.Id);
+
             if (NetEvents != null)
                 NetEvents(null, new ClientNetEventArgs(server, state));
         }

@@ -117,6 +117,8 @@ namespace Zalrilia.Tests
         {
             int portals = 0;
             Uri portal = null;
+            // Portals left open by the programs of earlier tests are not this program's.
+            List<InformManagerFrom> earlier = Application.OpenForms.OfType<InformManagerFrom>().ToList();
             using (MainFormTests program = new MainFormTests())
             {
                 program.Start(delegate(MainForm main)
@@ -126,7 +128,7 @@ namespace Zalrilia.Tests
                     poll.Interval = 100;
                     poll.Tick += delegate
                     {
-                        List<InformManagerFrom> open = Application.OpenForms.OfType<InformManagerFrom>().ToList();
+                        List<InformManagerFrom> open = Application.OpenForms.OfType<InformManagerFrom>().Except(earlier).ToList();
                         // Two more timer ticks after the first window: no second one opens.
                         if (open.Count > 0 && ++ticks > 25)
                         {
