@@ -12,13 +12,24 @@ namespace Zalrilia.Apis.QuoteDataOperate
     public class QueryCBBCFrom : Form
     {
         private readonly DataTable result = new DataTable("Result");
+        private readonly string goodsFilter;
         private TextBox txtKey;
         private Button btnQuery;
         private DataGridView gridResult;
 
         public QueryCBBCFrom()
+            : this("Exchange='81' And (Sort=18 Or Sort=19)", "牛熊证搜索")
         {
+        }
+
+        /// <summary>
+        /// 搜索goodsFilter所选的品种, 窗口标题为text
+        /// </summary>
+        protected QueryCBBCFrom(string goodsFilter, string text)
+        {
+            this.goodsFilter = goodsFilter;
             InitializeComponent();
+            this.Text = text;
             result.Columns.Add("代码");
             result.Columns.Add("名称");
             this.gridResult.DataSource = result;
@@ -37,7 +48,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
         /// </summary>
         public void Query(string key)
         {
-            string filter = "Exchange='81' And (Sort=18 Or Sort=19)";
+            string filter = goodsFilter;
             if (!string.IsNullOrEmpty(key))
             {
                 string like = key.Replace("'", "''").Replace("[", "[[]").Replace("%", "[%]").Replace("*", "[*]");
@@ -77,7 +88,6 @@ namespace Zalrilia.Apis.QuoteDataOperate
             this.ClientSize = new Size(584, 454);
             this.Controls.AddRange(new Control[] { this.txtKey, this.btnQuery, this.gridResult });
             this.ShowIcon = false;
-            this.Text = "牛熊证搜索";
             this.ResumeLayout(false);
         }
     }
