@@ -409,11 +409,9 @@ namespace Zalrilia.Apis.CommBiz
                 }
             }
 
-            // A validated quote link asks for its exchanges' trade dates, which make the goods' configs.
+            // 行情连接可用后请求它的交易日
             if (isQuoteLink && enabled)
-                foreach (QuoteLinker quoteLinker in netlinkerList.Values)
-                    if (quoteLinker.NetLinker == linker)
-                        quoteLinker.RequestQuoteData(ReqHisQuote.ReqQuoteExchangeDate, new GarviRel.RowsClass());
+                RequestExchangeDate((ServerType)linker.Id);
 
             if (NetEvents != null)
                 NetEvents(null, new ClientNetEventArgs(server, state));
