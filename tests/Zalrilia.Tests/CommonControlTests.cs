@@ -106,8 +106,8 @@ namespace Zalrilia.Tests
             table.Columns.Add("Sort");
             table.Columns.Add("DecimalPlace");
             table.PrimaryKey = new[] { table.Columns["Exchange"], table.Columns["SecCode"] };
-            table.Rows.Add("17", "600000", "浦发银行", "1", "2");
-            table.Rows.Add("17", "600001", "邯郸钢铁", "1", "2");
+            table.Rows.Add("17", "600100", "同方股份", "1", "2");
+            table.Rows.Add("17", "600101", "明星电力", "1", "2");
             table.Rows.Add("18", "000001", "平安银行", "1", "2");
             Caches.MemoryData[MemoryCacheType.AdvQuote] = table;
 
@@ -133,20 +133,20 @@ namespace Zalrilia.Tests
                 Assert.Equal(2, list.RowCount);
                 Assert.Equal(2, list.VisibleGoods.Count);
                 var first = (QuoteGoods)list.GetRow(0);
-                Assert.Equal("600000", first.GoodsCode);
-                Assert.Equal("浦发银行", first.Name);
-                Assert.Same(first, QuoteCategoryManager.FindGoods("17", "600000"));
-                Assert.Equal("浦发银行", drawn["600000 Name"]);
-                Assert.Equal("-", drawn["600000 Last"]);
+                Assert.Equal("600100", first.GoodsCode);
+                Assert.Equal("同方股份", first.Name);
+                Assert.Same(first, QuoteCategoryManager.FindGoods("17", "600100"));
+                Assert.Equal("同方股份", drawn["600100 Name"]);
+                Assert.Equal("-", drawn["600100 Last"]);
 
-                var tik = new TikQuote(new Goods("17", "600000"));
+                var tik = new TikQuote(new Goods("17", "600100"));
                 tik.Add(QuotePartical.Last, 10.5m);
                 first.UpdateTikQuote(tik);
                 int index = list.VisibleGoods.IndexOf(tik.Goods.Id);
                 list.RefreshRow(list.GetRowHandle(index));
                 Application.DoEvents();
 
-                Assert.Equal("10.50", drawn["600000 Last"]);
+                Assert.Equal("10.50", drawn["600100 Last"]);
                 form.Close();
             }
         }

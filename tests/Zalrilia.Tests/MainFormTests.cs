@@ -212,8 +212,8 @@ namespace Zalrilia.Tests
             Assert.Equal(new[] { "港股主板" }, hk);
             Assert.Equal(new[] { "上海黄金" }, gold);
             Assert.Equal(new[] { "纽约原油" }, energy);
-            // exchange 1 sort 1 is not in the user's QuotePremission, nor 030006 in its modules.
-            Assert.Empty(domestic);
+            // exchange 17 sort 1 is in the user's QuotePremission.
+            Assert.Equal(new[] { "沪市A股" }, domestic);
             Assert.Equal(BarItemVisibility.Never, condition);
         }
 

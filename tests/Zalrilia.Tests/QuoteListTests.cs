@@ -121,15 +121,15 @@ namespace Zalrilia.Tests
             IQuoteListOperate list = Show(QuoteListManager.OpenQuoteList("港股", "Exchange='81'"), 400);
 
             Assert.Equal("行情列表[港股]", ((Form)list).Text);
-            Assert.Equal(new[] { "81 00005", "81 00700" }, Ids(list.DataSource));
+            Assert.Equal(new[] { "81 00005", "81 00700", "81 00939" }, Ids(list.DataSource));
             Assert.Equal("汇丰控股", list.MainGoods.Name);
-            Assert.Equal(2, list.GoodsRow.Length);
+            Assert.Equal(3, list.GoodsRow.Length);
             Assert.Contains(list.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>(), c => c.FieldName == "Last");
         }
         [Fact]
         public void PagesAndChangesTheFont()
         {
-            // A list a few rows high holds the stand-in's four goods on more than one page.
+            // A list a few rows high holds the stand-in's goods on more than one page.
             QuoteListForm list = Show(QuoteListManager.OpenQuoteList("全部", string.Empty), 90);
             string[] first = Ids(list.DataSource);
             Assert.True(first.Length < 4);
@@ -218,7 +218,8 @@ namespace Zalrilia.Tests
             forms.Add(stockView);
             stockView.Show();
             Assert.Equal("多股同列[]", stockView.Text);
-            Assert.Equal(rows.Select(r => r["Exchange"] + " " + r["SecCode"]), stockView.Charts.Select(chart => chart.Goods.Id));
+            // Four charts (the options' view count) hold the list's first four goods.
+            Assert.Equal(rows.Take(4).Select(r => r["Exchange"] + " " + r["SecCode"]), stockView.Charts.Select(chart => chart.Goods.Id));
             Assert.All(stockView.Charts, chart => Assert.Equal(CycleType.M_1120, chart.CycleType));
             Assert.Same(stockView.Charts[0].Goods, stockView.MainGoods);
         }

@@ -161,9 +161,11 @@ namespace Zalrilia.Tests
             Assert.Same(Goods(1), view.MainGoods);
             Assert.Same(Goods(1), QuoteGoodsManager.MainGoods);
             view.OpenNextGoods();
+            Assert.Same(Goods(2), view.MainGoods);
+            view.OpenNextGoods();
             Assert.Same(Goods(0), view.MainGoods);
             view.OpenPrevGoods();
-            Assert.Same(Goods(1), view.MainGoods);
+            Assert.Same(Goods(2), view.MainGoods);
             Assert.Equal(CycleType.MinuteLine, view.CurrCycleType);
         }
 
