@@ -603,8 +603,26 @@ namespace Zalrilia.Apis.Users
             return form.ShowDialog(owner);
         }
 
+        /// <summary>
+        /// 自选品种表: the goods table's rows of the self-select plate, as Caches.MemoryData[ZiXuan].
+        /// </summary>
+        internal static void FillSelfSelectCache()
+        {
+            System.Data.DataTable goodsTable;
+            if (Caches.MemoryData.TryGetValue(MemoryCacheType.AdvQuote, out goodsTable))
+            {
+                System.Data.DataTable selfSelect = goodsTable.Clone();
+                foreach (System.Data.DataRow row in QuoteCategoryManager.SelectCustomPlateGoods(CustomGoodsPlate))
+                {
+                    selfSelect.ImportRow(row);
+                }
+                Caches.MemoryData[MemoryCacheType.ZiXuan] = selfSelect;
+            }
+        }
+
         private static void OnCustomPlateChanged()
         {
+            FillSelfSelectCache();
             if (CustomPlateChanged != null)
             {
                 CustomPlateChanged(null, EventArgs.Empty);

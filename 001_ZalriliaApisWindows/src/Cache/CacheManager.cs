@@ -134,6 +134,7 @@ namespace Zalrilia.Apis.Cache
                     row["HqExchange"], row["HqCode"], row["DPlace"], row["MarketCode"], row["MinQPrice"] }, true);
             }
             CommonControl.Caches.MemoryData[MemoryCacheType.AdvQuote] = table;
+            Users.UserManager.FillSelfSelectCache();
         }
 
         private static DataTable BuildTable(CacheType type, CacheResponseData data)
