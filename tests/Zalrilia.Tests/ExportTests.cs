@@ -44,11 +44,11 @@ namespace Zalrilia.Tests
 
         private static void FillGoodsTable()
         {
-            DataTable table = new DataTable("GoodsTbl");
+            DataTable table = new DataTable("AdvQuote");
             table.Columns.Add("Exchange");
             table.Columns.Add("SecCode");
-            table.Columns.Add("SName");
-            table.Columns.Add("Sort", typeof(int));
+            table.Columns.Add("Name");
+            table.Columns.Add("Sort");
             table.Rows.Add("81", "00700", "腾讯控股", 3);
             table.Rows.Add("81", "00005", "汇丰控股", 3);
             table.Rows.Add("81", "61234", "腾讯摩通牛", 18);

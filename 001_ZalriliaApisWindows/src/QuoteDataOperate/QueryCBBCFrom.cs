@@ -18,7 +18,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
         private DataGridView gridResult;
 
         public QueryCBBCFrom()
-            : this("Exchange='81' And (Sort=18 Or Sort=19)", "牛熊证搜索")
+            : this("Exchange='81' And (Sort='18' Or Sort='19')", "牛熊证搜索")
         {
         }
 
@@ -52,7 +52,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
             if (!string.IsNullOrEmpty(key))
             {
                 string like = key.Replace("'", "''").Replace("[", "[[]").Replace("%", "[%]").Replace("*", "[*]");
-                filter += " And (SecCode Like '%" + like + "%' Or SName Like '%" + like + "%')";
+                filter += " And (SecCode Like '%" + like + "%' Or Name Like '%" + like + "%')";
             }
             result.Rows.Clear();
             DataRow[] rows = Caches.Select(MemoryCacheType.GoodsTbl, filter, "SecCode asc");
@@ -60,7 +60,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
             {
                 foreach (DataRow row in rows)
                 {
-                    result.Rows.Add(row["SecCode"], row["SName"]);
+                    result.Rows.Add(row["SecCode"], row["Name"]);
                 }
             }
         }

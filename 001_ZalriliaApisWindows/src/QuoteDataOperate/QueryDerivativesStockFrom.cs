@@ -6,7 +6,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
     public class QueryDerivativesStockFrom : QueryCBBCFrom
     {
         public QueryDerivativesStockFrom()
-            : base("Exchange='81' And (Sort=7)", "衍生权证搜索")
+            : base("Exchange='81' And (Sort='7')", "衍生权证搜索")
         {
         }
     }

@@ -153,7 +153,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
                     {
                         row = result.NewRow();
                         row["代码"] = goods["SecCode"];
-                        row["名称"] = goods["SName"];
+                        row["名称"] = goods["Name"];
                     }
                     row[name] = value["Value"];
                 }
@@ -162,6 +162,9 @@ namespace Zalrilia.Apis.QuoteDataOperate
                     result.Rows.Add(row);
                 }
             }
+            // The grid takes the new columns only when bound again.
+            this.gridResult.DataSource = null;
+            this.gridResult.DataSource = result;
             this.lblState.Text = "共 " + result.Rows.Count + " 个品种";
         }
 
