@@ -684,7 +684,7 @@ namespace Zalrilia.Apis.Windows
             Rectangle formRectangle = ActiveMdiChild.Bounds;
             Bitmap bm = new Bitmap(formRectangle.Width, formRectangle.Height);
             Graphics g = Graphics.FromImage(bm);
-            Point l1 = this.ActiveMdiChild.PointToScreen(formRectangle.Location);
+            Point l1 = this.ActiveMdiChild.Parent.PointToScreen(formRectangle.Location);
             g.CopyFromScreen(l1, new Point(0, 0), formRectangle.Size);
             // Inverts every channel, e.g. (255, 0, 30) becomes (0, 255, 225); the three-argument
             // FromArgb also makes each pixel fully opaque. GetPixel and SetPixel make this cost

@@ -2,10 +2,13 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Drawing.Printing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Columns;
 using Xunit;
 using Zalrilia.Apis.CommBiz;
@@ -14,6 +17,7 @@ using Zalrilia.Apis.Data;
 using Zalrilia.Apis.ExportQuote;
 using Zalrilia.Apis.Printing;
 using Zalrilia.Apis.QuoteDataOperate;
+using Zalrilia.Apis.Windows;
 
 namespace Zalrilia.Tests
 {
@@ -181,6 +185,57 @@ namespace Zalrilia.Tests
             }
             Assert.True(opened);
             Assert.Equal(1, pages);
+        }
+
+        [Fact]
+        public void PrintToFileSavesTheActiveWindowInvertedWhenBlackAndWhite()
+        {
+            Color normal = Color.Empty, inverted = Color.Empty;
+            // Mono finds the Desktop folder through XDG_DESKTOP_DIR.
+            string desktop = Environment.GetEnvironmentVariable("XDG_DESKTOP_DIR");
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", folder);
+            try
+            {
+                using (MainFormTests program = new MainFormTests())
+                {
+                    program.Start(delegate(MainForm main)
+                    {
+                        // With no window manager Mono places each new window further down and
+                        // right, and the screen's copy must lie on the screen.
+                        main.Location = Point.Empty;
+                        BarItem print = (BarItem)typeof(MainForm).GetField("miPrint2File", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+                        print.PerformClick();
+                        normal = SavedPixel();
+                        ((BarCheckItem)typeof(MainForm).GetField("chkBlack2White", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).Checked = true;
+                        print.PerformClick();
+                        inverted = SavedPixel();
+                        main.Close();
+                    }, "User=demo", "Password=demo123");
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", desktop);
+                ControlParamater.Black2White = false;
+            }
+            Assert.Equal(Color.FromArgb(255 - normal.R, 255 - normal.G, 255 - normal.B), inverted);
+        }
+
+        /// <summary>A pixel in the lower left of the one saved image, which is then deleted.</summary>
+        private Color SavedPixel()
+        {
+            string file = Directory.GetFiles(folder, "*.bmp").Single();
+            try
+            {
+                using (Bitmap image = new Bitmap(file))
+                {
+                    return image.GetPixel(image.Width / 4, image.Height * 3 / 4);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
 
         private static void Wait(Func<bool> done)
