@@ -156,9 +156,7 @@ namespace Zalrilia.Apis.CommBiz
             Encoding gb2312 = Encoding.GetEncoding(936);//GB2312
             Encoding unicode = Encoding.GetEncoding("Unicode");
 
-            // The bytes come from the system ANSI code page but are converted as if they were
-            // GB2312. The text only comes back unchanged when the system code page is 936.
-            byte[] bytGB2312 = Encoding.Default.GetBytes(strGB2312);
+            byte[] bytGB2312 = gb2312.GetBytes(strGB2312);
 
             // Convert yields UTF-16 little-endian bytes, which is why Encoding.Unicode decodes
             // them below.

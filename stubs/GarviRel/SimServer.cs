@@ -244,6 +244,49 @@ namespace GarviRel
             return rs;
         }
 
+        /// <summary>
+        /// Condition selection (4025): for each condition row (ID, Compare ">", "<" or "=",
+        /// Value), a record keyed by the factor ID that holds the factor's date row and the rows of
+        /// the goods whose value compares so, from the record of that key in the function's table.
+        /// The reply's Exchange is the request's Range.
+        /// </summary>
+        public RecordSet Select(int fun, Dictionary<string, string> request, List<Dictionary<string, string>> conditions)
+        {
+            XElement table = root.Elements("table").FirstOrDefault(t => (int)t.Attribute("fun") == fun);
+            Records records = new RecordsClass();
+            int allCount = 0;
+            foreach (Dictionary<string, string> condition in conditions)
+            {
+                XElement factor = table == null ? null : table.Elements("record").FirstOrDefault(r => (string)r.Attribute("key") == Value(condition, "ID"));
+                decimal wanted;
+                if (factor == null || !decimal.TryParse(Value(condition, "Value"), NumberStyles.Number, CultureInfo.InvariantCulture, out wanted))
+                    continue;
+                Rows rows = new RowsClass();
+                foreach (XElement rowElement in factor.Elements("row"))
+                {
+                    // The date row (no StockCode) comes first and is always kept.
+                    int sign = rowElement.Attribute("StockCode") == null ? 0
+                        : decimal.Parse((string)rowElement.Attribute("Value"), CultureInfo.InvariantCulture).CompareTo(wanted);
+                    if (rowElement.Attribute("StockCode") == null || Value(condition, "Compare") == (sign < 0 ? "<" : sign > 0 ? ">" : "="))
+                        rows.Add(BuildRow(rowElement, rows.Count));
+                }
+                allCount += rows.Count - 1;
+                Record record = new RecordClass();
+                record.Key = Value(condition, "ID");
+                record.SetRows(rows);
+                records.Add(record);
+            }
+            Items items = new ItemsClass();
+            items.AddItem("FuncCode", fun.ToString(), EnumDataItemType.Integer);
+            items.AddItem("Exchange", Value(request, "Range") ?? "", EnumDataItemType.String);
+            items.AddItem("RsCount", records.Count.ToString(), EnumDataItemType.Integer);
+            items.AddItem("AllCount", allCount.ToString(), EnumDataItemType.Integer);
+            RecordSet rs = new RecordSetClass();
+            rs.SetItems(items);
+            rs.SetRecords(records);
+            return rs;
+        }
+
         private static bool IsTableAttribute(XAttribute a)
         {
             return a.Name.LocalName == "fun" || a.Name.LocalName == "mdate";

@@ -179,6 +179,14 @@ namespace GarviRel
         public bool Request2(int lFunCode, RecordSet pRs)
         {
             Dictionary<string, string> request = Read(pRs);
+            Records records = null;
+            Record record;
+            Rows rows = null;
+            if (pRs != null)
+                pRs.GetRecords(out records);
+            if (records != null && records.GetRecord(0, out record))
+                record.GetRows(out rows);
+            List<Dictionary<string, string>> requestRows = Read(rows);
             return Send(false, (gen, srv) =>
             {
                 string user;
@@ -195,6 +203,7 @@ namespace GarviRel
                 }
                 RecordSet reply = lFunCode == 38 && SimServer.Kind(srv) != "quote"
                     ? SimServer.Current.ModifyPassword(srv, lFunCode, request, user)
+                    : lFunCode == 4025 ? SimServer.Current.Select(lFunCode, request, requestRows)
                     : SimServer.Current.Table(lFunCode, request);
                 if (reply == null)
                     Trace.WriteLine("GarviRel: no data for function " + lFunCode);

@@ -134,6 +134,38 @@ namespace Zalrilia.Tests
         }
 
         [Fact]
+        public void ConditionSelectionListsTheGoodsWhoseFactorCompares()
+        {
+            Environment.SetEnvironmentVariable("GARVIREL_SERVER",
+                Path.Combine(Path.GetDirectoryName(typeof(ExportTests).Assembly.Location), "..", "..", "..", "Data", "Info", "GarviRelServer.xml"));
+            BlockingCollection<ResponseEventArgs> responses = new BlockingCollection<ResponseEventArgs>();
+            EventHandler<ResponseEventArgs> onResponse = delegate(object sender, ResponseEventArgs e) { responses.Add(e); };
+            LinkerManager.Response += onResponse;
+            try
+            {
+                InfoHelper.LogIn(responses);
+                using (ConditionSelecedStockFrom form = DataOperateManager.OpenConditSelecedStock())
+                {
+                    form.CreateControl();
+                    ComboBox factor = form.Controls.OfType<ComboBox>().First();
+                    Wait(() => factor.Items.Count == 1);
+                    form.Query("1", ">", "10");
+                    Wait(() => form.Result.Rows.Count > 0);
+
+                    Assert.Equal("市盈率", factor.Text);
+                    Assert.Equal(1, form.Result.Rows.Count);
+                    Assert.Equal(new object[] { "00700", "18.2" }, new[] { form.Result.Rows[0][0], form.Result.Rows[0][2] });
+                }
+            }
+            finally
+            {
+                LinkerManager.Response -= onResponse;
+                LinkerManager.CloseAllLinker();
+                Environment.SetEnvironmentVariable("GARVIREL_SERVER", null);
+            }
+        }
+
+        [Fact]
         public void CbbcAndDerivativeQueriesListTheirKindOfGoods()
         {
             FillGoodsTable();
