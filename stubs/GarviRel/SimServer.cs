@@ -235,13 +235,7 @@ namespace GarviRel
             }
             if (latest != DateTime.MinValue)
                 items.AddItem("MDATE", latest.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), EnumDataItemType.String);
-            items.AddItem("RsCount", records.Count.ToString(), EnumDataItemType.Integer);
-            items.AddItem("AllCount", allCount.ToString(), EnumDataItemType.Integer);
-
-            RecordSet rs = new RecordSetClass();
-            rs.SetItems(items);
-            rs.SetRecords(records);
-            return rs;
+            return Reply(items, records, allCount);
         }
 
         /// <summary>
@@ -279,6 +273,12 @@ namespace GarviRel
             Items items = new ItemsClass();
             items.AddItem("FuncCode", fun.ToString(), EnumDataItemType.Integer);
             items.AddItem("Exchange", Value(request, "Range") ?? "", EnumDataItemType.String);
+            return Reply(items, records, allCount);
+        }
+
+        /// <summary>The reply: the items, then RsCount and AllCount, and the records.</summary>
+        private static RecordSet Reply(Items items, Records records, int allCount)
+        {
             items.AddItem("RsCount", records.Count.ToString(), EnumDataItemType.Integer);
             items.AddItem("AllCount", allCount.ToString(), EnumDataItemType.Integer);
             RecordSet rs = new RecordSetClass();

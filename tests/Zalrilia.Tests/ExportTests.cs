@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
@@ -104,14 +103,8 @@ namespace Zalrilia.Tests
         public void DataDistillReturnsTheMarketsGoodsTheServerAnswers()
         {
             FillGoodsTable();
-            Environment.SetEnvironmentVariable("GARVIREL_SERVER",
-                Path.Combine(Path.GetDirectoryName(typeof(ExportTests).Assembly.Location), "..", "..", "..", "Data", "Info", "GarviRelServer.xml"));
-            BlockingCollection<ResponseEventArgs> responses = new BlockingCollection<ResponseEventArgs>();
-            EventHandler<ResponseEventArgs> onResponse = delegate(object sender, ResponseEventArgs e) { responses.Add(e); };
-            LinkerManager.Response += onResponse;
-            try
+            InfoHelper.LoggedIn(delegate
             {
-                InfoHelper.LogIn(responses);
                 using (QuoteDataDistillFrom form = DataOperateManager.OpenHKStockDataDistill())
                 {
                     form.CreateControl();
@@ -124,26 +117,14 @@ namespace Zalrilia.Tests
                     Assert.Equal(new object[] { "00700", "腾讯控股", "18.2", "12.5" }, form.Result.Rows[0].ItemArray);
                     Assert.Equal("每股收益", form.Result.Columns[3].ColumnName);
                 }
-            }
-            finally
-            {
-                LinkerManager.Response -= onResponse;
-                LinkerManager.CloseAllLinker();
-                Environment.SetEnvironmentVariable("GARVIREL_SERVER", null);
-            }
+            });
         }
 
         [Fact]
         public void ConditionSelectionListsTheGoodsWhoseFactorCompares()
         {
-            Environment.SetEnvironmentVariable("GARVIREL_SERVER",
-                Path.Combine(Path.GetDirectoryName(typeof(ExportTests).Assembly.Location), "..", "..", "..", "Data", "Info", "GarviRelServer.xml"));
-            BlockingCollection<ResponseEventArgs> responses = new BlockingCollection<ResponseEventArgs>();
-            EventHandler<ResponseEventArgs> onResponse = delegate(object sender, ResponseEventArgs e) { responses.Add(e); };
-            LinkerManager.Response += onResponse;
-            try
+            InfoHelper.LoggedIn(delegate
             {
-                InfoHelper.LogIn(responses);
                 using (ConditionSelecedStockFrom form = DataOperateManager.OpenConditSelecedStock())
                 {
                     form.CreateControl();
@@ -156,13 +137,7 @@ namespace Zalrilia.Tests
                     Assert.Equal(1, form.Result.Rows.Count);
                     Assert.Equal(new object[] { "00700", "18.2" }, new[] { form.Result.Rows[0][0], form.Result.Rows[0][2] });
                 }
-            }
-            finally
-            {
-                LinkerManager.Response -= onResponse;
-                LinkerManager.CloseAllLinker();
-                Environment.SetEnvironmentVariable("GARVIREL_SERVER", null);
-            }
+            });
         }
 
         [Fact]

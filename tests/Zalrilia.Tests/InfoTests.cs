@@ -83,32 +83,26 @@ namespace Zalrilia.Tests
         [Fact]
         public void RollingNewsBarShowsTheServersNews()
         {
-            Environment.SetEnvironmentVariable("GARVIREL_SERVER",
-                Path.Combine(Path.GetDirectoryName(typeof(InfoTests).Assembly.Location), "..", "..", "..", "Data", "Info", "GarviRelServer.xml"));
-            BlockingCollection<ResponseEventArgs> responses = new BlockingCollection<ResponseEventArgs>();
-            EventHandler<ResponseEventArgs> onResponse = delegate(object sender, ResponseEventArgs e) { responses.Add(e); };
-            LinkerManager.Response += onResponse;
             RollingNewsBar bar = new RollingNewsBar();
             try
             {
-                InfoHelper.LogIn(responses);
-                bar.CreateControl();
-                NewsManager.Manage(bar);
-                DateTime end = DateTime.Now.AddSeconds(10);
-                while (bar.News.Count < 2 && DateTime.Now < end)
+                InfoHelper.LoggedIn(delegate
                 {
-                    Application.DoEvents();
-                }
-                Assert.Equal(new[] { "金价早盘窄幅震荡", "隔夜原油收涨" }, new[] { bar.News[0].Title, bar.News[1].Title });
-                Assert.True(bar.AnimalEnabled);
+                    bar.CreateControl();
+                    NewsManager.Manage(bar);
+                    DateTime end = DateTime.Now.AddSeconds(10);
+                    while (bar.News.Count < 2 && DateTime.Now < end)
+                    {
+                        Application.DoEvents();
+                    }
+                    Assert.Equal(new[] { "金价早盘窄幅震荡", "隔夜原油收涨" }, new[] { bar.News[0].Title, bar.News[1].Title });
+                    Assert.True(bar.AnimalEnabled);
+                });
             }
             finally
             {
                 NewsManager.Unmanage(bar);
                 bar.Dispose();
-                LinkerManager.Response -= onResponse;
-                LinkerManager.CloseAllLinker();
-                Environment.SetEnvironmentVariable("GARVIREL_SERVER", null);
             }
         }
 
@@ -151,8 +145,32 @@ namespace Zalrilia.Tests
 
     internal static class InfoHelper
     {
+        /// <summary>
+        /// Runs body logged in as demo to the stand-in's servers of Data/Info/GarviRelServer.xml,
+        /// then closes the links.
+        /// </summary>
+        public static void LoggedIn(Action body)
+        {
+            Environment.SetEnvironmentVariable("GARVIREL_SERVER",
+                Path.Combine(Path.GetDirectoryName(typeof(InfoHelper).Assembly.Location), "..", "..", "..", "Data", "Info", "GarviRelServer.xml"));
+            BlockingCollection<ResponseEventArgs> responses = new BlockingCollection<ResponseEventArgs>();
+            EventHandler<ResponseEventArgs> onResponse = delegate(object sender, ResponseEventArgs e) { responses.Add(e); };
+            LinkerManager.Response += onResponse;
+            try
+            {
+                LogIn(responses);
+                body();
+            }
+            finally
+            {
+                LinkerManager.Response -= onResponse;
+                LinkerManager.CloseAllLinker();
+                Environment.SetEnvironmentVariable("GARVIREL_SERVER", null);
+            }
+        }
+
         /// <summary>Links to the stand-in's access server and logs in as demo.</summary>
-        public static void LogIn(BlockingCollection<ResponseEventArgs> responses)
+        private static void LogIn(BlockingCollection<ResponseEventArgs> responses)
         {
             BlockingCollection<ClientNetEventArgs> netEvents = new BlockingCollection<ClientNetEventArgs>();
             EventHandler<ClientNetEventArgs> onNet = delegate(object sender, ClientNetEventArgs e) { netEvents.Add(e); };
