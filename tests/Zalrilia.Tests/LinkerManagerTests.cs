@@ -28,7 +28,7 @@ namespace Zalrilia.Tests
             LinkerManager.Response += OnResponse;
             LinkerManager.NetEvents += OnNetEvents;
             LinkerManager.CreateAppLink();
-            ClientNetEventArgs connected = Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Transaction);
+            ClientNetEventArgs connected = StandInSession.Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Transaction);
             Assert.Equal(ClientNetState.Connected, connected.ClientNetState);
         }
 
@@ -50,26 +50,14 @@ namespace Zalrilia.Tests
             netEvents.Add(e);
         }
 
-        private static T Next<T>(BlockingCollection<T> queue, Func<T, bool> match)
-        {
-            DateTime end = DateTime.Now + Wait;
-            T item;
-            while (queue.TryTake(out item, end - DateTime.Now > TimeSpan.Zero ? end - DateTime.Now : TimeSpan.Zero))
-            {
-                if (match(item))
-                    return item;
-            }
-            throw new TimeoutException("no matching event");
-        }
-
         /// <summary>Logs in and waits until both quote links of the reply are connected.</summary>
         private void LogIn(string user = "demo", string password = "demo")
         {
             LinkerManager.Login(user, password, "1.0");
-            Assert.Equal(LogOnState.Success, Next(responses, e => e.FunCode == 4).Data);
+            Assert.Equal(LogOnState.Success, StandInSession.Next(responses, e => e.FunCode == 4).Data);
             // Each quote link connects on its own engine thread, so either may come first.
-            int first = (int)Next(netEvents, e => ((int)e.ServerInfo.ServerType == 1 || (int)e.ServerInfo.ServerType == 999) && e.ClientNetState == ClientNetState.Connected).ServerInfo.ServerType;
-            Next(netEvents, e => (int)e.ServerInfo.ServerType == (first == 1 ? 999 : 1) && e.ClientNetState == ClientNetState.Connected);
+            int first = (int)StandInSession.Next(netEvents, e => ((int)e.ServerInfo.ServerType == 1 || (int)e.ServerInfo.ServerType == 999) && e.ClientNetState == ClientNetState.Connected).ServerInfo.ServerType;
+            StandInSession.Next(netEvents, e => (int)e.ServerInfo.ServerType == (first == 1 ? 999 : 1) && e.ClientNetState == ClientNetState.Connected);
         }
 
         [Fact]
@@ -93,7 +81,7 @@ namespace Zalrilia.Tests
         {
             LinkerManager.Login("demo", "wrong", "1.0");
 
-            Assert.Equal(LogOnState.Error, Next(responses, e => e.FunCode == 4).Data);
+            Assert.Equal(LogOnState.Error, StandInSession.Next(responses, e => e.FunCode == 4).Data);
             lock (LinkerManager.linkerStatus)
             {
                 Assert.False(LinkerManager.linkerStatus.ContainsKey(1));
@@ -120,7 +108,7 @@ namespace Zalrilia.Tests
             {
                 LinkerManager.RequestTikQuote(new QuoteGoods[] { goods }, QuoteHistoryRequestType.MarketSnapshot);
 
-                Next(ticks, e => e.TikQuote.Goods.Id == "81 00700");
+                StandInSession.Next(ticks, e => e.TikQuote.Goods.Id == "81 00700");
                 Assert.Equal(351m, goods.High);
                 Assert.Equal(350.4m, goods.Ask);
                 // The tick's second ask level is the quote's second level.
@@ -139,7 +127,7 @@ namespace Zalrilia.Tests
             LogIn();
             LinkerManager.RequestCache(4057, string.Empty, string.Empty, null);
 
-            CacheResponseData data = (CacheResponseData)Next(responses, e => e.FunCode == 4057).Data;
+            CacheResponseData data = (CacheResponseData)StandInSession.Next(responses, e => e.FunCode == 4057).Data;
             Assert.Equal(new DateTime(2024, 5, 6), data.SendDate);
             Assert.Equal(2, data.DataCollection.Count);
             Assert.Equal("腾讯控股", data.DataCollection[0]["SName"]);
@@ -164,7 +152,7 @@ namespace Zalrilia.Tests
                 args.DataLen = 2;
                 LinkerManager.RequestHisQuoteChart(args);
 
-                ResponseEventArgs reply = Next(history, e => true);
+                ResponseEventArgs reply = StandInSession.Next(history, e => true);
                 Assert.Equal(999, (int)reply.ServerType);
                 Assert.Equal("1,AG\n09:00:05,5795,12\n09:00:10,5800,8", Encoding.UTF8.GetString((byte[])reply.Data, 1, ((byte[])reply.Data).Length - 1));
             }
@@ -199,7 +187,7 @@ namespace Zalrilia.Tests
             LogIn();
             LinkerManager.RequestGoodsNews(new Goods("81", "00700"), 10, NewsKind.Company);
 
-            QuoteNews news = (QuoteNews)Next(responses, e => e.FunCode == 3050).Data;
+            QuoteNews news = (QuoteNews)StandInSession.Next(responses, e => e.FunCode == 3050).Data;
             Assert.Equal(2, news.List.Count);
             Assert.Equal("业绩公告", news.List[0].Title);
             Assert.Equal(new DateTime(2024, 5, 3, 9, 0, 0), news.List[1].Time);
@@ -211,8 +199,8 @@ namespace Zalrilia.Tests
             LogIn();
             GarviRel.WELVAZATradeAPIClass.DropLink("127.0.0.1", 7101);
 
-            Assert.Equal(ClientNetState.ReConnecting, Next(netEvents, e => (int)e.ServerInfo.ServerType == 1).ClientNetState);
-            Assert.Equal(ClientNetState.ReConnected, Next(netEvents, e => (int)e.ServerInfo.ServerType == 1).ClientNetState);
+            Assert.Equal(ClientNetState.ReConnecting, StandInSession.Next(netEvents, e => (int)e.ServerInfo.ServerType == 1).ClientNetState);
+            Assert.Equal(ClientNetState.ReConnected, StandInSession.Next(netEvents, e => (int)e.ServerInfo.ServerType == 1).ClientNetState);
             lock (LinkerManager.linkerStatus)
             {
                 Assert.True(LinkerManager.linkerStatus[1].IsEnabled);
@@ -225,7 +213,7 @@ namespace Zalrilia.Tests
             LogIn("pwd", "old");
             LinkerManager.ModifyPassword("pwd", "old", "new");
 
-            ResponseEventArgs reply = Next(responses, e => e.FunCode == 38);
+            ResponseEventArgs reply = StandInSession.Next(responses, e => e.FunCode == 38);
             Assert.Equal(ServerType.Transaction, reply.ServerType);
             Assert.Equal(ModifyPasswordState.ModifySuccedd, reply.Data);
             Assert.True(LinkerManager.IsPassWord("new"));

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
@@ -11,7 +10,6 @@ using Zalrilia.Apis.CommBiz;
 using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.CommonControl.Quote;
 using Zalrilia.Apis.Data;
-using Zalrilia.Apis.Data.CommResponse;
 using Zalrilia.Apis.Management;
 using Zalrilia.Apis.MultinomialCycView;
 using Zalrilia.Apis.QuoteList;
@@ -23,82 +21,12 @@ namespace Zalrilia.Tests
     /// The quote list's jobs on the GarviRel stand-in's own data (GarviRelServer.xml beside it):
     /// the goods table comes from its cache table 4057, the live quotes from its quote servers.
     /// </summary>
-    public class QuoteListTests : IDisposable
+    public class QuoteListTests : StandInSession
     {
-        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
-        private readonly string userDirectory = Path.Combine(Path.GetTempPath(), "QuoteListTests" + Guid.NewGuid().ToString("N"));
-        private readonly BlockingCollection<ResponseEventArgs> responses = new BlockingCollection<ResponseEventArgs>();
-        private readonly BlockingCollection<ClientNetEventArgs> netEvents = new BlockingCollection<ClientNetEventArgs>();
-        private readonly List<Form> forms = new List<Form>();
-
         public QuoteListTests()
+            : base(Path.Combine(Path.GetDirectoryName(typeof(QuoteListTests).Assembly.Location), "GarviRelServer.xml"), "demo123")
         {
-            Environment.SetEnvironmentVariable("GARVIREL_SERVER", Path.Combine(Path.GetDirectoryName(typeof(QuoteListTests).Assembly.Location), "GarviRelServer.xml"));
-            UserManager.UserConfigDirectory = userDirectory;
-            LinkerManager.Response += OnResponse;
-            LinkerManager.NetEvents += OnNetEvents;
-            LinkerManager.CreateAppLink();
-            Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Transaction && e.ClientNetState == ClientNetState.Connected);
-            LinkerManager.Login("demo", "demo123", "1.0");
-            Assert.Equal(LogOnState.Success, Next(responses, e => e.FunCode == 4).Data);
-            LinkerManager.RequestCache(4057, string.Empty, string.Empty, null);
-            Caches.MemoryData[MemoryCacheType.AdvQuote] = GoodsTable((CacheResponseData)Next(responses, e => e.FunCode == 4057).Data);
             UserManager.LoadUserConfig();
-        }
-
-        public void Dispose()
-        {
-            foreach (Form form in forms)
-            {
-                form.Close();
-                form.Dispose();
-            }
-            QuoteGoodsManager.StopQuote();
-            LinkerManager.CloseAllLinker();
-            LinkerManager.Response -= OnResponse;
-            LinkerManager.NetEvents -= OnNetEvents;
-            Caches.MemoryData.Remove(MemoryCacheType.AdvQuote);
-            UserManager.UserConfigDirectory = null;
-            if (Directory.Exists(userDirectory))
-            {
-                Directory.Delete(userDirectory, true);
-            }
-        }
-
-        private void OnResponse(object sender, ResponseEventArgs e)
-        {
-            responses.Add(e);
-        }
-
-        private void OnNetEvents(object sender, ClientNetEventArgs e)
-        {
-            netEvents.Add(e);
-        }
-
-        private static T Next<T>(BlockingCollection<T> queue, Func<T, bool> match)
-        {
-            DateTime end = DateTime.Now + Wait;
-            T item;
-            while (queue.TryTake(out item, end - DateTime.Now > TimeSpan.Zero ? end - DateTime.Now : TimeSpan.Zero))
-            {
-                if (match(item))
-                    return item;
-            }
-            throw new TimeoutException("no matching event");
-        }
-
-        /// <summary>The goods table the way the cache keeps it: keyed by exchange and code.</summary>
-        private static DataTable GoodsTable(CacheResponseData data)
-        {
-            DataTable table = new DataTable("Goods");
-            foreach (string column in new[] { "Exchange", "SecCode", "Name", "Sort", "Sort2", "IndexCode", "DecimalPlace", "MarketCode", "MiniFluct" })
-                table.Columns.Add(column);
-            table.PrimaryKey = new[] { table.Columns["Exchange"], table.Columns["SecCode"] };
-            foreach (Dictionary<string, string> row in data.DataCollection)
-            {
-                table.Rows.Add(row["Exchange"], row["SecCode"], row["SName"], row["Sort"], null, null, row["DPlace"], row.ContainsKey("MarketCode") ? row["MarketCode"] : null, row["MinQPrice"]);
-            }
-            return table;
         }
 
         private QuoteListForm Show(Form form, int height)

@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
@@ -9,7 +7,6 @@ using Zalrilia.Apis.CommBiz;
 using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.CommonControl.Quote;
 using Zalrilia.Apis.Data;
-using Zalrilia.Apis.Data.CommResponse;
 using Zalrilia.Apis.Management;
 using Zalrilia.Apis.QuoteList;
 using Zalrilia.Apis.QuoteView;
@@ -22,89 +19,26 @@ namespace Zalrilia.Tests
     /// The quote view's and the detail window's jobs on the GarviRel stand-in's data: the goods
     /// table from its cache table 4057, the list the goods are opened from a quote list of it.
     /// </summary>
-    public class QuoteViewTests : IDisposable
+    public class QuoteViewTests : StandInSession
     {
-        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
-        private readonly string userDirectory = Path.Combine(Path.GetTempPath(), "QuoteViewTests" + Guid.NewGuid().ToString("N"));
-        private readonly BlockingCollection<ResponseEventArgs> responses = new BlockingCollection<ResponseEventArgs>();
-        private readonly BlockingCollection<ClientNetEventArgs> netEvents = new BlockingCollection<ClientNetEventArgs>();
-        private readonly List<Form> forms = new List<Form>();
         private readonly IQuoteListOperate list;
 
         public QuoteViewTests()
+            : base(Path.Combine(Path.GetDirectoryName(typeof(QuoteViewTests).Assembly.Location), "GarviRelServer.xml"), "demo123")
         {
-            Environment.SetEnvironmentVariable("GARVIREL_SERVER", Path.Combine(Path.GetDirectoryName(typeof(QuoteViewTests).Assembly.Location), "GarviRelServer.xml"));
-            UserManager.UserConfigDirectory = userDirectory;
-            LinkerManager.Response += OnResponse;
-            LinkerManager.NetEvents += OnNetEvents;
-            LinkerManager.CreateAppLink();
-            Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Transaction && e.ClientNetState == ClientNetState.Connected);
-            LinkerManager.Login("demo", "demo123", "1.0");
-            Assert.Equal(LogOnState.Success, Next(responses, e => e.FunCode == 4).Data);
-            LinkerManager.RequestCache(4057, string.Empty, string.Empty, null);
-            Caches.MemoryData[MemoryCacheType.AdvQuote] = GoodsTable((CacheResponseData)Next(responses, e => e.FunCode == 4057).Data);
             UserManager.LoadUserConfig();
             ApplicationOptions.Default.QuoteView.OpenMode = QuoteViewOpenMode.ModifyCurrent;
             list = Show<IQuoteListOperate>(QuoteListManager.OpenQuoteList("港股", "Exchange='81'"));
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            foreach (Form form in forms)
-            {
-                form.Close();
-                form.Dispose();
-            }
+            base.Dispose();
             ApplicationOptions.Default.QuoteView.OpenMode = QuoteViewOpenMode.ModifyCurrent;
-            QuoteGoodsManager.StopQuote();
-            LinkerManager.CloseAllLinker();
-            LinkerManager.Response -= OnResponse;
-            LinkerManager.NetEvents -= OnNetEvents;
-            Caches.MemoryData.Remove(MemoryCacheType.AdvQuote);
             lock (GroupConfigManager.SyncRoot)
             {
                 GroupConfigManager.Configs.Remove("81 3");
             }
-            UserManager.UserConfigDirectory = null;
-            if (Directory.Exists(userDirectory))
-            {
-                Directory.Delete(userDirectory, true);
-            }
-        }
-
-        private void OnResponse(object sender, ResponseEventArgs e)
-        {
-            responses.Add(e);
-        }
-
-        private void OnNetEvents(object sender, ClientNetEventArgs e)
-        {
-            netEvents.Add(e);
-        }
-
-        private static T Next<T>(BlockingCollection<T> queue, Func<T, bool> match)
-        {
-            DateTime end = DateTime.Now + Wait;
-            T item;
-            while (queue.TryTake(out item, end - DateTime.Now > TimeSpan.Zero ? end - DateTime.Now : TimeSpan.Zero))
-            {
-                if (match(item))
-                    return item;
-            }
-            throw new TimeoutException("no matching event");
-        }
-
-        private static DataTable GoodsTable(CacheResponseData data)
-        {
-            DataTable table = new DataTable("Goods");
-            foreach (string column in new[] { "Exchange", "SecCode", "Name", "Sort", "DecimalPlace" })
-                table.Columns.Add(column);
-            table.PrimaryKey = new[] { table.Columns["Exchange"], table.Columns["SecCode"] };
-            foreach (Dictionary<string, string> row in data.DataCollection)
-            {
-                table.Rows.Add(row["Exchange"], row["SecCode"], row["SName"], row["Sort"], row["DPlace"]);
-            }
-            return table;
         }
 
         private T Show<T>(Form form)

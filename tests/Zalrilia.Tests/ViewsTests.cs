@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
@@ -10,7 +9,6 @@ using Zalrilia.Apis.CommBiz;
 using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.CommonControl.Quote;
 using Zalrilia.Apis.Data;
-using Zalrilia.Apis.Data.CommResponse;
 using Zalrilia.Apis.Management;
 using Zalrilia.Apis.MultinomialCycView;
 using Zalrilia.Apis.PlusView;
@@ -24,73 +22,20 @@ namespace Zalrilia.Tests
     /// The multi-view, linked goods, premium and added-goods jobs, logged in to the GarviRel
     /// stand-in playing Data/Views/GarviRelServer.xml: thirteen A shares, two of them with H shares.
     /// </summary>
-    public class ViewsTests : IDisposable
+    public class ViewsTests : StandInSession
     {
-        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
-        private readonly string userDirectory = Path.Combine(Path.GetTempPath(), "ViewsTests" + Guid.NewGuid().ToString("N"));
-        private readonly BlockingCollection<ResponseEventArgs> responses = new BlockingCollection<ResponseEventArgs>();
-        private readonly BlockingCollection<ClientNetEventArgs> netEvents = new BlockingCollection<ClientNetEventArgs>();
-        private readonly List<Form> forms = new List<Form>();
-
         public ViewsTests()
+            : base(Path.Combine(Path.GetDirectoryName(typeof(ViewsTests).Assembly.Location), "..", "..", "..", "Data", "Views", "GarviRelServer.xml"), "demo")
         {
-            Environment.SetEnvironmentVariable("GARVIREL_SERVER",
-                Path.Combine(Path.GetDirectoryName(typeof(ViewsTests).Assembly.Location), "..", "..", "..", "Data", "Views", "GarviRelServer.xml"));
-            UserManager.UserConfigDirectory = userDirectory;
-            LinkerManager.Response += OnResponse;
-            LinkerManager.NetEvents += OnNetEvents;
-            LinkerManager.CreateAppLink();
-            Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Transaction && e.ClientNetState == ClientNetState.Connected);
-            LinkerManager.Login("demo", "demo", "1.0");
-            Assert.Equal(LogOnState.Success, Next(responses, e => e.FunCode == 4).Data);
             Next(netEvents, e => (int)e.ServerInfo.ServerType == 1 && e.ClientNetState == ClientNetState.Connected);
-            LinkerManager.RequestCache(4057, string.Empty, string.Empty, null);
-            Caches.MemoryData[MemoryCacheType.AdvQuote] = GoodsTable((CacheResponseData)Next(responses, e => e.FunCode == 4057).Data);
             QuoteGoodsManager.Init();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            foreach (Form form in forms)
-            {
-                form.Close();
-                form.Dispose();
-            }
+            base.Dispose();
             ApplicationOptions.Default.QuoteView.ViewCount = ViewCount.Four;
             AddGoodsToViewManager.Goods.Clear();
-            QuoteGoodsManager.StopQuote();
-            LinkerManager.CloseAllLinker();
-            LinkerManager.Response -= OnResponse;
-            LinkerManager.NetEvents -= OnNetEvents;
-            Caches.MemoryData.Remove(MemoryCacheType.AdvQuote);
-            UserManager.UserConfigDirectory = null;
-            Environment.SetEnvironmentVariable("GARVIREL_SERVER", null);
-            if (Directory.Exists(userDirectory))
-            {
-                Directory.Delete(userDirectory, true);
-            }
-        }
-
-        private void OnResponse(object sender, ResponseEventArgs e)
-        {
-            responses.Add(e);
-        }
-
-        private void OnNetEvents(object sender, ClientNetEventArgs e)
-        {
-            netEvents.Add(e);
-        }
-
-        private static T Next<T>(BlockingCollection<T> queue, Func<T, bool> match)
-        {
-            DateTime end = DateTime.Now + Wait;
-            T item;
-            while (queue.TryTake(out item, end - DateTime.Now > TimeSpan.Zero ? end - DateTime.Now : TimeSpan.Zero))
-            {
-                if (match(item))
-                    return item;
-            }
-            throw new TimeoutException("no matching event");
         }
 
         /// <summary>Pumps the UI until the condition holds or the wait ends.</summary>
@@ -102,19 +47,6 @@ namespace Zalrilia.Tests
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }
-        }
-
-        private static DataTable GoodsTable(CacheResponseData data)
-        {
-            DataTable table = new DataTable("Goods");
-            foreach (string column in new[] { "Exchange", "SecCode", "Name", "Sort", "Sort2", "IndexCode", "DecimalPlace" })
-                table.Columns.Add(column);
-            table.PrimaryKey = new[] { table.Columns["Exchange"], table.Columns["SecCode"] };
-            foreach (Dictionary<string, string> row in data.DataCollection)
-            {
-                table.Rows.Add(row["Exchange"], row["SecCode"], row["SName"], row["Sort"], null, null, row["DPlace"]);
-            }
-            return table;
         }
 
         private T Show<T>(T form) where T : Form

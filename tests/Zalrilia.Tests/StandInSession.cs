@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+using Zalrilia.Apis.CommBiz;
+using Zalrilia.Apis.CommonControl;
+using Zalrilia.Apis.CommonControl.Quote;
+using Zalrilia.Apis.Data;
+using Zalrilia.Apis.Data.CommResponse;
+using Zalrilia.Apis.Management;
+using Zalrilia.Apis.Users;
+
+namespace Zalrilia.Tests
+{
+    /// <summary>
+    /// A test class's session with the GarviRel stand-in: a user folder of its own, the link to
+    /// the access server, demo logged in, and the goods table from cache table 4057. Dispose
+    /// closes the forms shown, stops the quotes and closes the links.
+    /// </summary>
+    public abstract class StandInSession : IDisposable
+    {
+        protected static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+        protected readonly string userDirectory = Path.Combine(Path.GetTempPath(), "StandInSession" + Guid.NewGuid().ToString("N"));
+        protected readonly BlockingCollection<ResponseEventArgs> responses = new BlockingCollection<ResponseEventArgs>();
+        protected readonly BlockingCollection<ClientNetEventArgs> netEvents = new BlockingCollection<ClientNetEventArgs>();
+        protected readonly List<Form> forms = new List<Form>();
+
+        protected StandInSession(string dataFile, string password)
+        {
+            Environment.SetEnvironmentVariable("GARVIREL_SERVER", dataFile);
+            UserManager.UserConfigDirectory = userDirectory;
+            LinkerManager.Response += OnResponse;
+            LinkerManager.NetEvents += OnNetEvents;
+            LinkerManager.CreateAppLink();
+            Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Transaction && e.ClientNetState == ClientNetState.Connected);
+            LinkerManager.Login("demo", password, "1.0");
+            Assert.Equal(LogOnState.Success, Next(responses, e => e.FunCode == 4).Data);
+            LinkerManager.RequestCache(4057, string.Empty, string.Empty, null);
+            Caches.MemoryData[MemoryCacheType.AdvQuote] = GoodsTable((CacheResponseData)Next(responses, e => e.FunCode == 4057).Data);
+        }
+
+        public virtual void Dispose()
+        {
+            foreach (Form form in forms)
+            {
+                form.Close();
+                form.Dispose();
+            }
+            QuoteGoodsManager.StopQuote();
+            LinkerManager.CloseAllLinker();
+            LinkerManager.Response -= OnResponse;
+            LinkerManager.NetEvents -= OnNetEvents;
+            Caches.MemoryData.Remove(MemoryCacheType.AdvQuote);
+            UserManager.UserConfigDirectory = null;
+            Environment.SetEnvironmentVariable("GARVIREL_SERVER", null);
+            if (Directory.Exists(userDirectory))
+            {
+                Directory.Delete(userDirectory, true);
+            }
+        }
+
+        private void OnResponse(object sender, ResponseEventArgs e)
+        {
+            responses.Add(e);
+        }
+
+        private void OnNetEvents(object sender, ClientNetEventArgs e)
+        {
+            netEvents.Add(e);
+        }
+
+        /// <summary>The first item of the queue that matches, within the wait; the others are dropped.</summary>
+        internal static T Next<T>(BlockingCollection<T> queue, Func<T, bool> match)
+        {
+            DateTime end = DateTime.Now + Wait;
+            T item;
+            while (queue.TryTake(out item, end - DateTime.Now > TimeSpan.Zero ? end - DateTime.Now : TimeSpan.Zero))
+            {
+                if (match(item))
+                    return item;
+            }
+            throw new TimeoutException("no matching event");
+        }
+
+        /// <summary>The goods table the way the cache keeps it: keyed by exchange and code.</summary>
+        private static DataTable GoodsTable(CacheResponseData data)
+        {
+            DataTable table = new DataTable("Goods");
+            foreach (string column in new[] { "Exchange", "SecCode", "Name", "Sort", "Sort2", "IndexCode", "DecimalPlace", "MarketCode", "MiniFluct" })
+                table.Columns.Add(column);
+            table.PrimaryKey = new[] { table.Columns["Exchange"], table.Columns["SecCode"] };
+            foreach (Dictionary<string, string> row in data.DataCollection)
+            {
+                table.Rows.Add(row["Exchange"], row["SecCode"], row["SName"], row["Sort"], null, null, row["DPlace"], row.ContainsKey("MarketCode") ? row["MarketCode"] : null, row["MinQPrice"]);
+            }
+            return table;
+        }
+    }
+}
