@@ -259,9 +259,9 @@ namespace GarviRel
                 foreach (XElement rowElement in factor.Elements("row"))
                 {
                     // The date row (no StockCode) comes first and is always kept.
-                    int sign = rowElement.Attribute("StockCode") == null ? 0
-                        : decimal.Parse((string)rowElement.Attribute("Value"), CultureInfo.InvariantCulture).CompareTo(wanted);
-                    if (rowElement.Attribute("StockCode") == null || Value(condition, "Compare") == (sign < 0 ? "<" : sign > 0 ? ">" : "="))
+                    bool dateRow = rowElement.Attribute("StockCode") == null;
+                    int sign = dateRow ? 0 : decimal.Parse((string)rowElement.Attribute("Value"), CultureInfo.InvariantCulture).CompareTo(wanted);
+                    if (dateRow || Value(condition, "Compare") == (sign < 0 ? "<" : sign > 0 ? ">" : "="))
                         rows.Add(BuildRow(rowElement, rows.Count));
                 }
                 allCount += rows.Count - 1;

@@ -179,14 +179,7 @@ namespace GarviRel
         public bool Request2(int lFunCode, RecordSet pRs)
         {
             Dictionary<string, string> request = Read(pRs);
-            Records records = null;
-            Record record;
-            Rows rows = null;
-            if (pRs != null)
-                pRs.GetRecords(out records);
-            if (records != null && records.GetRecord(0, out record))
-                record.GetRows(out rows);
-            List<Dictionary<string, string>> requestRows = Read(rows);
+            List<Dictionary<string, string>> conditions = lFunCode == 4025 ? ReadFirstRecord(pRs) : null;
             return Send(false, (gen, srv) =>
             {
                 string user;
@@ -203,7 +196,7 @@ namespace GarviRel
                 }
                 RecordSet reply = lFunCode == 38 && SimServer.Kind(srv) != "quote"
                     ? SimServer.Current.ModifyPassword(srv, lFunCode, request, user)
-                    : lFunCode == 4025 ? SimServer.Current.Select(lFunCode, request, requestRows)
+                    : lFunCode == 4025 ? SimServer.Current.Select(lFunCode, request, conditions)
                     : SimServer.Current.Table(lFunCode, request);
                 if (reply == null)
                     Trace.WriteLine("GarviRel: no data for function " + lFunCode);
@@ -470,6 +463,18 @@ namespace GarviRel
             if (rs != null)
                 Read(rs.Items, result);
             return result;
+        }
+
+        /// <summary>The rows of the record set's first record; none when it has no record.</summary>
+        private static List<Dictionary<string, string>> ReadFirstRecord(RecordSet rs)
+        {
+            Records records;
+            Record record;
+            Rows rows = null;
+            rs.GetRecords(out records);
+            if (records.GetRecord(0, out record))
+                record.GetRows(out rows);
+            return Read(rows);
         }
 
         private static List<Dictionary<string, string>> Read(Rows rows)
