@@ -178,12 +178,7 @@ namespace Zalrilia.Tests
             try
             {
                 LinkerManager.CreateAppLink();
-                ClientNetEventArgs net;
-                do
-                {
-                    Assert.True(netEvents.TryTake(out net, TimeSpan.FromSeconds(10)), "no link");
-                }
-                while (net.ServerInfo.ServerType != ServerType.Transaction);
+                ClientNetEventArgs net = StandInSession.Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Transaction);
                 Assert.Equal(ClientNetState.Connected, net.ClientNetState);
             }
             finally
@@ -191,13 +186,7 @@ namespace Zalrilia.Tests
                 LinkerManager.NetEvents -= onNet;
             }
             LinkerManager.Login("demo", "demo", "1.0");
-            ResponseEventArgs reply;
-            do
-            {
-                Assert.True(responses.TryTake(out reply, TimeSpan.FromSeconds(10)), "no login reply");
-            }
-            while (reply.FunCode != 4);
-            Assert.Equal(LogOnState.Success, reply.Data);
+            Assert.Equal(LogOnState.Success, StandInSession.Next(responses, e => e.FunCode == 4).Data);
         }
     }
 }
