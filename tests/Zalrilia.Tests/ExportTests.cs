@@ -107,15 +107,19 @@ namespace Zalrilia.Tests
             {
                 using (QuoteDataDistillFrom form = DataOperateManager.OpenHKStockDataDistill())
                 {
-                    form.CreateControl();
-                    Wait(() => form.Catalog.Rows.Count == 2);
+                    // Shown, as in the program: the replies come to this thread.
+                    form.Show();
+                    CheckedListBox items = form.Controls.OfType<CheckedListBox>().Single();
+                    Wait(() => items.Items.Count == 2);
                     form.Query();
-                    Wait(() => form.Result.Rows.Count > 0);
+                    DataGridView grid = form.Controls.OfType<DataGridView>().Single();
+                    Wait(() => ((DataTable)grid.DataSource).Rows.Count > 0);
 
                     // 600000 is answered too, but is not a HK goods.
-                    Assert.Equal(1, form.Result.Rows.Count);
-                    Assert.Equal(new object[] { "00700", "腾讯控股", "18.2", "12.5" }, form.Result.Rows[0].ItemArray);
-                    Assert.Equal("每股收益", form.Result.Columns[3].ColumnName);
+                    DataTable result = (DataTable)grid.DataSource;
+                    Assert.Equal(1, result.Rows.Count);
+                    Assert.Equal(new object[] { "00700", "腾讯控股", "18.2", "12.5" }, result.Rows[0].ItemArray);
+                    Assert.Equal("每股收益", result.Columns[3].ColumnName);
                 }
             });
         }
@@ -127,15 +131,17 @@ namespace Zalrilia.Tests
             {
                 using (ConditionSelecedStockFrom form = DataOperateManager.OpenConditSelecedStock())
                 {
-                    form.CreateControl();
+                    // Shown, as in the program: the replies come to this thread.
+                    form.Show();
                     ComboBox factor = form.Controls.OfType<ComboBox>().First();
                     Wait(() => factor.Items.Count == 1);
                     form.Query("1", ">", "10");
-                    Wait(() => form.Result.Rows.Count > 0);
+                    DataTable result = (DataTable)form.Controls.OfType<DataGridView>().Single().DataSource;
+                    Wait(() => result.Rows.Count > 0);
 
                     Assert.Equal("市盈率", factor.Text);
-                    Assert.Equal(1, form.Result.Rows.Count);
-                    Assert.Equal(new object[] { "00700", "18.2" }, new[] { form.Result.Rows[0][0], form.Result.Rows[0][2] });
+                    Assert.Equal(1, result.Rows.Count);
+                    Assert.Equal(new object[] { "00700", "18.2" }, new[] { result.Rows[0][0], result.Rows[0][2] });
                 }
             });
         }
@@ -149,11 +155,13 @@ namespace Zalrilia.Tests
             {
                 cbbc.Query("熊");
                 derivatives.Query(string.Empty);
+                DataTable cbbcResult = (DataTable)cbbc.Controls.OfType<DataGridView>().Single().DataSource;
+                DataTable derivativesResult = (DataTable)derivatives.Controls.OfType<DataGridView>().Single().DataSource;
 
-                Assert.Equal(new object[] { "62345", "腾讯瑞银熊" }, cbbc.Result.Rows[0].ItemArray);
-                Assert.Equal(1, cbbc.Result.Rows.Count);
-                Assert.Equal(new object[] { "12345", "腾讯法兴购" }, derivatives.Result.Rows[0].ItemArray);
-                Assert.Equal(1, derivatives.Result.Rows.Count);
+                Assert.Equal(new object[] { "62345", "腾讯瑞银熊" }, cbbcResult.Rows[0].ItemArray);
+                Assert.Equal(1, cbbcResult.Rows.Count);
+                Assert.Equal(new object[] { "12345", "腾讯法兴购" }, derivativesResult.Rows[0].ItemArray);
+                Assert.Equal(1, derivativesResult.Rows.Count);
             }
         }
 

@@ -38,14 +38,6 @@ namespace Zalrilia.Apis.QuoteDataOperate
         }
 
         /// <summary>
-        /// 选股结果: 代码, 名称, 数值
-        /// </summary>
-        public DataTable Result
-        {
-            get { return result; }
-        }
-
-        /// <summary>
         /// 选股: the goods whose factor compares with the value as asked (">", "<" or "=")
         /// </summary>
         public void Query(string factorId, string compare, string value)

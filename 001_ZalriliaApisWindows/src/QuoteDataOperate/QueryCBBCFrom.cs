@@ -36,14 +36,6 @@ namespace Zalrilia.Apis.QuoteDataOperate
         }
 
         /// <summary>
-        /// 搜索结果: 代码, 名称
-        /// </summary>
-        public DataTable Result
-        {
-            get { return result; }
-        }
-
-        /// <summary>
         /// 搜索代码或名称含有key的品种; an empty key lists them all.
         /// </summary>
         public void Query(string key)

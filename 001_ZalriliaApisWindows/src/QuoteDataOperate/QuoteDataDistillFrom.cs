@@ -38,22 +38,6 @@ namespace Zalrilia.Apis.QuoteDataOperate
         }
 
         /// <summary>
-        /// 提取结果: 代码, 名称 and a column for each item
-        /// </summary>
-        public DataTable Result
-        {
-            get { return result; }
-        }
-
-        /// <summary>
-        /// 提取项目 (the catalog rows)
-        /// </summary>
-        public DataTable Catalog
-        {
-            get { return catalog; }
-        }
-
-        /// <summary>
         /// 本市场的商品
         /// </summary>
         private DataRow[] MarketGoods()
