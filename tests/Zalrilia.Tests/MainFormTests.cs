@@ -286,7 +286,7 @@ namespace Zalrilia.Tests
         [Fact]
         public void WindowMenuCascadesTilesAndTabsTheWindows()
         {
-            Start(delegate(MainForm form)
+            Assert.NotNull(Start(delegate(MainForm form)
             {
                 Field<BarItem>(form, "barButtonItem1").PerformClick();
                 XtraTabbedMdiManager tabs = Field<XtraTabbedMdiManager>(form, "xtraTabbedMdiManager1");
@@ -317,13 +317,13 @@ namespace Zalrilia.Tests
                 // The tab row is back under the bars.
                 Assert.Equal(Field<Control>(form, "barDockControlTop").Bottom, form.Controls.OfType<XtraTabControl>().Single().Top);
                 form.Close();
-            }, "User=demo", "Password=demo123");
+            }, "User=demo", "Password=demo123"));
         }
 
         [Fact]
         public void TabMenuClosesTheCurrentWindowThenTheOthersButNeverTheLast()
         {
-            Start(delegate(MainForm form)
+            Assert.NotNull(Start(delegate(MainForm form)
             {
                 Field<BarItem>(form, "barButtonItem1").PerformClick();
                 Field<BarItem>(form, "barButtonItem1").PerformClick();
@@ -339,38 +339,38 @@ namespace Zalrilia.Tests
                 Field<ToolStripMenuItem>(form, "miCurrClose").PerformClick();
                 Assert.Equal(new[] { current }, form.MdiChildren);
                 form.Close();
-            }, "User=demo", "Password=demo123");
+            }, "User=demo", "Password=demo123"));
         }
 
         [Fact]
         public void ToolbarPlaceAndHiddenStatusBarAreKeptAfterARestart()
         {
-            Start(delegate(MainForm form)
+            Assert.NotNull(Start(delegate(MainForm form)
             {
                 Field<BarItem>(form, "barToolTop").PerformClick();
                 Field<BarItem>(form, "chkStatusBar").PerformClick();
                 Assert.Equal(BarDockStyle.Top, Field<Bar>(form, "barQuoteListOperator").DockStyle);
                 Assert.False(Field<Bar>(form, "barStatus").Visible);
                 form.Close();
-            }, "User=demo", "Password=demo123");
+            }, "User=demo", "Password=demo123"));
             // What a new process starts with.
             ApplicationOptions.Default.ToolBarMode = BarDockStyle.Left;
             ApplicationOptions.Default.StatusBarVisible = true;
 
-            Start(delegate(MainForm form)
+            Assert.NotNull(Start(delegate(MainForm form)
             {
                 Assert.Equal(BarDockStyle.Top, Field<Bar>(form, "barQuoteListOperator").DockStyle);
                 Assert.False(Field<Bar>(form, "barStatus").Visible);
                 Assert.Equal(new[] { false, true, false }, new[] { "barToolLeft", "barToolTop", "barToolRight" }.Select(n => Field<BarCheckItem>(form, n).Checked));
                 Assert.False(Field<BarCheckItem>(form, "chkStatusBar").Checked);
                 form.Close();
-            }, "User=demo", "Password=demo123");
+            }, "User=demo", "Password=demo123"));
         }
 
         [Fact]
         public void ListBarPagesTheQuoteListAndItsFontMenuSetsTheFont()
         {
-            Start(delegate(MainForm form)
+            Assert.NotNull(Start(delegate(MainForm form)
             {
                 // The stand-in's four goods in a list a few rows high: more than one page.
                 form.WindowState = FormWindowState.Normal;
@@ -389,14 +389,15 @@ namespace Zalrilia.Tests
                     .Control.Controls.OfType<RadioButton>().Single(b => Equals(b.Tag, 1));
                 typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(large, new object[] { EventArgs.Empty });
                 Assert.Equal((QuoteGridFontStyle)1, list.FontStyle);
+                Assert.Equal((QuoteGridFontStyle)1, ApplicationOptions.Default.QuoteList.FontStyle);
                 form.Close();
-            }, "User=demo", "Password=demo123");
+            }, "User=demo", "Password=demo123"));
         }
 
         [Fact]
         public void OptionChangedInTheOptionsWindowIsAppliedToTheMainWindow()
         {
-            Start(delegate(MainForm form)
+            Assert.NotNull(Start(delegate(MainForm form)
             {
                 using (OptionsTests.AnswerOptions("确定", "状态栏", "隐藏", "工具栏位置", "右边", "窗口排列", "层叠"))
                 {
@@ -406,19 +407,19 @@ namespace Zalrilia.Tests
                 Assert.Equal(BarDockStyle.Right, Field<Bar>(form, "barQuoteListOperator").DockStyle);
                 Assert.Null(Field<XtraTabbedMdiManager>(form, "xtraTabbedMdiManager1").MdiParent);
                 form.Close();
-            }, "User=demo", "Password=demo123");
+            }, "User=demo", "Password=demo123"));
         }
 
         [Fact]
         public void TrayMenuRestoresTheHiddenMainWindow()
         {
-            Start(delegate(MainForm form)
+            Assert.NotNull(Start(delegate(MainForm form)
             {
                 form.Hide();
                 Field<ToolStripMenuItem>(form, "miResumeMainForm").PerformClick();
                 Assert.True(form.Visible);
                 form.Close();
-            }, "User=demo", "Password=demo123");
+            }, "User=demo", "Password=demo123"));
         }
     }
 }

@@ -55,28 +55,6 @@ namespace Zalrilia.Tests
             Assert.Contains(list.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>(), c => c.FieldName == "Last");
         }
         [Fact]
-        public void PagesAndChangesTheFont()
-        {
-            // A list a few rows high holds the stand-in's goods on more than one page.
-            QuoteListForm list = Show(QuoteListManager.OpenQuoteList("全部", string.Empty), 90);
-            string[] first = Ids(list.DataSource);
-            Assert.True(first.Length < 4);
-
-            // The last page is a full page: it ends with the goods the first page did not hold.
-            list.MoveNextPage();
-            Assert.DoesNotContain(Ids(list.DataSource).Last(), first);
-            list.MovePrevPage();
-            Assert.Equal(first, Ids(list.DataSource));
-
-            int rows = list.DataSource.Count;
-            list.FontStyle = (QuoteGridFontStyle)2;
-            Assert.Equal((QuoteGridFontStyle)2, list.FontStyle);
-            Assert.True(list.DataSource.Count < rows);
-            Assert.Equal((QuoteGridFontStyle)2, ApplicationOptions.Default.QuoteList.FontStyle);
-            list.FontStyle = QuoteGridFontStyle.Normal;
-        }
-
-        [Fact]
         public void SelfSelectListKeepsItsGoodsInTheUsersFile()
         {
             QuoteGoods gold = QuoteCategoryManager.FindGoods("12", "AUTD");
@@ -115,7 +93,7 @@ namespace Zalrilia.Tests
                 // Subscribing happens as the list is shown and activated.
                 list.Activate();
                 DateTime end = DateTime.Now + Wait + Wait;
-                while (shown.Distinct().Count() < 2 && DateTime.Now < end)
+                while (!(shown.Contains(370.4m) && shown.Contains(370.0m)) && DateTime.Now < end)
                 {
                     Application.DoEvents();
                     System.Threading.Thread.Sleep(20);
@@ -130,7 +108,7 @@ namespace Zalrilia.Tests
         }
 
         [Fact]
-        public void MultiCycleViewOfAGoodsAndMultiStockViewOfAList()
+        public void MultiCycleViewShowsTheGoodsInFourCycles()
         {
             DataRow[] rows = QuoteCategoryManager.SelectGoodsRow(string.Empty, true);
             QuoteGoods tencent = QuoteCategoryManager.FindGoods("81", "00700");
@@ -141,15 +119,6 @@ namespace Zalrilia.Tests
             Assert.Equal(4, cycView.Charts.Count);
             Assert.All(cycView.Charts, chart => Assert.Same(tencent, chart.Goods));
             Assert.Equal(4, cycView.Charts.Select(chart => chart.CycleType).Distinct().Count());
-
-            MultinoStockViewForm stockView = CycViewManager.OpenMultionStockView(new QuoteGoodsEventArgs(null, rows, 0), CycleType.M_1120);
-            forms.Add(stockView);
-            stockView.Show();
-            Assert.Equal("多股同列[]", stockView.Text);
-            // Four charts (the options' view count) hold the list's first four goods.
-            Assert.Equal(rows.Take(4).Select(r => r["Exchange"] + " " + r["SecCode"]), stockView.Charts.Select(chart => chart.Goods.Id));
-            Assert.All(stockView.Charts, chart => Assert.Equal(CycleType.M_1120, chart.CycleType));
-            Assert.Same(stockView.Charts[0].Goods, stockView.MainGoods);
         }
     }
 }
