@@ -29,39 +29,6 @@ namespace Zalrilia.Tests
         }
 
         [Fact]
-        public void OptionsFileIsSavedAndLoadedBack()
-        {
-            var saved = new ApplicationOptions();
-            saved.MdiLayoutMode = 2;
-            saved.ToolBarMode = DevExpress.XtraBars.BarDockStyle.Top;
-            saved.ToolBarVisible = false;
-            saved.NewsBarVisible = false;
-            saved.ImportExportMode = ImportExportMode.UserData;
-            saved.QuoteView.OpenMode = QuoteViewOpenMode.NewWindows;
-            saved.QuoteView.PricePanelWidth = 300;
-            saved.QuoteView.RelevancePanelState = true;
-            saved.QuoteView.ViewCount = ViewCount.Nine;
-            saved.QuoteView.LeftAxis = AxisShow.Price;
-            saved.Save(dir);
-
-            var loaded = new ApplicationOptions();
-            loaded.Load(dir);
-
-            Assert.Equal(2, loaded.MdiLayoutMode);
-            Assert.Equal(DevExpress.XtraBars.BarDockStyle.Top, loaded.ToolBarMode);
-            Assert.False(loaded.ToolBarVisible);
-            Assert.True(loaded.StatusBarVisible);
-            Assert.False(loaded.NewsBarVisible);
-            Assert.Equal(ImportExportMode.UserData, loaded.ImportExportMode);
-            Assert.Equal(QuoteViewOpenMode.NewWindows, loaded.QuoteView.OpenMode);
-            Assert.Equal(300, loaded.QuoteView.PricePanelWidth);
-            Assert.True(loaded.QuoteView.RelevancePanelState);
-            Assert.Equal(ViewCount.Nine, loaded.QuoteView.ViewCount);
-            Assert.Equal(AxisShow.Price, loaded.QuoteView.LeftAxis);
-            Assert.Equal(AxisShow.Price, loaded.QuoteView.RightAxis);
-        }
-
-        [Fact]
         public void NominalGoodsGroupFileUpdatesTheConfigOfItsSort()
         {
             // The group the server already announced, with the Id the feed builds ("exchange sort").

@@ -128,7 +128,6 @@ namespace Zalrilia.Tests
             LinkerManager.RequestCache(4057, string.Empty, string.Empty, null);
 
             CacheResponseData data = (CacheResponseData)StandInSession.Next(responses, e => e.FunCode == 4057).Data;
-            Assert.Equal(new DateTime(2024, 5, 6), data.SendDate);
             Assert.Equal(2, data.DataCollection.Count);
             Assert.Equal("腾讯控股", data.DataCollection[0]["SName"]);
             Assert.False(data.DataCollection[1].ContainsKey("MarketCode"));

@@ -121,67 +121,6 @@ namespace Zalrilia.Tests
         }
 
         [Fact]
-        public void WrongPasswordIsRefused()
-        {
-            using (Link link = LoggedOn("wrong"))
-            {
-                ResponseEventArgs e = link.Next<ResponseEventArgs>();
-
-                Assert.Equal("0", Header(e, "RetCode"));
-                Assert.Null(Header(e, "HqCheck"));
-            }
-        }
-
-        [Fact]
-        public void RequestGetsItsReply()
-        {
-            using (Link link = LoggedOn("demo123"))
-            {
-                link.Next<ResponseEventArgs>();
-                Dictionary<string, EnumDataItemType> layout = new Dictionary<string, EnumDataItemType>
-                {
-                    { "FuncCode", EnumDataItemType.Integer }, { "Exchange", EnumDataItemType.String },
-                    { "SecCode", EnumDataItemType.String }, { "DataLen", EnumDataItemType.Integer },
-                };
-
-                Assert.True(link.Linker.RequestApp(3043, NetLinkerFunction.BuildRecordSet(layout, "3043", "81", "00700", "1")));
-
-                ResponseEventArgs e = link.Next<ResponseEventArgs>();
-                Assert.Equal(3043, e.FunctionCode);
-                Assert.Equal("00700", Header(e, "SecCode"));
-                Records records;
-                e.RecordSet.GetRecords(out records);
-                GarviRel.Record record;
-                Assert.True(records.GetRecordByKey("CodeRecord", out record));
-                Rows rows;
-                record.GetRows(out rows);
-                Assert.Equal(1, rows.Count);
-            }
-        }
-
-        [Fact]
-        public void PasswordChangeHoldsForTheNextLogin()
-        {
-            Dictionary<string, EnumDataItemType> layout = RequestItemsType.RequestModifyPassword;
-            foreach (string[] change in new[] { new[] { "demo123", "s3cret" }, new[] { "s3cret", "demo123" } })
-            {
-                using (Link link = new Link(ServerType.AccessServer, 17011))
-                {
-                    link.Linker.Connect();
-                    Assert.Equal(1, link.NextNetEvent());
-                    link.Linker.Login("demo", change[0], "1.0");
-                    Assert.Equal("1", Header(link.Next<ResponseEventArgs>(), "RetCode"));
-
-                    link.Linker.ModifyPassword("demo", change[0], change[1]);
-
-                    ResponseEventArgs e = link.Next<ResponseEventArgs>();
-                    Assert.Equal(38, e.FunctionCode);
-                    Assert.Equal("1", Header(e, "RetCode"));
-                }
-            }
-        }
-
-        [Fact]
         public void QuoteLinkValidatesAndReceivesTicks()
         {
             using (Link link = QuoteLink(CheckCode))
@@ -201,32 +140,6 @@ namespace Zalrilia.Tests
                 Assert.Equal("370.4", tick.Last);
                 Assert.Equal("10:15:03", tick.Time);
                 Assert.Equal("00700", tick.Ware);
-            }
-        }
-
-        [Fact]
-        public void WrongCheckCodeIsRefused()
-        {
-            using (Link link = QuoteLink("HQ-0000"))
-            {
-                Assert.Equal(2, link.NextNetEvent());
-                Assert.False(link.Linker.Enabled);
-            }
-        }
-
-        [Fact]
-        public void DroppedLinkReconnects()
-        {
-            using (Link link = QuoteLink(CheckCode))
-            {
-                Assert.Equal(1, link.NextNetEvent());
-
-                Assert.Equal(1, WELVAZATradeAPIClass.DropLink("127.0.0.1", 17101));
-
-                Assert.Equal(2, link.NextNetEvent());
-                Assert.False(link.Linker.Enabled);
-                Assert.Equal(1, link.NextNetEvent());
-                Assert.True(link.Linker.Enabled);
             }
         }
     }

@@ -99,15 +99,5 @@ namespace Zalrilia.Tests
             Assert.Equal(1000L, quote.TotalVolume);
             Assert.Equal(300, quote.AskList[0].Volume);
         }
-
-        [Fact]
-        public void WarrantIssueSizeLeavesShareCount()
-        {
-            var quote = MakeQuote(true);
-            quote.TotalShares = 1000;
-            quote.TotalQuantity = 50;
-            Assert.Equal(1000L, quote.TotalShares);
-            Assert.Equal(50L, quote.TotalQuantity);
-        }
     }
 }

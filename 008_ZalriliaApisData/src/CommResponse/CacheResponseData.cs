@@ -9,22 +9,14 @@ namespace Zalrilia.Apis.Data.CommResponse
     /// </summary>
     public class CacheResponseData
     {
-        private DateTime m_SendDate;
         private Collection<Dictionary<string, string>> m_DataCollection = new Collection<Dictionary<string, string>>();
 
         /// <summary>
         /// 构造函数
         /// </summary>
-        /// <param name="sendDate">应答日期</param>
+        /// <param name="sendDate">应答日期 (no job reads it)</param>
         public CacheResponseData(DateTime sendDate)
         {
-            m_SendDate = sendDate;
-        }
-
-        /// <summary>应答日期</summary>
-        public DateTime SendDate
-        {
-            get { return m_SendDate; }
         }
 
         /// <summary>数据行</summary>
