@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using Zalrilia.Apis.CommBiz;
@@ -98,11 +99,12 @@ namespace Zalrilia.Tests
 
             RelevanceForm form = Show(RelevanceManager.Open(goods));
             form.ClientSize = new System.Drawing.Size(600, 500);
-            PumpUntil(() => form.VisibleGoods != null && form.VisibleGoods.Count > 0);
+            QuoteNewsRelevance linked = form.Controls.OfType<QuoteNewsRelevance>().Single();
+            PumpUntil(() => linked.VisibleGoods != null && linked.VisibleGoods.Count > 0);
 
             Assert.Equal("联动[建设银行]", form.Text);
-            Assert.Contains("17 600000", form.VisibleGoods.Select(g => g.Id));
-            Assert.All(form.VisibleGoods, g => Assert.Equal("17", g.ExchangeCode));
+            Assert.Contains("17 600000", linked.VisibleGoods.Select(g => g.Id));
+            Assert.All(linked.VisibleGoods, g => Assert.Equal("17", g.ExchangeCode));
             Assert.Same(goods, QuoteGoodsManager.MainGoods);
             QuoteNews news = (QuoteNews)Next(responses, e => e.FunCode == 3050).Data;
             Assert.Equal("建设银行季度业绩", news.List.Single().Title);
@@ -114,13 +116,13 @@ namespace Zalrilia.Tests
         [Fact]
         public void AHPremiumListIsComputedFromTheQuotesOfBothShares()
         {
-            AHStockBalanceFrom form = Show(PlusManager.OpenAHStockFrom());
-            PumpUntil(() => form.Items.Count == 2 && form.Items[0].SubItems[7].Text != "--");
+            ListView pairs = Show(PlusManager.OpenAHStockFrom()).Controls.OfType<ListView>().Single();
+            PumpUntil(() => pairs.Items.Count == 2 && pairs.Items[0].SubItems[7].Text != "--");
 
-            string[] first = form.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
+            string[] first = pairs.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
             Assert.Equal(new[] { "建设银行", "601939", "7.36", "00939", "6.00", "0.9200", "5.52", "33.33" }, first);
             // A pair without quotes has no premium.
-            Assert.Equal("--", form.Items[1].SubItems[7].Text);
+            Assert.Equal("--", pairs.Items[1].SubItems[7].Text);
 
             // Opening a pair from the list opens its A/H view.
             AHQuoteViewFrom view = null;
@@ -128,8 +130,8 @@ namespace Zalrilia.Tests
             QuoteGoodsManager.AHGoodsOpen += onOpen;
             try
             {
-                form.Items[0].Selected = true;
-                QuoteGoodsManager.Open(form.Goods[0], PlusManager.AHGoodsTable.Select(), 0);
+                pairs.Items[0].Selected = true;
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pairs, new object[] { EventArgs.Empty });
             }
             finally
             {
@@ -137,7 +139,7 @@ namespace Zalrilia.Tests
             }
             Show(view);
             Assert.Equal("AH分时[建设银行]", view.Text);
-            Assert.Same(form.Goods[0].AGoods, view.MainGoods);
+            Assert.Same(QuoteCategoryManager.FindGoods("17", "601939"), view.MainGoods);
         }
 
         [Fact]

@@ -71,22 +71,6 @@ namespace Zalrilia.Apis.PlusView
         }
 
         /// <summary>
-        /// 列表中的股票对, 依行序
-        /// </summary>
-        public IList<AHGoods> Goods
-        {
-            get { return m_Goods.AsReadOnly(); }
-        }
-
-        /// <summary>
-        /// 显示的行, 每行依次为列标题的各项
-        /// </summary>
-        public ListView.ListViewItemCollection Items
-        {
-            get { return this.lvGoods.Items; }
-        }
-
-        /// <summary>
         /// Builds the rows from the pair list (pairs whose goods the goods table lacks are left out)
         /// and subscribes their goods.
         /// </summary>

@@ -76,14 +76,6 @@ namespace Zalrilia.Apis.QuoteRelevance
         }
 
         /// <summary>
-        /// 显示中的关联品种
-        /// </summary>
-        public GoodsKeyedCollection VisibleGoods
-        {
-            get { return this.quoteNewsRelevance1.VisibleGoods; }
-        }
-
-        /// <summary>
         /// The goods shown (their visible rows) get the quotes; the form's goods stays the main goods.
         /// </summary>
         private void SubscribeGoods()
