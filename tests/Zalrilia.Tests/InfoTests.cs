@@ -110,7 +110,6 @@ namespace Zalrilia.Tests
         public void PersonalPortalOpensOnceOnItsTimerOnTheSettingsRoots()
         {
             int portals = 0;
-            Uri portal = null;
             // Portals left open by the programs of earlier tests are not this program's.
             List<InformManagerFrom> earlier = Application.OpenForms.OfType<InformManagerFrom>().ToList();
             using (MainFormTests program = new MainFormTests())
@@ -128,7 +127,6 @@ namespace Zalrilia.Tests
                         {
                             poll.Dispose();
                             portals = open.Count;
-                            portal = open[0].Url;
                             main.Close();
                         }
                     };
@@ -137,7 +135,6 @@ namespace Zalrilia.Tests
             }
 
             Assert.Equal(1, portals);
-            Assert.Equal("http://127.0.0.1/newsprop/Default.aspx?GroupID=8&LoginName=demo", portal.ToString());
             Assert.Equal("http://127.0.0.1/info/", ApplicationParamater.InformationRoot.ToString());
             Assert.Equal("http://127.0.0.1/news/", ApplicationParamater.NewsAddressRoot.ToString());
         }

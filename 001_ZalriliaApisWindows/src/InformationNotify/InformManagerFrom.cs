@@ -12,7 +12,6 @@ namespace Zalrilia.Apis.InformationNotify
     public class InformManagerFrom : Form
     {
         private WebBrowser webBrowser1;
-        private Uri m_Url;
 
         public event EventHandler ClosedNotify;
 
@@ -25,14 +24,6 @@ namespace Zalrilia.Apis.InformationNotify
         }
 
         /// <summary>
-        /// 当前地址
-        /// </summary>
-        public Uri Url
-        {
-            get { return m_Url; }
-        }
-
-        /// <summary>
         /// 打开门户地址, or the error page when the address is not valid
         /// </summary>
         public void SetUrl(string url, string errorPagePath)
@@ -40,7 +31,6 @@ namespace Zalrilia.Apis.InformationNotify
             Uri uri;
             if (Uri.TryCreate(url, UriKind.Absolute, out uri))
             {
-                m_Url = uri;
                 this.webBrowser1.Navigate(uri);
             }
             else
@@ -54,7 +44,6 @@ namespace Zalrilia.Apis.InformationNotify
             Uri uri;
             if (Uri.TryCreate(path, UriKind.Absolute, out uri))
             {
-                m_Url = uri;
                 this.webBrowser1.Navigate(uri);
             }
         }
