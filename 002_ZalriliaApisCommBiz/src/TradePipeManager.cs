@@ -21,10 +21,9 @@ namespace Zalrilia.Apis.CommBiz
         /// <summary>
         /// 管道名
         /// </summary>
-        public const string PipeName = "ZalriliaApisTradePipe";
+        private const string PipeName = "ZalriliaApisTradePipe";
 
         private static Thread m_Thread = null;
-        private static NamedPipeServerStream m_Server = null;
 
         /// <summary>
         /// 收到交易程序的命令
@@ -46,25 +45,6 @@ namespace Zalrilia.Apis.CommBiz
             m_Thread.Start();
         }
 
-        /// <summary>
-        /// 停止管道服务
-        /// </summary>
-        public static void Stop()
-        {
-            Thread thread = m_Thread;
-            if (thread == null)
-            {
-                return;
-            }
-            m_Thread = null;
-            NamedPipeServerStream server = m_Server;
-            if (server != null)
-            {
-                server.Dispose();
-            }
-            thread.Join(5000);
-        }
-
         private static void Listen()
         {
             while (m_Thread == Thread.CurrentThread)
@@ -73,7 +53,6 @@ namespace Zalrilia.Apis.CommBiz
                 {
                     using (NamedPipeServerStream server = new NamedPipeServerStream(PipeName, PipeDirection.In, 1))
                     {
-                        m_Server = server;
                         server.WaitForConnection();
                         StreamReader reader = new StreamReader(server, Encoding.UTF8);
                         string line;
@@ -85,15 +64,9 @@ namespace Zalrilia.Apis.CommBiz
                 }
                 catch (Exception ex)
                 {
-                    // Stop disposes the waiting server, which ends up here.
-                    if (m_Thread != Thread.CurrentThread)
-                    {
-                        break;
-                    }
                     AddinConsole.FileLog.Write(ex);
                 }
             }
-            m_Server = null;
         }
 
         /// <summary>

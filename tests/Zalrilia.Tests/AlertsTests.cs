@@ -50,19 +50,6 @@ namespace Zalrilia.Tests
             Directory.Delete(directory, true);
         }
 
-        private static T Next<T>(BlockingCollection<T> queue, Func<T, bool> match)
-        {
-            DateTime end = DateTime.Now + Wait;
-            while (DateTime.Now < end)
-            {
-                T item;
-                if (queue.TryTake(out item, 20) && match(item))
-                    return item;
-                Application.DoEvents();
-            }
-            throw new TimeoutException("no matching event");
-        }
-
         private static T Field<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
@@ -83,10 +70,10 @@ namespace Zalrilia.Tests
             try
             {
                 LinkerManager.CreateAppLink();
-                Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Transaction);
+                StandInSession.Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Transaction);
                 LinkerManager.Login("demo", "demo123", "1.0");
-                Assert.Equal(LogOnState.Success, Next(responses, e => e.FunCode == (int)AppFunction.LogOn).Data);
-                Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Quote && e.ClientNetState == ClientNetState.Connected);
+                Assert.Equal(LogOnState.Success, StandInSession.Next(responses, e => e.FunCode == (int)AppFunction.LogOn).Data);
+                StandInSession.Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Quote && e.ClientNetState == ClientNetState.Connected);
                 QuoteScoutOption.Init();
 
                 // Set in the alert settings, kept in the user's file and read back.
@@ -103,7 +90,7 @@ namespace Zalrilia.Tests
                 Assert.Equal(370.5m, QuoteScoutOption.PredictVigilanceList[0].UpPrice);
 
                 ConditionVigilanceForm form = QuoteScontManager.OpenConditionVigilance();
-                AlarmArg alarm = Next(alarms, e => true);
+                AlarmArg alarm = StandInSession.Next(alarms, e => true);
                 Assert.Equal("00700", alarm.Vigilance.GoodsCode);
                 Assert.Equal(370.6m, alarm.Price);
                 // The alert window lists it too (it hears the alarm after this test does).
@@ -159,20 +146,20 @@ namespace Zalrilia.Tests
             TradePipeManager.Received += onReceived;
             try
             {
+                // The pipe is a socket in the temporary folder, which .ci/test gives each run.
                 TradePipeManager.Start();
-                using (NamedPipeClientStream client = new NamedPipeClientStream(".", TradePipeManager.PipeName, PipeDirection.Out))
+                using (NamedPipeClientStream client = new NamedPipeClientStream(".", "ZalriliaApisTradePipe", PipeDirection.Out))
                 {
-                    client.Connect(5000);
+                    client.Connect((int)Wait.TotalMilliseconds);
                     byte[] line = Encoding.UTF8.GetBytes("OpenGoods 81,00700\n");
                     client.Write(line, 0, line.Length);
                 }
-                PipeCommandEventArgs command = Next(received, e => true);
+                PipeCommandEventArgs command = StandInSession.Next(received, e => true);
                 Assert.Equal(TradeNamedPipeCommand.OpenGoods, command.Command);
                 Assert.Equal("81 00700", ((QuoteGoods)command.Tag).Id);
             }
             finally
             {
-                TradePipeManager.Stop();
                 TradePipeManager.Received -= onReceived;
             }
         }

@@ -72,15 +72,19 @@ namespace Zalrilia.Tests
             netEvents.Add(e);
         }
 
-        /// <summary>The first item of the queue that matches, within the wait; the others are dropped.</summary>
+        /// <summary>
+        /// The first item of the queue that matches, within the wait; the others are dropped. This
+        /// thread's messages are pumped meanwhile: the links wait on the windows they invoke.
+        /// </summary>
         internal static T Next<T>(BlockingCollection<T> queue, Func<T, bool> match)
         {
             DateTime end = DateTime.Now + Wait;
-            T item;
-            while (queue.TryTake(out item, end - DateTime.Now > TimeSpan.Zero ? end - DateTime.Now : TimeSpan.Zero))
+            while (DateTime.Now < end)
             {
-                if (match(item))
+                T item;
+                if (queue.TryTake(out item, 20) && match(item))
                     return item;
+                Application.DoEvents();
             }
             throw new TimeoutException("no matching event");
         }
