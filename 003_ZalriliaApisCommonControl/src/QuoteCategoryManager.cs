@@ -13,9 +13,9 @@ namespace Zalrilia.Apis.CommonControl
         private static Dictionary<string, QuoteGoods> goodsCache = new Dictionary<string, QuoteGoods>();
 
         /// <summary>
-        /// 名义行情交易所代码; empty when the session has no nominal quote.
+        /// 名义行情交易所代码; nothing in this build names one, so a session has no nominal quote.
         /// </summary>
-        public static string NominalExchangeCode { get; set; }
+        public static string NominalExchangeCode { get; }
 
         /// <summary>
         /// 名义行情交易所简称, the caption of its tab.

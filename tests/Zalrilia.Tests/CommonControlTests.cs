@@ -29,41 +29,6 @@ namespace Zalrilia.Tests
         }
 
         [Fact]
-        public void NominalGoodsGroupFileUpdatesTheConfigOfItsSort()
-        {
-            // The group the server already announced, with the Id the feed builds ("exchange sort").
-            var announced = new GoodsGroupConfig("251", (GoodsType)3);
-            GroupConfigManager.Configs.Add(announced);
-            string file = Path.Combine(dir, "NominalGroup.xml");
-            File.WriteAllText(file,
-                "<configuration>" +
-                "<Other Exchange=\"17\" Sort=\"1\" Prefix=\"X\" ExchangeName=\"x\"><Properties Category=\"0\" Cycle=\"0\" Scale=\"1\" AverageLine=\"1\" HasVolume=\"false\"/></Other>" +
-                "<Gold Exchange=\"251\" Sort=\"03\" Prefix=\"NG\" ExchangeName=\"名义金\">" +
-                "<Properties Category=\"0\" Cycle=\"1120\" Scale=\"240\" AverageLine=\"x\" HasVolume=\"True\"/></Gold>" +
-                "</configuration>");
-            string before = QuoteCategoryManager.NominalExchangeCode;
-            QuoteCategoryManager.NominalExchangeCode = "251";
-            try
-            {
-                GroupConfigManager.InitNominalGroupConfig(file);
-            }
-            finally
-            {
-                QuoteCategoryManager.NominalExchangeCode = before;
-            }
-
-            Assert.Same(announced, GroupConfigManager.Configs["251 3"]);
-            Assert.Equal(CycleType.M_1120, announced.DefaultCycle);
-            Assert.Equal(240, announced.Scale);
-            Assert.Equal((AveragePriceCalculateMode)2, announced.AverageLineMode);
-            Assert.True(announced.HasVolume);
-            Assert.Equal("NG", PriceSources.NominalPrefix);
-            var goods = new QuoteGoods("251", "AU", announced.QuoteCategory) { Sort = (GoodsType)3 };
-            GroupConfigManager.FillConfig(goods);
-            Assert.Same(announced, goods.Config);
-        }
-
-        [Fact]
         public void QuoteGridShowsGoodsRowsAndRefreshesARowOnATick()
         {
             var table = new DataTable("AdvQuote");
