@@ -24,8 +24,6 @@ namespace Zalrilia.Apis.Users
 
         private static readonly UserList m_Users = new UserList();
 
-        private static string m_UserConfigDirectory;
-
         /// <summary>
         /// 各品种类别的列表抬头
         /// </summary>
@@ -55,21 +53,15 @@ namespace Zalrilia.Apis.Users
         public static ServerInfo PasswordServer { get; set; }
 
         /// <summary>
-        /// 当前用户的配置目录, 用户配置文件(ConfigFiles)都在此目录下: 设定的目录, 否则为程序目录下
-        /// Users\用户名
+        /// 当前用户的配置目录, 用户配置文件(ConfigFiles)都在此目录下: 程序目录下 Users\用户名
         /// </summary>
         public static string UserConfigDirectory
         {
             get
             {
-                if (m_UserConfigDirectory != null)
-                {
-                    return m_UserConfigDirectory;
-                }
                 string root = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Users");
                 return m_Users.Selected == null ? root : Path.Combine(root, m_Users.Selected.UserName);
             }
-            set { m_UserConfigDirectory = value; }
         }
 
         /// <summary>

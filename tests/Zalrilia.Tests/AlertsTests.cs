@@ -27,12 +27,10 @@ namespace Zalrilia.Tests
     public class AlertsTests : IDisposable
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
-        private readonly string directory = Path.Combine(Path.GetTempPath(), "AlertsTests" + Guid.NewGuid().ToString("N"));
 
         public AlertsTests()
         {
-            Directory.CreateDirectory(directory);
-            UserManager.UserConfigDirectory = directory;
+            Directory.CreateDirectory(StandInSession.SelectDemo());
             DataTable goods = new DataTable();
             goods.Columns.Add("Exchange");
             goods.Columns.Add("SecCode");
@@ -46,8 +44,7 @@ namespace Zalrilia.Tests
         public void Dispose()
         {
             Caches.MemoryData.Remove(MemoryCacheType.AdvQuote);
-            UserManager.UserConfigDirectory = null;
-            Directory.Delete(directory, true);
+            StandInSession.RemoveDemo();
         }
 
         private static T Field<T>(object target, string name)

@@ -29,7 +29,6 @@ namespace Zalrilia.Tests
     public class MainFormTests : IDisposable
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
-        private readonly string userDirectory = Path.Combine(Path.GetTempPath(), "MainFormTests" + Guid.NewGuid().ToString("N"));
         private readonly string dataFile = Path.Combine(Path.GetDirectoryName(typeof(MainFormTests).Assembly.Location), "GarviRelServer.xml");
         private readonly List<string> messages = new List<string>();
         private readonly HashSet<Form> answered = new HashSet<Form>();
@@ -38,7 +37,8 @@ namespace Zalrilia.Tests
         public MainFormTests()
         {
             Environment.SetEnvironmentVariable("GARVIREL_SERVER", dataFile);
-            UserManager.UserConfigDirectory = userDirectory;
+            // The program's log-in adds the user demo, whose folder starts empty.
+            StandInSession.RemoveDemo();
             // Mono posts every WindowsFormsSynchronizationContext through one control, made on the
             // first thread that uses one: that must be the tests' thread, not the program's below.
             new WindowsFormsSynchronizationContext().Dispose();
@@ -48,20 +48,12 @@ namespace Zalrilia.Tests
         {
             Environment.SetEnvironmentVariable("GARVIREL_SERVER", dataFile);
             LinkerManager.CloseAllLinker();
-            foreach (UserInfo user in UserManager.Users.Where(u => u.UserName == "demo").ToList())
-            {
-                UserManager.Users.Remove(user);
-            }
-            UserManager.UserConfigDirectory = null;
+            StandInSession.RemoveDemo();
             // With no options file a start keeps the options in memory: back to the defaults.
             ApplicationOptions.Default.MdiLayoutMode = 4;
             ApplicationOptions.Default.ToolBarMode = BarDockStyle.Left;
             ApplicationOptions.Default.StatusBarVisible = true;
             ApplicationOptions.Default.QuoteList.FontStyle = QuoteGridFontStyle.Normal;
-            if (Directory.Exists(userDirectory))
-            {
-                Directory.Delete(userDirectory, true);
-            }
         }
 
         /// <summary>
@@ -82,7 +74,7 @@ namespace Zalrilia.Tests
                 poll.Interval = 50;
                 poll.Tick += delegate
                 {
-                    AnswerMessageBoxes();
+                    StandInSession.AnswerMessageBoxes(answered, messages, answer);
                     if (main == null)
                     {
                         main = Application.OpenForms.OfType<MainForm>().FirstOrDefault(f => f.ActiveMdiChild != null);
@@ -135,24 +127,6 @@ namespace Zalrilia.Tests
                 throw new Exception("in the program", failure);
             }
             return main;
-        }
-
-        /// <summary>Answers every message box with the answer set, on whatever thread shows it.</summary>
-        private void AnswerMessageBoxes()
-        {
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-            {
-                if (form.GetType().Name != "MessageBoxForm" || answered.Contains(form))
-                    continue;
-                answered.Add(form);
-                lock (messages)
-                {
-                    messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
-                }
-                Form box = form;
-                DialogResult result = answer;
-                box.BeginInvoke(new MethodInvoker(delegate { box.DialogResult = result; }));
-            }
         }
 
         private static void PumpUntil(Func<bool> done)
@@ -277,7 +251,7 @@ namespace Zalrilia.Tests
             Assert.True(openAfterCancel);
             Assert.Equal(2, messages.Count(m => m == "确定退出系统吗?"));
             Assert.True(main.IsDisposed);
-            Assert.True(File.Exists(Path.Combine(userDirectory, "Options.xml")));
+            Assert.True(File.Exists(Path.Combine(UserManager.UserConfigDirectory, "Options.xml")));
             Assert.True(enabledBeforeClose);
             Assert.False(LinkerManager.IsEnabled());
             Assert.Empty(LinkerManager.linkerStatus);

@@ -15,22 +15,13 @@ namespace Zalrilia.Tests
     /// </summary>
     public class OptionsTests : IDisposable
     {
-        private readonly string userDirectory = Path.Combine(Path.GetTempPath(), "OptionsTests" + Guid.NewGuid().ToString("N"));
-
-        public OptionsTests()
-        {
-            UserManager.UserConfigDirectory = userDirectory;
-        }
+        private readonly string userDirectory = StandInSession.SelectDemo();
 
         public void Dispose()
         {
             ApplicationOptions.Default.StatusBarVisible = true;
             ApplicationOptions.Default.ToolBarMode = BarDockStyle.Left;
-            UserManager.UserConfigDirectory = null;
-            if (Directory.Exists(userDirectory))
-            {
-                Directory.Delete(userDirectory, true);
-            }
+            StandInSession.RemoveDemo();
         }
 
         /// <summary>

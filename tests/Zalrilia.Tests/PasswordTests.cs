@@ -21,71 +21,30 @@ namespace Zalrilia.Tests
     /// it (user demo/demo123, backup password server 127.0.0.1:17011), and the re-login countdown
     /// of a dropped quote link. Message boxes are answered (No) and their texts kept.
     /// </summary>
-    public class PasswordTests : IDisposable
+    public class PasswordTests : StandInSession
     {
-        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
-        private readonly BlockingCollection<ResponseEventArgs> responses = new BlockingCollection<ResponseEventArgs>();
-        private readonly BlockingCollection<ClientNetEventArgs> netEvents = new BlockingCollection<ClientNetEventArgs>();
         private readonly List<string> messages = new List<string>();
         private readonly HashSet<Form> answered = new HashSet<Form>();
         private readonly System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
-        private readonly UserInfo user = new UserInfo();
 
         public PasswordTests()
+            : base(Path.Combine(Path.GetDirectoryName(typeof(PasswordTests).Assembly.Location), "GarviRelServer.xml"), "demo123")
         {
             // The backup server's login sends the version of the program's update list.
             string list = Path.Combine(Path.GetTempPath(), "PasswordTests.UpdateList.xml");
             File.WriteAllText(list, "<AutoUpdater><Application><Version>1.0.0.0</Version></Application><Updater><Url>http://localhost/</Url></Updater></AutoUpdater>");
             UpdateManager.Load(list);
             File.Delete(list);
-            LinkerManager.Response += OnResponse;
-            LinkerManager.NetEvents += OnNetEvents;
-            LinkerManager.CreateAppLink();
-            Assert.Equal(ClientNetState.Connected, Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Transaction).ClientNetState);
-            LogIn("demo123");
-            user.UserName = "demo";
-            UserManager.Users.Add(user);
-            UserManager.Users.Selected = user;
             answer.Interval = 50;
-            answer.Tick += AnswerMessageBoxes;
+            answer.Tick += delegate { AnswerMessageBoxes(answered, messages, DialogResult.No); };
             answer.Start();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             answer.Dispose();
             UserManager.PasswordServer = null;
-            UserManager.Users.Remove(user);
-            LinkerManager.CloseAllLinker();
-            LinkerManager.Response -= OnResponse;
-            LinkerManager.NetEvents -= OnNetEvents;
-        }
-
-        private void OnResponse(object sender, ResponseEventArgs e)
-        {
-            responses.Add(e);
-        }
-
-        private void OnNetEvents(object sender, ClientNetEventArgs e)
-        {
-            netEvents.Add(e);
-        }
-
-        /// <summary>Takes events until one matches, pumping this thread's messages meanwhile.</summary>
-        private static T Next<T>(BlockingCollection<T> queue, Func<T, bool> match)
-        {
-            DateTime end = DateTime.Now + Wait;
-            while (DateTime.Now < end)
-            {
-                T item;
-                if (queue.TryTake(out item, 20))
-                {
-                    if (match(item))
-                        return item;
-                }
-                Application.DoEvents();
-            }
-            throw new TimeoutException("no matching event");
+            base.Dispose();
         }
 
         private static void PumpUntil(Func<bool> done)
@@ -96,33 +55,6 @@ namespace Zalrilia.Tests
                 Assert.True(DateTime.Now < end, "timed out");
                 Application.DoEvents();
                 Thread.Sleep(20);
-            }
-        }
-
-        /// <summary>Answers No to every message box, on whatever thread shows it.</summary>
-        private void AnswerMessageBoxes(object sender, EventArgs e)
-        {
-            Form[] forms;
-            try
-            {
-                forms = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<Form>(Application.OpenForms));
-            }
-            catch (InvalidOperationException)
-            {
-                // A form opened or closed on another thread meanwhile: the next tick looks again.
-                return;
-            }
-            foreach (Form form in forms)
-            {
-                if (form.GetType().Name != "MessageBoxForm" || answered.Contains(form))
-                    continue;
-                answered.Add(form);
-                lock (messages)
-                {
-                    messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
-                }
-                Form box = form;
-                box.BeginInvoke(new MethodInvoker(delegate { box.DialogResult = DialogResult.No; }));
             }
         }
 

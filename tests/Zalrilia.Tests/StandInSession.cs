@@ -3,6 +3,8 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using Zalrilia.Apis.CommBiz;
@@ -23,7 +25,7 @@ namespace Zalrilia.Tests
     public abstract class StandInSession : IDisposable
     {
         protected static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
-        protected readonly string userDirectory = Path.Combine(Path.GetTempPath(), "StandInSession" + Guid.NewGuid().ToString("N"));
+        protected readonly string userDirectory = SelectDemo();
         protected readonly BlockingCollection<ResponseEventArgs> responses = new BlockingCollection<ResponseEventArgs>();
         protected readonly BlockingCollection<ClientNetEventArgs> netEvents = new BlockingCollection<ClientNetEventArgs>();
         protected readonly List<Form> forms = new List<Form>();
@@ -31,7 +33,6 @@ namespace Zalrilia.Tests
         protected StandInSession(string dataFile, string password)
         {
             Environment.SetEnvironmentVariable("GARVIREL_SERVER", dataFile);
-            UserManager.UserConfigDirectory = userDirectory;
             LinkerManager.Response += OnResponse;
             LinkerManager.NetEvents += OnNetEvents;
             LinkerManager.CreateAppLink();
@@ -54,11 +55,64 @@ namespace Zalrilia.Tests
             LinkerManager.Response -= OnResponse;
             LinkerManager.NetEvents -= OnNetEvents;
             Caches.MemoryData.Remove(MemoryCacheType.AdvQuote);
-            UserManager.UserConfigDirectory = null;
+            RemoveDemo();
             Environment.SetEnvironmentVariable("GARVIREL_SERVER", null);
-            if (Directory.Exists(userDirectory))
+        }
+
+        /// <summary>
+        /// Selects a user demo, as the program's log-in does, and returns the folder its files go
+        /// to (Users\demo beside the program).
+        /// </summary>
+        internal static string SelectDemo()
+        {
+            UserInfo user = new UserInfo();
+            user.UserName = "demo";
+            UserManager.Users.Add(user);
+            UserManager.Users.Selected = user;
+            return UserManager.UserConfigDirectory;
+        }
+
+        /// <summary>Removes the users demo and deletes the selected user's folder.</summary>
+        internal static void RemoveDemo()
+        {
+            string folder = UserManager.UserConfigDirectory;
+            foreach (UserInfo user in UserManager.Users.Where(u => u.UserName == "demo").ToList())
             {
-                Directory.Delete(userDirectory, true);
+                UserManager.Users.Remove(user);
+            }
+            if (Directory.Exists(folder))
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
+        /// Answers each message box not yet answered with the answer, on whatever thread shows
+        /// it, and keeps its text.
+        /// </summary>
+        internal static void AnswerMessageBoxes(HashSet<Form> answered, List<string> messages, DialogResult answer)
+        {
+            Form[] open;
+            try
+            {
+                open = Application.OpenForms.Cast<Form>().ToArray();
+            }
+            catch (InvalidOperationException)
+            {
+                // A form opened or closed on another thread meanwhile: the next call looks again.
+                return;
+            }
+            foreach (Form form in open)
+            {
+                if (form.GetType().Name != "MessageBoxForm" || answered.Contains(form))
+                    continue;
+                answered.Add(form);
+                lock (messages)
+                {
+                    messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+                }
+                Form box = form;
+                box.BeginInvoke(new MethodInvoker(delegate { box.DialogResult = answer; }));
             }
         }
 
