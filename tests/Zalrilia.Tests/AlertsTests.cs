@@ -112,6 +112,8 @@ namespace Zalrilia.Tests
                 while (list.Items.Count == 0 && DateTime.Now < end)
                     Application.DoEvents();
                 Assert.Equal("370.6", list.Items[0].SubItems[2].Text);
+                // At the time of the tick that crossed it, not the PC's clock.
+                Assert.Equal("10:15:12", list.Items[0].Text);
             }
             finally
             {

@@ -199,7 +199,7 @@ namespace Zalrilia.Tests
                 Assert.Equal("370.2", link.Next<QuoteTickEventArgs>().Quote.Last);
                 QuoteTick tick = link.Next<QuoteTickEventArgs>().Quote;
                 Assert.Equal("370.4", tick.Last);
-                Assert.Equal("10:15:03", tick.Time);
+                Assert.Equal("101503", tick.Time);
                 Assert.Equal("00700", tick.Ware);
             }
         }
