@@ -214,7 +214,8 @@ namespace Zalrilia.Tests
             Assert.Equal(new[] { "纽约原油" }, energy);
             // exchange 17 sort 1 is in the user's QuotePremission.
             Assert.Equal(new[] { "沪市A股" }, domestic);
-            Assert.Equal(BarItemVisibility.Never, condition);
+            // ModulePremission holds 030006.
+            Assert.Equal(BarItemVisibility.Always, condition);
         }
 
         [Fact]

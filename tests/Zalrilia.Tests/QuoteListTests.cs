@@ -46,7 +46,7 @@ namespace Zalrilia.Tests
         [Fact]
         public void CategoryListShowsTheGoodsOfItsFilter()
         {
-            IQuoteListOperate list = Show(QuoteListManager.OpenQuoteList("港股", "Exchange='81'"), 400);
+            IQuoteListOperate list = Show(QuoteListManager.OpenQuoteList("港股", "Exchange='81' And Sort='3'"), 400);
 
             Assert.Equal("行情列表[港股]", ((Form)list).Text);
             Assert.Equal(new[] { "81 00005", "81 00700", "81 00939" }, Ids(list.DataSource));
@@ -100,7 +100,7 @@ namespace Zalrilia.Tests
         [Fact]
         public void LiveTicksChangeThePriceShown()
         {
-            QuoteListForm list = Show(QuoteListManager.OpenQuoteList("港股", "Exchange='81'"), 300);
+            QuoteListForm list = Show(QuoteListManager.OpenQuoteList("港股", "Exchange='81' And Sort='3'"), 300);
             QuoteGoodsManager.Init();
             QuoteGoods tencent = list.DataSource["81 00700"];
             List<decimal> shown = new List<decimal>();

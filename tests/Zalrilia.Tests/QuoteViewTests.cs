@@ -28,7 +28,7 @@ namespace Zalrilia.Tests
         {
             UserManager.LoadUserConfig();
             ApplicationOptions.Default.QuoteView.OpenMode = QuoteViewOpenMode.ModifyCurrent;
-            list = Show<IQuoteListOperate>(QuoteListManager.OpenQuoteList("港股", "Exchange='81'"));
+            list = Show<IQuoteListOperate>(QuoteListManager.OpenQuoteList("港股", "Exchange='81' And Sort='3'"));
         }
 
         public override void Dispose()
