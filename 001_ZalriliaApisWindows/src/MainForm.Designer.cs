@@ -1690,6 +1690,7 @@ namespace Zalrilia.Apis.Windows
             // 
             // quoteStaticBar1
             // 
+            this.quoteStaticBar1.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.quoteStaticBar1.Name = "quoteStaticBar1";
             this.quoteStaticBar1.Size = new System.Drawing.Size(900, 21);
             this.quoteStaticBar1.ItemDoubleClick += new System.EventHandler(this.quoteStaticBar1_ItemDoubleClick);

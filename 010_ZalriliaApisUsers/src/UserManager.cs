@@ -37,6 +37,11 @@ namespace Zalrilia.Apis.Users
         public static event EventHandler CustomPlateChanged;
 
         /// <summary>
+        /// 静态指标的选择改变
+        /// </summary>
+        public static event EventHandler CustomStaticIndexChanged;
+
+        /// <summary>
         /// 用户选项改变
         /// </summary>
         public static event EventHandler UserOptionsChanged;
@@ -473,6 +478,10 @@ namespace Zalrilia.Apis.Users
                     }
                     Directory.CreateDirectory(UserConfigDirectory);
                     new XDocument(root).Save(userPath);
+                    if (CustomStaticIndexChanged != null)
+                    {
+                        CustomStaticIndexChanged(null, EventArgs.Empty);
+                    }
                 }
             }
         }

@@ -219,6 +219,41 @@ namespace Zalrilia.Tests
         }
 
         [Fact]
+        public void StaticIndexStripShowsTheListedIndicesThenTheChosenOnes()
+        {
+            string[] listed = null, chosen = null;
+            Start(delegate(MainForm form)
+            {
+                // ModulePremission holds 030009; Config/StaticIndexList.xml lists the three indices.
+                QuoteStaticBar strip = Field<QuoteStaticBar>(form, "quoteStaticBar1");
+                PumpUntil(() => strip.Goods.Count == 3 && strip.Goods.All(g => g.Last != 0));
+                listed = strip.Goods.Select(g => g.Id).ToArray();
+                Assert.True(strip.Visible);
+                Assert.Equal(Field<Control>(form, "barDockControlBottom").Top, strip.Bottom);
+
+                System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
+                answer.Interval = 50;
+                answer.Tick += delegate
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Text == "静态指标设置");
+                    if (dialog == null)
+                        return;
+                    answer.Stop();
+                    dialog.Controls.OfType<CheckedListBox>().Single().SetItemChecked(1, false);
+                    dialog.Controls.OfType<Button>().Single(b => b.Text == "确定").PerformClick();
+                };
+                answer.Start();
+                Field<BarItem>(form, "miStaticIndexSetup").PerformClick();
+                answer.Dispose();
+                chosen = strip.Goods.Select(g => g.Id).ToArray();
+                form.Close();
+            }, "User=demo", "Password=demo123");
+
+            Assert.Equal(new[] { "17 000001", "18 399001", "81 HSI" }, listed);
+            Assert.Equal(new[] { "17 000001", "81 HSI" }, chosen);
+        }
+
+        [Fact]
         public void WrongPasswordIsRefusedWithTheReason()
         {
             MainForm main = Start(delegate { }, "User=demo", "Password=wrong", "AutoRun");

@@ -108,7 +108,8 @@ namespace Zalrilia.Apis.Cache
         }
 
         /// <summary>
-        /// 载入数据: 新载入的商品表挂入内存缓存(MemoryCacheType.AdvQuote), 以交易所和代码为主键.
+        /// 载入数据: 新载入的商品表挂入内存缓存(MemoryCacheType.AdvQuote), 以交易所和代码为主键;
+        /// 自选品种表和静态指标栏随之重填.
         /// </summary>
         public static void Hang()
         {
@@ -135,6 +136,7 @@ namespace Zalrilia.Apis.Cache
             }
             CommonControl.Caches.MemoryData[MemoryCacheType.AdvQuote] = table;
             Users.UserManager.FillSelfSelectCache();
+            StaticBar.StaticBarManager.Fill();
         }
 
         private static DataTable BuildTable(CacheType type, CacheResponseData data)

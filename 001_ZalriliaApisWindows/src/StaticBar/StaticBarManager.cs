@@ -26,11 +26,28 @@ namespace Zalrilia.Apis.StaticBar
         {
             UnregistEvent();
             m_Bar = bar;
+            QuoteGoodsManager.TikQuoteUpdate += new EventHandler<UpdateTikQuoteEventArgs>(QuoteGoodsManager_TikQuoteUpdate);
+            QuoteGoodsManager.LastTikUpdate += new EventHandler<UpdateLastTikEventArgs>(QuoteGoodsManager_LastTikUpdate);
+            UserManager.CustomStaticIndexChanged += new EventHandler(UserManager_CustomStaticIndexChanged);
+            Fill();
+        }
+
+        /// <summary>
+        /// 按用户的选择从商品表填入静态指标栏并订阅其行情; 商品表挂入内存后和用户改选后再填
+        /// </summary>
+        public static void Fill()
+        {
+            QuoteStaticBar bar = m_Bar;
+            if (bar == null)
+            {
+                return;
+            }
             string path = Path.Combine(UserManager.UserConfigDirectory, ConfigFiles.CustomStaticIndex);
             if (!File.Exists(path))
             {
                 path = Path.Combine(Settings.Default.ConfigDir, Settings.Default.StaticIndexListFileName);
             }
+            QuoteGoodsManager.Remove(bar);
             bar.Goods.Clear();
             if (File.Exists(path))
             {
@@ -43,8 +60,6 @@ namespace Zalrilia.Apis.StaticBar
                     }
                 }
             }
-            QuoteGoodsManager.TikQuoteUpdate += new EventHandler<UpdateTikQuoteEventArgs>(QuoteGoodsManager_TikQuoteUpdate);
-            QuoteGoodsManager.LastTikUpdate += new EventHandler<UpdateLastTikEventArgs>(QuoteGoodsManager_LastTikUpdate);
             if (bar.Goods.Count > 0)
             {
                 QuoteGoodsManager.AddGoods(bar, bar.Goods, null);
@@ -59,11 +74,17 @@ namespace Zalrilia.Apis.StaticBar
         {
             QuoteGoodsManager.TikQuoteUpdate -= new EventHandler<UpdateTikQuoteEventArgs>(QuoteGoodsManager_TikQuoteUpdate);
             QuoteGoodsManager.LastTikUpdate -= new EventHandler<UpdateLastTikEventArgs>(QuoteGoodsManager_LastTikUpdate);
+            UserManager.CustomStaticIndexChanged -= new EventHandler(UserManager_CustomStaticIndexChanged);
             if (m_Bar != null)
             {
                 QuoteGoodsManager.Remove(m_Bar);
                 m_Bar = null;
             }
+        }
+
+        private static void UserManager_CustomStaticIndexChanged(object sender, EventArgs e)
+        {
+            Fill();
         }
 
         private static void QuoteGoodsManager_TikQuoteUpdate(object sender, UpdateTikQuoteEventArgs e)
