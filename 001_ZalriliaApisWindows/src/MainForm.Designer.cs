@@ -1498,6 +1498,7 @@ namespace Zalrilia.Apis.Windows
             this.barCkMyfromation.Name = "barCkMyfromation";
             this.barCkMyfromation.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barCkMyfromation_ItemClick);
 
+            this.barButtonItem4.Alignment = DevExpress.XtraBars.BarItemLinkAlignment.Right;
             this.barButtonItem4.Caption = "连接状态";
             this.barButtonItem4.ImageIndex = 0;
             this.barButtonItem4.Name = "barButtonItem4";

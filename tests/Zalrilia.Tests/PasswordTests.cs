@@ -221,6 +221,9 @@ namespace Zalrilia.Tests
                 typeof(ToolStripItem).GetMethod("OnMouseEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(System.Linq.Enumerable.First(links), new object[] { EventArgs.Empty });
                 ReLoginFrom countdown = System.Linq.Enumerable.Single(System.Linq.Enumerable.OfType<ReLoginFrom>(Application.OpenForms));
                 Assert.True(countdown.Visible);
+                // 230 px left of the item at the status bar's right end: over the window (a maximized
+                // window's is the screen).
+                Assert.True(main.Bounds.Contains(countdown.Bounds), countdown.Bounds + " " + main.Bounds);
                 Assert.False(countdown.IsCountTimeOut());
 
                 Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Quote && e.ClientNetState == ClientNetState.ReConnected);

@@ -35,6 +35,9 @@ namespace DevExpress.XtraBars
 
         public string Description { get; set; }
 
+        /// <summary>Right puts the item's links at the right end of their bar.</summary>
+        public BarItemLinkAlignment Alignment { get; set; }
+
         public string Name { get; set; }
 
         public object Tag { get; set; }
@@ -122,6 +125,7 @@ namespace DevExpress.XtraBars
             link.Enabled = enabled;
             link.Available = visibility == BarItemVisibility.Always;
             link.Image = Image;
+            link.Alignment = Alignment == BarItemLinkAlignment.Right ? ToolStripItemAlignment.Right : ToolStripItemAlignment.Left;
             link.MouseEnter += delegate { OnHighlighted(new BarItemLink(this, link)); };
             link.MouseLeave += delegate { OnHighlighted(null); };
             links.Add(link);

@@ -19,6 +19,8 @@ namespace DevExpress.XtraBars
 
     public enum BarItemVisibility { Always, Never }
 
+    public enum BarItemLinkAlignment { Default, Left, Right }
+
     /// <summary>One place where an item shows: a menu entry or a strip button.</summary>
     public class BarItemLink
     {
