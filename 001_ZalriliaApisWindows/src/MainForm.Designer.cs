@@ -1498,6 +1498,7 @@ namespace Zalrilia.Apis.Windows
             this.barCkMyfromation.Name = "barCkMyfromation";
             this.barCkMyfromation.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barCkMyfromation_ItemClick);
 
+            this.barButtonItem4.Alignment = DevExpress.XtraBars.BarItemLinkAlignment.Right;
             this.barButtonItem4.Caption = "连接状态";
             this.barButtonItem4.ImageIndex = 0;
             this.barButtonItem4.Name = "barButtonItem4";
@@ -1690,6 +1691,7 @@ namespace Zalrilia.Apis.Windows
             // 
             // quoteStaticBar1
             // 
+            this.quoteStaticBar1.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.quoteStaticBar1.Name = "quoteStaticBar1";
             this.quoteStaticBar1.Size = new System.Drawing.Size(900, 21);
             this.quoteStaticBar1.ItemDoubleClick += new System.EventHandler(this.quoteStaticBar1_ItemDoubleClick);

@@ -188,7 +188,43 @@ namespace Zalrilia.Tests
             Assert.Equal(new[] { "纽约原油" }, energy);
             // exchange 17 sort 1 is in the user's QuotePremission.
             Assert.Equal(new[] { "沪市A股" }, domestic);
-            Assert.Equal(BarItemVisibility.Never, condition);
+            // ModulePremission holds 030006.
+            Assert.Equal(BarItemVisibility.Always, condition);
+        }
+
+        [Fact]
+        public void StaticIndexStripShowsTheListedIndicesThenTheChosenOnes()
+        {
+            string[] listed = null, chosen = null;
+            Start(delegate(MainForm form)
+            {
+                // ModulePremission holds 030009; Config/StaticIndexList.xml lists the three indices.
+                QuoteStaticBar strip = Field<QuoteStaticBar>(form, "quoteStaticBar1");
+                PumpUntil(() => strip.Goods.Count == 3 && strip.Goods.All(g => g.Last != 0));
+                listed = strip.Goods.Select(g => g.Id).ToArray();
+                Assert.True(strip.Visible);
+                Assert.Equal(Field<Control>(form, "barDockControlBottom").Top, strip.Bottom);
+
+                System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
+                answer.Interval = 50;
+                answer.Tick += delegate
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Text == "静态指标设置");
+                    if (dialog == null)
+                        return;
+                    answer.Stop();
+                    dialog.Controls.OfType<CheckedListBox>().Single().SetItemChecked(1, false);
+                    dialog.Controls.OfType<Button>().Single(b => b.Text == "确定").PerformClick();
+                };
+                answer.Start();
+                Field<BarItem>(form, "miStaticIndexSetup").PerformClick();
+                answer.Dispose();
+                chosen = strip.Goods.Select(g => g.Id).ToArray();
+                form.Close();
+            }, "User=demo", "Password=demo123");
+
+            Assert.Equal(new[] { "17 000001", "18 399001", "81 HSI" }, listed);
+            Assert.Equal(new[] { "17 000001", "81 HSI" }, chosen);
         }
 
         [Fact]
