@@ -21,6 +21,8 @@ namespace Zalrilia.Apis.Data
         {
             m_ExchangeCode = exchangeCode;
             m_Sort = sort;
+            // The groups built from the trade-date reply carry volume; only the nominal group file says otherwise.
+            this.HasVolume = true;
         }
 
         /// <summary>

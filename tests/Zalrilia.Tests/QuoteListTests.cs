@@ -104,10 +104,14 @@ namespace Zalrilia.Tests
             QuoteGoodsManager.Init();
             QuoteGoods tencent = list.DataSource["81 00700"];
             List<decimal> shown = new List<decimal>();
+            List<long> volumes = new List<long>();
             EventHandler<UpdateTikQuoteEventArgs> onTick = (sender, e) =>
             {
                 if (e.Goods == tencent)
+                {
                     shown.Add(list.DataSource["81 00700"].Last);
+                    volumes.Add(list.DataSource["81 00700"].TotalVolume);
+                }
             };
             QuoteGoodsManager.TikQuoteUpdate += onTick;
             try
@@ -127,6 +131,8 @@ namespace Zalrilia.Tests
             }
             Assert.Contains(370.4m, shown);
             Assert.Contains(370.0m, shown);
+            // 总量 follows the ticks: the trade-date reply's stock group carries volume.
+            Assert.Contains(8826500L, volumes);
         }
 
         [Fact]
