@@ -413,6 +413,7 @@ namespace Zalrilia.Apis.QuoteList
                 {
                     this.m_MainGoods = focusGoods;
                 }
+                QuoteGoodsManager.MainGoods = this.m_MainGoods;
 
                 // Subscription and warrant requests are sent only when the visible collection
                 // instance changes. Scrolling that yields the same instance sends nothing.

@@ -53,6 +53,10 @@ namespace Zalrilia.Tests
             Assert.Equal("汇丰控股", list.MainGoods.Name);
             Assert.Equal(3, list.GoodsRow.Length);
             Assert.Contains(list.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>(), c => c.FieldName == "Last");
+
+            // The focused row is the program's current goods.
+            list.MoveNext();
+            Assert.Equal("腾讯控股", QuoteGoodsManager.MainGoods.Name);
         }
         [Fact]
         public void PagesAndChangesTheFont()

@@ -61,11 +61,12 @@ namespace Zalrilia.Apis.Management
         public static event EventHandler<UpdateTikQuoteEventArgs> TikQuoteUpdate;
 
         /// <summary>
-        /// 主品种: 最后打开的品种, 或最后订阅的列表的焦点品种
+        /// 主品种: 最后打开的品种, 或列表的焦点品种
         /// </summary>
         public static QuoteGoods MainGoods
         {
             get { return m_MainGoods; }
+            set { m_MainGoods = value; }
         }
 
         /// <summary>
