@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Xunit;
@@ -99,6 +100,24 @@ namespace Zalrilia.Tests
             Assert.Empty(QuoteCategoryManager.CustomPlate["ZXG"].Goods);
             Assert.False(UserManager.IsExitGoodsPlate(gold));
             Assert.True(File.Exists(file));
+        }
+
+        [Fact]
+        public void HeaderClickSortsTheRowsAscendingThenDescending()
+        {
+            QuoteListForm list = Show(QuoteListManager.OpenQuoteList("港股", "Exchange='81'"), 400);
+            QuoteGrid grid = list.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).OfType<QuoteGrid>().Single();
+            // 最新 is the third column after the 40-pixel row numbers: 代码 70, 名称 90.
+            MethodInfo click = typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance);
+            DateTime end = DateTime.Now + Wait;
+            while (list.DataSource.Any(goods => goods.Last == 0) && DateTime.Now < end)
+                System.Threading.Thread.Sleep(20);
+
+            click.Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 40 + 70 + 90 + 5, 5, 0) });
+            Assert.Equal(new[] { "81 00939", "81 00005", "81 00700" }, Ids(list.DataSource));
+            click.Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 40 + 70 + 90 + 5, 5, 0) });
+            Assert.Equal(new[] { "81 00700", "81 00005", "81 00939" }, Ids(list.DataSource));
+            Assert.Equal(new[] { "00700", "00005", "00939" }, ((IQuoteListOperate)list).GoodsRow.Select(r => r["SecCode"]));
         }
 
         [Fact]
