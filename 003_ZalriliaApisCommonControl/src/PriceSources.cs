@@ -1,4 +1,5 @@
 using System;
+using System.Collections.ObjectModel;
 using System.Drawing;
 using DevExpress.XtraGrid.Columns;
 using Zalrilia.Apis.Data;
@@ -40,6 +41,34 @@ namespace Zalrilia.Apis.CommonControl
             {
                 GridColumn column = columns.AddVisible(Fields[i, 0], Fields[i, 1]);
                 column.Width = i == 1 ? 90 : 70;
+            }
+        }
+
+        /// <summary>
+        /// Rebuilds the columns for a category in a saved layout (null for none): the saved columns
+        /// first, in their order, width and visibility, then the others.
+        /// </summary>
+        public static void CreateField(GridColumnCollection columns, QuoteCategory category, Collection<QuoteCategoryDetail> details)
+        {
+            CreateField(columns, category);
+            for (int i = details == null ? -1 : details.Count - 1; i >= 0; i--)
+            {
+                foreach (GridColumn column in columns)
+                {
+                    if (column.FieldName == details[i].FieldName)
+                    {
+                        column.Width = details[i].Width;
+                        column.Visible = details[i].Visible;
+                        columns.Remove(column);
+                        columns.Insert(0, column);
+                        break;
+                    }
+                }
+            }
+            int visibleIndex = 0;
+            foreach (GridColumn column in columns)
+            {
+                column.VisibleIndex = column.Visible ? visibleIndex++ : -1;
             }
         }
 

@@ -354,7 +354,7 @@ namespace Zalrilia.Apis.QuoteList
                     categoryAfterInitQuote = this.quoteGrid1.VisibleGoods.QuoteCategory;
                 }
             }
-            PriceSources.CreateField(this.quoteGrid1.Columns, categoryAfterInitQuote);
+            PriceSources.CreateField(this.quoteGrid1.Columns, categoryAfterInitQuote, UserManager.GetQuoteCategoryDetailColumn(categoryAfterInitQuote));
 
             // The first row becomes the main goods after a reload. An empty list leaves the
             // previous main goods in place.
@@ -933,7 +933,7 @@ namespace Zalrilia.Apis.QuoteList
                 {
                     UserManager.SaveUseQuoteCategoryDetailColumn(this.quoteGrid1.VisibleGoods.QuoteCategory, frm.NotarizeList);
                     // Columns are rebuilt from the saved layout for the same category.
-                    PriceSources.CreateField(this.Columns, this.quoteGrid1.VisibleGoods.QuoteCategory);
+                    PriceSources.CreateField(this.Columns, this.quoteGrid1.VisibleGoods.QuoteCategory, frm.NotarizeList);
                 }
                 frm.Close();
             }

@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using DevExpress.XtraGrid.Columns;
 using Xunit;
 using Zalrilia.Apis.CommBiz;
 using Zalrilia.Apis.CommonControl;
@@ -47,13 +49,22 @@ namespace Zalrilia.Tests
         [Fact]
         public void CategoryListShowsTheGoodsOfItsFilter()
         {
+            // The user's saved columns (设置列表抬头): 总量 hidden, 最新 wider and first.
+            UserManager.SaveUseQuoteCategoryDetailColumn(QuoteCategory.Unknown, new Collection<QuoteCategoryDetail>
+            {
+                new QuoteCategoryDetail("Last", 80, true), new QuoteCategoryDetail("TotalVolume", 70, false)
+            });
+            UserManager.LoadUserConfig();
             IQuoteListOperate list = Show(QuoteListManager.OpenQuoteList("港股", "Exchange='81'"), 400);
 
             Assert.Equal("行情列表[港股]", ((Form)list).Text);
             Assert.Equal(new[] { "81 00005", "81 00700", "81 00939" }, Ids(list.DataSource));
             Assert.Equal("汇丰控股", list.MainGoods.Name);
             Assert.Equal(3, list.GoodsRow.Length);
-            Assert.Contains(list.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>(), c => c.FieldName == "Last");
+            GridColumn[] columns = list.Columns.Cast<GridColumn>().ToArray();
+            Assert.Equal(new[] { "Last", "GoodsCode" }, columns.Where(c => c.Visible).Take(2).Select(c => c.FieldName));
+            Assert.Equal(80, columns[0].Width);
+            Assert.DoesNotContain(columns, c => c.Visible && c.FieldName == "TotalVolume");
 
             // The focused row is the program's current goods.
             list.MoveNext();

@@ -21,6 +21,35 @@ namespace DevExpress.XtraGrid.Columns
 
     public class GridColumnCollection : Collection<GridColumn>
     {
+        /// <summary>Raised when columns are added, removed or cleared, so the grid redraws.</summary>
+        public event EventHandler CollectionChanged;
+
+        protected override void InsertItem(int index, GridColumn item)
+        {
+            base.InsertItem(index, item);
+            this.OnCollectionChanged();
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            base.RemoveItem(index);
+            this.OnCollectionChanged();
+        }
+
+        protected override void ClearItems()
+        {
+            base.ClearItems();
+            this.OnCollectionChanged();
+        }
+
+        private void OnCollectionChanged()
+        {
+            if (this.CollectionChanged != null)
+            {
+                this.CollectionChanged(this, EventArgs.Empty);
+            }
+        }
+
         /// <summary>Adds a shown column after the shown ones.</summary>
         public GridColumn AddVisible(string fieldName, string caption)
         {
