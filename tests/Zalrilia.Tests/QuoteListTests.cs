@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using DevExpress.XtraGrid.Columns;
 using Xunit;
 using Zalrilia.Apis.CommBiz;
 using Zalrilia.Apis.CommonControl;
@@ -46,13 +49,26 @@ namespace Zalrilia.Tests
         [Fact]
         public void CategoryListShowsTheGoodsOfItsFilter()
         {
+            // The user's saved columns (设置列表抬头): 总量 hidden, 最新 wider and first.
+            UserManager.SaveUseQuoteCategoryDetailColumn(QuoteCategory.Unknown, new Collection<QuoteCategoryDetail>
+            {
+                new QuoteCategoryDetail("Last", 80, true), new QuoteCategoryDetail("TotalVolume", 70, false)
+            });
+            UserManager.LoadUserConfig();
             IQuoteListOperate list = Show(QuoteListManager.OpenQuoteList("港股", "Exchange='81' And Sort='3'"), 400);
 
             Assert.Equal("行情列表[港股]", ((Form)list).Text);
             Assert.Equal(new[] { "81 00005", "81 00700", "81 00939" }, Ids(list.DataSource));
             Assert.Equal("汇丰控股", list.MainGoods.Name);
             Assert.Equal(3, list.GoodsRow.Length);
-            Assert.Contains(list.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>(), c => c.FieldName == "Last");
+            GridColumn[] columns = list.Columns.Cast<GridColumn>().ToArray();
+            Assert.Equal(new[] { "Last", "GoodsCode" }, columns.Where(c => c.Visible).Take(2).Select(c => c.FieldName));
+            Assert.Equal(80, columns[0].Width);
+            Assert.DoesNotContain(columns, c => c.Visible && c.FieldName == "TotalVolume");
+
+            // The focused row is the program's current goods.
+            list.MoveNext();
+            Assert.Equal("腾讯控股", QuoteGoodsManager.MainGoods.Name);
         }
         [Fact]
         public void SelfSelectListKeepsItsGoodsInTheUsersFile()
@@ -76,16 +92,38 @@ namespace Zalrilia.Tests
         }
 
         [Fact]
+        public void HeaderClickSortsTheRowsAscendingThenDescending()
+        {
+            QuoteListForm list = Show(QuoteListManager.OpenQuoteList("港股", "Exchange='81' And Sort='3'"), 400);
+            QuoteGrid grid = list.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).OfType<QuoteGrid>().Single();
+            // 最新 is the third column after the 40-pixel row numbers: 代码 70, 名称 90.
+            MethodInfo click = typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance);
+            DateTime end = DateTime.Now + Wait;
+            while (list.DataSource.Any(goods => goods.Last == 0) && DateTime.Now < end)
+                System.Threading.Thread.Sleep(20);
+
+            click.Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 40 + 70 + 90 + 5, 5, 0) });
+            Assert.Equal(new[] { "81 00939", "81 00005", "81 00700" }, Ids(list.DataSource));
+            click.Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 40 + 70 + 90 + 5, 5, 0) });
+            Assert.Equal(new[] { "81 00700", "81 00005", "81 00939" }, Ids(list.DataSource));
+            Assert.Equal(new[] { "00700", "00005", "00939" }, ((IQuoteListOperate)list).GoodsRow.Select(r => r["SecCode"]));
+        }
+
+        [Fact]
         public void LiveTicksChangeThePriceShown()
         {
             QuoteListForm list = Show(QuoteListManager.OpenQuoteList("港股", "Exchange='81' And Sort='3'"), 300);
             QuoteGoodsManager.Init();
             QuoteGoods tencent = list.DataSource["81 00700"];
             List<decimal> shown = new List<decimal>();
+            List<long> volumes = new List<long>();
             EventHandler<UpdateTikQuoteEventArgs> onTick = (sender, e) =>
             {
                 if (e.Goods == tencent)
+                {
                     shown.Add(list.DataSource["81 00700"].Last);
+                    volumes.Add(list.DataSource["81 00700"].TotalVolume);
+                }
             };
             QuoteGoodsManager.TikQuoteUpdate += onTick;
             try
@@ -105,6 +143,8 @@ namespace Zalrilia.Tests
             }
             Assert.Contains(370.4m, shown);
             Assert.Contains(370.0m, shown);
+            // 总量 follows the ticks: the trade-date reply's stock group carries volume.
+            Assert.Contains(8826500L, volumes);
         }
 
         [Fact]
