@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Forms;
 using GarviRel;
@@ -470,11 +471,10 @@ namespace Zalrilia.Apis.CommBiz
         /// <returns>服务器ID</returns>
         private static int GetServerIndex(string exchange, string sort)
         {
-            // The permission string is a chain of underscore-separated triples,
-            // exchange_sort_server_. With "10_3_7_" in it, exchange "10" and sort "3" give server
-            // 7. Sort "0" takes the first triple of the exchange, whatever its sort. Fields are
-            // compared whole, so exchange "1" does not match inside "81". A server field that does
-            // not parse as an integer, or an exchange with no triple, returns 0, which
+            // The permission string is read as a chain of underscore-separated fields,
+            // exchange_sort_server_. With "10_3_7_" in it, exchange "10" and sort "3" match
+            // "10_3_" and give server 7. Sort "0" matches "10_", skips the sort field and also
+            // gives 7. A server field that does not parse as an integer returns 0, which
             // RequestHisQuoteChart treats as no server.
             int index = 0;
             if (string.IsNullOrEmpty(sort))
@@ -482,25 +482,52 @@ namespace Zalrilia.Apis.CommBiz
                 // A null or empty sort counts as "0", which selects the lookup by exchange alone.
                 sort = "0";
             }//首先在所有的权限集合中找到该权限对应的服务器ID
-            string[] premission = PremissionHelper.QuotePremission.Split('_');
-            string tempServer = null;
-            for (int i = 0; i + 2 < premission.Length; i += 3)
+            // ";" marks where each exchange_sort_server_ triple starts.
+            string premission = Regex.Replace(PremissionHelper.QuotePremission, "([^_]*_){3}", ";$0");
+            string tempPerm = "";
+            bool defaultFlag = false;
+            if (string.IsNullOrEmpty(sort) || sort == "0")
             {
-                if (premission[i] != exchange)
-                {
-                    continue;
-                }
-                // When no triple exists for this sort, the lookup falls back to the first triple
-                // of the exchange, whatever its sort.
-                if (tempServer == null)
-                {
-                    tempServer = premission[i + 2];
-                }
-                if (sort != "0" && premission[i + 1] == sort)
-                {
-                    tempServer = premission[i + 2];
-                    break;
-                }
+                tempPerm = ";" + exchange + "_";
+                defaultFlag = true;
+            }
+            else
+            {
+                tempPerm = ";" + exchange + "_" + sort + "_";
+            }
+            int tempPerIndex = premission.IndexOf(tempPerm);
+            //如果没找到 则去掉类型尝试查找
+            if (tempPerIndex < 0 && sort != "0")
+            {
+                // When no entry exists for this sort, the lookup falls back to the first entry of
+                // the exchange, whatever its sort, because IndexOf returns the first occurrence.
+                tempPerm = ";" + exchange + "_";
+                defaultFlag = true;
+                tempPerIndex = premission.IndexOf(tempPerm);
+            }
+
+            //获取对应服务器ID
+            int tempIndex2 = premission.IndexOf("_", tempPerIndex + 1);
+            // In the exchange-only case the field right after exchange_ is the sort and is
+            // skipped. The server is the field after it.
+            if (defaultFlag)
+            {
+                tempPerIndex = premission.IndexOf("_", tempPerIndex + tempPerm.Length);
+                tempIndex2 = premission.IndexOf("_", tempPerIndex + 1);
+            }
+            else
+            {
+                tempPerIndex = premission.IndexOf(tempPerm);
+                tempIndex2 = premission.IndexOf("_", tempPerIndex + tempPerm.Length);
+            }
+            string tempServer = null;
+            if (defaultFlag == true)
+            {
+                tempServer = premission.Substring(tempPerIndex + 1, tempIndex2 - tempPerIndex - 1);
+            }
+            else
+            {
+                tempServer = premission.Substring(tempPerIndex + tempPerm.Length, tempIndex2 - tempPerIndex - tempPerm.Length);
             }
             int.TryParse(tempServer, out index);
             return index;
