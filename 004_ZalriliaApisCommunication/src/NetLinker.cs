@@ -240,7 +240,7 @@ namespace Zalrilia.Apis.Communication
             if (welvazaTrader == null) return;
 
             // 清理Host
-            welvazaTrader.ClearAllHost();
+            welvazaTrader.ClearHost();
 
             // 要确保ServerList有值
             if (ServerList == null || ServerList.Count == 0)

@@ -84,21 +84,17 @@ namespace GarviRel
             return true;
         }
 
+        /// <summary>
+        /// Clears the main and the backup hosts: a link adds both anew each time it connects.
+        /// </summary>
         public bool ClearHost()
         {
-            lock (sync) hosts.Clear();
+            lock (sync)
+            {
+                hosts.Clear();
+                bakHosts.Clear();
+            }
             return true;
-        }
-
-        public bool ClearBakHost()
-        {
-            lock (sync) bakHosts.Clear();
-            return true;
-        }
-
-        public bool ClearAllHost()
-        {
-            return ClearHost() && ClearBakHost();
         }
 
         /// <summary>
