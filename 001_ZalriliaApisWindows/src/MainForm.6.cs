@@ -15,7 +15,7 @@ using DevExpress.XtraTabbedMdi;
 using DevExpress.XtraTab;
 using DevExpress.XtraTab.ViewInfo;
 
-using static Zalrilia.Diagnostics.AddinConsole;
+using Zalrilia.Diagnostics.AddinConsole;
 
 using Zalrilia.Apis.Data;
 using Zalrilia.Apis.Users;
