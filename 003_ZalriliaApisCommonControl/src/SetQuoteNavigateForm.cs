@@ -435,8 +435,7 @@ namespace Zalrilia.Apis.CommonControl
                 lstResult.Items.Insert(idy, tmpItem);
                 // ComboBoxItem keeps reference equality and Remove drops the first matching entry,
                 // so reinserting the same object would make Remove take out the new entry. A
-                // separate copy lets the original be removed. The original is the captured item:
-                // after the insert, SelectedItem may already name the entry above it.
+                // separate copy lets the original be removed.
                 lstResult.Items.Remove(item);
                 lstResult.SelectedItem = tmpItem;
             }

@@ -49,7 +49,6 @@ namespace Zalrilia.Apis.Information
                 LinkerManager.Response += new EventHandler<ResponseEventArgs>(LinkerManager_Response);
                 timer.Start();
             }
-            // A new bar has none of the news the others got, so it asks for the latest whole.
             LinkerManager.RequestRollingNews(DateTime.MinValue, NewsLength);
         }
 
