@@ -1,5 +1,3 @@
-using System.Collections.ObjectModel;
-
 namespace Zalrilia.Apis.CommonControl
 {
     /// <summary>
@@ -7,14 +5,5 @@ namespace Zalrilia.Apis.CommonControl
     /// </summary>
     public class TextTableViewRow
     {
-        private Collection<TextTableViewCell> m_Cells = new Collection<TextTableViewCell>();
-
-        /// <summary>
-        /// 获取单元格集合
-        /// </summary>
-        public Collection<TextTableViewCell> Cells
-        {
-            get { return m_Cells; }
-        }
     }
 }

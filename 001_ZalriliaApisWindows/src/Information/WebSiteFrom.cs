@@ -25,14 +25,6 @@ namespace Zalrilia.Apis.Information
             m_SiteType = siteType;
         }
 
-        /// <summary>
-        /// 站点类型; null for a page opened by its address alone.
-        /// </summary>
-        public WebSiteType? SiteType
-        {
-            get { return m_SiteType; }
-        }
-
         protected override void OnBrowserNavigating(WebBrowserNavigatingEventArgs e)
         {
             // A goods code clicked on the page: the link carries its code and exchange.

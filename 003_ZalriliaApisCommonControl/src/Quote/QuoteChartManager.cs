@@ -8,14 +8,12 @@ namespace Zalrilia.Apis.CommonControl.Quote
 {
     /// <summary>
     /// 图表管理: the bridge between the QuoteChart views and the chart engine. It keeps, per view
-    /// handle, the state the charts read back (goods, cycle, indexes, overlay goods, drawing
-    /// switches) and passes the views and commands on to the engine.
+    /// handle, the state the charts read back (goods, indexes, overlay goods, drawing lines
+    /// hidden) and passes the views and commands on to the engine.
     /// </summary>
     public static class QuoteChartManager
     {
         private const int WM_USER = 0x400;
-        private const int FUN_CHANGE_VIEW_CYCLE = WM_USER + 102;
-        private const int FUN_CHANGE_VIEW_FQ = WM_USER + 105;
         private const int FUN_SET_DEL_INDEX = WM_USER + 108;
         private const int FUN_SET_ADD_INDEX = WM_USER + 109;
         private const int FUN_SET_DEL_APPEND_WARE = WM_USER + 118;
@@ -119,7 +117,6 @@ namespace Zalrilia.Apis.CommonControl.Quote
         {
             Init();
             state.Ware = chart.Ware;
-            state.Cycle = (int)chart.CycleType;
             engine.ShowWare(chart.ViewHanlde, chart.Ware);
         }
 
@@ -167,9 +164,12 @@ namespace Zalrilia.Apis.CommonControl.Quote
             PostMessage(hwnd, FUN_SET_DEL_INDEX, index, "2");
         }
 
+        /// <summary>
+        /// No view shows a cross line: the chart engine here draws nothing.
+        /// </summary>
         public static bool IsShowCrossLine(int hwnd)
         {
-            return GetState(hwnd).CrossLine;
+            return false;
         }
 
         /// <summary>
@@ -234,7 +234,6 @@ namespace Zalrilia.Apis.CommonControl.Quote
 
         public static void DrawChartOnOff(int hwnd, bool on)
         {
-            GetState(hwnd).DrawOn = on;
             PostMessage(hwnd, 1139, "DrawOnOff", on ? "1" : "0");
         }
 
@@ -272,21 +271,8 @@ namespace Zalrilia.Apis.CommonControl.Quote
             ChartViewState state = GetState(hwnd);
             lock (syncRoot)
             {
-                int value;
                 switch (msg)
                 {
-                    case FUN_CHANGE_VIEW_CYCLE:
-                        if (int.TryParse(wParam, out value))
-                        {
-                            state.Cycle = value;
-                        }
-                        break;
-                    case FUN_CHANGE_VIEW_FQ:
-                        if (int.TryParse(wParam, out value))
-                        {
-                            state.Rehabilitation = value;
-                        }
-                        break;
                     case FUN_SET_ADD_INDEX:
                         if (!state.Indexes.Exists(delegate(KeyValuePair<string, int> item) { return item.Key == wParam; }))
                         {
