@@ -170,7 +170,7 @@ namespace Zalrilia.Tests
             }
             File.Copy(apis, Path.Combine(dir, Path.GetFileName(apis)));
             Compile("Update.exe", "class P { static void Main() { System.IO.File.WriteAllLines(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, \"args.txt\"), System.Environment.GetCommandLineArgs()); } }");
-            Compile("Client.exe", "class P { static void Main(string[] a) { Zalrilia.Apis.CommonControl.UpdateManager.Load(a[0]); Zalrilia.Apis.CommonControl.UpdateManager.Update(Zalrilia.Apis.CommonControl.UpdateMode.Compulsion); System.Console.WriteLine(\"not exited\"); } }",
+            Compile("Client.exe", "class P { static void Main(string[] a) { Zalrilia.Apis.CommonControl.UpdateManager.Load(a[0]); Zalrilia.Apis.CommonControl.UpdateManager.Update(Zalrilia.Apis.CommonControl.UpdateMode.Auto); System.Console.WriteLine(\"not exited\"); } }",
                 Path.Combine(dir, Path.GetFileName(apis)), "System.Windows.Forms.dll");
 
             var start = new ProcessStartInfo("mono", "\"" + Path.Combine(dir, "Client.exe") + "\" \"" + Path.Combine(dir, "UpdateList.xml") + "\"");

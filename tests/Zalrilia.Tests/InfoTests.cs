@@ -53,7 +53,7 @@ namespace Zalrilia.Tests
             Assert.Equal("http://127.0.0.1:8081/ForClient/StockInfoA/F11/CPTS.aspx?TradeCode=600000&exchange=17&IsFree=1", f10.Url.ToString());
             Assert.Equal("http://127.0.0.1:8082/default.aspx?userGroup=8", news.Url.ToString());
             // The next page of a site type goes to that type's window.
-            Assert.Same(f10, InfoManager.OpenSubSite(WebSiteType.F9Overall, "ForClient/F10/CPTS.aspx"));
+            Assert.Same(f10, InfoManager.OpenSubSite(WebSiteType.HSF10, "ForClient/F10/CPTS.aspx"));
             ApplicationParamater.InformationRoot = null;
             Assert.Null(InfoManager.OpenSubSite(WebSiteType.NewHK, "ForClient/MoreListNews.aspx"));
         }

@@ -2,8 +2,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
 {
     /// <summary>
     /// 复权方式. The names of three versions are kept; names for one value are aliases. The menu
-    /// names follow the check items 1 to 4, which the other version names 未复权, 前复权,
-    /// 等比前复权 and 后复权.
+    /// names follow the check items 1 to 4.
     /// </summary>
     public enum Rehanotation
     {
@@ -14,10 +13,8 @@ namespace Zalrilia.Apis.CommonControl.Quote
         前复权 = BEFORE,
         menuToolBarRehanotationAfter = BEFORE,
         AFTER = 2,
-        后复权 = AFTER,
         menuToolBarRehanotationBoth = AFTER,
         None = 4,
-        等比前复权 = None,
         menuToolBarRehanotationNon = None
     }
 }
