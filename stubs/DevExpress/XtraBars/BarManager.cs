@@ -41,8 +41,6 @@ namespace DevExpress.XtraBars
         /// <summary>The bar shown as the form's status bar.</summary>
         public Bar StatusBar { get; set; }
 
-        public DefaultBarAndDockingController Controller { get; set; }
-
         /// <summary>The form (or control) whose sides hold the dock controls.</summary>
         public Control Form
         {

@@ -69,8 +69,6 @@ namespace DevExpress.XtraBars
     /// <summary>A bar manager's shared settings; the bars are drawn one way, so it holds none.</summary>
     public class DefaultBarAndDockingController : Component
     {
-        public DefaultBarAndDockingController() { }
-
         public DefaultBarAndDockingController(IContainer container)
         {
             container.Add(this);
@@ -81,12 +79,5 @@ namespace DevExpress.XtraBars
     public class PopupMenu : Component
     {
         public PopupMenu() { }
-
-        public PopupMenu(IContainer container)
-        {
-            container.Add(this);
-        }
-
-        public BarManager Manager { get; set; }
     }
 }

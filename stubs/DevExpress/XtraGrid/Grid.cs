@@ -43,16 +43,12 @@ namespace DevExpress.XtraGrid.Views.Base
 {
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        private readonly int prevFocusedRowHandle;
         private readonly int focusedRowHandle;
 
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
+        public FocusedRowChangedEventArgs(int focusedRowHandle)
         {
-            this.prevFocusedRowHandle = prevFocusedRowHandle;
             this.focusedRowHandle = focusedRowHandle;
         }
-
-        public int PrevFocusedRowHandle { get { return prevFocusedRowHandle; } }
 
         public int FocusedRowHandle { get { return focusedRowHandle; } }
     }

@@ -26,8 +26,6 @@ namespace DevExpress.XtraTabbedMdi
 
         public Form MdiChild { get { return mdiChild; } }
 
-        public string Text { get { return mdiChild.Text; } }
-
         internal XtraTabPage Tab { get { return tab; } }
     }
 
