@@ -1,6 +1,6 @@
 // Stand-in for FINANCEPRICELib, the native chart engine (see WareAttributeClass.cs). It keeps
-// the goods it was given and, per view window, the goods shown and the commands received, and
-// asks the window to repaint; the drawing itself is not rebuilt.
+// the goods it was given and, per view window, the goods shown, and asks the window to repaint
+// on a command; the drawing itself is not rebuilt.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -14,17 +14,6 @@ namespace FINANCEPRICELib
     {
         private readonly Dictionary<string, WareAttributeClass> wares = new Dictionary<string, WareAttributeClass>();
         private readonly Dictionary<int, WareAttributeClass> views = new Dictionary<int, WareAttributeClass>();
-        private readonly Dictionary<string, List<string>> infos = new Dictionary<string, List<string>>();
-
-        /// <summary>
-        /// The folder the engine keeps its formulas and settings in.
-        /// </summary>
-        public string ConfigDirectory { get; private set; }
-
-        public void Init(string configDirectory)
-        {
-            this.ConfigDirectory = configDirectory;
-        }
 
         /// <summary>
         /// Adds or replaces a goods.
@@ -49,19 +38,6 @@ namespace FINANCEPRICELib
             this.SetWare(ware);
             views[hwnd] = ware;
             Repaint(hwnd);
-        }
-
-        /// <summary>
-        /// Keeps an ex-rights or news entry ("FQ", "Mine") of a goods for its views.
-        /// </summary>
-        public void AddInfo(string exchange, string code, string kind, string entry)
-        {
-            List<string> list;
-            if (!infos.TryGetValue(exchange + "_" + code, out list))
-            {
-                infos[exchange + "_" + code] = list = new List<string>();
-            }
-            list.Add(kind + ":" + entry);
         }
 
         public void CloseView(int hwnd)

@@ -52,12 +52,11 @@ namespace Zalrilia.Apis.CommonControl.Quote
         }
 
         /// <summary>
-        /// Starts the engine with the folder it keeps the user's formulas and settings in.
+        /// Starts the engine; the engine here keeps no formulas or settings in the user's folder.
         /// </summary>
         public static void Init(string configDirectory)
         {
             Init();
-            engine.Init(configDirectory);
         }
 
         public static void AddWare(WareAttributeClass ware)
@@ -173,21 +172,17 @@ namespace Zalrilia.Apis.CommonControl.Quote
         }
 
         /// <summary>
-        /// 复权信息: an ex-rights entry of a goods, for the engine's price adjustment.
+        /// 复权信息: an ex-rights entry of a goods; the engine here draws no price adjustment.
         /// </summary>
         public static void AddFQInfo(string date, double bonusPShare, double allotPShare, double subdiPShare, double consoPShare, double cashPShare1, double scashPShare1, double allotPrice, double trunPShare, string exchange, string code)
         {
-            Init();
-            engine.AddInfo(exchange, code, "FQ", string.Join(",", date, bonusPShare, allotPShare, subdiPShare, consoPShare, cashPShare1, scashPShare1, allotPrice, trunPShare));
         }
 
         /// <summary>
-        /// 信息地雷: a news mark of a goods, shown on its K line at the declare time.
+        /// 信息地雷: a news mark of a goods; the engine here draws no marks.
         /// </summary>
         public static void AddMineInfo(string exchange, string code, string id, string title, int type, string time)
         {
-            Init();
-            engine.AddInfo(exchange, code, "Mine", string.Join(",", id, title, type, time));
         }
 
         public static void ChartRefresh()
