@@ -423,7 +423,7 @@ namespace Zalrilia.Apis.Communication
         public void ModifyPassword(string userName, string oldPassword, string newPassword)
         {
             int numbertype = Convert.ToInt32(AppFunctionCode.ModifyPassword);
-            Dictionary<string, EnumDataItemType> temp = RequestItemsType.RequestModifyPassword;
+            Dictionary<string, EnumDataItemType> temp = CommBiz.RequestItemsType.RequestModifyPassword;
 
             GarviRel.RecordSet rs = NetLinkerFunction.BuildRecordSet(temp, string.Empty + numbertype, userName, oldPassword, newPassword);
 

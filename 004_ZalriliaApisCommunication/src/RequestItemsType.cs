@@ -4,13 +4,13 @@ using GarviRel;
 namespace Zalrilia.Apis.Communication
 {
     /// <summary>
-    /// Item layouts of the packets the link builds itself. Each dictionary's insertion order is
-    /// the field order NetLinkerFunction.BuildRecordSet fills from its values.
+    /// Item layout of the login packet the link builds itself (the password change takes
+    /// CommBiz's). The dictionary's insertion order is the field order
+    /// NetLinkerFunction.BuildRecordSet fills from its values.
     /// </summary>
     public static class RequestItemsType
     {
         private static Dictionary<string, EnumDataItemType> dicRequestLogOnItems = null;
-        private static Dictionary<string, EnumDataItemType> dicRequestModifyPassword = null;
 
         /// <summary>
         /// item1：FuncCode item2：UID item3：PWD item4：Version item5：RemoteIp item6：RemotePort item7：ReLogin
@@ -31,25 +31,6 @@ namespace Zalrilia.Apis.Communication
                     dicRequestLogOnItems.Add("ReLogin", EnumDataItemType.Type_INT);
                 }
                 return dicRequestLogOnItems;
-            }
-        }
-
-        /// <summary>
-        /// item1：FuncCode item2：UID item3：OLDPWD item4：NEWPWD
-        /// </summary>
-        public static Dictionary<string, EnumDataItemType> RequestModifyPassword
-        {
-            get
-            {
-                if (dicRequestModifyPassword == null)
-                {
-                    dicRequestModifyPassword = new Dictionary<string, EnumDataItemType>();
-                    dicRequestModifyPassword.Add("FuncCode", EnumDataItemType.Type_INT);
-                    dicRequestModifyPassword.Add("UID", EnumDataItemType.Type_STRING);
-                    dicRequestModifyPassword.Add("OLDPWD", EnumDataItemType.Type_STRING);
-                    dicRequestModifyPassword.Add("NEWPWD", EnumDataItemType.Type_STRING);
-                }
-                return dicRequestModifyPassword;
             }
         }
     }

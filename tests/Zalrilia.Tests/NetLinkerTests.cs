@@ -162,7 +162,6 @@ namespace Zalrilia.Tests
         [Fact]
         public void PasswordChangeHoldsForTheNextLogin()
         {
-            Dictionary<string, EnumDataItemType> layout = RequestItemsType.RequestModifyPassword;
             foreach (string[] change in new[] { new[] { "demo123", "s3cret" }, new[] { "s3cret", "demo123" } })
             {
                 using (Link link = new Link(ServerType.AccessServer, 17011))
