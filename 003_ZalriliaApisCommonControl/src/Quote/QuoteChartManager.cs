@@ -8,14 +8,12 @@ namespace Zalrilia.Apis.CommonControl.Quote
 {
     /// <summary>
     /// 图表管理: the bridge between the QuoteChart views and the chart engine. It keeps, per view
-    /// handle, the state the charts read back (goods, cycle, indexes, overlay goods, drawing
-    /// switches) and passes the views and commands on to the engine.
+    /// handle, the state the charts read back (goods, indexes, overlay goods, drawing lines
+    /// hidden) and passes the views and commands on to the engine.
     /// </summary>
     public static class QuoteChartManager
     {
         private const int WM_USER = 0x400;
-        private const int FUN_CHANGE_VIEW_CYCLE = WM_USER + 102;
-        private const int FUN_CHANGE_VIEW_FQ = WM_USER + 105;
         private const int FUN_SET_DEL_INDEX = WM_USER + 108;
         private const int FUN_SET_ADD_INDEX = WM_USER + 109;
         private const int FUN_SET_DEL_APPEND_WARE = WM_USER + 118;
@@ -54,12 +52,11 @@ namespace Zalrilia.Apis.CommonControl.Quote
         }
 
         /// <summary>
-        /// Starts the engine with the folder it keeps the user's formulas and settings in.
+        /// Starts the engine; the engine here keeps no formulas or settings in the user's folder.
         /// </summary>
         public static void Init(string configDirectory)
         {
             Init();
-            engine.Init(configDirectory);
         }
 
         public static void AddWare(WareAttributeClass ware)
@@ -119,7 +116,6 @@ namespace Zalrilia.Apis.CommonControl.Quote
         {
             Init();
             state.Ware = chart.Ware;
-            state.Cycle = (int)chart.CycleType;
             engine.ShowWare(chart.ViewHanlde, chart.Ware);
         }
 
@@ -167,27 +163,26 @@ namespace Zalrilia.Apis.CommonControl.Quote
             PostMessage(hwnd, FUN_SET_DEL_INDEX, index, "2");
         }
 
+        /// <summary>
+        /// No view shows a cross line: the chart engine here draws nothing.
+        /// </summary>
         public static bool IsShowCrossLine(int hwnd)
         {
-            return GetState(hwnd).CrossLine;
+            return false;
         }
 
         /// <summary>
-        /// 复权信息: an ex-rights entry of a goods, for the engine's price adjustment.
+        /// 复权信息: an ex-rights entry of a goods; the engine here draws no price adjustment.
         /// </summary>
         public static void AddFQInfo(string date, double bonusPShare, double allotPShare, double subdiPShare, double consoPShare, double cashPShare1, double scashPShare1, double allotPrice, double trunPShare, string exchange, string code)
         {
-            Init();
-            engine.AddInfo(exchange, code, "FQ", string.Join(",", date, bonusPShare, allotPShare, subdiPShare, consoPShare, cashPShare1, scashPShare1, allotPrice, trunPShare));
         }
 
         /// <summary>
-        /// 信息地雷: a news mark of a goods, shown on its K line at the declare time.
+        /// 信息地雷: a news mark of a goods; the engine here draws no marks.
         /// </summary>
         public static void AddMineInfo(string exchange, string code, string id, string title, int type, string time)
         {
-            Init();
-            engine.AddInfo(exchange, code, "Mine", string.Join(",", id, title, type, time));
         }
 
         public static void ChartRefresh()
@@ -234,7 +229,6 @@ namespace Zalrilia.Apis.CommonControl.Quote
 
         public static void DrawChartOnOff(int hwnd, bool on)
         {
-            GetState(hwnd).DrawOn = on;
             PostMessage(hwnd, 1139, "DrawOnOff", on ? "1" : "0");
         }
 
@@ -272,21 +266,8 @@ namespace Zalrilia.Apis.CommonControl.Quote
             ChartViewState state = GetState(hwnd);
             lock (syncRoot)
             {
-                int value;
                 switch (msg)
                 {
-                    case FUN_CHANGE_VIEW_CYCLE:
-                        if (int.TryParse(wParam, out value))
-                        {
-                            state.Cycle = value;
-                        }
-                        break;
-                    case FUN_CHANGE_VIEW_FQ:
-                        if (int.TryParse(wParam, out value))
-                        {
-                            state.Rehabilitation = value;
-                        }
-                        break;
                     case FUN_SET_ADD_INDEX:
                         if (!state.Indexes.Exists(delegate(KeyValuePair<string, int> item) { return item.Key == wParam; }))
                         {
