@@ -30,7 +30,6 @@ namespace Zalrilia.Apis.Data
         MinuteTick = D_Day,
         分时 = D_Day,
         DayK = D_Day,
-        日线 = D_Day,
         Timeshare = D_Day,
         Five = D_Day,
 
@@ -50,9 +49,9 @@ namespace Zalrilia.Apis.Data
         /// </summary>
         M_1120 = 1120,
         KLine = M_1120,
+        日线 = M_1120,
         ArtSystem = M_1120,
         TickK = M_1120,
-        时间分割线开始 = M_1120,
         K0 = M_1120,
         Ten = M_1120,
         oneMin = M_1120,
@@ -61,6 +60,7 @@ namespace Zalrilia.Apis.Data
         /// 周K线
         /// </summary>
         M_1140 = 1140,
+        时间分割线开始 = M_1140,
 
         /// <summary>
         /// 月K线

@@ -106,14 +106,16 @@ namespace Zalrilia.Tests
         [Fact]
         public void PriceAdjustmentTakesTheMenuItemsModeInTheDayKLine()
         {
+            // Opened the way 分析/日K opens it.
             var view = Show<IQuoteViewOperate>(QuoteViewManager.Open(Goods(0), CycleType.日线, null, -1));
-            view.ViewRehabilitation(Rehanotation.menuToolBarRehanotationAfter);
-            Assert.Equal(Rehanotation.None, view.CurrRehanotation);
-
-            view.ChangeCycView(MenuItemMessage.menuMainCycleKLine);
+            Assert.Equal(CycleType.M_1120, view.CurrCycleType);
             view.ViewRehabilitation(Rehanotation.menuToolBarRehanotationAfter);
             Assert.Equal(Rehanotation.前复权, view.CurrRehanotation);
             view.ViewRehabilitation(Rehanotation.menuToolBarRehanotationBefore);
+            Assert.Equal(Rehanotation.未复权, view.CurrRehanotation);
+
+            view.ChangeCycView(MenuItemMessage.menuMainCycleTick);
+            view.ViewRehabilitation(Rehanotation.menuToolBarRehanotationAfter);
             Assert.Equal(Rehanotation.未复权, view.CurrRehanotation);
         }
 
