@@ -10,8 +10,6 @@ namespace Zalrilia.Apis.Data
         /// </summary>
         M_Min = 0,
         MinuteLine = M_Min,
-        盘口 = M_Min,
-        Minute1 = M_Min,
         第一根K线 = M_Min,
         MinuteLine1 = M_Min,
         Minute = M_Min,
@@ -29,8 +27,6 @@ namespace Zalrilia.Apis.Data
         D_Day = 2,
         MinuteTick = D_Day,
         分时 = D_Day,
-        DayK = D_Day,
-        Timeshare = D_Day,
         Five = D_Day,
 
         M_Min3 = 3,
@@ -51,10 +47,8 @@ namespace Zalrilia.Apis.Data
         KLine = M_1120,
         日线 = M_1120,
         ArtSystem = M_1120,
-        TickK = M_1120,
         K0 = M_1120,
         Ten = M_1120,
-        oneMin = M_1120,
 
         /// <summary>
         /// 周K线
