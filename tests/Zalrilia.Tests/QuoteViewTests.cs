@@ -161,6 +161,7 @@ namespace Zalrilia.Tests
             Assert.NotSame(tick, price);
             Assert.Same(goods, price.MainGoods);
             Assert.Equal(TradeDetailType.PriceVolumeRate, price.DetailType);
+            Assert.Same(price, TradeDetailManager.OpenTradeDetail(goods, TradeDetailType.OnlyPriceDetail));
             DateTime end = DateTime.Now + Wait;
             while ((price.DataSource == null || tick.DataSource == null) && DateTime.Now < end)
             {

@@ -66,6 +66,14 @@ namespace Zalrilia.Apis.TradeDetail
         }
 
         /// <summary>
+        /// 打开窗口时要的明细种类
+        /// </summary>
+        public TradeDetailType OpenedType
+        {
+            get { return m_DetailType; }
+        }
+
+        /// <summary>
         /// 正在看的页签的明细种类
         /// </summary>
         public TradeDetailType DetailType

@@ -20,7 +20,7 @@ namespace Zalrilia.Apis.TradeDetail
             }
             foreach (TradeDetailForm opened in m_Forms)
             {
-                if (opened.DetailType == type && goods.Equals(opened.MainGoods))
+                if (opened.OpenedType == type && goods.Equals(opened.MainGoods))
                 {
                     return opened;
                 }
