@@ -184,6 +184,7 @@ namespace Zalrilia.Apis.Windows
 
             chkTools.Checked = ApplicationOptions.Default.ToolBarVisible;
             chkStatusBar.Checked = ApplicationOptions.Default.StatusBarVisible;
+            miNewWindowsOpen.Checked = ApplicationOptions.Default.QuoteView.OpenMode == QuoteViewOpenMode.NewWindows;
             // Every side is allowed first so that the saved draw-line dock style can be applied.
             barDrawLine.CanDockStyle = BarCanDockStyle.All;
             barDrawLine.DockStyle = ApplicationOptions.Default.QuoteView.DrawLineDockStyle;

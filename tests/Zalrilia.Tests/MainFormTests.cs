@@ -57,6 +57,7 @@ namespace Zalrilia.Tests
             ApplicationOptions.Default.MdiLayoutMode = 4;
             ApplicationOptions.Default.ToolBarMode = BarDockStyle.Left;
             ApplicationOptions.Default.StatusBarVisible = true;
+            ApplicationOptions.Default.QuoteView.OpenMode = QuoteViewOpenMode.ModifyCurrent;
             ApplicationOptions.Default.QuoteList.FontStyle = QuoteGridFontStyle.Normal;
             if (Directory.Exists(userDirectory))
             {
@@ -343,12 +344,13 @@ namespace Zalrilia.Tests
         }
 
         [Fact]
-        public void ToolbarPlaceAndHiddenStatusBarAreKeptAfterARestart()
+        public void ToolbarPlaceHiddenStatusBarAndNewWindowOpenAreKeptAfterARestart()
         {
             Start(delegate(MainForm form)
             {
                 Field<BarItem>(form, "barToolTop").PerformClick();
                 Field<BarItem>(form, "chkStatusBar").PerformClick();
+                Field<BarItem>(form, "miNewWindowsOpen").PerformClick();
                 Assert.Equal(BarDockStyle.Top, Field<Bar>(form, "barQuoteListOperator").DockStyle);
                 Assert.False(Field<Bar>(form, "barStatus").Visible);
                 form.Close();
@@ -356,6 +358,7 @@ namespace Zalrilia.Tests
             // What a new process starts with.
             ApplicationOptions.Default.ToolBarMode = BarDockStyle.Left;
             ApplicationOptions.Default.StatusBarVisible = true;
+            ApplicationOptions.Default.QuoteView.OpenMode = QuoteViewOpenMode.ModifyCurrent;
 
             Start(delegate(MainForm form)
             {
@@ -363,6 +366,7 @@ namespace Zalrilia.Tests
                 Assert.False(Field<Bar>(form, "barStatus").Visible);
                 Assert.Equal(new[] { false, true, false }, new[] { "barToolLeft", "barToolTop", "barToolRight" }.Select(n => Field<BarCheckItem>(form, n).Checked));
                 Assert.False(Field<BarCheckItem>(form, "chkStatusBar").Checked);
+                Assert.True(Field<BarCheckItem>(form, "miNewWindowsOpen").Checked);
                 form.Close();
             }, "User=demo", "Password=demo123");
         }
