@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using Zalrilia.Apis.CommBiz;
@@ -162,13 +163,18 @@ namespace Zalrilia.Tests
             Assert.Same(goods, price.MainGoods);
             Assert.Equal(TradeDetailType.PriceVolumeRate, price.DetailType);
             Assert.Same(price, TradeDetailManager.OpenTradeDetail(goods, TradeDetailType.OnlyPriceDetail));
+            // The goods' quote view asks for the same for its price panel's 明细 and 分价 pages.
+            TabControl panel = (TabControl)Show<Form>(QuoteViewManager.Open(goods, null, -1)).Controls.OfType<PricePanel>().Single().Controls[0];
+            ListBox detail = (ListBox)panel.TabPages[1].Controls[0], priceVolume = (ListBox)panel.TabPages[2].Controls[0];
             DateTime end = DateTime.Now + Wait;
-            while ((price.DataSource == null || tick.DataSource == null) && DateTime.Now < end)
+            while ((price.DataSource == null || tick.DataSource == null || detail.Items.Count == 0 || priceVolume.Items.Count == 0) && DateTime.Now < end)
             {
                 Application.DoEvents();
             }
             Assert.Equal(new[] { 370.0m, 370.2m, 370.4m }, ((PriceVolumeRate)price.DataSource).Volumes.Keys);
             Assert.Equal(new[] { 1000L, 400L, 1200L }, ((List<GoodsChangeDetail>)tick.DataSource).ConvertAll(d => d.Volume));
+            Assert.Equal(3, detail.Items.Count);
+            Assert.Equal(3, priceVolume.Items.Count);
 
             var lines = new List<string>();
             for (int i = 0; i < 200; i++)

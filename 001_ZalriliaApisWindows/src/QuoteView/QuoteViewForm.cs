@@ -1,10 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
+using Zalrilia.Apis.CommBiz;
 using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.CommonControl.Quote;
 using Zalrilia.Apis.Data;
 using Zalrilia.Apis.Management;
+using Zalrilia.Apis.TradeDetail;
 
 namespace Zalrilia.Apis.QuoteView
 {
@@ -56,6 +59,7 @@ namespace Zalrilia.Apis.QuoteView
             GoodsKeyedCollection viewGoods = new GoodsKeyedCollection();
             viewGoods.Add(goods);
             QuoteGoodsManager.AddGoods(this, viewGoods, goods);
+            TradeDetailForm.RequestDayHistory(goods);
             AddGoodsToViewManager.AddGoodsToView(this.quoteChart1);
         }
 
@@ -257,12 +261,14 @@ namespace Zalrilia.Apis.QuoteView
         {
             QuoteGoodsManager.LastTikUpdate += new EventHandler<UpdateLastTikEventArgs>(QuoteGoodsManager_LastTikUpdate);
             QuoteGoodsManager.TikQuoteUpdate += new EventHandler<UpdateTikQuoteEventArgs>(QuoteGoodsManager_TikQuoteUpdate);
+            LinkerManager.HisQuoteResponse += new EventHandler<ResponseEventArgs>(LinkerManager_HisQuoteResponse);
         }
 
         private void UnregistEvent()
         {
             QuoteGoodsManager.LastTikUpdate -= new EventHandler<UpdateLastTikEventArgs>(QuoteGoodsManager_LastTikUpdate);
             QuoteGoodsManager.TikQuoteUpdate -= new EventHandler<UpdateTikQuoteEventArgs>(QuoteGoodsManager_TikQuoteUpdate);
+            LinkerManager.HisQuoteResponse -= new EventHandler<ResponseEventArgs>(LinkerManager_HisQuoteResponse);
         }
 
         private void QuoteGoodsManager_LastTikUpdate(object sender, UpdateLastTikEventArgs e)
@@ -282,6 +288,20 @@ namespace Zalrilia.Apis.QuoteView
             {
                 this.pricePanel1.UpdateTik(e);
             }
+        }
+
+        /// <summary>
+        /// The day's detail and price volume of the view's goods fill the price panel's 明细 and 分价 pages.
+        /// </summary>
+        private void LinkerManager_HisQuoteResponse(object sender, ResponseEventArgs e)
+        {
+            TradeDetailForm.ReadHistory(this, e, MainGoods, delegate(GoodsChangeDetailEventArgs lines, List<GoodsChangeDetail> details)
+            {
+                this.pricePanel1.SetGoodsChange(lines);
+            }, delegate(PriceVolumeRateEventArgs lines, PriceVolumeRate priceVolume)
+            {
+                this.pricePanel1.SetPriceVolume(lines);
+            });
         }
 
         private void QuoteViewForm_FormClosed(object sender, FormClosedEventArgs e)

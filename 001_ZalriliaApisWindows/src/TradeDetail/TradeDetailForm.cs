@@ -40,15 +40,7 @@ namespace Zalrilia.Apis.TradeDetail
             GoodsKeyedCollection detailGoods = new GoodsKeyedCollection();
             detailGoods.Add(goods);
             QuoteGoodsManager.AddGoods(this, detailGoods, goods);
-            // The day's detail and price volume are asked for from the clear time on, all of
-            // them; the price volume request needs the goods' group config, which may have come
-            // after the goods was made.
-            GroupConfigManager.FillConfig(goods);
-            if (goods.Config != null)
-            {
-                LinkerManager.RequestGoodsChange(goods, 0);
-                LinkerManager.RequestPriceVolume(goods, 0);
-            }
+            RequestDayHistory(goods);
             TradeDetailType pageType = type == TradeDetailType.OnlyPriceDetail ? TradeDetailType.PriceVolumeRate : type;
             foreach (TabPage page in this.priceDetailTabControl1.TabPages)
             {
@@ -157,13 +149,42 @@ namespace Zalrilia.Apis.TradeDetail
         }
 
         /// <summary>
-        /// A history answer is the request's type, then "exchange,code" and a line per record:
-        /// time, price and volume for the detail ('n'), price and volume for the price volume ('a').
+        /// The day's detail and price volume are asked for from the clear time on, all of them;
+        /// the price volume request needs the goods' group config, which may have come after the
+        /// goods was made.
         /// </summary>
+        internal static void RequestDayHistory(QuoteGoods goods)
+        {
+            GroupConfigManager.FillConfig(goods);
+            if (goods.Config != null)
+            {
+                LinkerManager.RequestGoodsChange(goods, 0);
+                LinkerManager.RequestPriceVolume(goods, 0);
+            }
+        }
+
         private void LinkerManager_HisQuoteResponse(object sender, ResponseEventArgs e)
         {
+            ReadHistory(this, e, MainGoods, delegate(GoodsChangeDetailEventArgs lines, List<GoodsChangeDetail> details)
+            {
+                SetGoodsChange(lines);
+                m_GoodsChange = details;
+            }, delegate(PriceVolumeRateEventArgs lines, PriceVolumeRate priceVolume)
+            {
+                SetPriceVolume(lines);
+                m_PriceVolume = priceVolume;
+            });
+        }
+
+        /// <summary>
+        /// A history answer is the request's type, then "exchange,code" and a line per record:
+        /// time, price and volume for the detail ('n'), price and volume for the price volume ('a').
+        /// An answer for goods is handed, as the lines to show and the records, to showDetail or
+        /// showPriceVolume on owner's thread.
+        /// </summary>
+        internal static void ReadHistory(Control owner, ResponseEventArgs e, QuoteGoods goods, Action<GoodsChangeDetailEventArgs, List<GoodsChangeDetail>> showDetail, Action<PriceVolumeRateEventArgs, PriceVolumeRate> showPriceVolume)
+        {
             byte[] data = e.Data as byte[];
-            QuoteGoods goods = MainGoods;
             if (data == null || data.Length < 2 || goods == null || (e.FunCode != 'n' && e.FunCode != 'a'))
             {
                 return;
@@ -199,18 +220,16 @@ namespace Zalrilia.Apis.TradeDetail
             {
                 if (e.FunCode == 'n')
                 {
-                    SetGoodsChange(new GoodsChangeDetailEventArgs(goods, texts));
-                    m_GoodsChange = details;
+                    showDetail(new GoodsChangeDetailEventArgs(goods, texts), details);
                 }
                 else
                 {
-                    SetPriceVolume(new PriceVolumeRateEventArgs(goods, texts));
-                    m_PriceVolume = priceVolume;
+                    showPriceVolume(new PriceVolumeRateEventArgs(goods, texts), priceVolume);
                 }
             };
-            if (this.IsHandleCreated && this.InvokeRequired)
+            if (owner.IsHandleCreated && owner.InvokeRequired)
             {
-                this.BeginInvoke(show);
+                owner.BeginInvoke(show);
             }
             else
             {
