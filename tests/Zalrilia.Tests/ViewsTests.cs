@@ -141,7 +141,7 @@ namespace Zalrilia.Tests
         }
 
         [Fact]
-        public void GoodsAddedToTheViewsAreKeptAfterAReload()
+        public void GoodsAddedToTheViewsAreKeptAfterAReloadAndDrawnOnTheFirstQuoteView()
         {
             AddGoodsToViewManager.InitAddGoodsToViewManager();
             Assert.Empty(AddGoodsToViewManager.Goods);
@@ -162,6 +162,10 @@ namespace Zalrilia.Tests
 
             Assert.Equal(new[] { "81 00939" }, AddGoodsToViewManager.Goods.Select(g => g.Id));
             Assert.True(File.Exists(Path.Combine(userDirectory, "AddGoodsView.xml")));
+
+            // The first quote view opened draws them.
+            Form view = Show(QuoteViewManager.Open(QuoteCategoryManager.FindGoods("17", "600000"), null, -1));
+            Assert.Equal("81,00939;", view.Controls.OfType<QuoteChart>().Single().GetAddWars());
         }
     }
 }

@@ -60,6 +60,18 @@ namespace Zalrilia.Apis.QuoteView
             viewGoods.Add(goods);
             QuoteGoodsManager.AddGoods(this, viewGoods, goods);
             TradeDetailForm.RequestDayHistory(goods);
+            if (this.IsHandleCreated)
+            {
+                AddGoodsToViewManager.AddGoodsToView(this.quoteChart1);
+            }
+        }
+
+        /// <summary>
+        /// The chart's view exists once the form is loaded: the goods added to views go on it then.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
             AddGoodsToViewManager.AddGoodsToView(this.quoteChart1);
         }
 
