@@ -53,6 +53,7 @@ namespace Zalrilia.Tests
             ApplicationOptions.Default.MdiLayoutMode = 4;
             ApplicationOptions.Default.ToolBarMode = BarDockStyle.Left;
             ApplicationOptions.Default.StatusBarVisible = true;
+            ApplicationOptions.Default.QuoteView.OpenMode = QuoteViewOpenMode.ModifyCurrent;
             ApplicationOptions.Default.QuoteList.FontStyle = QuoteGridFontStyle.Normal;
         }
 
@@ -353,12 +354,13 @@ namespace Zalrilia.Tests
         }
 
         [Fact]
-        public void ToolbarPlaceAndHiddenStatusBarAreKeptAfterARestart()
+        public void ToolbarPlaceHiddenStatusBarAndNewWindowOpenAreKeptAfterARestart()
         {
             Assert.NotNull(Start(delegate(MainForm form)
             {
                 Field<BarItem>(form, "barToolTop").PerformClick();
                 Field<BarItem>(form, "chkStatusBar").PerformClick();
+                Field<BarItem>(form, "miNewWindowsOpen").PerformClick();
                 Assert.Equal(BarDockStyle.Top, Field<Bar>(form, "barQuoteListOperator").DockStyle);
                 Assert.False(Field<Bar>(form, "barStatus").Visible);
                 form.Close();
@@ -366,6 +368,7 @@ namespace Zalrilia.Tests
             // What a new process starts with.
             ApplicationOptions.Default.ToolBarMode = BarDockStyle.Left;
             ApplicationOptions.Default.StatusBarVisible = true;
+            ApplicationOptions.Default.QuoteView.OpenMode = QuoteViewOpenMode.ModifyCurrent;
 
             Assert.NotNull(Start(delegate(MainForm form)
             {
@@ -373,6 +376,7 @@ namespace Zalrilia.Tests
                 Assert.False(Field<Bar>(form, "barStatus").Visible);
                 Assert.Equal(new[] { false, true, false }, new[] { "barToolLeft", "barToolTop", "barToolRight" }.Select(n => Field<BarCheckItem>(form, n).Checked));
                 Assert.False(Field<BarCheckItem>(form, "chkStatusBar").Checked);
+                Assert.True(Field<BarCheckItem>(form, "miNewWindowsOpen").Checked);
                 form.Close();
             }, "User=demo", "Password=demo123"));
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using Zalrilia.Apis.CommBiz;
@@ -106,14 +107,16 @@ namespace Zalrilia.Tests
         [Fact]
         public void PriceAdjustmentTakesTheMenuItemsModeInTheDayKLine()
         {
+            // Opened the way 分析/日K opens it.
             var view = Show<IQuoteViewOperate>(QuoteViewManager.Open(Goods(0), CycleType.日线, null, -1));
-            view.ViewRehabilitation(Rehanotation.menuToolBarRehanotationAfter);
-            Assert.Equal(Rehanotation.None, view.CurrRehanotation);
-
-            view.ChangeCycView(MenuItemMessage.menuMainCycleKLine);
+            Assert.Equal(CycleType.M_1120, view.CurrCycleType);
             view.ViewRehabilitation(Rehanotation.menuToolBarRehanotationAfter);
             Assert.Equal(Rehanotation.前复权, view.CurrRehanotation);
             view.ViewRehabilitation(Rehanotation.menuToolBarRehanotationBefore);
+            Assert.Equal(Rehanotation.未复权, view.CurrRehanotation);
+
+            view.ChangeCycView(MenuItemMessage.menuMainCycleTick);
+            view.ViewRehabilitation(Rehanotation.menuToolBarRehanotationAfter);
             Assert.Equal(Rehanotation.未复权, view.CurrRehanotation);
         }
 
@@ -159,13 +162,19 @@ namespace Zalrilia.Tests
             Assert.NotSame(tick, price);
             Assert.Same(goods, price.MainGoods);
             Assert.Equal(TradeDetailType.PriceVolumeRate, price.DetailType);
+            Assert.Same(price, TradeDetailManager.OpenTradeDetail(goods, TradeDetailType.OnlyPriceDetail));
+            // The goods' quote view asks for the same for its price panel's 明细 and 分价 pages.
+            TabControl panel = (TabControl)Show<Form>(QuoteViewManager.Open(goods, null, -1)).Controls.OfType<PricePanel>().Single().Controls[0];
+            ListBox detail = (ListBox)panel.TabPages[1].Controls[0], priceVolume = (ListBox)panel.TabPages[2].Controls[0];
             DateTime end = DateTime.Now + Wait;
-            while ((price.DataSource == null || tick.DataSource == null) && DateTime.Now < end)
+            while ((price.DataSource == null || tick.DataSource == null || detail.Items.Count == 0 || priceVolume.Items.Count == 0) && DateTime.Now < end)
             {
                 Application.DoEvents();
             }
             Assert.Equal(new[] { 370.0m, 370.2m, 370.4m }, ((PriceVolumeRate)price.DataSource).Volumes.Keys);
             Assert.Equal(new[] { 1000L, 400L, 1200L }, ((List<GoodsChangeDetail>)tick.DataSource).ConvertAll(d => d.Volume));
+            Assert.Equal(3, detail.Items.Count);
+            Assert.Equal(3, priceVolume.Items.Count);
 
             var lines = new List<string>();
             for (int i = 0; i < 200; i++)
