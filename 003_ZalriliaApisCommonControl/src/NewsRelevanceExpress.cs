@@ -31,14 +31,14 @@ namespace Zalrilia.Apis.CommonControl
 
                 // The code and user group are appended unencoded; characters such as & or # in
                 // them would alter the query.
-                return new Uri(ApplicationParamater.NewsAddressRoot, "/MoreListNews.aspx?s=2&reqCode=" + code + "&userGroup=" + PremissionHelper.UserGroupCode);
+                return new Uri(ApplicationParamater.NewsAddressRoot, "MoreListNews.aspx?s=2&reqCode=" + code + "&userGroup=" + PremissionHelper.UserGroupCode);
             }
 
 
             if (ApplicationParamater.InformationRoot == null)
                 return null;
 
-            return new Uri(ApplicationParamater.InformationRoot, "/ForClient/MoreListNews.aspx?reqCode=" + code);
+            return new Uri(ApplicationParamater.InformationRoot, "ForClient/MoreListNews.aspx?reqCode=" + code);
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace Zalrilia.Apis.CommonControl
                 if (ApplicationParamater.NewsAddressRoot == null)
                     return null;
 
-                return new Uri(ApplicationParamater.NewsAddressRoot, "/default.aspx?userGroup=" + PremissionHelper.UserGroupCode);
+                return new Uri(ApplicationParamater.NewsAddressRoot, "default.aspx?userGroup=" + PremissionHelper.UserGroupCode);
             }
 
             // Passes a null goods, which the overload below turns into null, so every type other
@@ -72,9 +72,9 @@ namespace Zalrilia.Apis.CommonControl
 
             // -1 means no webType parameter; any other value is appended to the query as is.
             if (type == -1)
-                return new Uri(ApplicationParamater.InformationRoot, "/ForClient/MoreListNews.aspx?TradeCode=" + goods.GoodsCode + "&exchange=" + goods.ExchangeCode);
+                return new Uri(ApplicationParamater.InformationRoot, "ForClient/MoreListNews.aspx?TradeCode=" + goods.GoodsCode + "&exchange=" + goods.ExchangeCode);
 
-            return new Uri(ApplicationParamater.InformationRoot, "/ForClient/MoreListNews.aspx?TradeCode=" + goods.GoodsCode + "&exchange=" + goods.ExchangeCode + "&webType=" + type);
+            return new Uri(ApplicationParamater.InformationRoot, "ForClient/MoreListNews.aspx?TradeCode=" + goods.GoodsCode + "&exchange=" + goods.ExchangeCode + "&webType=" + type);
         }
 
         /// <summary>
@@ -116,7 +116,7 @@ namespace Zalrilia.Apis.CommonControl
                     if (ApplicationParamater.NewsAddressRoot == null)
                         return null;
 
-                    uri = new Uri(ApplicationParamater.NewsAddressRoot, "/TitleCont.aspx?ID=" + id + "&s=2&userGroup=" + PremissionHelper.UserGroupCode);
+                    uri = new Uri(ApplicationParamater.NewsAddressRoot, "TitleCont.aspx?ID=" + id + "&s=2&userGroup=" + PremissionHelper.UserGroupCode);
                 }
                 else
                 {
@@ -126,9 +126,9 @@ namespace Zalrilia.Apis.CommonControl
                     // Without goods the link carries only Type and ID, with no exchange or trade
                     // code.
                     if (goods != null)
-                        uri = new Uri(ApplicationParamater.InformationRoot, "/ForClient/TitleCont.aspx?Type=" + type + "&ID=" + id + "&Exchange=" + goods.ExchangeCode + "&TradeCode=" + goods.GoodsCode);
+                        uri = new Uri(ApplicationParamater.InformationRoot, "ForClient/TitleCont.aspx?Type=" + type + "&ID=" + id + "&Exchange=" + goods.ExchangeCode + "&TradeCode=" + goods.GoodsCode);
                     else
-                        uri = new Uri(ApplicationParamater.InformationRoot, "/ForClient/TitleCont.aspx?Type=" + type + "&ID=" + id);
+                        uri = new Uri(ApplicationParamater.InformationRoot, "ForClient/TitleCont.aspx?Type=" + type + "&ID=" + id);
                 }
             }
             catch (ArgumentException)

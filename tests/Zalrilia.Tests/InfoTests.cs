@@ -23,7 +23,7 @@ namespace Zalrilia.Tests
     {
         public InfoTests()
         {
-            ApplicationParamater.InformationRoot = new Uri("http://127.0.0.1:8081/");
+            ApplicationParamater.InformationRoot = new Uri("http://127.0.0.1:8081/info/");
             ApplicationParamater.NewsAddressRoot = new Uri("http://127.0.0.1:8082/news/");
         }
 
@@ -50,10 +50,13 @@ namespace Zalrilia.Tests
             WebSiteFrom f10 = InfoManager.OpenSubSite(WebSiteType.HSF10, string.Format("ForClient/StockInfoA/F11/CPTS.aspx?TradeCode={0}&exchange={1}&IsFree={2}", "600000", "17", 1));
             WebSiteFrom news = InfoManager.OpenSubSite(WebSiteType.Active, @"/default.aspx?userGroup=8");
 
-            Assert.Equal("http://127.0.0.1:8081/ForClient/StockInfoA/F11/CPTS.aspx?TradeCode=600000&exchange=17&IsFree=1", f10.Url.ToString());
-            Assert.Equal("http://127.0.0.1:8082/default.aspx?userGroup=8", news.Url.ToString());
-            // The next page of a site type goes to that type's window.
-            Assert.Same(f10, InfoManager.OpenSubSite(WebSiteType.F9Overall, "ForClient/F10/CPTS.aspx"));
+            Assert.Equal("http://127.0.0.1:8081/info/ForClient/StockInfoA/F11/CPTS.aspx?TradeCode=600000&exchange=17&IsFree=1", f10.Url.ToString());
+            Assert.Equal("http://127.0.0.1:8082/news/default.aspx?userGroup=8", news.Url.ToString());
+            // The next page of a site type goes to that type's window; a leading "/" stays under the root too.
+            Assert.Same(f10, InfoManager.OpenSubSite(WebSiteType.F9Overall, "/ForClient/F10/CPTS.aspx"));
+            Assert.Equal("http://127.0.0.1:8081/info/ForClient/F10/CPTS.aspx", f10.Url.ToString());
+            // A rolling news title's page.
+            Assert.Equal("http://127.0.0.1:8081/info/ForClient/TitleCont.aspx?Type=0&ID=5", NewsRelevanceExpress.GetNewsUrlById(0, 5).ToString());
             ApplicationParamater.InformationRoot = null;
             Assert.Null(InfoManager.OpenSubSite(WebSiteType.NewHK, "ForClient/MoreListNews.aspx"));
         }

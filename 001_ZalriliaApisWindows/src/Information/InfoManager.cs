@@ -7,7 +7,8 @@ namespace Zalrilia.Apis.Information
     /// <summary>
     /// 资讯管理: opens the information pages. A page of a site type is the site's root (the news
     /// root for the colligate news, the information root for the others) plus the page's relative
-    /// address; each site type has one window, which the next page of that type reuses.
+    /// address, which lies under the root's path with or without a leading "/"; each site type
+    /// has one window, which the next page of that type reuses.
     /// </summary>
     public static class InfoManager
     {
@@ -44,7 +45,7 @@ namespace Zalrilia.Apis.Information
                 form = new WebSiteFrom(siteType);
                 sites[siteType] = form;
             }
-            form.Navigate(new Uri(root, page));
+            form.Navigate(Page(root, page));
             return form;
         }
 
@@ -57,7 +58,7 @@ namespace Zalrilia.Apis.Information
             {
                 return null;
             }
-            return OpenWebSite(new Uri(ApplicationParamater.InformationRoot, page));
+            return OpenWebSite(Page(ApplicationParamater.InformationRoot, page));
         }
 
         /// <summary>
@@ -104,9 +105,17 @@ namespace Zalrilia.Apis.Information
             if (firstPage == null || firstPage.IsDisposed)
             {
                 firstPage = new SystemFristPageFrom();
-                firstPage.Navigate(new Uri(ApplicationParamater.InformationRoot, "/ForClient/Default.aspx"));
+                firstPage.Navigate(Page(ApplicationParamater.InformationRoot, "/ForClient/Default.aspx"));
             }
             return firstPage;
+        }
+
+        /// <summary>
+        /// 站点页面: the page under the root's path
+        /// </summary>
+        private static Uri Page(Uri root, string page)
+        {
+            return new Uri(root, page.TrimStart('/'));
         }
     }
 }
