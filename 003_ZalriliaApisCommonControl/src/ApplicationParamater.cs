@@ -13,9 +13,10 @@ namespace Zalrilia.Apis.CommonControl
         public static NominalInfo NominalInfo { get; set; }
 
         /// <summary>
-        /// 个人资讯门户的根地址; null when not configured.
+        /// 个人资讯门户的根地址, as the settings give it: empty for none; an address that is not
+        /// absolute shows the portal's error page.
         /// </summary>
-        public static Uri MyInfromationRoot { get; set; }
+        public static string MyInfromationRoot { get; set; }
 
         /// <summary>
         /// 资讯站点根地址; null when not configured.

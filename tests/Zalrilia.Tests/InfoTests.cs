@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Linq;
 using System.IO;
 using System.Windows.Forms;
@@ -112,8 +113,32 @@ namespace Zalrilia.Tests
         [Fact]
         public void PersonalPortalOpensOnceOnItsTimerOnTheSettingsRoots()
         {
-            int portals = 0;
-            Uri portal = null;
+            List<InformManagerFrom> portals = PortalsOpened();
+
+            Assert.Equal(1, portals.Count);
+            Assert.Equal("http://127.0.0.1/newsprop/Default.aspx?GroupID=8&LoginName=demo", portals[0].Url.ToString());
+            Assert.Equal("http://127.0.0.1/info/", ApplicationParamater.InformationRoot.ToString());
+            Assert.Equal("http://127.0.0.1/news/", ApplicationParamater.NewsAddressRoot.ToString());
+
+            // A root that is not an absolute address does not stop the start: the portal opens, on its error page.
+            ApplicationSettingsBase settings = (ApplicationSettingsBase)typeof(MainForm).Assembly.GetType("Zalrilia.Apis.Properties.Settings").GetProperty("Default").GetValue(null);
+            settings["MyInfromationRoot"] = "127.0.0.1:18850/my/";
+            try
+            {
+                Assert.Equal(1, PortalsOpened().Count);
+            }
+            finally
+            {
+                settings["MyInfromationRoot"] = "http://127.0.0.1/";
+            }
+        }
+
+        /// <summary>
+        /// Starts the program and returns the portals its timer opened, two timer ticks after the first.
+        /// </summary>
+        private static List<InformManagerFrom> PortalsOpened()
+        {
+            List<InformManagerFrom> portals = null;
             // Portals left open by the programs of earlier tests are not this program's.
             List<InformManagerFrom> earlier = Application.OpenForms.OfType<InformManagerFrom>().ToList();
             using (MainFormTests program = new MainFormTests())
@@ -130,19 +155,14 @@ namespace Zalrilia.Tests
                         if (open.Count > 0 && ++ticks > 25)
                         {
                             poll.Dispose();
-                            portals = open.Count;
-                            portal = open[0].Url;
+                            portals = open;
                             main.Close();
                         }
                     };
                     poll.Start();
                 }, "User=demo", "Password=demo123");
             }
-
-            Assert.Equal(1, portals);
-            Assert.Equal("http://127.0.0.1/newsprop/Default.aspx?GroupID=8&LoginName=demo", portal.ToString());
-            Assert.Equal("http://127.0.0.1/info/", ApplicationParamater.InformationRoot.ToString());
-            Assert.Equal("http://127.0.0.1/news/", ApplicationParamater.NewsAddressRoot.ToString());
+            return portals;
         }
     }
 
