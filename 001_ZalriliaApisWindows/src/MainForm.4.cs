@@ -65,8 +65,10 @@ namespace Zalrilia.Apis.Windows
             // printImage is null outside a preview, so a page raised after cleanup draws nothing.
             if (printImage != null)
             {
-                RectangleF printerRect = e.PageSettings.PrintableArea;
-                if (e.PageSettings.Landscape)
+                // Mono reports no printable area: the page's bounds then, which are given as the
+                // page lies, so they are not swapped.
+                RectangleF printerRect = e.PageSettings.PrintableArea.IsEmpty ? e.PageBounds : e.PageSettings.PrintableArea;
+                if (e.PageSettings.Landscape && !e.PageSettings.PrintableArea.IsEmpty)
                 {
                     // PrintableArea is given in portrait orientation, so width and height are
                     // swapped to fill the landscape page. The bitmap is stretched to the whole

@@ -14,7 +14,6 @@ using Zalrilia.Apis.CommBiz;
 using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.Data;
 using Zalrilia.Apis.ExportQuote;
-using Zalrilia.Apis.Printing;
 using Zalrilia.Apis.QuoteDataOperate;
 using Zalrilia.Apis.Windows;
 
@@ -160,38 +159,45 @@ namespace Zalrilia.Tests
         [Fact]
         public void PrintPreviewOpensAndDrawsThePage()
         {
-            int pages = 0, ticks = 0;
-            bool opened = false;
-            PrintDocument document = new PrintDocument();
-            document.PrintPage += delegate(object sender, PrintPageEventArgs e) { pages++; };
-            Timer poll = new Timer();
-            poll.Interval = 100;
-            poll.Tick += delegate
+            int pages = 0;
+            Color middle = Color.Empty;
+            using (MainFormTests program = new MainFormTests())
             {
-                // Without a printer Mono says so in a message box: it is closed and the test fails.
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    box.Close();
-                PrintPreviewDialog preview = Application.OpenForms.OfType<PrintPreviewDialog>().FirstOrDefault();
-                opened |= preview != null;
-                if (preview != null && (pages > 0 && ++ticks > 5 || ++ticks > 150))
+                program.Start(delegate(MainForm main)
                 {
-                    poll.Stop();
-                    preview.Close();
-                }
-            };
-            poll.Start();
-            try
-            {
-                // A printer must be installed (.ci/run adds one).
-                PrintManager.Preview(document);
+                    // The window's image is copied from the screen.
+                    main.Location = Point.Empty;
+                    Timer poll = new Timer();
+                    poll.Interval = 100;
+                    poll.Tick += delegate
+                    {
+                        PrintPreviewDialog preview = Application.OpenForms.OfType<PrintPreviewDialog>().FirstOrDefault();
+                        if (preview != null)
+                        {
+                            poll.Dispose();
+                            // The preview's page, drawn again while the preview is open.
+                            PreviewPrintController controller = new PreviewPrintController();
+                            preview.Document.PrintController = controller;
+                            preview.Document.Print();
+                            PreviewPageInfo[] info = controller.GetPreviewPageInfo();
+                            pages = info.Length;
+                            using (Bitmap page = new Bitmap(info[0].Image))
+                            {
+                                middle = page.GetPixel(page.Width / 2, page.Height / 2);
+                            }
+                            preview.Close();
+                        }
+                    };
+                    poll.Start();
+                    // A printer must be installed (.ci/run adds one); without one Mono says so in a message box.
+                    ((BarItem)typeof(MainForm).GetField("miPrintPreview", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).PerformClick();
+                    poll.Dispose();
+                    main.Close();
+                }, "User=demo", "Password=demo123");
             }
-            finally
-            {
-                poll.Dispose();
-                document.Dispose();
-            }
-            Assert.True(opened);
             Assert.Equal(1, pages);
+            // The quote list's image, not a blank page.
+            Assert.NotEqual(Color.White.ToArgb(), middle.ToArgb());
         }
 
         [Fact]
