@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Linq;
 using System.IO;
 using System.Windows.Forms;
@@ -23,7 +24,7 @@ namespace Zalrilia.Tests
     {
         public InfoTests()
         {
-            ApplicationParamater.InformationRoot = new Uri("http://127.0.0.1:8081/");
+            ApplicationParamater.InformationRoot = new Uri("http://127.0.0.1:8081/info/");
             ApplicationParamater.NewsAddressRoot = new Uri("http://127.0.0.1:8082/news/");
         }
 
@@ -50,10 +51,13 @@ namespace Zalrilia.Tests
             WebSiteFrom f10 = InfoManager.OpenSubSite(WebSiteType.HSF10, string.Format("ForClient/StockInfoA/F11/CPTS.aspx?TradeCode={0}&exchange={1}&IsFree={2}", "600000", "17", 1));
             WebSiteFrom news = InfoManager.OpenSubSite(WebSiteType.Active, @"/default.aspx?userGroup=8");
 
-            Assert.Equal("http://127.0.0.1:8081/ForClient/StockInfoA/F11/CPTS.aspx?TradeCode=600000&exchange=17&IsFree=1", f10.Url.ToString());
-            Assert.Equal("http://127.0.0.1:8082/default.aspx?userGroup=8", news.Url.ToString());
-            // The next page of a site type goes to that type's window.
-            Assert.Same(f10, InfoManager.OpenSubSite(WebSiteType.HSF10, "ForClient/F10/CPTS.aspx"));
+            Assert.Equal("http://127.0.0.1:8081/info/ForClient/StockInfoA/F11/CPTS.aspx?TradeCode=600000&exchange=17&IsFree=1", f10.Url.ToString());
+            Assert.Equal("http://127.0.0.1:8082/news/default.aspx?userGroup=8", news.Url.ToString());
+            // The next page of a site type goes to that type's window; a leading "/" stays under the root too.
+            Assert.Same(f10, InfoManager.OpenSubSite(WebSiteType.HSF10, "/ForClient/F10/CPTS.aspx"));
+            Assert.Equal("http://127.0.0.1:8081/info/ForClient/F10/CPTS.aspx", f10.Url.ToString());
+            // A rolling news title's page.
+            Assert.Equal("http://127.0.0.1:8081/info/ForClient/TitleCont.aspx?Type=0&ID=5", NewsRelevanceExpress.GetNewsUrlById(0, 5).ToString());
             ApplicationParamater.InformationRoot = null;
             Assert.Null(InfoManager.OpenSubSite(WebSiteType.NewHK, "ForClient/MoreListNews.aspx"));
         }
@@ -109,7 +113,31 @@ namespace Zalrilia.Tests
         [Fact]
         public void PersonalPortalOpensOnceOnItsTimerOnTheSettingsRoots()
         {
-            int portals = 0;
+            List<InformManagerFrom> portals = PortalsOpened();
+
+            Assert.Equal(1, portals.Count);
+            Assert.Equal("http://127.0.0.1/info/", ApplicationParamater.InformationRoot.ToString());
+            Assert.Equal("http://127.0.0.1/news/", ApplicationParamater.NewsAddressRoot.ToString());
+
+            // A root that is not an absolute address does not stop the start: the portal opens, on its error page.
+            ApplicationSettingsBase settings = (ApplicationSettingsBase)typeof(MainForm).Assembly.GetType("Zalrilia.Apis.Properties.Settings").GetProperty("Default").GetValue(null);
+            settings["MyInfromationRoot"] = "127.0.0.1:18850/my/";
+            try
+            {
+                Assert.Equal(1, PortalsOpened().Count);
+            }
+            finally
+            {
+                settings["MyInfromationRoot"] = "http://127.0.0.1/";
+            }
+        }
+
+        /// <summary>
+        /// Starts the program and returns the portals its timer opened, two timer ticks after the first.
+        /// </summary>
+        private static List<InformManagerFrom> PortalsOpened()
+        {
+            List<InformManagerFrom> portals = null;
             // Portals left open by the programs of earlier tests are not this program's.
             List<InformManagerFrom> earlier = Application.OpenForms.OfType<InformManagerFrom>().ToList();
             using (MainFormTests program = new MainFormTests())
@@ -126,17 +154,14 @@ namespace Zalrilia.Tests
                         if (open.Count > 0 && ++ticks > 25)
                         {
                             poll.Dispose();
-                            portals = open.Count;
+                            portals = open;
                             main.Close();
                         }
                     };
                     poll.Start();
                 }, "User=demo", "Password=demo123");
             }
-
-            Assert.Equal(1, portals);
-            Assert.Equal("http://127.0.0.1/info/", ApplicationParamater.InformationRoot.ToString());
-            Assert.Equal("http://127.0.0.1/news/", ApplicationParamater.NewsAddressRoot.ToString());
+            return portals;
         }
     }
 
