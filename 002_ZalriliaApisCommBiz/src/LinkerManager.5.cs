@@ -409,9 +409,11 @@ namespace Zalrilia.Apis.CommBiz
                 }
             }
 
-            // 行情连接可用后请求它的交易日
+            // 行情连接可用后请求它的交易日; 重连后再订阅可显示品种(旧连接上的订阅已失效)
             if (isQuoteLink && enabled)
                 RequestExchangeDate((ServerType)linker.Id);
+            if (isQuoteLink && state == ClientNetState.ReConnected && QuoteCategoryManager.VisibleGoods != null)
+                RequestNotifyQuote(QuoteCategoryManager.VisibleGoods);
 
             if (NetEvents != null)
                 NetEvents(null, new ClientNetEventArgs(server, state));

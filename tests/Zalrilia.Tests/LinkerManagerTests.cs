@@ -7,6 +7,7 @@ using Zalrilia.Apis.CommBiz;
 using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.Data;
 using Zalrilia.Apis.Data.CommResponse;
+using Zalrilia.Apis.Management;
 
 namespace Zalrilia.Tests
 {
@@ -194,16 +195,37 @@ namespace Zalrilia.Tests
         }
 
         [Fact]
-        public void DroppedQuoteLinkIsReportedAndReconnected()
+        public void DroppedQuoteLinkIsReportedAndReconnectedAndQuotesItsGoodsAgain()
         {
             LogIn();
-            GarviRel.WELVAZATradeAPIClass.DropLink("127.0.0.1", 7101);
-
-            Assert.Equal(ClientNetState.ReConnecting, StandInSession.Next(netEvents, e => (int)e.ServerInfo.ServerType == 1).ClientNetState);
-            Assert.Equal(ClientNetState.ReConnected, StandInSession.Next(netEvents, e => (int)e.ServerInfo.ServerType == 1).ClientNetState);
-            lock (LinkerManager.linkerStatus)
+            GoodsKeyedCollection visible = new GoodsKeyedCollection();
+            visible.Add(new QuoteGoods("81", "00700", QuoteCategory.HKStock));
+            BlockingCollection<ResponseTikQuoteEventArgs> ticks = new BlockingCollection<ResponseTikQuoteEventArgs>();
+            EventHandler<ResponseTikQuoteEventArgs> onTick = (sender, e) => ticks.Add(e);
+            LinkerManager.TikQuoteResponse += onTick;
+            try
             {
-                Assert.True(LinkerManager.linkerStatus[1].IsEnabled);
+                QuoteGoodsManager.AddGoods(this, visible, null);
+                StandInSession.Next(ticks, e => e.TikQuote.Goods.Id == "81 00700");
+                GarviRel.WELVAZATradeAPIClass.DropLink("127.0.0.1", 7101);
+
+                Assert.Equal(ClientNetState.ReConnecting, StandInSession.Next(netEvents, e => (int)e.ServerInfo.ServerType == 1).ClientNetState);
+                Assert.Equal(ClientNetState.ReConnected, StandInSession.Next(netEvents, e => (int)e.ServerInfo.ServerType == 1).ClientNetState);
+                lock (LinkerManager.linkerStatus)
+                {
+                    Assert.True(LinkerManager.linkerStatus[1].IsEnabled);
+                }
+                // The ticks of the old connection came before the reconnect; the goods must tick again.
+                ResponseTikQuoteEventArgs old;
+                while (ticks.TryTake(out old))
+                {
+                }
+                StandInSession.Next(ticks, e => e.TikQuote.Goods.Id == "81 00700");
+            }
+            finally
+            {
+                LinkerManager.TikQuoteResponse -= onTick;
+                QuoteGoodsManager.Remove(this);
             }
         }
 
