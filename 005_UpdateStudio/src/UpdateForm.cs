@@ -410,7 +410,6 @@ namespace UpdateStudio
             {
                 this.txtProgDetail.AppendText(UpdateStudio.Properties.Resources.TipsPosText + UpdateStudio.Properties.Resources.TipsFinished + Environment.NewLine);
             }
-            Application.DoEvents();
         }
 
         private void bgwUpdating_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)

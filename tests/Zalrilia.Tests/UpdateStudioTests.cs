@@ -161,8 +161,10 @@ namespace Zalrilia.Tests
 
             string url = Serve();
             WriteList(Path.Combine(app, "UpdateList.xml"), url, "GZip", Old, Entry("a.txt", 1));
-            WriteList(Path.Combine(srv, "UpdateList.xml"), url, "GZip", New, Entry("a.txt", 2) + Entry("missing.txt", 1));
+            WriteList(Path.Combine(srv, "UpdateList.xml"), url, "GZip", New, Entry("a.txt", 2) + Entry("b.txt", 1) + Entry("c.txt", 1) + Entry("missing.txt", 1));
             Pack(CompressionType.GZip, "a.txt", "new");
+            Pack(CompressionType.GZip, "b.txt", "bee");
+            Pack(CompressionType.GZip, "c.txt", "sea");
             string list = Read(app, "UpdateList.xml");
             log = Run(MainExe(), "Auto=True");
             Assert.Contains("box " + Res("SearchFailTitleContent") + "|", log);
@@ -474,7 +476,7 @@ static class Harness
                 }
                 catch (Exception) { continue; }
                 idle = open.Count == 0 && seen ? idle + 1 : 0;
-                if (idle > 20) { Log(""exit""); Environment.Exit(0); }
+                if (idle > 20) { Log(""no window, Main still running""); Environment.Exit(4); }
                 foreach (Form f in open)
                 {
                     seen = true;
