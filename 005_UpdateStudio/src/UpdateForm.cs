@@ -727,7 +727,10 @@ namespace UpdateStudio
         private void DoSpellOnRestart(DialogResult dr)
         {
             RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\RunOnce", true);
-            key.SetValue("UpdateCopyTemp", Application.ExecutablePath + " \"CopyTemp=" + this.m_TempPath + "\"", RegistryValueKind.String);
+            if (key != null)
+            {
+                key.SetValue("UpdateCopyTemp", Application.ExecutablePath + " \"CopyTemp=" + this.m_TempPath + "\"", RegistryValueKind.String);
+            }
             if ((dr == DialogResult.Yes) || (dr == DialogResult.OK))
             {
                 Process.Start("shutdown", "-r  -t  0");

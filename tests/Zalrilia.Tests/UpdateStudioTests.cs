@@ -17,7 +17,7 @@ namespace Zalrilia.Tests
     /// <summary>
     /// Update.exe's jobs, run as the program runs: a copy of Update.exe in a temp app folder, started
     /// under mono by a small harness that plays the user (clicks Next at the end, answers boxes No and
-    /// never answers the restart-the-computer prompt), against a python3 http.server on 127.0.0.1.
+    /// the restart-the-computer prompt Cancel), against a python3 http.server on 127.0.0.1.
     /// </summary>
     public class UpdateStudioTests : IClassFixture<UpdateStudioTests.Tools>, IDisposable
     {
@@ -170,6 +170,23 @@ namespace Zalrilia.Tests
             Assert.Contains("box " + Res("SearchFailTitleContent") + "|", log);
             Assert.Equal("old", Read(app, "a.txt"));
             Assert.Equal(list, Read(app, "UpdateList.xml"));
+        }
+
+        [Fact]
+        public void FileThatCannotBeCopied_CancelOnTheRestartPromptEndsTheWizard()
+        {
+            string url = Serve();
+            WriteList(Path.Combine(app, "UpdateList.xml"), url, "GZip", Old, Entry("a.txt", 1));
+            WriteList(Path.Combine(srv, "UpdateList.xml"), url, "GZip", New, Entry("a.txt", 2) + Entry("sub/b.txt", 1));
+            Directory.CreateDirectory(Path.Combine(srv, "sub"));
+            Pack(CompressionType.GZip, "a.txt", "new");
+            Pack(CompressionType.GZip, "sub/b.txt", "bee");
+            System.IO.File.WriteAllText(Path.Combine(app, "sub"), "a file where the folder must go");
+
+            string log = Run(MainExe(), "Auto=True");
+
+            Assert.Contains("box " + Res("RestartComputerMessage") + "|", log);
+            Assert.False(System.IO.File.Exists(Path.Combine(app, "started.txt")));
         }
 
         [Theory]
@@ -445,8 +462,7 @@ static class Harness
             string text = """";
             foreach (Control c in f.Controls) text += c.Text + ""|"";
             Log(""box "" + f.Text + ""|"" + text);
-            if (f.Text == restart) { Log(""restart prompt left unanswered""); Environment.Exit(3); }
-            f.DialogResult = DialogResult.No;
+            f.DialogResult = f.Text == restart ? DialogResult.Cancel : DialogResult.No;
             f.Close();
         }
     }
