@@ -410,7 +410,6 @@ namespace UpdateStudio
             {
                 this.txtProgDetail.AppendText(UpdateStudio.Properties.Resources.TipsPosText + UpdateStudio.Properties.Resources.TipsFinished + Environment.NewLine);
             }
-            Application.DoEvents();
         }
 
         private void bgwUpdating_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -728,7 +727,10 @@ namespace UpdateStudio
         private void DoSpellOnRestart(DialogResult dr)
         {
             RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\RunOnce", true);
-            key.SetValue("UpdateCopyTemp", Application.ExecutablePath + " \"CopyTemp=" + this.m_TempPath + "\"", RegistryValueKind.String);
+            if (key != null)
+            {
+                key.SetValue("UpdateCopyTemp", Application.ExecutablePath + " \"CopyTemp=" + this.m_TempPath + "\"", RegistryValueKind.String);
+            }
             if ((dr == DialogResult.Yes) || (dr == DialogResult.OK))
             {
                 Process.Start("shutdown", "-r  -t  0");
