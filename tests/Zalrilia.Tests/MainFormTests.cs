@@ -206,18 +206,11 @@ namespace Zalrilia.Tests
                 Assert.True(strip.Visible);
                 Assert.Equal(Field<Control>(form, "barDockControlBottom").Top, strip.Bottom);
 
-                System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
-                answer.Interval = 50;
-                answer.Tick += delegate
+                System.Windows.Forms.Timer answer = StandInSession.AnswerDialog("静态指标设置", delegate(Form dialog)
                 {
-                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Text == "静态指标设置");
-                    if (dialog == null)
-                        return;
-                    answer.Stop();
                     dialog.Controls.OfType<CheckedListBox>().Single().SetItemChecked(1, false);
                     dialog.Controls.OfType<Button>().Single(b => b.Text == "确定").PerformClick();
-                };
-                answer.Start();
+                });
                 Field<BarItem>(form, "miStaticIndexSetup").PerformClick();
                 answer.Dispose();
                 chosen = strip.Goods.Select(g => g.Id).ToArray();

@@ -30,14 +30,8 @@ namespace Zalrilia.Tests
         /// </summary>
         internal static Timer AnswerOptions(string button, params string[] choices)
         {
-            Timer timer = new Timer();
-            timer.Interval = 50;
-            timer.Tick += delegate
+            return StandInSession.AnswerDialog("选项", delegate(Form dialog)
             {
-                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Text == "选项");
-                if (dialog == null)
-                    return;
-                timer.Stop();
                 for (int i = 0; i < choices.Length; i += 2)
                 {
                     Label label = dialog.Controls.OfType<Label>().Single(l => l.Text == choices[i]);
@@ -45,9 +39,7 @@ namespace Zalrilia.Tests
                     choice.SelectedItem = choices[i + 1];
                 }
                 dialog.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
-            };
-            timer.Start();
-            return timer;
+            });
         }
 
         private static void ShowOptions(string button, params string[] choices)

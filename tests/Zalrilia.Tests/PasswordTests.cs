@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using Zalrilia.Apis.CommBiz;
@@ -45,17 +44,6 @@ namespace Zalrilia.Tests
             answer.Dispose();
             UserManager.PasswordServer = null;
             base.Dispose();
-        }
-
-        private static void PumpUntil(Func<bool> done)
-        {
-            DateTime end = DateTime.Now + Wait;
-            while (!done())
-            {
-                Assert.True(DateTime.Now < end, "timed out");
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
         }
 
         private LogOnState LogIn(string password)

@@ -116,6 +116,26 @@ namespace Zalrilia.Tests
             }
         }
 
+        /// <summary>
+        /// Once a window of that title is up, answers it. Returns the started timer that does it;
+        /// the caller disposes of it.
+        /// </summary>
+        internal static Timer AnswerDialog(string title, Action<Form> answer)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Text == title);
+                if (dialog == null)
+                    return;
+                timer.Stop();
+                answer(dialog);
+            };
+            timer.Start();
+            return timer;
+        }
+
         private void OnResponse(object sender, ResponseEventArgs e)
         {
             responses.Add(e);
@@ -141,6 +161,18 @@ namespace Zalrilia.Tests
                 Application.DoEvents();
             }
             throw new TimeoutException("no matching event");
+        }
+
+        /// <summary>Pumps this thread's messages until done, within the wait.</summary>
+        protected static void PumpUntil(Func<bool> done)
+        {
+            DateTime end = DateTime.Now + Wait;
+            while (!done())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
         }
 
         /// <summary>The goods table the way the cache keeps it: keyed by exchange and code.</summary>

@@ -39,17 +39,6 @@ namespace Zalrilia.Tests
             AddGoodsToViewManager.Goods.Clear();
         }
 
-        /// <summary>Pumps the UI until the condition holds or the wait ends.</summary>
-        private static void PumpUntil(Func<bool> done)
-        {
-            DateTime end = DateTime.Now + Wait;
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
-        }
-
         private T Show<T>(T form) where T : Form
         {
             forms.Add(form);
