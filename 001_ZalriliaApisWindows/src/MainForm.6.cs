@@ -628,6 +628,8 @@ namespace Zalrilia.Apis.Windows
                 this.quoteNewsLane1.Location = new Point(owner.Location.X, owner.Location.Y + 2);
                 this.quoteNewsLane1.Height = supporter.OwnerControl.Height - 4;
                 this.quoteNewsLane1.Width = supporter.OwnerControl.Width;
+                // Laid over the bar, so in front of it.
+                this.quoteNewsLane1.BringToFront();
                 // Animation starts only when news is already loaded; an empty lane is still
                 // registered with NewsManager to receive news.
                 if (this.quoteNewsLane1.News != null && this.quoteNewsLane1.News.Count > 0)

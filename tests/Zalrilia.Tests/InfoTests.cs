@@ -85,32 +85,6 @@ namespace Zalrilia.Tests
         }
 
         [Fact]
-        public void RollingNewsBarShowsTheServersNews()
-        {
-            RollingNewsBar bar = new RollingNewsBar();
-            try
-            {
-                InfoHelper.LoggedIn(delegate
-                {
-                    bar.CreateControl();
-                    NewsManager.Manage(bar);
-                    DateTime end = DateTime.Now.AddSeconds(10);
-                    while (bar.News.Count < 2 && DateTime.Now < end)
-                    {
-                        Application.DoEvents();
-                    }
-                    Assert.Equal(new[] { "金价早盘窄幅震荡", "隔夜原油收涨" }, new[] { bar.News[0].Title, bar.News[1].Title });
-                    Assert.True(bar.AnimalEnabled);
-                });
-            }
-            finally
-            {
-                NewsManager.Unmanage(bar);
-                bar.Dispose();
-            }
-        }
-
-        [Fact]
         public void PersonalPortalOpensOnceOnItsTimerOnTheSettingsRoots()
         {
             List<InformManagerFrom> portals = PortalsOpened();

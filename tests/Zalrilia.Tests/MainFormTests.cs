@@ -222,6 +222,57 @@ namespace Zalrilia.Tests
         }
 
         [Fact]
+        public void RollingNewsLaneScrollsTheServersNewsOverTheStatusBar()
+        {
+            string[] titles = null;
+            Start(delegate(MainForm form)
+            {
+                // ModulePremission holds 030015; the rolling news (3069) holds three. The lane is
+                // looked at on the screen.
+                form.Location = Point.Empty;
+                RollingNewsBar lane = Field<RollingNewsBar>(form, "quoteNewsLane1");
+                PumpUntil(() => lane.News.Count == 3 && lane.AnimalEnabled);
+                titles = lane.News.Select(n => n.Title).ToArray();
+                Assert.True(OnScreen(lane), "the bar's row is drawn over the lane");
+                BarItem rolling = Field<BarItem>(form, "barNewsRolling");
+                rolling.PerformClick();
+                Assert.False(lane.Visible);
+                rolling.PerformClick();
+                Assert.True(OnScreen(lane), "the bar's row is drawn over the lane");
+                form.Close();
+            }, "User=demo", "Password=demo123");
+
+            Assert.Equal(new[] { "港股午盘：恒指升0.8%", "金价早盘窄幅震荡", "隔夜原油收涨" }, titles);
+        }
+
+        /// <summary>
+        /// After a second for the paints to settle, whether the screen shows mostly the lane's own
+        /// background at its left end (the right end may lie under the news portal).
+        /// </summary>
+        private static bool OnScreen(Control lane)
+        {
+            DateTime settled = DateTime.Now.AddSeconds(1);
+            PumpUntil(() => DateTime.Now > settled);
+            Rectangle area = lane.RectangleToScreen(new Rectangle(0, 0, 200, lane.Height));
+            using (Bitmap shot = new Bitmap(area.Width, area.Height))
+            {
+                using (Graphics g = Graphics.FromImage(shot))
+                {
+                    g.CopyFromScreen(area.Location, Point.Empty, area.Size);
+                }
+                int background = 0;
+                for (int x = 0; x < shot.Width; x++)
+                {
+                    for (int y = 0; y < shot.Height; y++)
+                    {
+                        background += shot.GetPixel(x, y).ToArgb() == lane.BackColor.ToArgb() ? 1 : 0;
+                    }
+                }
+                return background > shot.Width * shot.Height / 2;
+            }
+        }
+
+        [Fact]
         public void WrongPasswordIsRefusedWithTheReason()
         {
             MainForm main = Start(delegate { }, "User=demo", "Password=wrong", "AutoRun");
