@@ -302,7 +302,7 @@ namespace Zalrilia.Apis.Data
                         // them.
                         RealLeverageRate = LeverageRate * Delta;
 
-                        PriceArrow = CalcWarrantPriceArrow(Direction, last, tarLast);
+                        PriceArrow = CalcWarrantPriceArrow(Direction, tarLast, ExercisePrice);
                     }
                     break;
                 case QuoteCategory.HKCbbc:
@@ -2028,8 +2028,8 @@ namespace Zalrilia.Apis.Data
                 m_Low = decimal.Round(tik.Low, DecimalPlaces);
                 m_Open = decimal.Round(tik.Open, DecimalPlaces);
                 // Assigned directly first, and then again through the property once
-                // PreOpenInterest is set, so that the increment is computed against the new
-                // previous value.
+                // PreOpenInterest is set; the increment is then computed against the new
+                // previous value, also when neither setter saw a change.
                 m_OpenInterest = tik.OpenInterest;
                 m_OutsideVolume = tik.OutsideVolume;
                 m_InsideVolume = tik.InsideVolume;
@@ -2055,6 +2055,7 @@ namespace Zalrilia.Apis.Data
                 Presettle = tik.Presettel;
                 PreOpenInterest = tik.PreOpenInterest;
                 OpenInterest = tik.OpenInterest;
+                CalcInterestIncremental();
                 if (m_TotalTurnover > 0 && m_TotalVolume > 0)
                 {
                     m_Average = decimal.Round(m_TotalTurnover / m_TotalVolume, DecimalPlaces);

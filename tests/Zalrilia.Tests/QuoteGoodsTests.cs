@@ -20,7 +20,7 @@ namespace Zalrilia.Tests
             var snapshot = new LastTikQuote(new Goods("81", "00700"))
             {
                 Preclose = 100m, Open = 101m, High = 103m, Low = 99m, Last = 102m,
-                TotalVolume = 1000, TotalTurnover = 102000m,
+                TotalVolume = 1000, TotalTurnover = 102000m, OpenInterest = 900, PreOpenInterest = 800,
                 Time = new DateTime(2024, 5, 6, 10, 0, 0),
             };
             snapshot.AskList.Add(new Commissioned(102.2m, 300, 3));
@@ -46,6 +46,13 @@ namespace Zalrilia.Tests
             Assert.Equal(101.8m, quote.Bid);
             Assert.Equal(102m, quote.Average);
             Assert.Equal(100, quote.CommissionedPoor);         // bid 600 - ask 500
+            Assert.Equal(100, quote.InterestIncremental);      // 900 - 800
+
+            // A later snapshot: new open interest, the same previous open interest.
+            var later = MakeSnapshot();
+            later.OpenInterest = 950;
+            quote.UpdateLastTik(later);
+            Assert.Equal(150, quote.InterestIncremental);
 
             // A tick in the feed's own names (aliases of the quote's names).
             var tick = new TikQuote(new Goods("81", "00700"));
