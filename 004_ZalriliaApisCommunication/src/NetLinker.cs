@@ -1233,8 +1233,6 @@ namespace Zalrilia.Apis.Communication
                 GarviRel.Row row = new GarviRel.RowClass();
                 GarviRel.Items pIs = new GarviRel.ItemsClass();
 
-                GarviRel.Item item = new GarviRel.ItemClass();
-
                 int index = 0;
 
 
@@ -1248,6 +1246,7 @@ namespace Zalrilia.Apis.Communication
 
                     if (values[index] == null) values[index] = "";
 
+                    GarviRel.Item item = new GarviRel.ItemClass();
                     item.Key = kp.Key;
                     item.Value = values[index];
                     item.Type = kp.Value;
