@@ -66,6 +66,12 @@ namespace Zalrilia.Tests
             Assert.Equal(80, columns[0].Width);
             Assert.DoesNotContain(columns, c => c.Visible && c.FieldName == "TotalVolume");
 
+            // 设置列表抬头 opens on that layout, hidden column and all; 确定 keeps it.
+            ToolStripItem customHead = (ToolStripItem)typeof(QuoteListForm).GetField("tsmCustomListHead", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
+            using (AnswerDialog("设置列表抬头", dialog => dialog.AcceptButton.PerformClick()))
+                customHead.PerformClick();
+            Assert.DoesNotContain(list.Columns.Cast<GridColumn>(), c => c.Visible && c.FieldName == "TotalVolume");
+
             // The focused row is the program's current goods.
             list.MoveNext();
             Assert.Equal("腾讯控股", QuoteGoodsManager.MainGoods.Name);
@@ -128,6 +134,12 @@ namespace Zalrilia.Tests
             QuoteGoodsManager.TikQuoteUpdate += onTick;
             try
             {
+                // Another list, shown and closed, leaves this list's subscription in place.
+                Form other = QuoteListManager.OpenQuoteList("黄金", "Exchange='12'");
+                other.Show();
+                Application.DoEvents();
+                other.Close();
+                Assert.Contains(tencent, QuoteCategoryManager.VisibleGoods);
                 // Subscribing happens as the list is shown and activated.
                 list.Activate();
                 DateTime end = DateTime.Now + Wait + Wait;
