@@ -8,6 +8,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraTab;
+using DevExpress.XtraTab.ViewInfo;
 using Xunit;
 using Zalrilia.Apis.CommBiz;
 using Zalrilia.Apis.CommonControl;
@@ -107,6 +109,20 @@ namespace Zalrilia.Tests
             click.Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 40 + 70 + 90 + 5, 5, 0) });
             Assert.Equal(new[] { "81 00700", "81 00005", "81 00939" }, Ids(list.DataSource));
             Assert.Equal(new[] { "00700", "00005", "00939" }, ((IQuoteListOperate)list).GoodsRow.Select(r => r["SecCode"]));
+        }
+
+        [Fact]
+        public void SelfSelectTabHeaderClickShowsTheSelfSelectGoods()
+        {
+            UserManager.AddCustomGoods(QuoteCategoryManager.FindGoods("12", "AUTD"), null);
+            QuoteListForm list = Show(QuoteListManager.OpenQuoteList("港股", "Exchange='81' And Sort='3'"), 400);
+            XtraTabControl tabs = list.Controls.Find("tabMenu", true).OfType<XtraTabControl>().Single();
+            // The bottom headers: 分类◥, 自选, 自定◥.
+            BaseTabControlViewInfo view = (BaseTabControlViewInfo)typeof(XtraTabControl).GetProperty("ViewInfo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tabs, null);
+            System.Drawing.Point header = view.HeaderInfo.AllPages[1].Bounds.Location + new System.Drawing.Size(5, 5);
+
+            typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Left, 1, header.X, header.Y, 0) });
+            Assert.Equal(new[] { "12 AUTD" }, Ids(list.DataSource));
         }
 
         [Fact]

@@ -382,7 +382,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
                 return;
             }
 
-            if (hitinfo.HitTest == DevExpress.XtraTab.ViewInfo.XtraTabHitTest.ItemSelector)
+            if (hitinfo.HitTest == DevExpress.XtraTab.ViewInfo.XtraTabHitTest.PageHeader)
             {
                 XtraTabPage xPage = hitinfo.Page;
                 this.RaiseHeaderClick(xPage);

@@ -5,8 +5,8 @@ using System.Drawing;
 
 namespace DevExpress.XtraTab.ViewInfo
 {
-    /// <summary>ItemSelector: a page header of a tab control; PageHeader: a tab of the tabbed MDI.</summary>
-    public enum XtraTabHitTest { None, PageHeader, ItemSelector }
+    /// <summary>PageHeader: a page header of a tab control or a tab of the tabbed MDI.</summary>
+    public enum XtraTabHitTest { None, PageHeader }
 
     public class BaseTabHitInfo
     {

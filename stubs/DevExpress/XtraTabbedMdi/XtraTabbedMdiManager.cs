@@ -90,7 +90,7 @@ namespace DevExpress.XtraTabbedMdi
         /// <summary>PageHeader for a point on a tab, else None.</summary>
         public BaseTabHitInfo CalcHitInfo(Point point)
         {
-            return new BaseTabHitInfo(header.CalcHitInfo(point).HitTest == XtraTabHitTest.ItemSelector ? XtraTabHitTest.PageHeader : XtraTabHitTest.None);
+            return new BaseTabHitInfo(header.CalcHitInfo(point).HitTest);
         }
 
         private void Attach()
