@@ -214,9 +214,8 @@ namespace Zalrilia.Apis.CommonControl
                 // result false.
                 if (!this.m_BackColor.Equals(other.BackColor))
                     isEqual = false;
-                // Fonts are compared only when both sides have one, so a null font on either side
-                // counts as a match.
-                if (this.m_Font != null && other.Font != null && !this.m_Font.Equals(other.Font))
+                // A null font matches only a null font, as GetHashCode counts the font.
+                if (!object.Equals(this.m_Font, other.Font))
                     isEqual = false;
                 if (!this.m_ForeColor.Equals(other.ForeColor))
                     isEqual = false;

@@ -84,6 +84,18 @@ namespace Zalrilia.Tests
         }
 
         [Fact]
+        public void AppearanceStyleWithAFontDiffersFromOneWithout()
+        {
+            // Equal styles must hash alike, and the hash counts the font.
+            var plain = new AppearanceStyle { ForeColor = System.Drawing.Color.Red };
+            var withFont = (AppearanceStyle)plain.Clone();
+            withFont.Font = new System.Drawing.Font("宋体", 9f);
+
+            Assert.NotEqual(plain, withFont);
+            Assert.Equal(withFont, withFont.Clone());
+        }
+
+        [Fact]
         public void UpdateCheckStartsTheUpdaterWithItsArguments()
         {
             File.WriteAllText(Path.Combine(dir, "UpdateList.xml"),
