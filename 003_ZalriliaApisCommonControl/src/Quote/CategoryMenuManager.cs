@@ -126,15 +126,15 @@ namespace Zalrilia.Apis.CommonControl.Quote
         }
 
         /// <summary>
-        /// Turns the nominal tab on once, and later calls do nothing. If a live control is
-        /// registered, the tab is built at once, even before Init.
+        /// Turns the nominal tab on once, and later calls do nothing. If Init has run and a live
+        /// control is registered, the tab is built at once; before Init, Init builds it.
         /// </summary>
         public static void InitNominalTab()
         {
             if (!CanInitNominalTab)
             {
                 CanInitNominalTab = true;
-                if (listControl != null && listControl.TabControl != null && !listControl.TabControl.IsDisposed)
+                if (inited && listControl != null && listControl.TabControl != null && !listControl.TabControl.IsDisposed)
                 {
                     InitNominalTab(listControl);
                 }
