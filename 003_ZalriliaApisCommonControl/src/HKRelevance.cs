@@ -197,6 +197,10 @@ namespace Zalrilia.Apis.CommonControl
 			pageComNews.PageVisible = false;
 			pageFinanceNews.PageVisible = false;
 			pageNews.PageVisible = false;
+			if (m_News != null)
+			{
+				m_News.Clear();
+			}
 		}
 		/// <summary>
 		/// 新闻信息返回
@@ -204,6 +208,14 @@ namespace Zalrilia.Apis.CommonControl
 		/// <param name="news"></param>
 		public void ResponseNews(QuoteNews news)
 		{
+			// The dictionary is read and replaced on the UI thread, so the news is marshalled there
+			// before it is written. Invoke is used only once the window handle exists. Before that,
+			// it runs on the calling thread.
+			if (this.IsHandleCreated && this.InvokeRequired)
+			{
+				this.Invoke(new MethodInvoker(delegate { ResponseNews(news); }));
+				return;
+			}
 			// News that arrives before any Goods is set is discarded, not queued.
 			if (m_News != null)
 			{
@@ -216,13 +228,6 @@ namespace Zalrilia.Apis.CommonControl
 				else
 				{
 					m_News.Add(news.Kind, news);
-				}
-				// Invoke is used only once the window handle exists. Before that, the display
-				// update runs on the calling thread.
-				if (this.IsHandleCreated && this.InvokeRequired)
-				{
-					this.Invoke(new MethodInvoker(OnNewsChanged));
-					return;
 				}
 				OnNewsChanged();
 			}

@@ -935,6 +935,11 @@ namespace Zalrilia.Apis.CommonControl
             pageFinance.PageVisible = false;
             pageCompany.PageVisible = false;
             pageNominalGold.PageVisible = false;
+            // The cleared news stays gone: the next batch shows only its own kind.
+            if (m_News != null)
+            {
+                m_News.Clear();
+            }
         }
         /// <summary>
         /// 响应新闻类
@@ -942,6 +947,14 @@ namespace Zalrilia.Apis.CommonControl
         /// <param name="news"></param>
         public void ResponseNews(QuoteNews news)
         {
+            // The dictionary is read and replaced on the UI thread, so news from a link thread is
+            // marshalled there before it is written. Before the handle exists, InvokeRequired
+            // cannot be used, so it runs inline.
+            if (IsHandleCreated && InvokeRequired)
+            {
+                Invoke(new MethodInvoker(delegate { ResponseNews(news); }));
+                return;
+            }
             // Until Goods has been set once, m_News is null and incoming news is dropped. After
             // that, a second item of the same kind replaces the first, so each tab shows only the
             // latest batch.
@@ -955,14 +968,6 @@ namespace Zalrilia.Apis.CommonControl
                 else
                 {
                     m_News.Add(news.Kind, news);
-                }
-                // The dictionary is written on the calling thread, but the tab and list update is
-                // marshalled to the UI thread. Before the handle exists, InvokeRequired cannot be
-                // used, so the update runs inline.
-                if (IsHandleCreated && InvokeRequired)
-                {
-                    Invoke(new MethodInvoker(OnNewsChanged));
-                    return;
                 }
                 OnNewsChanged();
             }
