@@ -83,8 +83,8 @@ namespace Zalrilia.Apis.CommonControl.Quote
             quoteChart1.KLineMinuteDate = this.exchange.ToString("yyyyMMdd"); 
             quoteChart1.Goods = m_goods;
             quoteChart1.CycleType = CycleType.MinuteLine1;
-            // The casts throw if m_goods is not a Goods. Nothing here makes the panel and splitter
-            // visible again, so they stay hidden for any later goods.
+            // The casts throw if m_goods is not a Goods. The panel and splitter are hidden for
+            // these goods and shown again for any other.
             if (((GoodsBase)m_goods).ExchangeCode == "250" || ((Goods)m_goods).Sort == GoodsType.TradeArams
                 || ((Goods)m_goods).Sort == GoodsType.WarrantType || ((Goods)m_goods).Sort == GoodsType.WarrantT
                 || ((Goods)m_goods).Sort == GoodsType.TradeArams01 || ((Goods)m_goods).Sort == GoodsType.TradeArams02
@@ -92,6 +92,11 @@ namespace Zalrilia.Apis.CommonControl.Quote
             {
                 priceDetailTabControl1.Visible = false;
                 splitter1.Visible = false;
+            }
+            else
+            {
+                priceDetailTabControl1.Visible = true;
+                splitter1.Visible = true;
             }
 
             quoteChart1.ClearInvestLogByViewHandler();
@@ -130,7 +135,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
         {
         }
 
-        private void HistoryMinuteTikForm_Leave(object sender, EventArgs e)
+        private void HistoryMinuteTikForm_Deactivate(object sender, EventArgs e)
         {
             quoteChart1.CloseStatFrom();
         }
@@ -214,7 +219,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
             this.Shown += new System.EventHandler(this.HistoryMinuteTikForm_Shown);
             this.Activated += new System.EventHandler(this.HistoryMinuteTikForm_Activated);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.HistoryMinuteTikForm_FormClosed);
-            this.Leave += new System.EventHandler(this.HistoryMinuteTikForm_Leave);
+            this.Deactivate += new System.EventHandler(this.HistoryMinuteTikForm_Deactivate);
             this.ResumeLayout(false);
 
         }
