@@ -240,9 +240,9 @@ namespace Zalrilia.Apis.CommBiz
             QuoteLinker QuoteLinker = null;
             foreach (KeyValuePair<int, GarviRel.Rows> pair in reqData)
             {
-                QuoteLinker = netlinkerList[pair.Key];
+                netlinkerList.TryGetValue(pair.Key, out QuoteLinker);
 
-                // Entries in netlinkerList can be null. Servers with a null entry get nothing.
+                // Servers absent from netlinkerList or with a null entry there get nothing.
                 if (QuoteLinker != null)
                 {
                     QuoteLinker.RequestConditionVigilanceExtendInfom(ReqHisQuote.RequestConditionVigilanceExtendInfom, pair.Value);
@@ -504,6 +504,11 @@ namespace Zalrilia.Apis.CommBiz
                 tempPerm = ";" + exchange + "_";
                 defaultFlag = true;
                 tempPerIndex = premission.IndexOf(tempPerm);
+            }
+            // An exchange absent from the permission has no server.
+            if (tempPerIndex < 0)
+            {
+                return index;
             }
 
             //获取对应服务器ID

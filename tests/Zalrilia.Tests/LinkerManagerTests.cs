@@ -107,9 +107,10 @@ namespace Zalrilia.Tests
             LinkerManager.TikQuoteResponse += onTick;
             try
             {
-                LinkerManager.RequestTikQuote(new QuoteGoods[] { goods }, QuoteHistoryRequestType.MarketSnapshot);
+                // Exchange 120 has no quote server in the permission: its goods is asked of none.
+                LinkerManager.RequestTikQuote(new QuoteGoods[] { new QuoteGoods("120", "X1", QuoteCategory.HKStock), goods }, QuoteHistoryRequestType.MarketSnapshot);
 
-                StandInSession.Next(ticks, e => e.TikQuote.Goods.Id == "81 00700");
+                Assert.Equal("81 00700", StandInSession.Next(ticks, e => true).TikQuote.Goods.Id);
                 Assert.Equal(351m, goods.High);
                 Assert.Equal(350.4m, goods.Ask);
                 // The tick's second ask level is the quote's second level.
@@ -120,6 +121,16 @@ namespace Zalrilia.Tests
                 LinkerManager.TikQuoteResponse -= onTick;
                 QuoteCategoryManager.VisibleGoods = null;
             }
+        }
+
+        [Fact]
+        public void ConditionAlertAskSkipsGoodsWithoutQuoteServer()
+        {
+            LogIn();
+            QuoteGoods goods = new QuoteGoods("120", "X1", QuoteCategory.HKStock);
+            goods.SetGoodsGroupInfo(new GoodsGroupConfig("120", GoodsType.Stock));
+
+            LinkerManager.RequestConditionVigilanceExtendInfom(new System.Collections.ObjectModel.Collection<QuoteGoods> { goods });
         }
 
         [Fact]
