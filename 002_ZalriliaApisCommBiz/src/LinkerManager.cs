@@ -428,14 +428,11 @@ namespace Zalrilia.Apis.CommBiz
                     pRow.GetItems(out pCommItems);
 
                     pCommItems.GetItemByKey("id", out pCommItem);
-                    if (pCommItem != null)
-                    {
-                        int id = 0;
-                        // A row whose id is not an integer is skipped entirely.
-                        if (!int.TryParse(pCommItem.Value, out id))
-                            continue;
-                        line = new QuoteNewsLine(id);
-                    }
+                    int id = 0;
+                    // A row without an id, or whose id is not an integer, is skipped entirely.
+                    if (pCommItem == null || !int.TryParse(pCommItem.Value, out id))
+                        continue;
+                    line = new QuoteNewsLine(id);
 
                     pCommItems.GetItemByKey("edittit", out pCommItem);
                     if (pCommItem != null)
@@ -443,7 +440,7 @@ namespace Zalrilia.Apis.CommBiz
 
 
                     pCommItems.GetItemByKey("type", out pCommItem);
-                    if (int.TryParse(pCommItem.Value, out kind))
+                    if (pCommItem != null && int.TryParse(pCommItem.Value, out kind))
                         line.Kind = kind;
 
 
@@ -542,20 +539,17 @@ namespace Zalrilia.Apis.CommBiz
                     pRow.GetItems(out pCommItems);
 
                     pCommItems.GetItemByKey("id", out pCommItem);
-                    if (pCommItem != null)
-                    {
-                        int id = 0;
-                        if (!int.TryParse(pCommItem.Value, out id))
-                            continue;
-                        line = new QuoteNewsLine(id);
-                    }
+                    int id = 0;
+                    if (pCommItem == null || !int.TryParse(pCommItem.Value, out id))
+                        continue;
+                    line = new QuoteNewsLine(id);
 
                     pCommItems.GetItemByKey("edittit", out pCommItem);
                     if (pCommItem != null)
                         line.Title = pCommItem.Value;
 
                     pCommItems.GetItemByKey("type", out pCommItem);
-                    if (int.TryParse(pCommItem.Value, out kind))
+                    if (pCommItem != null && int.TryParse(pCommItem.Value, out kind))
                         line.Kind = kind;
 
                     pCommItems.GetItemByKey("declaredate", out pCommItem);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
+using System.Linq;
 using Xunit;
 using System.Text;
 using Zalrilia.Apis.CommBiz;
@@ -202,6 +203,22 @@ namespace Zalrilia.Tests
             Assert.Equal(2, news.List.Count);
             Assert.Equal("业绩公告", news.List[0].Title);
             Assert.Equal(new DateTime(2024, 5, 3, 9, 0, 0), news.List[1].Time);
+
+            // A row without an id is left out; one without a type is kept.
+            LinkerManager.RequestGoodsNews(new Goods("81", "00005"), 10, NewsKind.Company);
+            news = (QuoteNews)StandInSession.Next(responses, e => e.FunCode == 3050).Data;
+            Assert.Equal(21, news.List.Single().Id);
+        }
+
+        [Fact]
+        public void RollingNewsRowsWithoutIdOrTypeKeepTheReply()
+        {
+            LogIn();
+            LinkerManager.RequestRollingNews(DateTime.MinValue, 10);
+
+            NewsResponseData news = (NewsResponseData)StandInSession.Next(responses, e => e.FunCode == 3069).Data;
+            Assert.Equal(new[] { 9002, 9001 }, news.List.Select(l => l.Id));
+            Assert.Equal("金价早盘窄幅震荡", news.List[0].Title);
         }
 
         [Fact]
