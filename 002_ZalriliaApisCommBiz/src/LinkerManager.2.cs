@@ -486,15 +486,16 @@ namespace Zalrilia.Apis.CommBiz
             // rather than adding to them.
             config.Time.Clear();
 
-            //为了堵住ToShortDateString 年月日添加为1 月加一操作
+            //为了堵住ToShortDateString 年月添加为1 日为2 月加一操作
             if (Open1.Length >= 4)
             {
                 // int.Parse throws unless the first four characters are digits, as in "0930". That
-                // field gives a prepare time of "0929", one minute before the first open.
+                // field gives a prepare time of "0929", one minute before the first open; "0000"
+                // gives "2359", on the same trade date.
                 string h = Open1.Substring(0, 2);
                 string m = Open1.Substring(2, 2);
 
-                DateTime time = new DateTime(1, 1, 1, int.Parse(h), int.Parse(m), 0);
+                DateTime time = new DateTime(1, 1, 2, int.Parse(h), int.Parse(m), 0);
                 time = time.AddMinutes(-1);
                 string preOpenTime = time.ToString("HHmm");
 
