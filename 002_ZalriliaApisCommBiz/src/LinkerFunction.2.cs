@@ -3,7 +3,7 @@ using GarviRel;
 
 namespace Zalrilia.Apis.CommBiz
 {
-    static class LinkerFunction
+    static partial class LinkerFunction
     {
         /// <summary>
         /// 把数据转换成Recordset

@@ -5,7 +5,7 @@ namespace Zalrilia.Apis.CommBiz
     /// <summary>
     /// 连接器函数
     /// </summary>
-    internal static class LinkerFunction
+    internal static partial class LinkerFunction
     {
         /// <summary>
         /// 将参数转化未EPM的批量发送参数
