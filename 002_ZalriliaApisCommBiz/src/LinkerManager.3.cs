@@ -387,18 +387,18 @@ namespace Zalrilia.Apis.CommBiz
 
                                         keysWizardTable.Rows.Add(keyrow);
                                     }
-                                }
 
-                                // Found and new keyboard rows alike are overwritten with the
-                                // current values. Spell is derived from the name just stored in
-                                // dr.
-                                keyrow["Value"] = exchange;
-                                keyrow["Value2"] = hcode;
-                                keyrow["ChooseCode"] = dr[CommonControl.Quote.QuoteItem.MarketCode.ToString()];
-                                keyrow["Name"] = dr[CommonControl.Quote.QuoteItem.Name.ToString()];
-                                keyrow["Remark"] = CommonControl.QuoteCategoryManager.NominalExchangeAbbr;
-                                keyrow["Type"] = (int)1;
-                                keyrow["Spell"] = ConvertHelper.GetPinYinFromChsWord(dr[CommonControl.Quote.QuoteItem.Name.ToString()].ToString());
+                                    // Found and new keyboard rows alike are overwritten with the
+                                    // current values, under the lock the readers take. Spell is
+                                    // derived from the name just stored in dr.
+                                    keyrow["Value"] = exchange;
+                                    keyrow["Value2"] = hcode;
+                                    keyrow["ChooseCode"] = dr[CommonControl.Quote.QuoteItem.MarketCode.ToString()];
+                                    keyrow["Name"] = dr[CommonControl.Quote.QuoteItem.Name.ToString()];
+                                    keyrow["Remark"] = CommonControl.QuoteCategoryManager.NominalExchangeAbbr;
+                                    keyrow["Type"] = (int)1;
+                                    keyrow["Spell"] = ConvertHelper.GetPinYinFromChsWord(dr[CommonControl.Quote.QuoteItem.Name.ToString()].ToString());
+                                }
                                 #endregion
 
                                 // A per-goods open/close request goes out only when the row names
