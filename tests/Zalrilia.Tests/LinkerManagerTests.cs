@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
+using System.Linq;
 using Xunit;
 using System.Text;
 using Zalrilia.Apis.CommBiz;
@@ -107,9 +108,10 @@ namespace Zalrilia.Tests
             LinkerManager.TikQuoteResponse += onTick;
             try
             {
-                LinkerManager.RequestTikQuote(new QuoteGoods[] { goods }, QuoteHistoryRequestType.MarketSnapshot);
+                // Exchange 120 has no quote server in the permission: its goods is asked of none.
+                LinkerManager.RequestTikQuote(new QuoteGoods[] { new QuoteGoods("120", "X1", QuoteCategory.HKStock), goods }, QuoteHistoryRequestType.MarketSnapshot);
 
-                StandInSession.Next(ticks, e => e.TikQuote.Goods.Id == "81 00700");
+                Assert.Equal("81 00700", StandInSession.Next(ticks, e => true).TikQuote.Goods.Id);
                 Assert.Equal(351m, goods.High);
                 Assert.Equal(350.4m, goods.Ask);
                 // The tick's second ask level is the quote's second level.
@@ -120,6 +122,16 @@ namespace Zalrilia.Tests
                 LinkerManager.TikQuoteResponse -= onTick;
                 QuoteCategoryManager.VisibleGoods = null;
             }
+        }
+
+        [Fact]
+        public void ConditionAlertAskSkipsGoodsWithoutQuoteServer()
+        {
+            LogIn();
+            QuoteGoods goods = new QuoteGoods("120", "X1", QuoteCategory.HKStock);
+            goods.SetGoodsGroupInfo(new GoodsGroupConfig("120", GoodsType.Stock));
+
+            LinkerManager.RequestConditionVigilanceExtendInfom(new System.Collections.ObjectModel.Collection<QuoteGoods> { goods });
         }
 
         [Fact]
@@ -191,6 +203,22 @@ namespace Zalrilia.Tests
             Assert.Equal(2, news.List.Count);
             Assert.Equal("业绩公告", news.List[0].Title);
             Assert.Equal(new DateTime(2024, 5, 3, 9, 0, 0), news.List[1].Time);
+
+            // A row without an id is left out; one without a type is kept.
+            LinkerManager.RequestGoodsNews(new Goods("81", "00005"), 10, NewsKind.Company);
+            news = (QuoteNews)StandInSession.Next(responses, e => e.FunCode == 3050).Data;
+            Assert.Equal(21, news.List.Single().Id);
+        }
+
+        [Fact]
+        public void RollingNewsRowsWithoutIdOrTypeKeepTheReply()
+        {
+            LogIn();
+            LinkerManager.RequestRollingNews(DateTime.MinValue, 10);
+
+            NewsResponseData news = (NewsResponseData)StandInSession.Next(responses, e => e.FunCode == 3069).Data;
+            Assert.Equal(new[] { 9002, 9001 }, news.List.Select(l => l.Id));
+            Assert.Equal("金价早盘窄幅震荡", news.List[0].Title);
         }
 
         [Fact]
