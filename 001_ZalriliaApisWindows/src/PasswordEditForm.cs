@@ -91,19 +91,20 @@ namespace Zalrilia.Apis.Windows
         {
             // Only the password-change reply, function code 38, matters here. It can come from the
             // trading server (Transaction) or from the backup link (AccessServer), and both go to
-            // ResponseModify, which branches on the server type.
+            // ResponseModify, which branches on the server type. The reply is raised on the link's
+            // thread, so ResponseModify runs on the form's, where its timers and dialogs belong.
             if (e.ServerType == ServerType.Transaction || e.ServerType == ServerType.AccessServer)
             {
                 if (e.FunCode == 38)
                 {
                     if (e.ServerType == ServerType.Transaction)
                     {
-                        ResponseModify((ModifyPasswordState)e.Data, e.ServerType);
+                        this.BeginInvoke(new Action<ModifyPasswordState, ServerType>(ResponseModify), (ModifyPasswordState)e.Data, e.ServerType);
                         return;
                     }
                     if (e.ServerType == ServerType.AccessServer)
                     {
-                        ResponseModify((ModifyPasswordState)e.Data, e.ServerType);
+                        this.BeginInvoke(new Action<ModifyPasswordState, ServerType>(ResponseModify), (ModifyPasswordState)e.Data, e.ServerType);
                     }
                 }
             }            
@@ -137,6 +138,8 @@ namespace Zalrilia.Apis.Windows
             timer2.Enabled = true;
             progressBar1.Visible = true;
             label4.Visible = true;
+            // A retry of the sync comes here again, so its handlers are added once.
+            UnRegisterEvent();
             RegisterEvent();
             // Backup sync goes in steps. Connected on AccessServer calls Login, the login reply
             // raises TempResponse, that sends the change, and the AccessServer reply to code 38
@@ -212,9 +215,11 @@ namespace Zalrilia.Apis.Windows
         /// <param name="ser"></param>
         private void ResponseModify(ModifyPasswordState modif, ServerType ser)
         {
-            // A reply of any kind cancels the 20 s timeout of the main request.
+            // A reply of any kind cancels the 20 s timeout of the main request and the 30 s one of
+            // the backup sync; a retry of the sync starts it again.
             timer1.Enabled = false;
             timer1.Stop();
+            timer2.Stop();
             switch (modif)
             {
                 case ModifyPasswordState.ModifySuccedd:
@@ -249,11 +254,12 @@ namespace Zalrilia.Apis.Windows
                     if (DialogResult.Yes == MessageDialog.Show(this, "修改密码失败, 请重试", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                     {
                         // A retry re-reads and re-checks all three fields, so edits the user made
-                        // in the meantime are used.
-                        this.Invoke(new MethodInvoker(SendModifPassWord));
+                        // in the meantime are used. A failed backup sync is retried on the backup
+                        // alone: the trading server already holds the new password.
+                        this.Invoke(ser == ServerType.AccessServer ? new MethodInvoker(CreateTmepLink) : new MethodInvoker(SendModifPassWord));
                         return;
                     }
-                    this.Invoke(new MethodInvoker(Close));
+                    this.Invoke(ser == ServerType.AccessServer ? new MethodInvoker(StopTimerAndClose) : new MethodInvoker(Close));
                     return;
                 default:
                     break;
@@ -386,7 +392,7 @@ namespace Zalrilia.Apis.Windows
         {
             // The main change has already succeeded when the backup sync runs, so only the backup
             // part is reported as timed out.
-            timer1.Enabled = false;
+            timer2.Enabled = false;
             LinkerManager.CloseTempLinke();
             MessageDialog.Show(this, "密码修改成功，请在下次登录时使用新的密码; 同步备份服务超时！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             Close();
@@ -400,9 +406,11 @@ namespace Zalrilia.Apis.Windows
             }
             // LinkerManager keeps these handlers registered until they are removed here, so the
             // disposed form stops receiving its events. Removing a handler that was never added
-            // has no effect, so both unregister calls are made whatever path the form took.
+            // has no effect, so both unregister calls are made whatever path the form took. A
+            // backup sync cut short by closing the form leaves its temporary link, closed here.
             UnRegistEvent();
             UnRegisterEvent();
+            LinkerManager.CloseTempLinke();
             base.Dispose(disposing);
         }
 

@@ -18,13 +18,14 @@ namespace Zalrilia.Tests
     /// <summary>
     /// The password change of PasswordEditForm against the GarviRel stand-in's data file beside
     /// it (user demo/demo123, backup password server 127.0.0.1:17011), and the re-login countdown
-    /// of a dropped quote link. Message boxes are answered (No) and their texts kept.
+    /// of a dropped quote link. Message boxes are answered (No, or the reply set) and their texts kept.
     /// </summary>
     public class PasswordTests : StandInSession
     {
         private readonly List<string> messages = new List<string>();
         private readonly HashSet<Form> answered = new HashSet<Form>();
         private readonly System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
+        private DialogResult reply = DialogResult.No;
 
         public PasswordTests()
             : base(Path.Combine(Path.GetDirectoryName(typeof(PasswordTests).Assembly.Location), "GarviRelServer.xml"), "demo123")
@@ -35,7 +36,7 @@ namespace Zalrilia.Tests
             UpdateManager.Load(list);
             File.Delete(list);
             answer.Interval = 50;
-            answer.Tick += delegate { AnswerMessageBoxes(answered, messages, DialogResult.No); };
+            answer.Tick += delegate { AnswerMessageBoxes(answered, messages, reply); };
             answer.Start();
         }
 
@@ -90,6 +91,54 @@ namespace Zalrilia.Tests
             {
                 ChangePassword("demo456", "demo123");
             }
+            Assert.Equal(LogOnState.Success, LogIn("demo123"));
+        }
+
+        /// <summary>
+        /// Another session's change of the backup server's password, on a link of its own.
+        /// </summary>
+        private static void ChangeBackupPassword(string old, string password)
+        {
+            AppLinker link = new AppLinker();
+            BlockingCollection<int> replies = new BlockingCollection<int>();
+            link.Netlinker.ServerList.Add(UserManager.PasswordServer);
+            link.Netlinker.NetEvents += delegate { link.Login("demo", old, "1.0"); };
+            link.Netlinker.Response += (s, e) => { if (e.FunctionCode == (int)AppFunction.LogOn) link.ModifyPassword("demo", old, password); else replies.Add(e.FunctionCode); };
+            link.Connect();
+            int code;
+            Assert.True(replies.TryTake(out code, Wait) && code == (int)AppFunction.ModifyPassword);
+            link.Close();
+        }
+
+        [Fact]
+        public void RefusedBackupSyncIsRetriedOnTheBackup()
+        {
+            UserManager.PasswordServer = new ServerInfo(ServerType.AccessServer, "127.0.0.1", 17011, ServerLevel.Main);
+            // The backup's password changes between the form's log-in there and its change, which
+            // the backup then refuses; it is back by the refusal, so the retry (Yes) goes through.
+            bool changed = false;
+            EventHandler meanwhile = delegate { if (!changed) { changed = true; ChangeBackupPassword("demo123", "elsewhere"); } };
+            EventHandler<ResponseEventArgs> back = (s, e) => { if (e.ServerType == ServerType.AccessServer && (ModifyPasswordState)e.Data == ModifyPasswordState.Failure) ChangeBackupPassword("elsewhere", "demo123"); };
+            LinkerManager.TempResponse += meanwhile;
+            LinkerManager.Response += back;
+            reply = DialogResult.Yes;
+            // The form's dialogs and controls touched from a link's thread throw.
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                ChangePassword("demo123", "demo456");
+                Assert.Equal(new string[] { "密码修改成功，请在下次登录时使用新的密码", "修改密码失败, 请重试" }, messages.ToArray());
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = false;
+                LinkerManager.TempResponse -= meanwhile;
+                LinkerManager.Response -= back;
+                reply = DialogResult.No;
+                // Both servers hold demo456: the change back logs in to the backup with it.
+                ChangePassword("demo456", "demo123");
+            }
+            Assert.Equal(3, messages.Count);
             Assert.Equal(LogOnState.Success, LogIn("demo123"));
         }
 
