@@ -731,7 +731,7 @@ namespace Zalrilia.Apis.Windows
 			{
 				IQuoteDetailOperate detail = ActiveMdiChild as IQuoteDetailOperate;
 				QuoteGoods qg = detail.MainGoods;
-				ShowMdi(RelevanceManager.Open(QuoteGoodsManager.MainGoods));
+				ShowMdi(RelevanceManager.Open(qg));
 			}
 		}
 

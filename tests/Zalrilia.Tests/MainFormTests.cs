@@ -15,7 +15,10 @@ using Xunit;
 using Zalrilia.Apis.CommBiz;
 using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.CommonControl.Quote;
+using Zalrilia.Apis.Data;
+using Zalrilia.Apis.Management;
 using Zalrilia.Apis.QuoteList;
+using Zalrilia.Apis.TradeDetail;
 using Zalrilia.Apis.Users;
 using Zalrilia.Apis.Windows;
 
@@ -448,6 +451,20 @@ namespace Zalrilia.Tests
                 typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(large, new object[] { EventArgs.Empty });
                 Assert.Equal((QuoteGridFontStyle)1, list.FontStyle);
                 Assert.Equal((QuoteGridFontStyle)1, ApplicationOptions.Default.QuoteList.FontStyle);
+                form.Close();
+            }, "User=demo", "Password=demo123"));
+        }
+
+        [Fact]
+        public void RelevanceMenuOpensTheGoodsOfTheActiveDetailWindow()
+        {
+            Assert.NotNull(Start(delegate(MainForm form)
+            {
+                typeof(MainForm).GetMethod("ShowMdi", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { TradeDetailManager.OpenTradeDetail(QuoteCategoryManager.FindGoods("17", "601939"), TradeDetailType.OnlyTradeDetail) });
+                // Another window's goods became the main goods since (a list's focus row, say).
+                QuoteGoodsManager.MainGoods = QuoteCategoryManager.FindGoods("17", "600001");
+                Field<BarItem>(form, "miToolRelevance").PerformClick();
+                Assert.Equal("联动[建设银行]", form.ActiveMdiChild.Text);
                 form.Close();
             }, "User=demo", "Password=demo123"));
         }
