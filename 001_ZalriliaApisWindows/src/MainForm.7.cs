@@ -28,11 +28,11 @@ namespace Zalrilia.Apis.Windows
        }
        /// <summary>
        /// The chart is hidden when barDrawOnOff is checked and shown when it is unchecked. With no
-       /// active child, nothing changes.
+       /// active quote view, nothing changes.
        /// </summary>
        private void barDrawOnOff_ItemClick(object sender, ItemClickEventArgs e)
        {
-           IQuoteViewOperate cursform = (IQuoteViewOperate)this.ActiveMdiChild;
+           IQuoteViewOperate cursform = this.ActiveMdiChild as IQuoteViewOperate;
            if (this.barDrawOnOff.Checked)
            {
              if (cursform != null)
