@@ -243,6 +243,7 @@ namespace Zalrilia.Apis.Windows
             }
             else
             {
+                ConditionVigilance.WindowState = FormWindowState.Normal;
                 ConditionVigilance.Visible = true;
             }
         }

@@ -105,6 +105,7 @@ namespace Zalrilia.Apis.Windows
        {
            if (ConditionVigilance.WindowState == System.Windows.Forms.FormWindowState.Minimized)
            {
+               ConditionVigilance.WindowState = System.Windows.Forms.FormWindowState.Normal;
                ConditionVigilance.Visible = true;
            }
            else
