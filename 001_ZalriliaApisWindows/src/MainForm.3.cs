@@ -147,9 +147,9 @@ namespace Zalrilia.Apis.Windows
 					ISupportXtraAnimation anim = barQuoteView;
 					Point p = anim.OwnerControl.Location;
 					// Worked example: with the owner control at (10,20) and the form at (100,50),
-					// Offset adds (10+100+30, 50+20+130) = (140,200), so the float location
-					// becomes (150,220). The owner's own position is counted twice.
-					p.Offset(p.X + Location.X + 30, Location.Y + p.Y + 130);
+					// Offset adds (100+30, 50+130) = (130,180), so the float location becomes
+					// (140,200). The owner's own position is counted once.
+					p.Offset(Location.X + 30, Location.Y + 130);
 					barDrawLine.FloatLocation = p;
 				}
 				IQuoteViewOperate act = ActiveMdiChild  as IQuoteViewOperate;
