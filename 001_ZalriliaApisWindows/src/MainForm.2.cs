@@ -468,6 +468,7 @@ namespace Zalrilia.Apis.Windows
         {
             AboutBox aboutBox = new AboutBox();
             aboutBox.ShowDialog(this);
+            aboutBox.Dispose();
         }
 
         /// <summary>
@@ -477,6 +478,7 @@ namespace Zalrilia.Apis.Windows
         {
             SystemInfoForm systemInfoForm = new SystemInfoForm();
             systemInfoForm.ShowDialog(this);
+            systemInfoForm.Dispose();
         }
 
         /// <summary>

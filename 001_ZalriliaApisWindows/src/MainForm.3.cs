@@ -699,6 +699,7 @@ namespace Zalrilia.Apis.Windows
 				process.EnableRaisingEvents = false;
 				process.StartInfo.FileName = "calc.exe";
 				process.Start();
+				process.Dispose();
 			}
 			catch
 			{
@@ -749,10 +750,10 @@ namespace Zalrilia.Apis.Windows
 					if (lgcd == null)
 						return;
 					ExportQuoteFrom fp = ExportQuoteManager.OpenGoodsChangeDetail(lgcd, qg);
-					// ShowDialog blocks until the export form is dismissed, and Close runs only
+					// ShowDialog blocks until the export form is dismissed, and Dispose runs only
 					// after that.
 					fp.ShowDialog(this);
-					fp.Close();
+					fp.Dispose();
 				}
 				else if (detail.DetailType == TradeDetailType.PriceVolumeRate)
 				{   //分价表
@@ -761,7 +762,7 @@ namespace Zalrilia.Apis.Windows
 						return;
 					ExportQuoteFrom fp = ExportQuoteManager.OpenPriceVolum(pv, qg);
 					fp.ShowDialog(this);
-					fp.Close();
+					fp.Dispose();
 				}
 			}
 		}

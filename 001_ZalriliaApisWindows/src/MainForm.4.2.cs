@@ -349,12 +349,14 @@ namespace Zalrilia.Apis.Windows
         {
             AboutBox box = new AboutBox();
             box.ShowDialog();
+            box.Dispose();
         }
 
         private void barButtonItem4_ItemClick(object sender, ItemClickEventArgs e)
         {
             SystemInfoForm frm = new SystemInfoForm();
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void barButtonItem6_ItemClick(object sender, ItemClickEventArgs e)
