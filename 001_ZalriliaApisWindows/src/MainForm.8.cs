@@ -233,19 +233,20 @@ namespace Zalrilia.Apis.Windows
                 // only marks the link as down.
                 case ClientNetState.ReConnected:IsEnadble = true;
                                                 // The event can arrive off the UI thread, so the
-                                                // relogin form is always touched through Invoke on
-                                                // the UI thread, and the caller waits for it.
-                                                this.Invoke(new MethodInvoker(CloseReLoginCountTime));
+                                                // relogin form is touched through Invoke on the UI
+                                                // thread, and the caller waits for it; not before
+                                                // the window has a handle, which Invoke needs.
+                                                if (IsHandleCreated) this.Invoke(new MethodInvoker(CloseReLoginCountTime));
                                                break;
                 case ClientNetState.ReConnecting: IsEnadble = false;
                                                    break;
                 // Only a timeout brings up the relogin prompt; any other state leaves the prompt
                 // as it is.
                 case ClientNetState.TimeOut: IsEnadble = false;
-                                             this.Invoke(new MethodInvoker(NotifyReLogin));
+                                             if (IsHandleCreated) this.Invoke(new MethodInvoker(NotifyReLogin));
                                               break;
                 case ClientNetState.Connected:IsEnadble = true;
-                                                this.Invoke(new MethodInvoker(CloseReLoginCountTime));
+                                                if (IsHandleCreated) this.Invoke(new MethodInvoker(CloseReLoginCountTime));
                                                break;
             }
         }
