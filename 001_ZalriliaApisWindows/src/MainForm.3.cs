@@ -147,9 +147,9 @@ namespace Zalrilia.Apis.Windows
 					ISupportXtraAnimation anim = barQuoteView;
 					Point p = anim.OwnerControl.Location;
 					// Worked example: with the owner control at (10,20) and the form at (100,50),
-					// Offset adds (10+100+30, 50+20+130) = (140,200), so the float location
-					// becomes (150,220). The owner's own position is counted twice.
-					p.Offset(p.X + Location.X + 30, Location.Y + p.Y + 130);
+					// Offset adds (100+30, 50+130) = (130,180), so the float location becomes
+					// (140,200). The owner's own position is counted once.
+					p.Offset(Location.X + 30, Location.Y + 130);
 					barDrawLine.FloatLocation = p;
 				}
 				IQuoteViewOperate act = ActiveMdiChild  as IQuoteViewOperate;
@@ -699,6 +699,7 @@ namespace Zalrilia.Apis.Windows
 				process.EnableRaisingEvents = false;
 				process.StartInfo.FileName = "calc.exe";
 				process.Start();
+				process.Dispose();
 			}
 			catch
 			{
@@ -731,7 +732,7 @@ namespace Zalrilia.Apis.Windows
 			{
 				IQuoteDetailOperate detail = ActiveMdiChild as IQuoteDetailOperate;
 				QuoteGoods qg = detail.MainGoods;
-				ShowMdi(RelevanceManager.Open(QuoteGoodsManager.MainGoods));
+				ShowMdi(RelevanceManager.Open(qg));
 			}
 		}
 
@@ -749,10 +750,10 @@ namespace Zalrilia.Apis.Windows
 					if (lgcd == null)
 						return;
 					ExportQuoteFrom fp = ExportQuoteManager.OpenGoodsChangeDetail(lgcd, qg);
-					// ShowDialog blocks until the export form is dismissed, and Close runs only
+					// ShowDialog blocks until the export form is dismissed, and Dispose runs only
 					// after that.
 					fp.ShowDialog(this);
-					fp.Close();
+					fp.Dispose();
 				}
 				else if (detail.DetailType == TradeDetailType.PriceVolumeRate)
 				{   //分价表
@@ -761,7 +762,7 @@ namespace Zalrilia.Apis.Windows
 						return;
 					ExportQuoteFrom fp = ExportQuoteManager.OpenPriceVolum(pv, qg);
 					fp.ShowDialog(this);
-					fp.Close();
+					fp.Dispose();
 				}
 			}
 		}
