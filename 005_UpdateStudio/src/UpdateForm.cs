@@ -502,13 +502,21 @@ namespace UpdateStudio
                     break;
 
                 case UpdateStudio.UpdatePart.Welcome:
+                    try
+                    {
+                        this.webClient.Proxy = this.Proxy;
+                    }
+                    catch (FormatException)
+                    {
+                        MessageBox.Show(this, UpdateStudio.Properties.Resources.FormatException, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        break;
+                    }
                     this.CurrentOperation = UpdateStudio.UpdatePart.Search;
                     this.btnNext.Text = UpdateStudio.Properties.Resources.OperationWait;
                     this.btnNext.Enabled = false;
                     this.panelSearch.Visible = true;
                     this.panelWelcome.Visible = false;
                     this.lSearchTitle.Text = UpdateStudio.Properties.Resources.SearchTitleContent;
-                    this.webClient.Proxy = this.Proxy;
                     if (!string.IsNullOrEmpty(this.localSetting.Credentials.UserName))
                     {
                         this.webClient.Credentials = this.localSetting.Credentials;

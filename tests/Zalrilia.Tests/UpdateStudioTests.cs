@@ -91,6 +91,20 @@ namespace Zalrilia.Tests
         }
 
         [Fact]
+        public void CustomProxyCancelledWithoutPort_NextWarnsAndTheSearchStillRuns()
+        {
+            string url = Serve();
+            WriteList(Path.Combine(app, "UpdateList.xml"), url, "GZip", New, Entry("a.txt", 1));
+            WriteList(Path.Combine(srv, "UpdateList.xml"), url, "GZip", New, Entry("a.txt", 1));
+
+            string log = Run(MainExe(), "ProxyCancel");
+
+            int box = log.IndexOf("box |", StringComparison.Ordinal);
+            Assert.True(box >= 0, log);
+            Assert.True(log.IndexOf("op NotHasUpdate|" + Res("OperationOk"), StringComparison.Ordinal) > box, log);
+        }
+
+        [Fact]
         public void ChangedUpdaterEntry_FetchesNewUpdaterKeepsBakAndRestartsIt()
         {
             string url = Serve();
@@ -439,6 +453,7 @@ static class Harness
 
     static Assembly asm;
     static string last, restart;
+    static int proxyStep;
     static readonly BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
 
     // Runs on the UI thread, so it sees each step whole.
@@ -456,12 +471,30 @@ static class Harness
             if (now != last) { Log(""op "" + now); last = now; }
             if (next.Enabled && (op == ""Finished"" || op == ""UpdateOver"" || op == ""NotHasUpdate"" || op == ""SearchFail""))
                 next.PerformClick();
+            if (op == ""Welcome"" && proxyStep == 1 && form.GetField(""localSetting"", all).GetValue(f) != null)
+            {
+                // ProxyCancel, once shown: a custom proxy with no port, its page cancelled, then Next
+                proxyStep = 2;
+                ((Button)form.GetField(""btnSetupAdvance"", all).GetValue(f)).PerformClick();
+                ((RadioButton)form.GetField(""chkProxyUseCustom"", all).GetValue(f)).Checked = true;
+                ((Button)form.GetField(""btnCancel"", all).GetValue(f)).PerformClick();
+                f.BeginInvoke(new MethodInvoker(next.PerformClick));
+            }
+            else if (op == ""Welcome"" && proxyStep == 3)
+            {
+                // after the box: no proxy, and Next again
+                proxyStep = 4;
+                ((RadioButton)form.GetField(""chkProxyNotUse"", all).GetValue(f)).Checked = true;
+                next.PerformClick();
+            }
         }
         else if (f.Visible)
         {
             string text = """";
             foreach (Control c in f.Controls) text += c.Text + ""|"";
             Log(""box "" + f.Text + ""|"" + text);
+            if (proxyStep == 2)
+                proxyStep = 3;
             f.DialogResult = f.Text == restart ? DialogResult.Cancel : DialogResult.No;
             f.Close();
         }
@@ -471,6 +504,7 @@ static class Harness
     {
         string dir = AppDomain.CurrentDomain.BaseDirectory;
         log = Path.Combine(dir, ""harness.log"");
+        proxyStep = Array.IndexOf(Environment.GetCommandLineArgs(), ""ProxyCancel"") > 0 ? 1 : 0;
         foreach (string arg in Environment.GetCommandLineArgs())
             if (arg.StartsWith(""LCName=""))
                 Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(arg.Substring(7));
