@@ -416,6 +416,12 @@ namespace UpdateStudio
         {
             if (!e.Cancelled)
             {
+                if (e.Error != null)
+                {
+                    MessageBox.Show(this, e.Error.Message, UpdateStudio.Properties.Resources.SearchFailTitleContent, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    base.Close();
+                    return;
+                }
                 CompleteResult result = (CompleteResult) e.Result;
                 if (result.IsSuccessfull)
                 {

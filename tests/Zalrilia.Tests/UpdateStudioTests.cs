@@ -184,6 +184,12 @@ namespace Zalrilia.Tests
             Assert.Contains("box " + Res("SearchFailTitleContent") + "|", log);
             Assert.Equal("old", Read(app, "a.txt"));
             Assert.Equal(list, Read(app, "UpdateList.xml"));
+
+            WriteList(Path.Combine(app, "UpdateList.xml"), url, "GZip", Old, Entry("Update.exe", 1) + Entry("a.txt", 1));
+            WriteList(Path.Combine(srv, "UpdateList.xml"), url, "GZip", New, Entry("Update.exe", 2) + Entry("a.txt", 2));
+            log = Run(MainExe(), "Auto=True");
+            Assert.Contains("box " + Res("SearchFailTitleContent") + "|OK|", log);
+            Assert.False(System.IO.File.Exists(Path.Combine(app, "Update.bak")));
         }
 
         [Fact]
