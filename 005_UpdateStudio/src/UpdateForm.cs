@@ -286,6 +286,7 @@ namespace UpdateStudio
                                 }
                                 if (!this.DoDownloadFile(address, str6))
                                 {
+                                    e.Cancel = true;
                                     return;
                                 }
                             }
