@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Collections.Specialized;
 
 namespace UpdateStudio
@@ -49,7 +48,7 @@ namespace UpdateStudio
 
         public bool Contains(string name)
         {
-            return new List<string>(baseCollection.AllKeys).Contains(name);
+            return baseCollection[name] != null;
         }
 
         public override string ToString()

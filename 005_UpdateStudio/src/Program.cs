@@ -57,7 +57,7 @@ namespace UpdateStudio
             else
             {
                 if (CommandLineArgs.Default.Contains("Auto"))
-                    UpdateForm.Auto = bool.Parse(CommandLineArgs.Default["Auto"]);
+                    UpdateForm.Auto = CommandLineArgs.Default["Auto"].Length == 0 || bool.Parse(CommandLineArgs.Default["Auto"]);
                 if (CommandLineArgs.Default.Contains("Param"))
                     UpdateForm.Param = CommandLineArgs.Default["Param"];
                 if (CommandLineArgs.Default.Contains("Proxy"))
