@@ -172,7 +172,7 @@ namespace UpdateStudio
                 bool found = false;
                 foreach (Process process in running)
                 {
-                    if (process.ProcessName.Equals(m_Processes[index].ProcessName, StringComparison.OrdinalIgnoreCase))
+                    if (process.Id == m_Processes[index].Id)
                     {
                         found = true;
                     }
