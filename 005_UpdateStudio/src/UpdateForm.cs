@@ -687,6 +687,7 @@ namespace UpdateStudio
             if (LMkey != null)
             {
                 LMkey.DeleteValue("UpdateCopyTemp", false);
+                LMkey.Close();
             }
         }
 
@@ -745,6 +746,7 @@ namespace UpdateStudio
             if (key != null)
             {
                 key.SetValue("UpdateCopyTemp", Application.ExecutablePath + " \"CopyTemp=" + this.m_TempPath + "\"", RegistryValueKind.String);
+                key.Close();
             }
             if ((dr == DialogResult.Yes) || (dr == DialogResult.OK))
             {
@@ -1254,7 +1256,7 @@ namespace UpdateStudio
                 {
                     request.Method = "PWD";
                 }
-                request.GetResponse();
+                request.GetResponse().Close();
             }
             catch (WebException exception)
             {
