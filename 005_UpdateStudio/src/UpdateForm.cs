@@ -286,6 +286,7 @@ namespace UpdateStudio
                                 }
                                 if (!this.DoDownloadFile(address, str6))
                                 {
+                                    e.Cancel = true;
                                     return;
                                 }
                             }
@@ -416,6 +417,12 @@ namespace UpdateStudio
         {
             if (!e.Cancelled)
             {
+                if (e.Error != null)
+                {
+                    MessageBox.Show(this, e.Error.Message, UpdateStudio.Properties.Resources.SearchFailTitleContent, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    base.Close();
+                    return;
+                }
                 CompleteResult result = (CompleteResult) e.Result;
                 if (result.IsSuccessfull)
                 {
@@ -502,13 +509,21 @@ namespace UpdateStudio
                     break;
 
                 case UpdateStudio.UpdatePart.Welcome:
+                    try
+                    {
+                        this.webClient.Proxy = this.Proxy;
+                    }
+                    catch (FormatException)
+                    {
+                        MessageBox.Show(this, UpdateStudio.Properties.Resources.FormatException, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        break;
+                    }
                     this.CurrentOperation = UpdateStudio.UpdatePart.Search;
                     this.btnNext.Text = UpdateStudio.Properties.Resources.OperationWait;
                     this.btnNext.Enabled = false;
                     this.panelSearch.Visible = true;
                     this.panelWelcome.Visible = false;
                     this.lSearchTitle.Text = UpdateStudio.Properties.Resources.SearchTitleContent;
-                    this.webClient.Proxy = this.Proxy;
                     if (!string.IsNullOrEmpty(this.localSetting.Credentials.UserName))
                     {
                         this.webClient.Credentials = this.localSetting.Credentials;
@@ -672,6 +687,7 @@ namespace UpdateStudio
             if (LMkey != null)
             {
                 LMkey.DeleteValue("UpdateCopyTemp", false);
+                LMkey.Close();
             }
         }
 
@@ -730,6 +746,7 @@ namespace UpdateStudio
             if (key != null)
             {
                 key.SetValue("UpdateCopyTemp", Application.ExecutablePath + " \"CopyTemp=" + this.m_TempPath + "\"", RegistryValueKind.String);
+                key.Close();
             }
             if ((dr == DialogResult.Yes) || (dr == DialogResult.OK))
             {
@@ -1239,7 +1256,7 @@ namespace UpdateStudio
                 {
                     request.Method = "PWD";
                 }
-                request.GetResponse();
+                request.GetResponse().Close();
             }
             catch (WebException exception)
             {
