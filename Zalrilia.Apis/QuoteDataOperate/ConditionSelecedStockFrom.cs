@@ -16,8 +16,6 @@ namespace Zalrilia.Apis.QuoteDataOperate
     /// </summary>
     public class ConditionSelecedStockFrom : Form
     {
-        private const int OptionFunction = 4040;
-        private const int ContentFunction = 4025;
         private readonly DataTable result = new DataTable("Result");
         private readonly List<KeyValuePair<string, string>> factors = new List<KeyValuePair<string, string>>();
         private ComboBox cmbFactor;
@@ -55,11 +53,11 @@ namespace Zalrilia.Apis.QuoteDataOperate
         private void LinkerManager_Response(object sender, ResponseEventArgs e)
         {
             MethodInvoker fill = null;
-            if (e.FunCode == OptionFunction && e.Data is XmlDocument)
+            if (e.FunCode == (int)AppFunction.FactorOption && e.Data is XmlDocument)
             {
                 fill = delegate { FillFactors((XmlDocument)e.Data); };
             }
-            else if (e.FunCode == ContentFunction && e.Data is DataTable)
+            else if (e.FunCode == (int)AppFunction.FactorContent && e.Data is DataTable)
             {
                 fill = delegate { FillResult((DataTable)e.Data); };
             }

@@ -17,8 +17,6 @@ namespace Zalrilia.Apis.QuoteDataOperate
     /// </summary>
     public class QuoteDataDistillFrom : Form
     {
-        private const int CatalogFunction = 4064;
-        private const int ContentFunction = 4068;
         private readonly bool m_HKStock;
         private readonly DataTable catalog = new DataTable("DistillCatalog");
         private readonly DataTable result = new DataTable("DistillResult");
@@ -74,11 +72,11 @@ namespace Zalrilia.Apis.QuoteDataOperate
         private void LinkerManager_Response(object sender, ResponseEventArgs e)
         {
             MethodInvoker fill = null;
-            if (e.FunCode == CatalogFunction && e.Data is CacheResponseData)
+            if (e.FunCode == (int)AppFunction.DataExtractorList && e.Data is CacheResponseData)
             {
                 fill = delegate { FillCatalog((CacheResponseData)e.Data); };
             }
-            else if (e.FunCode == ContentFunction && e.Data is DataTable)
+            else if (e.FunCode == (int)AppFunction.ReqDataDistllContent && e.Data is DataTable)
             {
                 fill = delegate { FillResult((DataTable)e.Data); };
             }
