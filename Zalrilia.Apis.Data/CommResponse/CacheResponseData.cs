@@ -14,7 +14,7 @@ namespace Zalrilia.Apis.Data.CommResponse
         /// <summary>
         /// 构造函数
         /// </summary>
-        /// <param name="sendDate">应答日期 (no job reads it)</param>
+        /// <param name="sendDate">应答日期 (not kept)</param>
         public CacheResponseData(DateTime sendDate)
         {
         }
