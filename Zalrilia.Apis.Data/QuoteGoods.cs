@@ -313,19 +313,19 @@ namespace Zalrilia.Apis.Data
         public WarrantPriceArrow PriceArrow { get; set; }
 
         /// <summary>
-        /// Returns Inside when the price passed in as selfprice is above qprice for Bull or Call,
+        /// Returns Inside when the underlying price is above the exercise price for Bull or Call,
         /// and Outside otherwise; Bear and Put are the mirror image. Equal prices give Outside for
         /// Bull or Call and Inside for Bear or Put. Any other direction gives None.
         /// </summary>
         private static WarrantPriceArrow CalcWarrantPriceArrow(
-            WarrantsDirection direction, decimal selfprice, decimal qprice)
+            WarrantsDirection direction, decimal underlyingPrice, decimal exercisePrice)
         {
 
             switch (direction)
             {
                 case WarrantsDirection.Bull:
                 case WarrantsDirection.Call:
-                    if (selfprice > qprice)
+                    if (underlyingPrice > exercisePrice)
                     {
                         return WarrantPriceArrow.Inside;
                     }
@@ -335,7 +335,7 @@ namespace Zalrilia.Apis.Data
                     }
                 case WarrantsDirection.Bear:
                 case WarrantsDirection.Put:
-                    if (selfprice > qprice)
+                    if (underlyingPrice > exercisePrice)
                     {
                         return WarrantPriceArrow.Outside;
                     }
