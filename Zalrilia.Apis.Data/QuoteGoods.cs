@@ -747,20 +747,20 @@ namespace Zalrilia.Apis.Data
                 if (buf.Length > 3)
                 {
                     orderRank = new BrokerOrderRank();
-                    var brokerVolume = 0;
+                    var number = 0;
                     string posKey = string.Empty;
                     // i + 2 < Length means that a trailing partial triple is ignored.
                     for (var i = 1; i + 2 < buf.Length; i += 3)
                     {
-                        brokerVolume = 0;
+                        number = 0;
                         // A field that does not parse leaves the value at 0, and that triple is
                         // then skipped.
-                        int.TryParse(buf[i + 1], out brokerVolume);
+                        int.TryParse(buf[i + 1], out number);
                         if (i + 2 < buf.Length && buf[i + 2] == string.Empty + 'S')
                         {
-                            if (brokerVolume > 0)
+                            if (number > 0)
                             {
-                                posKey = string.Empty + prefix + brokerVolume + 's';
+                                posKey = string.Empty + prefix + number + 's';
                                 if (!orderRank.Contains(posKey))
                                 {
                                     orderRank.Add(posKey);
@@ -771,7 +771,7 @@ namespace Zalrilia.Apis.Data
                         {
                             //经纪分组
 
-                            if (brokerVolume > 0)
+                            if (number > 0)
                             {
                                 // Broker codes are padded to four digits, so "12" and "0012" map
                                 // to the same broker.
