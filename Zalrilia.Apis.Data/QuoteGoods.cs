@@ -204,8 +204,7 @@ namespace Zalrilia.Apis.Data
                     // The turnover rate is a percentage of negotiable shares. For example,
                     // 5,000,000 / 200,000,000 × 100 = 2.5. The multiplication by 1m makes the
                     // division decimal rather than integer.
-                    long vol = TotalVolume;
-                    m_TurnoverRate = vol * 1m / m_NegotiableShares * 100;
+                    m_TurnoverRate = TotalVolume * 1m / m_NegotiableShares * 100;
                     m_NegotiableMarketValue = m_Last * m_NegotiableShares;
                 }
 
