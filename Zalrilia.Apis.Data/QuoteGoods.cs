@@ -204,8 +204,7 @@ namespace Zalrilia.Apis.Data
                     // The turnover rate is a percentage of negotiable shares. For example,
                     // 5,000,000 / 200,000,000 × 100 = 2.5. The multiplication by 1m makes the
                     // division decimal rather than integer.
-                    long vol = TotalVolume;
-                    m_TurnoverRate = vol * 1m / m_NegotiableShares * 100;
+                    m_TurnoverRate = TotalVolume * 1m / m_NegotiableShares * 100;
                     m_NegotiableMarketValue = m_Last * m_NegotiableShares;
                 }
 
@@ -313,19 +312,19 @@ namespace Zalrilia.Apis.Data
         public WarrantPriceArrow PriceArrow { get; set; }
 
         /// <summary>
-        /// Returns Inside when the price passed in as selfprice is above qprice for Bull or Call,
+        /// Returns Inside when the underlying price is above the exercise price for Bull or Call,
         /// and Outside otherwise; Bear and Put are the mirror image. Equal prices give Outside for
         /// Bull or Call and Inside for Bear or Put. Any other direction gives None.
         /// </summary>
         private static WarrantPriceArrow CalcWarrantPriceArrow(
-            WarrantsDirection direction, decimal selfprice, decimal qprice)
+            WarrantsDirection direction, decimal underlyingPrice, decimal exercisePrice)
         {
 
             switch (direction)
             {
                 case WarrantsDirection.Bull:
                 case WarrantsDirection.Call:
-                    if (selfprice > qprice)
+                    if (underlyingPrice > exercisePrice)
                     {
                         return WarrantPriceArrow.Inside;
                     }
@@ -335,7 +334,7 @@ namespace Zalrilia.Apis.Data
                     }
                 case WarrantsDirection.Bear:
                 case WarrantsDirection.Put:
-                    if (selfprice > qprice)
+                    if (underlyingPrice > exercisePrice)
                     {
                         return WarrantPriceArrow.Outside;
                     }
@@ -747,20 +746,20 @@ namespace Zalrilia.Apis.Data
                 if (buf.Length > 3)
                 {
                     orderRank = new BrokerOrderRank();
-                    var brokerVolume = 0;
+                    var number = 0;
                     string posKey = string.Empty;
                     // i + 2 < Length means that a trailing partial triple is ignored.
                     for (var i = 1; i + 2 < buf.Length; i += 3)
                     {
-                        brokerVolume = 0;
+                        number = 0;
                         // A field that does not parse leaves the value at 0, and that triple is
                         // then skipped.
-                        int.TryParse(buf[i + 1], out brokerVolume);
+                        int.TryParse(buf[i + 1], out number);
                         if (i + 2 < buf.Length && buf[i + 2] == string.Empty + 'S')
                         {
-                            if (brokerVolume > 0)
+                            if (number > 0)
                             {
-                                posKey = string.Empty + prefix + brokerVolume + 's';
+                                posKey = string.Empty + prefix + number + 's';
                                 if (!orderRank.Contains(posKey))
                                 {
                                     orderRank.Add(posKey);
@@ -771,7 +770,7 @@ namespace Zalrilia.Apis.Data
                         {
                             //经纪分组
 
-                            if (brokerVolume > 0)
+                            if (number > 0)
                             {
                                 // Broker codes are padded to four digits, so "12" and "0012" map
                                 // to the same broker.
