@@ -62,7 +62,7 @@ namespace Zalrilia.Apis.MultinomialCycView
             // loaded.
             CycView.InitMutilCycView(args);
             // A list opened with no main goods passes null goods; the title then names no goods.
-            CycView.Text = "多周期图[" + (args.Goods == null ? string.Empty : ((Goods)args.Goods).Name) + "]";
+            CycView.Text = "多周期图[" + (args.Goods == null ? string.Empty : args.Goods.Name) + "]";
             return m_CycView;
         }
 
@@ -74,7 +74,7 @@ namespace Zalrilia.Apis.MultinomialCycView
             // The period is set before IniteStockView so the load can use it.
             MultionStock.CurrCyc = cyc;
             MultionStock.IniteStockView(args);
-            MultionStock.Text = "多股同列[" + (args.Goods == null ? string.Empty : ((Goods)args.Goods).Name) + "]";
+            MultionStock.Text = "多股同列[" + (args.Goods == null ? string.Empty : args.Goods.Name) + "]";
             return m_multionStock;
         }
     }
