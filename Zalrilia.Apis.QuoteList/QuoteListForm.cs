@@ -539,7 +539,7 @@ namespace Zalrilia.Apis.QuoteList
                         this.sortBoard = new SortBoard();
                         this.sortBoard.MaxHeight = this.Height;
 
-                        Point pee = e.Position;
+                        Point position = e.Position;
                         Form parent = this;
 
                         this.Controls.Add(this.sortBoard);
@@ -549,18 +549,18 @@ namespace Zalrilia.Apis.QuoteList
                         // The board is placed above the bottom toolbar, near the clicked header.
                         // For example, position (100,20), form height 562, board height 200 and
                         // toolbar 24 give client point (102,358).
-                        Point pp = new Point(pee.X + 2, pee.Y + this.Height - this.sortBoard.Height - this.quoteGrid1.BottomToolHeigh);
-                        Point p2 = this.PointToScreen(pp);
-                        this.sortBoard.Location = GetSortBoardLocation(this, p2, ref parent);
+                        Point clientPoint = new Point(position.X + 2, position.Y + this.Height - this.sortBoard.Height - this.quoteGrid1.BottomToolHeigh);
+                        Point screenPoint = this.PointToScreen(clientPoint);
+                        this.sortBoard.Location = GetSortBoardLocation(this, screenPoint, ref parent);
                         this.sortBoard.Show();
                     }
                     else
                     {
-                        Point pee = e.Position;
+                        Point position = e.Position;
                         Form parent = this;
-                        Point pp = new Point(pee.X + 2, pee.Y + this.Height - this.sortBoard.Height - this.quoteGrid1.BottomToolHeigh);
-                        Point p2 = this.PointToScreen(pp);
-                        this.sortBoard.Location = GetSortBoardLocation(this, p2, ref parent);
+                        Point clientPoint = new Point(position.X + 2, position.Y + this.Height - this.sortBoard.Height - this.quoteGrid1.BottomToolHeigh);
+                        Point screenPoint = this.PointToScreen(clientPoint);
+                        this.sortBoard.Location = GetSortBoardLocation(this, screenPoint, ref parent);
                         this.sortBoard.Show();
                     }
                     return;
