@@ -744,7 +744,7 @@ namespace Zalrilia.Apis.QuoteList
         {
             if (this.MainGoods != null)
             {
-                UserManager.ShowCustomChooseToPlate(this, OperateType.Add, this.MainGoods);
+                UserManager.ShowCustomChooseToPlate(this, OperateType.AddGood, this.MainGoods);
             }
         }
 
@@ -761,7 +761,7 @@ namespace Zalrilia.Apis.QuoteList
                 // a message is shown.
                 if (UserManager.IsExitGoodsPlate(this.MainGoods))
                 {
-                    UserManager.ShowCustomChooseToPlate(this, OperateType.Remove, this.MainGoods);
+                    UserManager.ShowCustomChooseToPlate(this, OperateType.RemoveGood, this.MainGoods);
                 }
                 else
                 {
