@@ -97,15 +97,5 @@ namespace Zalrilia.Apis.Users
         /// 移除自选商品
         /// </summary>
         RemoveGood = 2,
-
-        /// <summary>
-        /// 添加自选商品 (QuoteListForm的名称)
-        /// </summary>
-        Add = AddGood,
-
-        /// <summary>
-        /// 移除自选商品 (QuoteListForm的名称)
-        /// </summary>
-        Remove = RemoveGood,
     }
 }
