@@ -157,8 +157,8 @@ namespace UpdateStudio
                         this.txtNeedUpdateTitle.Text = this.serverSetting.Description + "(" + this.serverSetting.Id + " " + this.serverSetting.Version + ")[" + this.serverSetting.LastUpdateTime + "]";
                         this.m_CompareList = new UpdateCompareList(this.localSetting, this.serverSetting);
                         this.m_CompareList.UseLastUpdateTimeCompare = this.m_UseLastUpdateTimeCompare;
-                        UpdateCompareList.UpdateCompareResult result3 = this.m_CompareList.Compare();
-                        switch (result3)
+                        UpdateCompareList.UpdateCompareResult compareResult = this.m_CompareList.Compare();
+                        switch (compareResult)
                         {
                             case UpdateCompareList.UpdateCompareResult.None:
                                 this.CurrentOperation = UpdateStudio.UpdatePart.UpdateList;
@@ -195,49 +195,49 @@ namespace UpdateStudio
 
         private void bgwUpdating_DoWork(object sender, DoWorkEventArgs e)
         {
-            Collection<Process> list;
-            EventHandler method = null;
-            int progressPercentage = 1;
+            Collection<Process> occupyingProcesses;
+            EventHandler disableCancel = null;
+            int allProgress = 1;
             int currentProgress = 1;
-            string str2 = string.Empty;
+            string compressExtension = string.Empty;
             switch (this.serverSetting.CompressType)
             {
                 case CompressType.GZip:
                 case CompressType.Deflate:
-                    str2 = UpdateList.CompressExtension;
+                    compressExtension = UpdateList.CompressExtension;
                     break;
             }
-            EventHandler handler2 = null;
+            EventHandler showProcesses = null;
             switch (this.CurrentOperation)
             {
                 case UpdateStudio.UpdatePart.UpdateList:
-                    progressPercentage = 1;
+                    allProgress = 1;
                     System.IO.File.Copy(this.serverSetting.FileName, this.localSetting.FileName, true);
-                    this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(progressPercentage, currentProgress));
+                    this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(allProgress, currentProgress));
                     break;
 
                 case UpdateStudio.UpdatePart.UpdateSelf:
                 {
-                    progressPercentage = 3;
-                    string spellFilename = System.IO.Path.Combine(this.m_TempPath, this.m_CompareList.ServerUpdate.Name + str2);
+                    allProgress = 3;
+                    string spellFilename = System.IO.Path.Combine(this.m_TempPath, this.m_CompareList.ServerUpdate.Name + compressExtension);
                     if (!IsInsideFolder(this.m_TempPath, spellFilename))
                     {
                         e.Result = new CompleteResult(false, new ArgumentException(this.m_CompareList.ServerUpdate.Name));
                         return;
                     }
-                    this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(progressPercentage, currentProgress, this.m_CompareList.ServerUpdate.Name, ProgressStatus.DownloadStart));
-                    this.webClient.DownloadFile(this.localSetting.Url + this.m_CompareList.ServerUpdate.Name + str2, spellFilename);
-                    this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(progressPercentage, currentProgress, this.m_CompareList.ServerUpdate.Name, ProgressStatus.DownloadFinish));
+                    this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(allProgress, currentProgress, this.m_CompareList.ServerUpdate.Name, ProgressStatus.DownloadStart));
+                    this.webClient.DownloadFile(this.localSetting.Url + this.m_CompareList.ServerUpdate.Name + compressExtension, spellFilename);
+                    this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(allProgress, currentProgress, this.m_CompareList.ServerUpdate.Name, ProgressStatus.DownloadFinish));
                     currentProgress++;
-                    this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(progressPercentage, currentProgress, this.m_CompareList.ServerUpdate.Name, ProgressStatus.DecompressStart));
-                    string str4 = Decompress(this.serverSetting.CompressType, spellFilename);
-                    this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(progressPercentage, currentProgress, this.m_CompareList.ServerUpdate.Name, ProgressStatus.DecompressFinish));
+                    this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(allProgress, currentProgress, this.m_CompareList.ServerUpdate.Name, ProgressStatus.DecompressStart));
+                    string newUpdateFileName = Decompress(this.serverSetting.CompressType, spellFilename);
+                    this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(allProgress, currentProgress, this.m_CompareList.ServerUpdate.Name, ProgressStatus.DecompressFinish));
                     currentProgress++;
-                    this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(progressPercentage, currentProgress, this.m_CompareList.ServerUpdate.Name, ProgressStatus.CopyStart));
-                    string sourceFileName = System.IO.Path.Combine(Application.StartupPath, UpdateList.UpdateBackupFileName);
-                    if (System.IO.File.Exists(sourceFileName))
+                    this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(allProgress, currentProgress, this.m_CompareList.ServerUpdate.Name, ProgressStatus.CopyStart));
+                    string backupFileName = System.IO.Path.Combine(Application.StartupPath, UpdateList.UpdateBackupFileName);
+                    if (System.IO.File.Exists(backupFileName))
                     {
-                        System.IO.File.Delete(sourceFileName);
+                        System.IO.File.Delete(backupFileName);
                     }
                     UpdateFile localUpdate;
                     if (this.m_CompareList.LocalUpdate == null)
@@ -252,105 +252,105 @@ namespace UpdateStudio
                     localUpdate.CountOf = this.m_CompareList.ServerUpdate.CountOf;
                     localUpdate.ModifyDate = this.m_CompareList.ServerUpdate.ModifyDate;
                     localUpdate.Size = this.m_CompareList.ServerUpdate.Size;
-                    System.IO.File.Move(localUpdate.FullName, sourceFileName);
-                    System.IO.File.Copy(str4, localUpdate.FullName, false);
+                    System.IO.File.Move(localUpdate.FullName, backupFileName);
+                    System.IO.File.Copy(newUpdateFileName, localUpdate.FullName, false);
                     this.localSetting.Save();
-                    this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(progressPercentage, currentProgress, m_CompareList.ServerUpdate.Name, ProgressStatus.CopyFinish));
+                    this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(allProgress, currentProgress, m_CompareList.ServerUpdate.Name, ProgressStatus.CopyFinish));
                     break;
                 }
                 case UpdateStudio.UpdatePart.UpdateFile:
                 {
-                    progressPercentage = this.m_CompareList.NeedUpdateFiles.Count;
+                    allProgress = this.m_CompareList.NeedUpdateFiles.Count;
                     int i = 0;
                     while (i < this.m_CompareList.NeedUpdateFiles.Count)
                     {
                         if (!this.webClient.IsBusy)
                         {
-                            UpdateFile file2 = this.m_CompareList.NeedUpdateFiles[i];
-                            this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(progressPercentage, currentProgress, file2.Name, ProgressStatus.DownloadStart));
-                            string address = string.Concat(new object[] { string.Empty, this.localSetting.Url, file2.Name, str2 });
-                            string str6 = System.IO.Path.Combine(this.m_TempPath, file2.Name + str2);
-                            if (!IsInsideFolder(this.m_TempPath, str6))
+                            UpdateFile file = this.m_CompareList.NeedUpdateFiles[i];
+                            this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(allProgress, currentProgress, file.Name, ProgressStatus.DownloadStart));
+                            string address = string.Concat(new object[] { string.Empty, this.localSetting.Url, file.Name, compressExtension });
+                            string tempFileName = System.IO.Path.Combine(this.m_TempPath, file.Name + compressExtension);
+                            if (!IsInsideFolder(this.m_TempPath, tempFileName))
                             {
-                                e.Result = new CompleteResult(false, new ArgumentException(file2.Name));
+                                e.Result = new CompleteResult(false, new ArgumentException(file.Name));
                                 return;
                             }
-                            m_CurrentOperateFile = str6;
-                            FileInfo info = new FileInfo(str6);
+                            m_CurrentOperateFile = tempFileName;
+                            FileInfo info = new FileInfo(tempFileName);
                             if (!info.Exists)
                             {
-                                string directoryName = System.IO.Path.GetDirectoryName(str6);
+                                string directoryName = System.IO.Path.GetDirectoryName(tempFileName);
                                 if (!Directory.Exists(directoryName))
                                 {
                                     Directory.CreateDirectory(directoryName);
                                 }
-                                if (!this.DoDownloadFile(address, str6))
+                                if (!this.DoDownloadFile(address, tempFileName))
                                 {
                                     e.Cancel = true;
                                     return;
                                 }
                             }
-                            this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(progressPercentage, currentProgress, file2.Name, ProgressStatus.DownloadFinish));
+                            this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(allProgress, currentProgress, file.Name, ProgressStatus.DownloadFinish));
                             i++;
                             currentProgress++;
                         }
                     }
                     m_CurrentOperateFile = string.Empty;
-                    if (method == null)
+                    if (disableCancel == null)
                     {
-                        method = (at, m) => this.btnCancel.Enabled = false;
+                        disableCancel = (at, m) => this.btnCancel.Enabled = false;
                     }
-                    base.Invoke(method);
+                    base.Invoke(disableCancel);
                     currentProgress = 0;
                     for (int k = 0; k < this.m_CompareList.NeedUpdateFiles.Count; k++)
                     {
-                        UpdateFile file3 = this.m_CompareList.NeedUpdateFiles[k];
-                        this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(progressPercentage, currentProgress, file3.Name, ProgressStatus.DecompressStart));
-                        string tmpFilename = System.IO.Path.Combine(this.m_TempPath, file3.Name + str2);
+                        UpdateFile file = this.m_CompareList.NeedUpdateFiles[k];
+                        this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(allProgress, currentProgress, file.Name, ProgressStatus.DecompressStart));
+                        string tmpFilename = System.IO.Path.Combine(this.m_TempPath, file.Name + compressExtension);
                         m_CurrentOperateFile = tmpFilename;
                         Decompress(this.serverSetting.CompressType, tmpFilename);
-                        if (!string.IsNullOrEmpty(str2))
+                        if (!string.IsNullOrEmpty(compressExtension))
                         {
                             System.IO.File.Delete(tmpFilename);
                         }
-                        this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(progressPercentage, currentProgress, file3.Name, ProgressStatus.DecompressFinish));
+                        this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(allProgress, currentProgress, file.Name, ProgressStatus.DecompressFinish));
                         currentProgress++;
                     }
                     m_CurrentOperateFile = string.Empty;
-                    list = this.FindOccupationOfProcesses(false);
-                    if (list.Count != 0)
+                    occupyingProcesses = this.FindOccupationOfProcesses(false);
+                    if (occupyingProcesses.Count != 0)
                     {
-                        if (handler2 == null)
+                        if (showProcesses == null)
                         {
-                            handler2 = delegate (object at, EventArgs m) {
-                                ShowProcessDialog dialog1 = new ShowProcessDialog();
-                                dialog1.Processes = list;
-                                dialog1.ShowDialog(this);
+                            showProcesses = delegate (object at, EventArgs m) {
+                                ShowProcessDialog dialog = new ShowProcessDialog();
+                                dialog.Processes = occupyingProcesses;
+                                dialog.ShowDialog(this);
                             };
                         }
-                        base.Invoke(handler2);
+                        base.Invoke(showProcesses);
                     }
                     try
                     {
                         currentProgress = 0;
                         for (int m = 0; m < this.m_CompareList.NeedUpdateFiles.Count; m++)
                         {
-                            UpdateFile file4 = this.m_CompareList.NeedUpdateFiles[m];
-                            this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(progressPercentage, currentProgress, file4.Name, ProgressStatus.CopyStart));
-                            string sourceFileName = System.IO.Path.Combine(this.m_TempPath, file4.Name);
-                            string directoryName = System.IO.Path.GetDirectoryName(file4.FullName);
+                            UpdateFile file = this.m_CompareList.NeedUpdateFiles[m];
+                            this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(allProgress, currentProgress, file.Name, ProgressStatus.CopyStart));
+                            string sourceFileName = System.IO.Path.Combine(this.m_TempPath, file.Name);
+                            string directoryName = System.IO.Path.GetDirectoryName(file.FullName);
                             if (!System.IO.Directory.Exists(directoryName))
                             {
                                 Directory.CreateDirectory(directoryName);
                             }
-                            FileInfo info2 = new FileInfo(file4.FullName);
-                            if (info2.Exists && info2.IsReadOnly)
+                            FileInfo target = new FileInfo(file.FullName);
+                            if (target.Exists && target.IsReadOnly)
                             {
-                                info2.IsReadOnly = false;
+                                target.IsReadOnly = false;
                             }
-                            System.IO.File.Copy(sourceFileName, file4.FullName, true);
+                            System.IO.File.Copy(sourceFileName, file.FullName, true);
                             System.IO.File.Delete(sourceFileName);
-                            this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(progressPercentage, currentProgress, file4.Name, ProgressStatus.CopyFinish));
+                            this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(allProgress, currentProgress, file.Name, ProgressStatus.CopyFinish));
                             currentProgress++;
                         }
                     }
@@ -376,15 +376,15 @@ namespace UpdateStudio
                     }
                     for (int n = 0; n < this.m_CompareList.NeedUpdateFiles.Count; n++)
                     {
-                        UpdateFile file5 = this.m_CompareList.NeedUpdateFiles[n];
-                        if (file5.Regist && System.IO.File.Exists(file5.FullName))
+                        UpdateFile file = this.m_CompareList.NeedUpdateFiles[n];
+                        if (file.Regist && System.IO.File.Exists(file.FullName))
                         {
-                            ProcessStartInfo info3 = new ProcessStartInfo("Regsvr32", " /s \"" + file5.FullName + "\"") {
-                                WorkingDirectory = System.IO.Path.GetDirectoryName(file5.FullName),
+                            ProcessStartInfo regsvr = new ProcessStartInfo("Regsvr32", " /s \"" + file.FullName + "\"") {
+                                WorkingDirectory = System.IO.Path.GetDirectoryName(file.FullName),
                                 WindowStyle = ProcessWindowStyle.Hidden,
                                 UseShellExecute = false
                             };
-                            System.Diagnostics.Process.Start(info3).WaitForExit(0x1b58);
+                            System.Diagnostics.Process.Start(regsvr).WaitForExit(0x1b58);
                         }
                     }
                     DeleteRestartSpell();
@@ -401,13 +401,13 @@ namespace UpdateStudio
             ProgressState userState = (ProgressState) e.UserState;
             this.progUpdating.Maximum = userState.AllProgress;
             this.progUpdating.Value = userState.CurrentProgress;
-            string str = userState.Status.ToString();
-            if (str.Contains("Start"))
+            string status = userState.Status.ToString();
+            if (status.Contains("Start"))
             {
-                str = str.Replace("Start", string.Empty);
-                this.txtProgDetail.AppendText(str + " " + UpdateStudio.Properties.Resources.TipsPosText + userState.FileName + " ");
+                status = status.Replace("Start", string.Empty);
+                this.txtProgDetail.AppendText(status + " " + UpdateStudio.Properties.Resources.TipsPosText + userState.FileName + " ");
             }
-            if (str.Contains("Finish"))
+            if (status.Contains("Finish"))
             {
                 this.txtProgDetail.AppendText(UpdateStudio.Properties.Resources.TipsPosText + UpdateStudio.Properties.Resources.TipsFinished + Environment.NewLine);
             }
@@ -629,26 +629,26 @@ namespace UpdateStudio
 
         private static string Decompress(CompressType compressType, string tmpFilename)
         {
-            string str = tmpFilename;
+            string fileName = tmpFilename;
             if (System.IO.File.Exists(tmpFilename))
             {
                 switch (compressType)
                 {
                     case CompressType.GZip:
                     {
-                        str = tmpFilename.Replace(UpdateList.CompressExtension, string.Empty);
-                        using (System.IO.FileStream stream = new System.IO.FileStream(str, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite, FileShare.Read))
+                        fileName = tmpFilename.Replace(UpdateList.CompressExtension, string.Empty);
+                        using (System.IO.FileStream target = new System.IO.FileStream(fileName, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite, FileShare.Read))
                         {
-                            using (System.IO.FileStream stream2 = new FileStream(tmpFilename, System.IO.FileMode.Open, System.IO.FileAccess.Read, FileShare.Read))
+                            using (System.IO.FileStream source = new FileStream(tmpFilename, System.IO.FileMode.Open, System.IO.FileAccess.Read, FileShare.Read))
                             {
-                                using (GZipStream stream3 = new GZipStream(stream2, CompressionMode.Decompress))
+                                using (GZipStream gzip = new GZipStream(source, CompressionMode.Decompress))
                                 {
                                     byte[] buffer = new byte[0x40000];
-                                    int count = stream3.Read(buffer, 0, buffer.Length);
+                                    int count = gzip.Read(buffer, 0, buffer.Length);
                                     while (count != 0)
                                     {
-                                        stream.Write(buffer, 0, count);
-                                        count = stream3.Read(buffer, 0, buffer.Length);
+                                        target.Write(buffer, 0, count);
+                                        count = gzip.Read(buffer, 0, buffer.Length);
                                     }
                                 }
                             }
@@ -657,19 +657,19 @@ namespace UpdateStudio
                     }
                     case CompressType.Deflate:
                     {
-                        str = tmpFilename.Replace(UpdateList.CompressExtension, string.Empty);
-                        using (System.IO.FileStream stream4 = new System.IO.FileStream(str, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite, FileShare.Read))
+                        fileName = tmpFilename.Replace(UpdateList.CompressExtension, string.Empty);
+                        using (System.IO.FileStream target = new System.IO.FileStream(fileName, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite, FileShare.Read))
                         {
-                            using (System.IO.FileStream stream5 = new FileStream(tmpFilename, System.IO.FileMode.Open, System.IO.FileAccess.Read, FileShare.Read))
+                            using (System.IO.FileStream source = new FileStream(tmpFilename, System.IO.FileMode.Open, System.IO.FileAccess.Read, FileShare.Read))
                             {
-                                using (DeflateStream stream6 = new DeflateStream(stream5, CompressionMode.Decompress))
+                                using (DeflateStream deflate = new DeflateStream(source, CompressionMode.Decompress))
                                 {
-                                    byte[] array = new byte[0x40000];
-                                    int num2 = stream6.Read(array, 0, array.Length);
-                                    while (num2 != 0)
+                                    byte[] buffer = new byte[0x40000];
+                                    int count = deflate.Read(buffer, 0, buffer.Length);
+                                    while (count != 0)
                                     {
-                                        stream4.Write(array, 0, num2);
-                                        num2 = stream6.Read(array, 0, array.Length);
+                                        target.Write(buffer, 0, count);
+                                        count = deflate.Read(buffer, 0, buffer.Length);
                                     }
                                 }
                             }
@@ -678,7 +678,7 @@ namespace UpdateStudio
                     }
                 }
             }
-            return str;
+            return fileName;
         }
 
         public static void DeleteRestartSpell()
@@ -756,11 +756,11 @@ namespace UpdateStudio
 
         private Collection<Process> FindOccupationOfProcesses(bool close)
         {
-            Collection<Process> values = new Collection<Process>();
-            bool flag = false;
+            Collection<Process> processes = new Collection<Process>();
+            bool found = false;
             foreach (Process process in Process.GetProcesses())
             {
-                flag = false;
+                found = false;
                 try
                 {
                     if (!process.ProcessName.Contains("Update") && !process.ProcessName.Contains(".vshost"))
@@ -768,29 +768,29 @@ namespace UpdateStudio
                         foreach (ProcessModule module in process.Modules)
                         {
                             string fileName = module.FileName;
-                            foreach (UpdateFile current in this.m_CompareList.NeedUpdateFiles)
+                            foreach (UpdateFile file in this.m_CompareList.NeedUpdateFiles)
                             {
-                                string fullName = current.FullName;
+                                string fullName = file.FullName;
                                 if (fileName.Equals(fullName, StringComparison.OrdinalIgnoreCase))
                                 {
-                                    if (!values.Contains(process))
+                                    if (!processes.Contains(process))
                                     {
-                                        values.Add(process);
+                                        processes.Add(process);
                                     }
-                                    flag = true;
+                                    found = true;
                                     break;
                                 }
                             }
-                            if (flag)
+                            if (found)
                             {
                                 break;
                             }
                         }
                         try
                         {
-                            if (process.MainModule.FileName.Equals(CommandLineArgs.Default[1], StringComparison.OrdinalIgnoreCase) && !values.Contains(process))
+                            if (process.MainModule.FileName.Equals(CommandLineArgs.Default[1], StringComparison.OrdinalIgnoreCase) && !processes.Contains(process))
                             {
-                                values.Add(process);
+                                processes.Add(process);
                             }
                         }
                         catch (ArgumentOutOfRangeException)
@@ -804,12 +804,12 @@ namespace UpdateStudio
             }
             if (close)
             {
-                foreach (Process process2 in values)
+                foreach (Process process in processes)
                 {
-                    process2.Close();
+                    process.Close();
                 }
             }
-            return values;
+            return processes;
         }
 
         private static bool IsInsideFolder(string baseFolder, string path)
