@@ -5,16 +5,16 @@ namespace UpdateStudio
 {
     internal sealed class CommandLineArgs
     {
-        private static CommandLineArgs defaultobj = new CommandLineArgs();
-        private StringCollection colstring;
+        private static CommandLineArgs defaultArgs = new CommandLineArgs();
+        private StringCollection allArgs;
         private NameValueCollection baseCollection = new NameValueCollection(new IgnoreCaseStringEqualityComparer());
-        private string stostring = string.Empty;
+        private string argsText = string.Empty;
 
         internal CommandLineArgs()
         {
             string[] args = Environment.GetCommandLineArgs();
-            colstring = new StringCollection();
-            colstring.AddRange(args);
+            allArgs = new StringCollection();
+            allArgs.AddRange(args);
             char separator = '=';
             for (int i = 1; i < args.Length; i++)
             {
@@ -27,13 +27,13 @@ namespace UpdateStudio
                 {
                     baseCollection.Add(args[i], string.Empty);
                 }
-                stostring = stostring + args[i] + " ";
+                argsText = argsText + args[i] + " ";
             }
         }
 
         internal static CommandLineArgs Default
         {
-            get { return defaultobj; }
+            get { return defaultArgs; }
         }
 
         public string this[string name]
@@ -43,7 +43,7 @@ namespace UpdateStudio
 
         public string this[int index]
         {
-            get { return colstring[index]; }
+            get { return allArgs[index]; }
         }
 
         public bool Contains(string name)
@@ -53,7 +53,7 @@ namespace UpdateStudio
 
         public override string ToString()
         {
-            return stostring;
+            return argsText;
         }
 
         internal enum Commands
