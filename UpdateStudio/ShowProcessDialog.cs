@@ -12,10 +12,10 @@ namespace UpdateStudio
         private Button btnForceClose;
         private IContainer components;
         private Label lFileOccupation;
-        private ListBox listBox1;
+        private ListBox lstProcesses;
         private bool m_closabled;
         private Collection<Process> m_Processes;
-        private Timer timer1;
+        private Timer tmrCheckProcesses;
 
         public ShowProcessDialog()
         {
@@ -71,10 +71,10 @@ namespace UpdateStudio
 
         private void InitContent()
         {
-            listBox1.Items.Clear();
+            lstProcesses.Items.Clear();
             foreach (Process process in m_Processes)
             {
-                listBox1.Items.Add(process.MainWindowTitle + "(" + process.ProcessName + ")");
+                lstProcesses.Items.Add(process.MainWindowTitle + "(" + process.ProcessName + ")");
             }
         }
 
@@ -82,9 +82,9 @@ namespace UpdateStudio
         {
             this.components = new System.ComponentModel.Container();
             this.btnForceClose = new System.Windows.Forms.Button();
-            this.listBox1 = new System.Windows.Forms.ListBox();
+            this.lstProcesses = new System.Windows.Forms.ListBox();
             this.lFileOccupation = new System.Windows.Forms.Label();
-            this.timer1 = new System.Windows.Forms.Timer(this.components);
+            this.tmrCheckProcesses = new System.Windows.Forms.Timer(this.components);
             this.SuspendLayout();
             // 
             // btnForceClose
@@ -98,14 +98,14 @@ namespace UpdateStudio
             this.btnForceClose.UseVisualStyleBackColor = false;
             this.btnForceClose.Click += new System.EventHandler(this.btnForceClose_Click);
             // 
-            // listBox1
+            // lstProcesses
             // 
-            this.listBox1.FormattingEnabled = true;
-            this.listBox1.ItemHeight = 12;
-            this.listBox1.Location = new System.Drawing.Point(14, 47);
-            this.listBox1.Name = "listBox1";
-            this.listBox1.Size = new System.Drawing.Size(338, 52);
-            this.listBox1.TabIndex = 1;
+            this.lstProcesses.FormattingEnabled = true;
+            this.lstProcesses.ItemHeight = 12;
+            this.lstProcesses.Location = new System.Drawing.Point(14, 47);
+            this.lstProcesses.Name = "lstProcesses";
+            this.lstProcesses.Size = new System.Drawing.Size(338, 52);
+            this.lstProcesses.TabIndex = 1;
             // 
             // lFileOccupation
             // 
@@ -115,10 +115,10 @@ namespace UpdateStudio
             this.lFileOccupation.TabIndex = 2;
             this.lFileOccupation.Text = "待更新的部分文件正在被使用，以下为占用文件的进程。如果使用强制关闭，请您先做好保存工作。";
             // 
-            // timer1
+            // tmrCheckProcesses
             // 
-            this.timer1.Interval = 1000;
-            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
+            this.tmrCheckProcesses.Interval = 1000;
+            this.tmrCheckProcesses.Tick += new System.EventHandler(this.tmrCheckProcesses_Tick);
             // 
             // ShowProcessDialog
             // 
@@ -127,7 +127,7 @@ namespace UpdateStudio
             this.BackColor = System.Drawing.SystemColors.Control;
             this.ClientSize = new System.Drawing.Size(364, 137);
             this.Controls.Add(this.lFileOccupation);
-            this.Controls.Add(this.listBox1);
+            this.Controls.Add(this.lstProcesses);
             this.Controls.Add(this.btnForceClose);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
@@ -150,10 +150,10 @@ namespace UpdateStudio
 
         private void ShowProcessDialog_Shown(object sender, EventArgs e)
         {
-            timer1.Start();
+            tmrCheckProcesses.Start();
         }
 
-        private void timer1_Tick(object sender, EventArgs e)
+        private void tmrCheckProcesses_Tick(object sender, EventArgs e)
         {
             UpdateProcessList();
             if (m_Processes.Count == 0)
