@@ -174,7 +174,7 @@ namespace UpdateStudio
                                 {
                                     try
                                     {
-                                        this.m_UpdatingContent = this.webClient.DownloadString(string.Concat((object[]) new object[] { string.Empty, this.serverSetting.Url, this.serverSetting.Content }));
+                                        this.m_UpdatingContent = this.webClient.DownloadString(string.Concat(new object[] { string.Empty, this.serverSetting.Url, this.serverSetting.Content }));
                                     }
                                     catch (WebException)
                                     {
@@ -1260,8 +1260,7 @@ namespace UpdateStudio
             }
             catch (WebException exception)
             {
-                WebExceptionStatus status = exception.Status;
-                if (status == WebExceptionStatus.TrustFailure)
+                if (exception.Status == WebExceptionStatus.TrustFailure)
                 {
                     MessageBox.Show(this, UpdateStudio.Properties.Resources.TrustFailureMessage, UpdateStudio.Properties.Resources.AccessFailure, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return false;
