@@ -384,7 +384,7 @@ namespace UpdateStudio
                                 WindowStyle = ProcessWindowStyle.Hidden,
                                 UseShellExecute = false
                             };
-                            System.Diagnostics.Process.Start(regsvr).WaitForExit(0x1b58);
+                            System.Diagnostics.Process.Start(regsvr).WaitForExit(7000);
                         }
                     }
                     DeleteRestartSpell();
