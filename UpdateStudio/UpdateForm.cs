@@ -700,11 +700,11 @@ namespace UpdateStudio
             base.Dispose(disposing);
         }
 
-        private bool DoDownloadFile(string sFileName, string tFilename)
+        private bool DoDownloadFile(string address, string tempFileName)
         {
             try
             {
-                this.webClient.DownloadFile(new Uri(sFileName), tFilename);
+                this.webClient.DownloadFile(new Uri(address), tempFileName);
             }
             catch (WebException exception)
             {
@@ -722,9 +722,9 @@ namespace UpdateStudio
                     }
                     if (MessageBox.Show(this, content, title, MessageBoxButtons.YesNo, MessageBoxIcon.Hand) == DialogResult.No)
                     {
-                        if (System.IO.File.Exists(tFilename))
+                        if (System.IO.File.Exists(tempFileName))
                         {
-                            System.IO.File.Delete(tFilename);
+                            System.IO.File.Delete(tempFileName);
                         }
                         this.Close();
                         return true;
@@ -735,7 +735,7 @@ namespace UpdateStudio
                 {
                     return false;
                 }
-                return this.DoDownloadFile(sFileName, tFilename);
+                return this.DoDownloadFile(address, tempFileName);
             }
             return true;
         }
