@@ -1030,12 +1030,12 @@ namespace Zalrilia.Apis.Communication
                     (this, new QuoteControlEventArgs(pRs));
             }
         }
-        private object dd = new object();
+        private object quoteControl2Lock = new object();
         private void welvazaTrader_HQControlReckonMsg(ArrayGoodsInfoReckon aIRs)
         {
             // The lock serializes QuoteControl2 handlers when callbacks arrive on different
             // threads. The plain QuoteControl event has no such lock.
-            lock (dd)
+            lock (quoteControl2Lock)
             {
                 if (Events[NetLinker.quoteControl2] != null)
                 {
