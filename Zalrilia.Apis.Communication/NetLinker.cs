@@ -352,10 +352,10 @@ namespace Zalrilia.Apis.Communication
             // The first field is 4 for logging in and 2 for logging out, matching
             // AppFunctionCode.LogOn and LoginOff. The last field is 1 for a relogin. For example,
             // relogin with logout gives "2" … "1".
-            int numbertype = 4;
+            int numbertype = Convert.ToInt32(AppFunctionCode.LogOn);
             if (logout)
             {
-                numbertype = 2;
+                numbertype = Convert.ToInt32(AppFunctionCode.LoginOff);
             }
 
             int number = 0;
@@ -988,7 +988,7 @@ namespace Zalrilia.Apis.Communication
 
             // Function code 4 is the login response (AppFunctionCode.LogOn). It is the only
             // response that enables the Application and password links.
-            if (this.Id == NetLinker.Application && lFunCode == 4)
+            if (this.Id == NetLinker.Application && lFunCode == Convert.ToInt32(AppFunctionCode.LogOn))
             {
                 m_Enabled = true;
                 currentServerInfo = GetServerInfoByAdress(welvazaTrader.RemoteIP, welvazaTrader.RemotePort);
@@ -996,7 +996,7 @@ namespace Zalrilia.Apis.Communication
                 m_ConnectedEndPoint = currentServerInfo;
                 AddinConsole.FileLog.Write(Id + " 链路 返回登陆包.");
             }
-            if (this.Id == NetLinker.ModifyPassWordLinker && lFunCode == 4)
+            if (this.Id == NetLinker.ModifyPassWordLinker && lFunCode == Convert.ToInt32(AppFunctionCode.LogOn))
             {
                 m_Enabled = true;
                 currentServerInfo = GetServerInfoByAdress(welvazaTrader.RemoteIP, welvazaTrader.RemotePort);
