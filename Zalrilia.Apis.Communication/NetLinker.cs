@@ -352,16 +352,16 @@ namespace Zalrilia.Apis.Communication
             // The first field is 4 for logging in and 2 for logging out, matching
             // AppFunctionCode.LogOn and LoginOff. The last field is 1 for a relogin. For example,
             // relogin with logout gives "2" … "1".
-            int numbertype = Convert.ToInt32(AppFunctionCode.LogOn);
+            int functionCode = Convert.ToInt32(AppFunctionCode.LogOn);
             if (logout)
             {
-                numbertype = Convert.ToInt32(AppFunctionCode.LoginOff);
+                functionCode = Convert.ToInt32(AppFunctionCode.LoginOff);
             }
 
-            int number = 0;
+            int reLoginFlag = 0;
             if (relogin)
             {
-                number = 1;
+                reLoginFlag = 1;
             }
 
             // 更新请求参数 重连参数
@@ -369,7 +369,7 @@ namespace Zalrilia.Apis.Communication
 
             // Values are matched to keys in the enumeration order of RequestLogOnItems, so this
             // argument order must follow that dictionary's key order.
-            GarviRel.RecordSet rs = NetLinkerFunction.BuildRecordSet(temp, string.Empty + numbertype, userName, password, version, ConnectedEndPoint.Address.ToString(), ConnectedEndPoint.Port.ToString(), number + "");
+            GarviRel.RecordSet rs = NetLinkerFunction.BuildRecordSet(temp, string.Empty + functionCode, userName, password, version, ConnectedEndPoint.Address.ToString(), ConnectedEndPoint.Port.ToString(), reLoginFlag + "");
 
             return rs;
         }
@@ -422,16 +422,16 @@ namespace Zalrilia.Apis.Communication
         /// </summary>
         public void ModifyPassword(string userName, string oldPassword, string newPassword)
         {
-            int numbertype = Convert.ToInt32(AppFunctionCode.ModifyPassword);
+            int functionCode = Convert.ToInt32(AppFunctionCode.ModifyPassword);
             Dictionary<string, EnumDataItemType> temp = CommBiz.RequestItemsType.RequestModifyPassword;
 
-            GarviRel.RecordSet rs = NetLinkerFunction.BuildRecordSet(temp, string.Empty + numbertype, userName, oldPassword, newPassword);
+            GarviRel.RecordSet rs = NetLinkerFunction.BuildRecordSet(temp, string.Empty + functionCode, userName, oldPassword, newPassword);
 
             // The new password is only staged here. SetNewPassWord must be called after a
             // successful change to make it the login password.
             newpassword = newPassword;
 
-            RequestData(numbertype, rs);
+            RequestData(functionCode, rs);
         }
 
         /// <summary>
