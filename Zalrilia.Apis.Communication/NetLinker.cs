@@ -365,13 +365,9 @@ namespace Zalrilia.Apis.Communication
             }
 
             // 更新请求参数 重连参数
-            Dictionary<string, EnumDataItemType> temp = RequestItemsType.RequestLogOnItems;
-
             // Values are matched to keys in the enumeration order of RequestLogOnItems, so this
             // argument order must follow that dictionary's key order.
-            GarviRel.RecordSet rs = NetLinkerFunction.BuildRecordSet(temp, string.Empty + functionCode, userName, password, version, ConnectedEndPoint.Address.ToString(), ConnectedEndPoint.Port.ToString(), reLoginFlag + "");
-
-            return rs;
+            return NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestLogOnItems, string.Empty + functionCode, userName, password, version, ConnectedEndPoint.Address.ToString(), ConnectedEndPoint.Port.ToString(), reLoginFlag + "");
         }
 
         /// <summary>
@@ -423,9 +419,8 @@ namespace Zalrilia.Apis.Communication
         public void ModifyPassword(string userName, string oldPassword, string newPassword)
         {
             int functionCode = Convert.ToInt32(AppFunctionCode.ModifyPassword);
-            Dictionary<string, EnumDataItemType> temp = CommBiz.RequestItemsType.RequestModifyPassword;
 
-            GarviRel.RecordSet rs = NetLinkerFunction.BuildRecordSet(temp, string.Empty + functionCode, userName, oldPassword, newPassword);
+            GarviRel.RecordSet rs = NetLinkerFunction.BuildRecordSet(CommBiz.RequestItemsType.RequestModifyPassword, string.Empty + functionCode, userName, oldPassword, newPassword);
 
             // The new password is only staged here. SetNewPassWord must be called after a
             // successful change to make it the login password.
