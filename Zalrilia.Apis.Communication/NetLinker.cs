@@ -839,8 +839,6 @@ namespace Zalrilia.Apis.Communication
                         GarviRel.Record record = new RecordClass();
                         GarviRel.Items pItems = new ItemsClass();
                         GarviRel.Item item = new ItemClass();
-                        GarviRel.Item item1 = new ItemClass();
-                        GarviRel.Item item2 = new ItemClass();
 
                         // pRs is read without a null check, so this branch relies on the library
                         // always supplying a record set on disconnect.
