@@ -292,7 +292,7 @@ namespace GarviRel
 	[ComSourceInterfaces("GarviRel._IEPMTradeAPIEvents\0\0")]
 	[Guid("7EFA3132-591B-44EE-BF75-682A7333BD09")]
 	[ClassInterface(ClassInterfaceType.None)]
-	[TypeLibType(2)]
+	[TypeLibType(TypeLibTypeFlags.FCanCreate)]
 	[ComImport]
 	public class WELVAZATradeAPIClass : IEPMTradeAPI, WELVAZATradeAPI, _IEPMTradeAPIEvents_Event
 	{
