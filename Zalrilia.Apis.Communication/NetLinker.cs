@@ -352,26 +352,22 @@ namespace Zalrilia.Apis.Communication
             // The first field is 4 for logging in and 2 for logging out, matching
             // AppFunctionCode.LogOn and LoginOff. The last field is 1 for a relogin. For example,
             // relogin with logout gives "2" … "1".
-            int numbertype = 4;
+            int functionCode = Convert.ToInt32(AppFunctionCode.LogOn);
             if (logout)
             {
-                numbertype = 2;
+                functionCode = Convert.ToInt32(AppFunctionCode.LoginOff);
             }
 
-            int number = 0;
+            int reLoginFlag = 0;
             if (relogin)
             {
-                number = 1;
+                reLoginFlag = 1;
             }
 
             // 更新请求参数 重连参数
-            Dictionary<string, EnumDataItemType> temp = RequestItemsType.RequestLogOnItems;
-
             // Values are matched to keys in the enumeration order of RequestLogOnItems, so this
             // argument order must follow that dictionary's key order.
-            GarviRel.RecordSet rs = NetLinkerFunction.BuildRecordSet(temp, string.Empty + numbertype, userName, password, version, ConnectedEndPoint.Address.ToString(), ConnectedEndPoint.Port.ToString(), number + "");
-
-            return rs;
+            return NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestLogOnItems, string.Empty + functionCode, userName, password, version, ConnectedEndPoint.Address.ToString(), ConnectedEndPoint.Port.ToString(), reLoginFlag + "");
         }
 
         /// <summary>
@@ -422,16 +418,15 @@ namespace Zalrilia.Apis.Communication
         /// </summary>
         public void ModifyPassword(string userName, string oldPassword, string newPassword)
         {
-            int numbertype = Convert.ToInt32(AppFunctionCode.ModifyPassword);
-            Dictionary<string, EnumDataItemType> temp = CommBiz.RequestItemsType.RequestModifyPassword;
+            int functionCode = Convert.ToInt32(AppFunctionCode.ModifyPassword);
 
-            GarviRel.RecordSet rs = NetLinkerFunction.BuildRecordSet(temp, string.Empty + numbertype, userName, oldPassword, newPassword);
+            GarviRel.RecordSet rs = NetLinkerFunction.BuildRecordSet(CommBiz.RequestItemsType.RequestModifyPassword, string.Empty + functionCode, userName, oldPassword, newPassword);
 
             // The new password is only staged here. SetNewPassWord must be called after a
             // successful change to make it the login password.
             newpassword = newPassword;
 
-            RequestData(numbertype, rs);
+            RequestData(functionCode, rs);
         }
 
         /// <summary>
@@ -844,8 +839,6 @@ namespace Zalrilia.Apis.Communication
                         GarviRel.Record record = new RecordClass();
                         GarviRel.Items pItems = new ItemsClass();
                         GarviRel.Item item = new ItemClass();
-                        GarviRel.Item item1 = new ItemClass();
-                        GarviRel.Item item2 = new ItemClass();
 
                         // pRs is read without a null check, so this branch relies on the library
                         // always supplying a record set on disconnect.
@@ -988,7 +981,7 @@ namespace Zalrilia.Apis.Communication
 
             // Function code 4 is the login response (AppFunctionCode.LogOn). It is the only
             // response that enables the Application and password links.
-            if (this.Id == NetLinker.Application && lFunCode == 4)
+            if (this.Id == NetLinker.Application && lFunCode == Convert.ToInt32(AppFunctionCode.LogOn))
             {
                 m_Enabled = true;
                 currentServerInfo = GetServerInfoByAdress(welvazaTrader.RemoteIP, welvazaTrader.RemotePort);
@@ -996,7 +989,7 @@ namespace Zalrilia.Apis.Communication
                 m_ConnectedEndPoint = currentServerInfo;
                 AddinConsole.FileLog.Write(Id + " 链路 返回登陆包.");
             }
-            if (this.Id == NetLinker.ModifyPassWordLinker && lFunCode == 4)
+            if (this.Id == NetLinker.ModifyPassWordLinker && lFunCode == Convert.ToInt32(AppFunctionCode.LogOn))
             {
                 m_Enabled = true;
                 currentServerInfo = GetServerInfoByAdress(welvazaTrader.RemoteIP, welvazaTrader.RemotePort);
@@ -1030,12 +1023,12 @@ namespace Zalrilia.Apis.Communication
                     (this, new QuoteControlEventArgs(pRs));
             }
         }
-        private object dd = new object();
+        private object quoteControl2Lock = new object();
         private void welvazaTrader_HQControlReckonMsg(ArrayGoodsInfoReckon aIRs)
         {
             // The lock serializes QuoteControl2 handlers when callbacks arrive on different
             // threads. The plain QuoteControl event has no such lock.
-            lock (dd)
+            lock (quoteControl2Lock)
             {
                 if (Events[NetLinker.quoteControl2] != null)
                 {
