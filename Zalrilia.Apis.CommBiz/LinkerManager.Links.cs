@@ -25,24 +25,24 @@ namespace Zalrilia.Apis.CommBiz
         private static bool IsReSendedLogin = false;
 
         /// <summary>业务应答</summary>
-        private static EventHandler<ResponseEventArgs> b = delegate { };
+        private static EventHandler<ResponseEventArgs> m_Response = delegate { };
 
         /// <summary>历史行情应答</summary>
-        private static EventHandler<ResponseEventArgs> f;
+        private static EventHandler<ResponseEventArgs> m_HisQuoteResponse;
 
         /// <summary>行情控制信号</summary>
-        private static EventHandler<QuoteControlMessageEventArgs> g;
+        private static EventHandler<QuoteControlMessageEventArgs> m_QuoteControl;
 
         /// <summary>结算价信号</summary>
-        private static EventHandler<QuoteControlMessageEventArgs> h;
+        private static EventHandler<QuoteControlMessageEventArgs> m_QuoteSettlement;
 
         /// <summary>
         /// 业务应答: 数据应答, 登录结果(LogOnState), 修改密码结果(ModifyPasswordState)
         /// </summary>
         public static event EventHandler<ResponseEventArgs> Response
         {
-            add { b += value; }
-            remove { b -= value; }
+            add { m_Response += value; }
+            remove { m_Response -= value; }
         }
 
         /// <summary>
@@ -50,8 +50,8 @@ namespace Zalrilia.Apis.CommBiz
         /// </summary>
         public static event EventHandler<ResponseEventArgs> HisQuoteResponse
         {
-            add { f += value; }
-            remove { f -= value; }
+            add { m_HisQuoteResponse += value; }
+            remove { m_HisQuoteResponse -= value; }
         }
 
         /// <summary>
@@ -59,8 +59,8 @@ namespace Zalrilia.Apis.CommBiz
         /// </summary>
         public static event EventHandler<QuoteControlMessageEventArgs> QuoteControl
         {
-            add { g += value; }
-            remove { g -= value; }
+            add { m_QuoteControl += value; }
+            remove { m_QuoteControl -= value; }
         }
 
         /// <summary>
@@ -68,8 +68,8 @@ namespace Zalrilia.Apis.CommBiz
         /// </summary>
         public static event EventHandler<QuoteControlMessageEventArgs> QuoteSettlement
         {
-            add { h += value; }
-            remove { h -= value; }
+            add { m_QuoteSettlement += value; }
+            remove { m_QuoteSettlement -= value; }
         }
 
         /// <summary>
@@ -338,7 +338,7 @@ namespace Zalrilia.Apis.CommBiz
             {
                 link.SetNewPassWord();
             }
-            b(null, new ResponseEventArgs(serverType, e.FunctionCode, state));
+            m_Response(null, new ResponseEventArgs(serverType, e.FunctionCode, state));
         }
 
         /// <summary>

@@ -106,8 +106,8 @@ namespace Zalrilia.Apis.CommBiz
                                         //清空行情
                                         if (status == CommonControl.Quote.QuoteControlMessage.Opening)
                                             goods.QuoteClear();
-                                        if (g != null)
-                                            g(null, new CommonControl.Quote.QuoteControlMessageEventArgs(goods, status));
+                                        if (m_QuoteControl != null)
+                                            m_QuoteControl(null, new CommonControl.Quote.QuoteControlMessageEventArgs(goods, status));
                                     }
                                 }
                             }
@@ -186,9 +186,9 @@ namespace Zalrilia.Apis.CommBiz
                                 {
                                     goods.Time = time;
                                 }
-                                if (h != null)
+                                if (m_QuoteSettlement != null)
                                 {
-                                    h(null, new CommonControl.Quote.QuoteControlMessageEventArgs(
+                                    m_QuoteSettlement(null, new CommonControl.Quote.QuoteControlMessageEventArgs(
                                         goods, (CommonControl.Quote.QuoteControlMessage)goodsinfo.HqTradeStatus));
                                 }
                             }

@@ -472,9 +472,9 @@ namespace Zalrilia.Apis.CommBiz
 
             // Only ExchangeChange and unknown command types get here. TradeDate and CloseComp
             // return early, so listeners are not told about them.
-            if (f != null)
+            if (m_HisQuoteResponse != null)
             {
-                f(null, new ResponseEventArgs((ServerType)netLink.Id, (int)reqType, e.Data));
+                m_HisQuoteResponse(null, new ResponseEventArgs((ServerType)netLink.Id, (int)reqType, e.Data));
             }
         }
 

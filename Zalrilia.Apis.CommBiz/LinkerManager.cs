@@ -81,7 +81,7 @@ namespace Zalrilia.Apis.CommBiz
                 }
             }
             object contentList = m_ContentList;
-            b(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, contentList));
+            m_Response(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, contentList));
 
         }
 
@@ -143,7 +143,7 @@ namespace Zalrilia.Apis.CommBiz
                     xmlnode3.AppendChild(xmlnode4);
                 }
             }
-            b(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, xmldoc));
+            m_Response(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, xmldoc));
         }
 
         /// <summary>
@@ -212,7 +212,7 @@ namespace Zalrilia.Apis.CommBiz
             }
 
             object contentList = m_ContentList;
-            b(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, contentList));
+            m_Response(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, contentList));
         }
 
         /// <summary>
@@ -373,7 +373,7 @@ namespace Zalrilia.Apis.CommBiz
         {
             NewsResponseData result = UnpackRollingNews(e.RecordSet);
             if (result != null)
-                b(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, result));
+                m_Response(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, result));
         }
         /// <summary>
         /// 解析市场滚动咨询数据
@@ -489,7 +489,7 @@ namespace Zalrilia.Apis.CommBiz
         {
             QuoteNews result = UnpackNews(e.RecordSet);
             if (result != null)
-                b(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, result));
+                m_Response(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, result));
         }
         /// <summary>
         /// 解析市场咨询数据
@@ -629,7 +629,7 @@ namespace Zalrilia.Apis.CommBiz
             pRecs = null;
             pRs = null;
 
-            b(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, result));
+            m_Response(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, result));
 
         }
         /// <summary>
@@ -802,7 +802,7 @@ namespace Zalrilia.Apis.CommBiz
             {
                 OutTimeQuoteLinker.Clear();
             }
-            b(null, new ResponseEventArgs(ServerType.Transaction, e.FunctionCode, state));
+            m_Response(null, new ResponseEventArgs(ServerType.Transaction, e.FunctionCode, state));
         }      
     }
 }
