@@ -43,8 +43,8 @@ namespace Zalrilia.Apis.CommBiz
             // AppLink must be assigned before this call. The function number 4039 is sent both as
             // the request id and as the FuncCode value, which comes first in the
             // RequestByExchangeSecCode layout, followed by Exchange and SecCode.
-            AppLink.RequestData(4039, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestByExchangeSecCode,
-                                4039.ToString(), goods.ExchangeCode, goods.GoodsCode));
+            AppLink.RequestData((int)AppFunction.AdditionalQuoteData, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestByExchangeSecCode,
+                                ((int)AppFunction.AdditionalQuoteData).ToString(), goods.ExchangeCode, goods.GoodsCode));
             // This is logged only after RequestData returns, so a request that throws leaves no
             // log line.
             AddinConsole.FileLog.Write("请求" + goods + "价值数据");
@@ -276,8 +276,8 @@ namespace Zalrilia.Apis.CommBiz
          
             // This has the same shape as the goods value request, but with function number 4046
             // and the RequestByExchangeWrtCodes layout, whose third field is WrtCodes.
-            AppLink.RequestData(4046, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestByExchangeWrtCodes,
-                           4046.ToString(), goods.ExchangeCode, goods.GoodsCode));
+            AppLink.RequestData((int)AppFunction.WarrantData, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestByExchangeWrtCodes,
+                           ((int)AppFunction.WarrantData).ToString(), goods.ExchangeCode, goods.GoodsCode));
             AddinConsole.FileLog.Write("请求权证数据" + goods);
         }
         /// <summary>
@@ -289,8 +289,8 @@ namespace Zalrilia.Apis.CommBiz
         {
             // goodsCodes goes through unchanged as the single WrtCodes value; this overload
             // neither splits nor checks it.
-            AppLink.RequestData(4046, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestByExchangeWrtCodes,
-                           4046.ToString(), exchange, goodsCodes));
+            AppLink.RequestData((int)AppFunction.WarrantData, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestByExchangeWrtCodes,
+                           ((int)AppFunction.WarrantData).ToString(), exchange, goodsCodes));
             AddinConsole.FileLog.Write("请求权证数据" + exchange+" "+goodsCodes);
         }
     }

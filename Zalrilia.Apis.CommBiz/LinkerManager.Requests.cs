@@ -544,12 +544,12 @@ namespace Zalrilia.Apis.CommBiz
         /// <param name="hisArgs"></param>
         public static void RequestMine(ReqViewHisArgs hisArgs)
         {
-            AppLink.RequestData((int)3027, LinkerFunction.BuildRecordSet(RequestItemsType.RequestXXDL, new string[] { ((int)3027).ToString(), hisArgs.ExchangeCode, hisArgs.WareCode,hisArgs.StartTime,hisArgs.EndTime }));
+            AppLink.RequestData((int)AppFunction.InformationMine, LinkerFunction.BuildRecordSet(RequestItemsType.RequestXXDL, new string[] { ((int)AppFunction.InformationMine).ToString(), hisArgs.ExchangeCode, hisArgs.WareCode,hisArgs.StartTime,hisArgs.EndTime }));
             // Exchanges "81", "17" and "18" also get requests 3028 and 4041 with the same fields.
             if (hisArgs.ExchangeCode == "81" || hisArgs.ExchangeCode == "17"||hisArgs.ExchangeCode=="18")
             {
-                AppLink.RequestData((int)3028, LinkerFunction.BuildRecordSet(RequestItemsType.RequestXXDL, new string[] { ((int)3028).ToString(), hisArgs.ExchangeCode, hisArgs.WareCode,hisArgs.StartTime,hisArgs.EndTime }));
-                AppLink.RequestData((int)4041, LinkerFunction.BuildRecordSet(RequestItemsType.RequestXXDL, new string[] { ((int)4041).ToString(), hisArgs.ExchangeCode, hisArgs.WareCode, hisArgs.StartTime, hisArgs.EndTime }));
+                AppLink.RequestData((int)AppFunction.InformationMineSimply, LinkerFunction.BuildRecordSet(RequestItemsType.RequestXXDL, new string[] { ((int)AppFunction.InformationMineSimply).ToString(), hisArgs.ExchangeCode, hisArgs.WareCode,hisArgs.StartTime,hisArgs.EndTime }));
+                AppLink.RequestData((int)AppFunction.InformationMineReright, LinkerFunction.BuildRecordSet(RequestItemsType.RequestXXDL, new string[] { ((int)AppFunction.InformationMineReright).ToString(), hisArgs.ExchangeCode, hisArgs.WareCode, hisArgs.StartTime, hisArgs.EndTime }));
             }
             
         }
@@ -560,8 +560,8 @@ namespace Zalrilia.Apis.CommBiz
         public static void RequestConditionIndex(String time)
         {
             // 4024 carries the time for the catalog. 4040 sends only the function code.
-            AppLink.RequestData((int)4024, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestCacheData, new string[]{ EnumTypeToString.GetStringAppFunctionCode(AppFunction.FactorList), time}));
-            AppLink.RequestData((int)4040, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestOnlyFunCode, new string[]{ EnumTypeToString.GetStringAppFunctionCode(AppFunction.FactorOption)}));
+            AppLink.RequestData((int)AppFunction.FactorList, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestCacheData, new string[]{ EnumTypeToString.GetStringAppFunctionCode(AppFunction.FactorList), time}));
+            AppLink.RequestData((int)AppFunction.FactorOption, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestOnlyFunCode, new string[]{ EnumTypeToString.GetStringAppFunctionCode(AppFunction.FactorOption)}));
         }
 
         /// <summary>
@@ -583,7 +583,7 @@ namespace Zalrilia.Apis.CommBiz
             record.Key = "SCodeRecord";
 
             Items items = new ItemsClass();
-            items.AddItem("FuncCode", ((int)4025).ToString(), EnumDataItemType.Integer);
+            items.AddItem("FuncCode", ((int)AppFunction.FactorContent).ToString(), EnumDataItemType.Integer);
             // Row 0 is a header. Its ID and Compare fields become IsSort and Range, and it is not
             // sent as a data row.
             DataRow dataRow = table.Rows[0];
@@ -622,7 +622,7 @@ namespace Zalrilia.Apis.CommBiz
             records.Add(record);
             recordSet.SetRecords(records);
             //把recordset送到队列里面向服务器发送请求
-            AppLink.RequestData((int)4025, recordSet);
+            AppLink.RequestData((int)AppFunction.FactorContent, recordSet);
         }
         /// <summary>
         /// 请求数据抽取方案目录
@@ -630,7 +630,7 @@ namespace Zalrilia.Apis.CommBiz
         /// <param name="time"></param>
         public static void RequestDataDistillCatalog(String time)
         {
-            AppLink.RequestData((int)4064, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestCacheData, new string[] { EnumTypeToString.GetStringAppFunctionCode(AppFunction.DataExtractorList), time }));
+            AppLink.RequestData((int)AppFunction.DataExtractorList, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestCacheData, new string[] { EnumTypeToString.GetStringAppFunctionCode(AppFunction.DataExtractorList), time }));
         }
         /// <summary>
         /// 请求数据抽取方案文件
@@ -652,7 +652,7 @@ namespace Zalrilia.Apis.CommBiz
             record.Key = "SCodeRecord";
 
             Items items = new ItemsClass();
-            items.AddItem("FuncCode", Convert.ToString(4068), EnumDataItemType.Integer);
+            items.AddItem("FuncCode", Convert.ToString((int)AppFunction.ReqDataDistllContent), EnumDataItemType.Integer);
             items.AddItem("Range", goodsList, EnumDataItemType.String);
             recordSet.SetItems(items);
             //设置记录集里面的rows
@@ -684,7 +684,7 @@ namespace Zalrilia.Apis.CommBiz
             records.Add(record);
             recordSet.SetRecords(records);
             //把recordset送到队列里面向服务器发送请求
-            AppLink.RequestData((int)4068, recordSet);
+            AppLink.RequestData((int)AppFunction.ReqDataDistllContent, recordSet);
         }
 
         /// <summary>
