@@ -635,7 +635,7 @@ namespace Zalrilia.Apis.CommBiz
         {
             // Per-goods open/close requests only go to the linker stored under key 999. Nothing is
             // sent when that entry is absent or null.
-            int index = 999;
+            int index = (int)ServerType.AdditionalTrd;
             if (netlinkerList != null && netlinkerList.ContainsKey(index))
             {
                 var link = netlinkerList[index];
@@ -681,7 +681,7 @@ namespace Zalrilia.Apis.CommBiz
             row.SetItems(items);
 
             rows.Add(row);
-            linker.RequestQuoteData(6, rows);
+            linker.RequestQuoteData((int)ReqHisQuote.ReqHisOpenClose, rows);
         }
 
         private static void AddAndSendRequest(int index, GarviRel.Row row, ReqHisQuote reqCode, ref Dictionary<int, GarviRel.Rows> rips)

@@ -48,7 +48,7 @@ namespace Zalrilia.Apis.CommBiz
                 // is replaced. The request still goes to that server but names the sector code as
                 // its exchange. The swap needs server 999, an exchange other than "250", and both
                 // SectorCode and RelevanceCode set.
-                if (quote.ExchangeCode == QuoteCategoryManager.NominalExchangeCode && nIndex == 999 &&
+                if (quote.ExchangeCode == QuoteCategoryManager.NominalExchangeCode && nIndex == (int)ServerType.AdditionalTrd &&
                     quote.ExchangeCode != "250" && !string.IsNullOrEmpty(quote.SectorCode) &&
                     !string.IsNullOrEmpty(quote.RelevanceCode))
                 {
@@ -103,7 +103,7 @@ namespace Zalrilia.Apis.CommBiz
             // Starts at the goods' clear time, with no EndTime.
             reqntik.StartTime = GroupConfigManager.GetClearTime(goods).ToString("yyyy-MM-dd HH:mm:ss");
             int nIndex = GetServerIndex(reqntik.ExchangeId, reqntik.Sort);
-            if (goods.ExchangeCode == QuoteCategoryManager.NominalExchangeCode && nIndex == 999 &&
+            if (goods.ExchangeCode == QuoteCategoryManager.NominalExchangeCode && nIndex == (int)ServerType.AdditionalTrd &&
                 goods.ExchangeCode != "250" && !string.IsNullOrEmpty(goods.SectorCode) &&
                 !string.IsNullOrEmpty(goods.RelevanceCode))
             {
@@ -140,7 +140,7 @@ namespace Zalrilia.Apis.CommBiz
             reqntik.StartTime = exchangtime.ToString("yyyy-MM-dd") + " " + GroupConfigManager.GetClearTime(goods).ToString("HH:mm:ss");
             reqntik.EndTime = exchangtime.AddDays(1).ToString("yyyy-MM-dd") + " " + GroupConfigManager.GetClearTime(goods).ToString("HH:mm:ss");
             int nIndex = GetServerIndex(reqntik.ExchangeId, reqntik.Sort);
-            if (goods.ExchangeCode == QuoteCategoryManager.NominalExchangeCode && nIndex == 999 &&
+            if (goods.ExchangeCode == QuoteCategoryManager.NominalExchangeCode && nIndex == (int)ServerType.AdditionalTrd &&
                 goods.ExchangeCode != "250" && !string.IsNullOrEmpty(goods.SectorCode) &&
                 !string.IsNullOrEmpty(goods.RelevanceCode))
             {
@@ -180,7 +180,7 @@ namespace Zalrilia.Apis.CommBiz
             reqntik.Type = string.Empty + 'a';
             reqntik.StartTime = GroupConfigManager.GetClearTime(goods).ToString("yyyy-MM-dd HH:mm:ss");
             int nIndex = GetServerIndex(reqntik.ExchangeId, reqntik.Sort);
-            if (goods.ExchangeCode == QuoteCategoryManager.NominalExchangeCode && nIndex == 999 &&
+            if (goods.ExchangeCode == QuoteCategoryManager.NominalExchangeCode && nIndex == (int)ServerType.AdditionalTrd &&
                 goods.ExchangeCode != "250" && !string.IsNullOrEmpty(goods.SectorCode) &&
                 !string.IsNullOrEmpty(goods.RelevanceCode))
             {
@@ -276,7 +276,7 @@ namespace Zalrilia.Apis.CommBiz
             reqntik.StartTime = exchangtime.ToString("yyyy/MM/dd") + " " + GroupConfigManager.GetClearTime(goods).ToString("HH:mm:ss");
             reqntik.EndTime = exchangtime.AddDays(1).ToString("yyyy/MM/dd") + " " + GroupConfigManager.GetClearTime(goods).ToString("HH:mm:ss");
             int nIndex = GetServerIndex(reqntik.ExchangeId, reqntik.Sort);
-            if (goods.ExchangeCode == QuoteCategoryManager.NominalExchangeCode && nIndex == 999 &&
+            if (goods.ExchangeCode == QuoteCategoryManager.NominalExchangeCode && nIndex == (int)ServerType.AdditionalTrd &&
                 goods.ExchangeCode != "250" && !string.IsNullOrEmpty(goods.SectorCode) &&
                 !string.IsNullOrEmpty(goods.RelevanceCode))
             {
@@ -380,7 +380,7 @@ namespace Zalrilia.Apis.CommBiz
             // Here the swap writes into hisArgs itself, so the caller's ExchangeCode is changed.
             // The goods are looked up by the original exchange code before the change.
             if (hisArgs.ExchangeCode == QuoteCategoryManager.NominalExchangeCode &&
-                serverIndex == 999 && hisArgs.ExchangeCode != "250")
+                serverIndex == (int)ServerType.AdditionalTrd && hisArgs.ExchangeCode != "250")
             {
                 QuoteGoods goods = QuoteCategoryManager.FindGoods(hisArgs.ExchangeCode, hisArgs.WareCode);
                 if (goods != null)

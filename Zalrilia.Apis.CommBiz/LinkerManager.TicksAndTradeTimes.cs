@@ -197,7 +197,7 @@ namespace Zalrilia.Apis.CommBiz
                             // For this link id, every exchange in the message is replaced by the
                             // nominal code unless that code is "250". Records from different
                             // exchanges then share one config id.
-                            if (netLink.Id == 999 && QuoteCategoryManager.NominalExchangeCode != "250")
+                            if (netLink.Id == (int)ServerType.AdditionalTrd && QuoteCategoryManager.NominalExchangeCode != "250")
                             {
                                 exchange = QuoteCategoryManager.NominalExchangeCode;
                             }
@@ -273,7 +273,7 @@ namespace Zalrilia.Apis.CommBiz
                         return;
                     }
                     string exchange1 = e.Data[1].ToString();
-                    if (netLink.Id == 999 && QuoteCategoryManager.NominalExchangeCode != "250")
+                    if (netLink.Id == (int)ServerType.AdditionalTrd && QuoteCategoryManager.NominalExchangeCode != "250")
                     {
                         exchange1 = QuoteCategoryManager.NominalExchangeCode;
                     }
@@ -369,7 +369,7 @@ namespace Zalrilia.Apis.CommBiz
 
 
                         string exchange = e.Data[n].ToString();
-                        if (netLink.Id == 999 && QuoteCategoryManager.NominalExchangeCode != "250")
+                        if (netLink.Id == (int)ServerType.AdditionalTrd && QuoteCategoryManager.NominalExchangeCode != "250")
                         {
                             exchange = QuoteCategoryManager.NominalExchangeCode;
                         }

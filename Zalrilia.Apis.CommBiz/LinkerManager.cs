@@ -759,7 +759,7 @@ namespace Zalrilia.Apis.CommBiz
             {
                 // && binds tighter than ||, so this keeps types 1 to 8 and type 999. Every other
                 // type is ignored.
-                if ((int)si.ServerType > 0 && (int)si.ServerType < 9 || (int)si.ServerType == 999)
+                if ((int)si.ServerType > 0 && (int)si.ServerType < 9 || si.ServerType == ServerType.AdditionalTrd)
                 {
                     if (!infoList.ContainsKey((int)si.ServerType))
                     {
