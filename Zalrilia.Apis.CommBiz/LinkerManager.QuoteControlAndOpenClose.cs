@@ -316,7 +316,7 @@ namespace Zalrilia.Apis.CommBiz
                                 // is ignored.
                                 if (exchange == "250")
                                 {
-                                    dr[CommonControl.Quote.QuoteItem.Sort.ToString()] = (int)23;
+                                    dr[CommonControl.Quote.QuoteItem.Sort.ToString()] = 23;
                                 }
                                 else
                                 {
@@ -396,7 +396,7 @@ namespace Zalrilia.Apis.CommBiz
                                     keyrow["ChooseCode"] = dr[CommonControl.Quote.QuoteItem.MarketCode.ToString()];
                                     keyrow["Name"] = dr[CommonControl.Quote.QuoteItem.Name.ToString()];
                                     keyrow["Remark"] = CommonControl.QuoteCategoryManager.NominalExchangeAbbr;
-                                    keyrow["Type"] = (int)1;
+                                    keyrow["Type"] = 1;
                                     keyrow["Spell"] = ConvertHelper.GetPinYinFromChsWord(dr[CommonControl.Quote.QuoteItem.Name.ToString()].ToString());
                                 }
                                 #endregion

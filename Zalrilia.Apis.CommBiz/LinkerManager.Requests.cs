@@ -62,7 +62,7 @@ namespace Zalrilia.Apis.CommBiz
             }
             foreach (KeyValuePair<int, GarviRel.Rows> pair in dicRequestRows)
             {
-                RequestHisQuote(ReqHisQuote.ReqHisQuoteTik, (GarviRel.Rows)pair.Value, pair.Key);
+                RequestHisQuote(ReqHisQuote.ReqHisQuoteTik, pair.Value, pair.Key);
             }
             // The logged count covers every requested goods, including any whose rows
             // RequestHisQuote drops for an unknown server.
@@ -328,14 +328,14 @@ namespace Zalrilia.Apis.CommBiz
             {
                 foreach (KeyValuePair<int, GarviRel.Rows> pair in dicRequestRows)
                 {
-                    RequestHisQuote(ReqHisQuote.ReqHisQuoteSortMultiCol, (GarviRel.Rows)pair.Value, pair.Key);
+                    RequestHisQuote(ReqHisQuote.ReqHisQuoteSortMultiCol, pair.Value, pair.Key);
                 }
             }
             else
             {
                 foreach (KeyValuePair<int, GarviRel.Rows> pair in dicRequestRows)
                 {
-                    RequestHisQuote(ReqHisQuote.ReqHisQuoteSort, (GarviRel.Rows)pair.Value, pair.Key);
+                    RequestHisQuote(ReqHisQuote.ReqHisQuoteSort, pair.Value, pair.Key);
                 }
             }
         }

@@ -34,12 +34,10 @@ namespace Zalrilia.Apis.CommBiz
             // the tick still has a usable time.
             if (tikQuote.Time == DateTime.MinValue)
             {
-                DateTime time = ApplicationParamater.ServerTimeNow;
-                tikQuote.Time = time;
+                tikQuote.Time = ApplicationParamater.ServerTimeNow;
             }
-            DateTime nowTime = ApplicationParamater.ServerTimeNow;
             // LocalTime comes from the server clock as well, not the PC clock.
-            tikQuote.LocalTime = nowTime;
+            tikQuote.LocalTime = ApplicationParamater.ServerTimeNow;
 
             // Ask prices keep the tick's level names, Ask5 to Ask5 and so on, the same levels
             // QuoteGoods reads and the bid side below uses.

@@ -48,13 +48,13 @@ namespace Zalrilia.Apis.CommBiz
             string exchange = pCommItem.Value;
 
 
-            DataTable m_ContentList = new DataTable("ContentList");
-            m_ContentList.Columns.AddRange(new DataColumn[4] { new DataColumn("ID"), new DataColumn("StockCode"), new DataColumn("Value"), new DataColumn("Date") });
+            DataTable contentList = new DataTable("ContentList");
+            contentList.Columns.AddRange(new DataColumn[4] { new DataColumn("ID"), new DataColumn("StockCode"), new DataColumn("Value"), new DataColumn("Date") });
 
             // Row 0 is a header row, not a factor: ID holds AllCount, StockCode holds Exchange,
             // Value is empty and Date is left null, since only three values are given for four
             // columns. Readers of the table must skip it.
-            m_ContentList.Rows.Add(allcount,exchange,"");
+            contentList.Rows.Add(allcount,exchange,"");
 
             for (int m = 0; m < rscount; m++)
             {
@@ -77,10 +77,9 @@ namespace Zalrilia.Apis.CommBiz
                     string stockCode = pCommItem.Value;//股票代码
                     pCommItems.GetItemByKey("Value", out pCommItem);
                     string value = pCommItem.Value;//除权系数
-                    m_ContentList.Rows.Add(key, stockCode, value, date);
+                    contentList.Rows.Add(key, stockCode, value, date);
                 }
             }
-            object contentList = m_ContentList;
             m_Response(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, contentList));
 
         }
@@ -180,11 +179,11 @@ namespace Zalrilia.Apis.CommBiz
             pRs.GetRecords(out pRecs);
             pRs.GetItems(out pCommItems);
 
-            DataTable m_ContentList = new DataTable("ContentList");
-            m_ContentList.Columns.AddRange(new DataColumn[3] { new DataColumn("PID"), new DataColumn("StockCode"), new DataColumn("Value") });
+            DataTable contentList = new DataTable("ContentList");
+            contentList.Columns.AddRange(new DataColumn[3] { new DataColumn("PID"), new DataColumn("StockCode"), new DataColumn("Value") });
             // (PID, StockCode) is the key. The Find below keeps the first value for a pair and
             // drops later duplicates, where a plain Add would throw ConstraintException.
-            m_ContentList.PrimaryKey= new DataColumn[2] { m_ContentList.Columns["PID"], m_ContentList.Columns["StockCode"] };
+            contentList.PrimaryKey= new DataColumn[2] { contentList.Columns["PID"], contentList.Columns["StockCode"] };
 
             // Only the first record is read. Any further records in the reply are ignored.
             pRecs.GetRecord(0, out pRec);
@@ -203,15 +202,14 @@ namespace Zalrilia.Apis.CommBiz
                 code = pCommItem.Value;//股票代码
                 pCommItems.GetItemByKey("Value", out pCommItem);
                 okValue = pCommItem.Value;
-                DataRow drFind = m_ContentList.Rows.Find(new object[2] { pid,code});
+                DataRow drFind = contentList.Rows.Find(new object[2] { pid,code});
 
                 if (drFind == null)
                 {
-                    m_ContentList.Rows.Add(pid, code, okValue);
+                    contentList.Rows.Add(pid, code, okValue);
                 }
             }
 
-            object contentList = m_ContentList;
             m_Response(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, contentList));
         }
 

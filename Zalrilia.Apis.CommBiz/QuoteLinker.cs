@@ -135,8 +135,7 @@ namespace Zalrilia.Apis.CommBiz
             {
                 return;
             }
-            int reqcode = (int)reqCode;
-            NetLinker.RequestQuoteData(reqcode, rows);
+            NetLinker.RequestQuoteData((int)reqCode, rows);
 
         }
 
