@@ -115,11 +115,11 @@ namespace Zalrilia.Apis.CommBiz
             // This is keyed by server index, so requests that map to the same server share one
             // Rows value.
             Dictionary<int, Rows> requestRows = new Dictionary<int, Rows>();
-            foreach (ReqHisQuoteSort reqHisQuoteSort1 in reqHisQuoteSort)
+            foreach (ReqHisQuoteSort sortRequest in reqHisQuoteSort)
             {
                 // requestRows is passed by ref, and whatever it holds after this loop is what the
                 // next loop sends.
-                AddAndSendRequest(GetServerIndex(reqHisQuoteSort1.ExchangeId, reqHisQuoteSort1.Sort), RequestHisQuoteSortToRow(reqHisQuoteSort1), ReqHisQuote.ReqHisQuoteSort, ref requestRows);
+                AddAndSendRequest(GetServerIndex(sortRequest.ExchangeId, sortRequest.Sort), RequestHisQuoteSortToRow(sortRequest), ReqHisQuote.ReqHisQuoteSort, ref requestRows);
             }
             foreach (KeyValuePair<int, Rows> requestRow in requestRows)
             {

@@ -244,12 +244,12 @@ namespace Zalrilia.Apis.CommBiz
                     System.Threading.Thread.Sleep(500);
                 }
 
-                GarviRel.Records rs1;
-                rs.GetRecords(out rs1);
-                GarviRel.Record r;
-                rs1.GetRecordByKey("CodeRecord", out r);
+                GarviRel.Records records;
+                rs.GetRecords(out records);
+                GarviRel.Record record;
+                records.GetRecordByKey("CodeRecord", out record);
                 GarviRel.Rows rows;
-                r.GetRows(out rows);
+                record.GetRows(out rows);
 
                 if (rows.Count > 0)
                 {
@@ -482,20 +482,20 @@ namespace Zalrilia.Apis.CommBiz
             {
                 return;
             }
-            Dictionary<int, GarviRel.Rows> keyValuePairs =
+            Dictionary<int, GarviRel.Rows> requestRows =
                 new Dictionary<int, GarviRel.Rows>();
             // Every linker gets an entry first, so each one is sent a notify request below even
             // when none of the quotes maps to it.
             foreach (KeyValuePair<int, QuoteLinker> nLinker in netlinkerList)
             {
-                keyValuePairs.Add(nLinker.Key, new GarviRel.RowsClass());
+                requestRows.Add(nLinker.Key, new GarviRel.RowsClass());
             }
 
             // Any exception stops the remaining sends and is only logged. Requests already sent
             // stay sent.
             try
             {
-                string SpecialStr = EnumTypeToString.GetStringQuoteHistoryRequestType(
+                string notifyType = EnumTypeToString.GetStringQuoteHistoryRequestType(
                     Data.CommResponse.QuoteHistoryRequestType.Notifys);
                 foreach (var quote in reqQuotes)
                 {
@@ -505,15 +505,15 @@ namespace Zalrilia.Apis.CommBiz
                     // Sort goes out as its numeric value in text, so an enum value of 3 becomes
                     // "3".
                     goodsEntity.Sort = string.Empty + (int)quote.Sort;
-                    goodsEntity.Type = SpecialStr;
+                    goodsEntity.Type = notifyType;
                     int nIndex = GetServerIndex(goodsEntity.ExchangeId, goodsEntity.Sort);
                     //提取有效的请求信息
-                    AddSendQuest(nIndex, DateConversion.ReqHisQuoteTikToRow(goodsEntity), ref keyValuePairs);
+                    AddSendQuest(nIndex, DateConversion.ReqHisQuoteTikToRow(goodsEntity), ref requestRows);
                 }
 
-                foreach (KeyValuePair<int, GarviRel.Rows> nLinker in keyValuePairs)
+                foreach (KeyValuePair<int, GarviRel.Rows> pair in requestRows)
                 {
-                    RequestHisQuote(ReqHisQuote.ReqHisQuoteNotify, nLinker.Value, nLinker.Key);
+                    RequestHisQuote(ReqHisQuote.ReqHisQuoteNotify, pair.Value, pair.Key);
                 }
             }
             catch (Exception ex)
@@ -684,7 +684,7 @@ namespace Zalrilia.Apis.CommBiz
             linker.RequestQuoteData((int)ReqHisQuote.ReqHisOpenClose, rows);
         }
 
-        private static void AddAndSendRequest(int index, GarviRel.Row row, ReqHisQuote reqCode, ref Dictionary<int, GarviRel.Rows> rips)
+        private static void AddAndSendRequest(int index, GarviRel.Row row, ReqHisQuote reqCode, ref Dictionary<int, GarviRel.Rows> requestRows)
         {
             // Rows for index 0 are dropped.
             if (index == 0)
@@ -693,28 +693,28 @@ namespace Zalrilia.Apis.CommBiz
             }
 
             GarviRel.Rows rows = null;
-            if (rips.ContainsKey(index))
+            if (requestRows.ContainsKey(index))
             {
-                rows = rips[index];
+                rows = requestRows[index];
                 // A batch is sent as soon as it already holds 60 rows, and the new row then starts
                 // a fresh batch, so no batch passes 60. For example, the 61st row sends rows 1 to
-                // 60 and begins a new batch with row 61. A batch under 60 rows stays in rips for
+                // 60 and begins a new batch with row 61. A batch under 60 rows stays in requestRows for
                 // the caller to send.
                 if (rows.Count == 60)
                 {
                     RequestHisQuote(reqCode, rows, index);
-                    rips.Remove(index);
+                    requestRows.Remove(index);
                 }
             }
             rows = null;
-            if (rips.ContainsKey(index))
+            if (requestRows.ContainsKey(index))
             {
-                rows = rips[index];
+                rows = requestRows[index];
             }
             else
             {
                 rows = new GarviRel.RowsClass();
-                rips.Add(index, rows);
+                requestRows.Add(index, rows);
             }
             rows.Add(row);
         }

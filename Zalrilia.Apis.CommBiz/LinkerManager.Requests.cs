@@ -237,15 +237,15 @@ namespace Zalrilia.Apis.CommBiz
                 }
             }
 
-            QuoteLinker QuoteLinker = null;
+            QuoteLinker linker = null;
             foreach (KeyValuePair<int, GarviRel.Rows> pair in reqData)
             {
-                netlinkerList.TryGetValue(pair.Key, out QuoteLinker);
+                netlinkerList.TryGetValue(pair.Key, out linker);
 
                 // Servers absent from netlinkerList or with a null entry there get nothing.
-                if (QuoteLinker != null)
+                if (linker != null)
                 {
-                    QuoteLinker.RequestConditionVigilanceExtendInfom(ReqHisQuote.RequestConditionVigilanceExtendInfom, pair.Value);
+                    linker.RequestConditionVigilanceExtendInfom(ReqHisQuote.RequestConditionVigilanceExtendInfom, pair.Value);
                 }
             }
         }
@@ -309,7 +309,6 @@ namespace Zalrilia.Apis.CommBiz
                     int index = GetServerIndex(quote.ExchangeId, quote.Sort);
                     if (netlinkerList.ContainsKey(index))
                     {
-                        QuoteLinker QuoteLinker = netlinkerList[index];
                         if (bIsMultiCol)
                         {
                             AddSendQuest(index, DateConversion.ReqHisQuoteSortGroupToRowMultiCol(quote), ref dicRequestRows);
@@ -352,8 +351,8 @@ namespace Zalrilia.Apis.CommBiz
             // A request for a server index not in netlinkerList is dropped without error or log.
             if (netlinkerList.ContainsKey(serverId))
             {
-                QuoteLinker QuoteLinker = netlinkerList[serverId];
-                QuoteLinker.RequestQuoteData(reqCode, rows);
+                QuoteLinker linker = netlinkerList[serverId];
+                linker.RequestQuoteData(reqCode, rows);
             }
         }
 
@@ -375,7 +374,7 @@ namespace Zalrilia.Apis.CommBiz
                 return;
             }
 
-            QuoteLinker QuoteLinker = netlinkerList[serverIndex];
+            QuoteLinker linker = netlinkerList[serverIndex];
 
             // Here the swap writes into hisArgs itself, so the caller's ExchangeCode is changed.
             // The goods are looked up by the original exchange code before the change.
@@ -392,24 +391,24 @@ namespace Zalrilia.Apis.CommBiz
                 }
             }
             // netlinkerList can hold null entries, so a known server index may still send nothing.
-            if (QuoteLinker != null)
+            if (linker != null)
             {
                 // ReqType is compared case-sensitively with lowercased type names, so it must be
                 // lowercase to reach these branches. The request then carries the name as
                 // returned, not lowercased. Any other value passes ReqType through unchanged.
                 if (hisArgs.ReqType == EnumTypeToString.GetStringQuoteHistoryRequestType(QuoteHistoryRequestType.MarketSnapshot).ToLower())
                 {
-                    QuoteLinker.ReQuestMuHisQuote(GetReqHisQuoteFB(hisArgs));
+                    linker.ReQuestMuHisQuote(GetReqHisQuoteFB(hisArgs));
                     return;
                 }
                 else if (hisArgs.ReqType == EnumTypeToString.GetStringQuoteHistoryRequestType(QuoteHistoryRequestType.MarketCannonballSnapshot).ToLower())
                 {
-                    QuoteLinker.ReQuestMuHisQuote(GetReqHisQuoteFJ(hisArgs));
+                    linker.ReQuestMuHisQuote(GetReqHisQuoteFJ(hisArgs));
                     return;
                 }
                 else
                 {
-                    QuoteLinker.ReQuestMuHisQuote(GetReqHisQuoteChart(hisArgs));
+                    linker.ReQuestMuHisQuote(GetReqHisQuoteChart(hisArgs));
                 }
 
             }

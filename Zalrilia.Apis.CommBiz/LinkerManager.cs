@@ -116,30 +116,30 @@ namespace Zalrilia.Apis.CommBiz
             xmldoc.AppendChild(root);
 
 
-            XmlNode xmlnode2 = xmldoc.CreateElement("Translation");
-            root.AppendChild(xmlnode2);
+            XmlNode translationNode = xmldoc.CreateElement("Translation");
+            root.AppendChild(translationNode);
 
             for (int i = 0; i < pRows.Count; i++)
             {
                 pRows.GetRowByIndex(i, out pRow);
                 pRow.GetItems(out pCommItems);
 
-                XmlNode xmlnode3 = xmldoc.CreateElement("Row");
-                xmlnode2.AppendChild(xmlnode3);
+                XmlNode rowNode = xmldoc.CreateElement("Row");
+                translationNode.AppendChild(rowNode);
 
                 XmlAttribute xmlatt = xmldoc.CreateAttribute("ID");
                 xmlatt.Value = pRow.ID;
 
-                xmlnode3.Attributes.Append(xmlatt);
+                rowNode.Attributes.Append(xmlatt);
 
                 for (int col = 0; col < pCommItems.Count; col++)
                 {
                     pCommItems.GetItemByIndex(col, out pCommItem);
-                    XmlNode xmlnode4 = xmldoc.CreateElement("Code");
+                    XmlNode codeNode = xmldoc.CreateElement("Code");
                     // Key and value are joined by a single space, so a key that itself holds a
                     // space makes the split ambiguous.
-                    xmlnode4.InnerText = pCommItem.Key + " " + GetUnicodeString(pCommItem.Value);
-                    xmlnode3.AppendChild(xmlnode4);
+                    codeNode.InnerText = pCommItem.Key + " " + GetUnicodeString(pCommItem.Value);
+                    rowNode.AppendChild(codeNode);
                 }
             }
             m_Response(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, xmldoc));
@@ -335,7 +335,7 @@ namespace Zalrilia.Apis.CommBiz
             {
                 string id = "";
                 string edittit = "";
-                int t;
+                int type;
                 string retime = "";
                 // Rows are walked from last to first, so AddMineInfo receives them in the reverse
                 // of the reply's order.
@@ -349,12 +349,12 @@ namespace Zalrilia.Apis.CommBiz
                     edittit = pCommItem.Value;
                     pCommItems.GetItemByKey("type", out pCommItem);
                     // A type that fails to parse is passed as 0.
-                    int.TryParse(pCommItem.Value, out t);
+                    int.TryParse(pCommItem.Value, out type);
                     pCommItems.GetItemByKey("declaredate", out pCommItem);//发布日期
                     // DateTime.Parse throws on a bad date. Rows handled before it stay added, but
                     // ChartRefresh is then skipped.
                     retime = DateTime.Parse(pCommItem.Value).ToString("yyyyMMddHHmmss");
-                    QuoteChartManager.AddMineInfo(exchange, sec, id, edittit, t, retime);
+                    QuoteChartManager.AddMineInfo(exchange, sec, id, edittit, type, retime);
                 }
 
                 //发送百算法K线实时刷新请求
@@ -716,11 +716,11 @@ namespace Zalrilia.Apis.CommBiz
                                         // which ends the handler before any linker is rebuilt.
                                         int index = info[i].LastIndexOf(':');
                                         ip = info[i].Substring(0, index);
-                                        string g = info[i].Substring(index + 1);
+                                        string portText = info[i].Substring(index + 1);
                                         // The port must fit a short, at most 32767. A larger or
                                         // non-numeric value leaves port at 0, not 80, because
                                         // TryParse writes 0 on failure.
-                                        short.TryParse(g, out port);
+                                        short.TryParse(portText, out port);
                                         break;
                                     case 2:
                                         int.TryParse(info[i], out level);
