@@ -511,27 +511,27 @@ namespace Zalrilia.Apis.CommBiz
             }
 
             //获取对应服务器ID
-            int tempIndex2 = premission.IndexOf("_", tempPerIndex + 1);
+            int serverEnd = premission.IndexOf("_", tempPerIndex + 1);
             // In the exchange-only case the field right after exchange_ is the sort and is
             // skipped. The server is the field after it.
             if (defaultFlag)
             {
                 tempPerIndex = premission.IndexOf("_", tempPerIndex + tempPerm.Length);
-                tempIndex2 = premission.IndexOf("_", tempPerIndex + 1);
+                serverEnd = premission.IndexOf("_", tempPerIndex + 1);
             }
             else
             {
                 tempPerIndex = premission.IndexOf(tempPerm);
-                tempIndex2 = premission.IndexOf("_", tempPerIndex + tempPerm.Length);
+                serverEnd = premission.IndexOf("_", tempPerIndex + tempPerm.Length);
             }
             string tempServer = null;
             if (defaultFlag == true)
             {
-                tempServer = premission.Substring(tempPerIndex + 1, tempIndex2 - tempPerIndex - 1);
+                tempServer = premission.Substring(tempPerIndex + 1, serverEnd - tempPerIndex - 1);
             }
             else
             {
-                tempServer = premission.Substring(tempPerIndex + tempPerm.Length, tempIndex2 - tempPerIndex - tempPerm.Length);
+                tempServer = premission.Substring(tempPerIndex + tempPerm.Length, serverEnd - tempPerIndex - tempPerm.Length);
             }
             int.TryParse(tempServer, out index);
             return index;
