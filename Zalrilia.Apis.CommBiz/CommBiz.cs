@@ -10,7 +10,6 @@ using Zalrilia.Apis.Communication;
 using Zalrilia.Diagnostics;
 
 using GarviRel;
-using ApiItems = GarviRel.Items;
 
 namespace Zalrilia.Apis.CommBiz
 {
