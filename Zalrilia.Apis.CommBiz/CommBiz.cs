@@ -10,7 +10,6 @@ using Zalrilia.Apis.Communication;
 using Zalrilia.Diagnostics;
 
 using GarviRel;
-using ApiItems = GarviRel.Items;
 
 namespace Zalrilia.Apis.CommBiz
 {
@@ -43,8 +42,8 @@ namespace Zalrilia.Apis.CommBiz
             // AppLink must be assigned before this call. The function number 4039 is sent both as
             // the request id and as the FuncCode value, which comes first in the
             // RequestByExchangeSecCode layout, followed by Exchange and SecCode.
-            AppLink.RequestData(4039, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestByExchangeSecCode,
-                                4039.ToString(), goods.ExchangeCode, goods.GoodsCode));
+            AppLink.RequestData((int)AppFunction.AdditionalQuoteData, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestByExchangeSecCode,
+                                ((int)AppFunction.AdditionalQuoteData).ToString(), goods.ExchangeCode, goods.GoodsCode));
             // This is logged only after RequestData returns, so a request that throws leaves no
             // log line.
             AddinConsole.FileLog.Write("请求" + goods + "价值数据");
@@ -115,11 +114,11 @@ namespace Zalrilia.Apis.CommBiz
             // This is keyed by server index, so requests that map to the same server share one
             // Rows value.
             Dictionary<int, Rows> requestRows = new Dictionary<int, Rows>();
-            foreach (ReqHisQuoteSort reqHisQuoteSort1 in reqHisQuoteSort)
+            foreach (ReqHisQuoteSort sortRequest in reqHisQuoteSort)
             {
                 // requestRows is passed by ref, and whatever it holds after this loop is what the
                 // next loop sends.
-                AddAndSendRequest(GetServerIndex(reqHisQuoteSort1.ExchangeId, reqHisQuoteSort1.Sort), RequestHisQuoteSortToRow(reqHisQuoteSort1), ReqHisQuote.ReqHisQuoteSort, ref requestRows);
+                AddAndSendRequest(GetServerIndex(sortRequest.ExchangeId, sortRequest.Sort), RequestHisQuoteSortToRow(sortRequest), ReqHisQuote.ReqHisQuoteSort, ref requestRows);
             }
             foreach (KeyValuePair<int, Rows> requestRow in requestRows)
             {
@@ -276,8 +275,8 @@ namespace Zalrilia.Apis.CommBiz
          
             // This has the same shape as the goods value request, but with function number 4046
             // and the RequestByExchangeWrtCodes layout, whose third field is WrtCodes.
-            AppLink.RequestData(4046, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestByExchangeWrtCodes,
-                           4046.ToString(), goods.ExchangeCode, goods.GoodsCode));
+            AppLink.RequestData((int)AppFunction.WarrantData, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestByExchangeWrtCodes,
+                           ((int)AppFunction.WarrantData).ToString(), goods.ExchangeCode, goods.GoodsCode));
             AddinConsole.FileLog.Write("请求权证数据" + goods);
         }
         /// <summary>
@@ -289,8 +288,8 @@ namespace Zalrilia.Apis.CommBiz
         {
             // goodsCodes goes through unchanged as the single WrtCodes value; this overload
             // neither splits nor checks it.
-            AppLink.RequestData(4046, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestByExchangeWrtCodes,
-                           4046.ToString(), exchange, goodsCodes));
+            AppLink.RequestData((int)AppFunction.WarrantData, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestByExchangeWrtCodes,
+                           ((int)AppFunction.WarrantData).ToString(), exchange, goodsCodes));
             AddinConsole.FileLog.Write("请求权证数据" + exchange+" "+goodsCodes);
         }
     }

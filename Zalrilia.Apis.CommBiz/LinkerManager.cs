@@ -48,13 +48,13 @@ namespace Zalrilia.Apis.CommBiz
             string exchange = pCommItem.Value;
 
 
-            DataTable m_ContentList = new DataTable("ContentList");
-            m_ContentList.Columns.AddRange(new DataColumn[4] { new DataColumn("ID"), new DataColumn("StockCode"), new DataColumn("Value"), new DataColumn("Date") });
+            DataTable contentList = new DataTable("ContentList");
+            contentList.Columns.AddRange(new DataColumn[4] { new DataColumn("ID"), new DataColumn("StockCode"), new DataColumn("Value"), new DataColumn("Date") });
 
             // Row 0 is a header row, not a factor: ID holds AllCount, StockCode holds Exchange,
             // Value is empty and Date is left null, since only three values are given for four
             // columns. Readers of the table must skip it.
-            m_ContentList.Rows.Add(allcount,exchange,"");
+            contentList.Rows.Add(allcount,exchange,"");
 
             for (int m = 0; m < rscount; m++)
             {
@@ -77,11 +77,10 @@ namespace Zalrilia.Apis.CommBiz
                     string stockCode = pCommItem.Value;//股票代码
                     pCommItems.GetItemByKey("Value", out pCommItem);
                     string value = pCommItem.Value;//除权系数
-                    m_ContentList.Rows.Add(key, stockCode, value, date);
+                    contentList.Rows.Add(key, stockCode, value, date);
                 }
             }
-            object contentList = m_ContentList;
-            b(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, contentList));
+            m_Response(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, contentList));
 
         }
 
@@ -117,33 +116,33 @@ namespace Zalrilia.Apis.CommBiz
             xmldoc.AppendChild(root);
 
 
-            XmlNode xmlnode2 = xmldoc.CreateElement("Translation");
-            root.AppendChild(xmlnode2);
+            XmlNode translationNode = xmldoc.CreateElement("Translation");
+            root.AppendChild(translationNode);
 
             for (int i = 0; i < pRows.Count; i++)
             {
                 pRows.GetRowByIndex(i, out pRow);
                 pRow.GetItems(out pCommItems);
 
-                XmlNode xmlnode3 = xmldoc.CreateElement("Row");
-                xmlnode2.AppendChild(xmlnode3);
+                XmlNode rowNode = xmldoc.CreateElement("Row");
+                translationNode.AppendChild(rowNode);
 
                 XmlAttribute xmlatt = xmldoc.CreateAttribute("ID");
                 xmlatt.Value = pRow.ID;
 
-                xmlnode3.Attributes.Append(xmlatt);
+                rowNode.Attributes.Append(xmlatt);
 
                 for (int col = 0; col < pCommItems.Count; col++)
                 {
                     pCommItems.GetItemByIndex(col, out pCommItem);
-                    XmlNode xmlnode4 = xmldoc.CreateElement("Code");
+                    XmlNode codeNode = xmldoc.CreateElement("Code");
                     // Key and value are joined by a single space, so a key that itself holds a
                     // space makes the split ambiguous.
-                    xmlnode4.InnerText = pCommItem.Key + " " + GetUnicodeString(pCommItem.Value);
-                    xmlnode3.AppendChild(xmlnode4);
+                    codeNode.InnerText = pCommItem.Key + " " + GetUnicodeString(pCommItem.Value);
+                    rowNode.AppendChild(codeNode);
                 }
             }
-            b(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, xmldoc));
+            m_Response(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, xmldoc));
         }
 
         /// <summary>
@@ -180,11 +179,11 @@ namespace Zalrilia.Apis.CommBiz
             pRs.GetRecords(out pRecs);
             pRs.GetItems(out pCommItems);
 
-            DataTable m_ContentList = new DataTable("ContentList");
-            m_ContentList.Columns.AddRange(new DataColumn[3] { new DataColumn("PID"), new DataColumn("StockCode"), new DataColumn("Value") });
+            DataTable contentList = new DataTable("ContentList");
+            contentList.Columns.AddRange(new DataColumn[3] { new DataColumn("PID"), new DataColumn("StockCode"), new DataColumn("Value") });
             // (PID, StockCode) is the key. The Find below keeps the first value for a pair and
             // drops later duplicates, where a plain Add would throw ConstraintException.
-            m_ContentList.PrimaryKey= new DataColumn[2] { m_ContentList.Columns["PID"], m_ContentList.Columns["StockCode"] };
+            contentList.PrimaryKey= new DataColumn[2] { contentList.Columns["PID"], contentList.Columns["StockCode"] };
 
             // Only the first record is read. Any further records in the reply are ignored.
             pRecs.GetRecord(0, out pRec);
@@ -203,16 +202,15 @@ namespace Zalrilia.Apis.CommBiz
                 code = pCommItem.Value;//股票代码
                 pCommItems.GetItemByKey("Value", out pCommItem);
                 okValue = pCommItem.Value;
-                DataRow drFind = m_ContentList.Rows.Find(new object[2] { pid,code});
+                DataRow drFind = contentList.Rows.Find(new object[2] { pid,code});
 
                 if (drFind == null)
                 {
-                    m_ContentList.Rows.Add(pid, code, okValue);
+                    contentList.Rows.Add(pid, code, okValue);
                 }
             }
 
-            object contentList = m_ContentList;
-            b(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, contentList));
+            m_Response(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, contentList));
         }
 
         /// <summary>
@@ -337,7 +335,7 @@ namespace Zalrilia.Apis.CommBiz
             {
                 string id = "";
                 string edittit = "";
-                int t;
+                int type;
                 string retime = "";
                 // Rows are walked from last to first, so AddMineInfo receives them in the reverse
                 // of the reply's order.
@@ -351,12 +349,12 @@ namespace Zalrilia.Apis.CommBiz
                     edittit = pCommItem.Value;
                     pCommItems.GetItemByKey("type", out pCommItem);
                     // A type that fails to parse is passed as 0.
-                    int.TryParse(pCommItem.Value, out t);
+                    int.TryParse(pCommItem.Value, out type);
                     pCommItems.GetItemByKey("declaredate", out pCommItem);//发布日期
                     // DateTime.Parse throws on a bad date. Rows handled before it stay added, but
                     // ChartRefresh is then skipped.
                     retime = DateTime.Parse(pCommItem.Value).ToString("yyyyMMddHHmmss");
-                    QuoteChartManager.AddMineInfo(exchange, sec, id, edittit, t, retime);
+                    QuoteChartManager.AddMineInfo(exchange, sec, id, edittit, type, retime);
                 }
 
                 //发送百算法K线实时刷新请求
@@ -373,7 +371,7 @@ namespace Zalrilia.Apis.CommBiz
         {
             NewsResponseData result = UnpackRollingNews(e.RecordSet);
             if (result != null)
-                b(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, result));
+                m_Response(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, result));
         }
         /// <summary>
         /// 解析市场滚动咨询数据
@@ -489,7 +487,7 @@ namespace Zalrilia.Apis.CommBiz
         {
             QuoteNews result = UnpackNews(e.RecordSet);
             if (result != null)
-                b(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, result));
+                m_Response(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, result));
         }
         /// <summary>
         /// 解析市场咨询数据
@@ -629,7 +627,7 @@ namespace Zalrilia.Apis.CommBiz
             pRecs = null;
             pRs = null;
 
-            b(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, result));
+            m_Response(null, new ResponseEventArgs(ServerType.QuoteHistory, e.FunctionCode, result));
 
         }
         /// <summary>
@@ -718,11 +716,11 @@ namespace Zalrilia.Apis.CommBiz
                                         // which ends the handler before any linker is rebuilt.
                                         int index = info[i].LastIndexOf(':');
                                         ip = info[i].Substring(0, index);
-                                        string g = info[i].Substring(index + 1);
+                                        string portText = info[i].Substring(index + 1);
                                         // The port must fit a short, at most 32767. A larger or
                                         // non-numeric value leaves port at 0, not 80, because
                                         // TryParse writes 0 on failure.
-                                        short.TryParse(g, out port);
+                                        short.TryParse(portText, out port);
                                         break;
                                     case 2:
                                         int.TryParse(info[i], out level);
@@ -759,7 +757,7 @@ namespace Zalrilia.Apis.CommBiz
             {
                 // && binds tighter than ||, so this keeps types 1 to 8 and type 999. Every other
                 // type is ignored.
-                if ((int)si.ServerType > 0 && (int)si.ServerType < 9 || (int)si.ServerType == 999)
+                if ((int)si.ServerType > 0 && (int)si.ServerType < 9 || si.ServerType == ServerType.AdditionalTrd)
                 {
                     if (!infoList.ContainsKey((int)si.ServerType))
                     {
@@ -802,7 +800,7 @@ namespace Zalrilia.Apis.CommBiz
             {
                 OutTimeQuoteLinker.Clear();
             }
-            b(null, new ResponseEventArgs(ServerType.Transaction, e.FunctionCode, state));
+            m_Response(null, new ResponseEventArgs(ServerType.Transaction, e.FunctionCode, state));
         }      
     }
 }

@@ -48,7 +48,7 @@ namespace Zalrilia.Apis.CommBiz
                 // is replaced. The request still goes to that server but names the sector code as
                 // its exchange. The swap needs server 999, an exchange other than "250", and both
                 // SectorCode and RelevanceCode set.
-                if (quote.ExchangeCode == QuoteCategoryManager.NominalExchangeCode && nIndex == 999 &&
+                if (quote.ExchangeCode == QuoteCategoryManager.NominalExchangeCode && nIndex == (int)ServerType.AdditionalTrd &&
                     quote.ExchangeCode != "250" && !string.IsNullOrEmpty(quote.SectorCode) &&
                     !string.IsNullOrEmpty(quote.RelevanceCode))
                 {
@@ -62,7 +62,7 @@ namespace Zalrilia.Apis.CommBiz
             }
             foreach (KeyValuePair<int, GarviRel.Rows> pair in dicRequestRows)
             {
-                RequestHisQuote(ReqHisQuote.ReqHisQuoteTik, (GarviRel.Rows)pair.Value, pair.Key);
+                RequestHisQuote(ReqHisQuote.ReqHisQuoteTik, pair.Value, pair.Key);
             }
             // The logged count covers every requested goods, including any whose rows
             // RequestHisQuote drops for an unknown server.
@@ -103,7 +103,7 @@ namespace Zalrilia.Apis.CommBiz
             // Starts at the goods' clear time, with no EndTime.
             reqntik.StartTime = GroupConfigManager.GetClearTime(goods).ToString("yyyy-MM-dd HH:mm:ss");
             int nIndex = GetServerIndex(reqntik.ExchangeId, reqntik.Sort);
-            if (goods.ExchangeCode == QuoteCategoryManager.NominalExchangeCode && nIndex == 999 &&
+            if (goods.ExchangeCode == QuoteCategoryManager.NominalExchangeCode && nIndex == (int)ServerType.AdditionalTrd &&
                 goods.ExchangeCode != "250" && !string.IsNullOrEmpty(goods.SectorCode) &&
                 !string.IsNullOrEmpty(goods.RelevanceCode))
             {
@@ -140,7 +140,7 @@ namespace Zalrilia.Apis.CommBiz
             reqntik.StartTime = exchangtime.ToString("yyyy-MM-dd") + " " + GroupConfigManager.GetClearTime(goods).ToString("HH:mm:ss");
             reqntik.EndTime = exchangtime.AddDays(1).ToString("yyyy-MM-dd") + " " + GroupConfigManager.GetClearTime(goods).ToString("HH:mm:ss");
             int nIndex = GetServerIndex(reqntik.ExchangeId, reqntik.Sort);
-            if (goods.ExchangeCode == QuoteCategoryManager.NominalExchangeCode && nIndex == 999 &&
+            if (goods.ExchangeCode == QuoteCategoryManager.NominalExchangeCode && nIndex == (int)ServerType.AdditionalTrd &&
                 goods.ExchangeCode != "250" && !string.IsNullOrEmpty(goods.SectorCode) &&
                 !string.IsNullOrEmpty(goods.RelevanceCode))
             {
@@ -180,7 +180,7 @@ namespace Zalrilia.Apis.CommBiz
             reqntik.Type = string.Empty + 'a';
             reqntik.StartTime = GroupConfigManager.GetClearTime(goods).ToString("yyyy-MM-dd HH:mm:ss");
             int nIndex = GetServerIndex(reqntik.ExchangeId, reqntik.Sort);
-            if (goods.ExchangeCode == QuoteCategoryManager.NominalExchangeCode && nIndex == 999 &&
+            if (goods.ExchangeCode == QuoteCategoryManager.NominalExchangeCode && nIndex == (int)ServerType.AdditionalTrd &&
                 goods.ExchangeCode != "250" && !string.IsNullOrEmpty(goods.SectorCode) &&
                 !string.IsNullOrEmpty(goods.RelevanceCode))
             {
@@ -237,15 +237,15 @@ namespace Zalrilia.Apis.CommBiz
                 }
             }
 
-            QuoteLinker QuoteLinker = null;
+            QuoteLinker linker = null;
             foreach (KeyValuePair<int, GarviRel.Rows> pair in reqData)
             {
-                netlinkerList.TryGetValue(pair.Key, out QuoteLinker);
+                netlinkerList.TryGetValue(pair.Key, out linker);
 
                 // Servers absent from netlinkerList or with a null entry there get nothing.
-                if (QuoteLinker != null)
+                if (linker != null)
                 {
-                    QuoteLinker.RequestConditionVigilanceExtendInfom(ReqHisQuote.RequestConditionVigilanceExtendInfom, pair.Value);
+                    linker.RequestConditionVigilanceExtendInfom(ReqHisQuote.RequestConditionVigilanceExtendInfom, pair.Value);
                 }
             }
         }
@@ -276,7 +276,7 @@ namespace Zalrilia.Apis.CommBiz
             reqntik.StartTime = exchangtime.ToString("yyyy/MM/dd") + " " + GroupConfigManager.GetClearTime(goods).ToString("HH:mm:ss");
             reqntik.EndTime = exchangtime.AddDays(1).ToString("yyyy/MM/dd") + " " + GroupConfigManager.GetClearTime(goods).ToString("HH:mm:ss");
             int nIndex = GetServerIndex(reqntik.ExchangeId, reqntik.Sort);
-            if (goods.ExchangeCode == QuoteCategoryManager.NominalExchangeCode && nIndex == 999 &&
+            if (goods.ExchangeCode == QuoteCategoryManager.NominalExchangeCode && nIndex == (int)ServerType.AdditionalTrd &&
                 goods.ExchangeCode != "250" && !string.IsNullOrEmpty(goods.SectorCode) &&
                 !string.IsNullOrEmpty(goods.RelevanceCode))
             {
@@ -309,7 +309,6 @@ namespace Zalrilia.Apis.CommBiz
                     int index = GetServerIndex(quote.ExchangeId, quote.Sort);
                     if (netlinkerList.ContainsKey(index))
                     {
-                        QuoteLinker QuoteLinker = netlinkerList[index];
                         if (bIsMultiCol)
                         {
                             AddSendQuest(index, DateConversion.ReqHisQuoteSortGroupToRowMultiCol(quote), ref dicRequestRows);
@@ -328,14 +327,14 @@ namespace Zalrilia.Apis.CommBiz
             {
                 foreach (KeyValuePair<int, GarviRel.Rows> pair in dicRequestRows)
                 {
-                    RequestHisQuote(ReqHisQuote.ReqHisQuoteSortMultiCol, (GarviRel.Rows)pair.Value, pair.Key);
+                    RequestHisQuote(ReqHisQuote.ReqHisQuoteSortMultiCol, pair.Value, pair.Key);
                 }
             }
             else
             {
                 foreach (KeyValuePair<int, GarviRel.Rows> pair in dicRequestRows)
                 {
-                    RequestHisQuote(ReqHisQuote.ReqHisQuoteSort, (GarviRel.Rows)pair.Value, pair.Key);
+                    RequestHisQuote(ReqHisQuote.ReqHisQuoteSort, pair.Value, pair.Key);
                 }
             }
         }
@@ -352,8 +351,8 @@ namespace Zalrilia.Apis.CommBiz
             // A request for a server index not in netlinkerList is dropped without error or log.
             if (netlinkerList.ContainsKey(serverId))
             {
-                QuoteLinker QuoteLinker = netlinkerList[serverId];
-                QuoteLinker.RequestQuoteData(reqCode, rows);
+                QuoteLinker linker = netlinkerList[serverId];
+                linker.RequestQuoteData(reqCode, rows);
             }
         }
 
@@ -375,12 +374,12 @@ namespace Zalrilia.Apis.CommBiz
                 return;
             }
 
-            QuoteLinker QuoteLinker = netlinkerList[serverIndex];
+            QuoteLinker linker = netlinkerList[serverIndex];
 
             // Here the swap writes into hisArgs itself, so the caller's ExchangeCode is changed.
             // The goods are looked up by the original exchange code before the change.
             if (hisArgs.ExchangeCode == QuoteCategoryManager.NominalExchangeCode &&
-                serverIndex == 999 && hisArgs.ExchangeCode != "250")
+                serverIndex == (int)ServerType.AdditionalTrd && hisArgs.ExchangeCode != "250")
             {
                 QuoteGoods goods = QuoteCategoryManager.FindGoods(hisArgs.ExchangeCode, hisArgs.WareCode);
                 if (goods != null)
@@ -392,24 +391,24 @@ namespace Zalrilia.Apis.CommBiz
                 }
             }
             // netlinkerList can hold null entries, so a known server index may still send nothing.
-            if (QuoteLinker != null)
+            if (linker != null)
             {
                 // ReqType is compared case-sensitively with lowercased type names, so it must be
                 // lowercase to reach these branches. The request then carries the name as
                 // returned, not lowercased. Any other value passes ReqType through unchanged.
                 if (hisArgs.ReqType == EnumTypeToString.GetStringQuoteHistoryRequestType(QuoteHistoryRequestType.MarketSnapshot).ToLower())
                 {
-                    QuoteLinker.ReQuestMuHisQuote(GetReqHisQuoteFB(hisArgs));
+                    linker.ReQuestMuHisQuote(GetReqHisQuoteFB(hisArgs));
                     return;
                 }
                 else if (hisArgs.ReqType == EnumTypeToString.GetStringQuoteHistoryRequestType(QuoteHistoryRequestType.MarketCannonballSnapshot).ToLower())
                 {
-                    QuoteLinker.ReQuestMuHisQuote(GetReqHisQuoteFJ(hisArgs));
+                    linker.ReQuestMuHisQuote(GetReqHisQuoteFJ(hisArgs));
                     return;
                 }
                 else
                 {
-                    QuoteLinker.ReQuestMuHisQuote(GetReqHisQuoteChart(hisArgs));
+                    linker.ReQuestMuHisQuote(GetReqHisQuoteChart(hisArgs));
                 }
 
             }
@@ -512,27 +511,27 @@ namespace Zalrilia.Apis.CommBiz
             }
 
             //获取对应服务器ID
-            int tempIndex2 = premission.IndexOf("_", tempPerIndex + 1);
+            int serverEnd = premission.IndexOf("_", tempPerIndex + 1);
             // In the exchange-only case the field right after exchange_ is the sort and is
             // skipped. The server is the field after it.
             if (defaultFlag)
             {
                 tempPerIndex = premission.IndexOf("_", tempPerIndex + tempPerm.Length);
-                tempIndex2 = premission.IndexOf("_", tempPerIndex + 1);
+                serverEnd = premission.IndexOf("_", tempPerIndex + 1);
             }
             else
             {
                 tempPerIndex = premission.IndexOf(tempPerm);
-                tempIndex2 = premission.IndexOf("_", tempPerIndex + tempPerm.Length);
+                serverEnd = premission.IndexOf("_", tempPerIndex + tempPerm.Length);
             }
             string tempServer = null;
             if (defaultFlag == true)
             {
-                tempServer = premission.Substring(tempPerIndex + 1, tempIndex2 - tempPerIndex - 1);
+                tempServer = premission.Substring(tempPerIndex + 1, serverEnd - tempPerIndex - 1);
             }
             else
             {
-                tempServer = premission.Substring(tempPerIndex + tempPerm.Length, tempIndex2 - tempPerIndex - tempPerm.Length);
+                tempServer = premission.Substring(tempPerIndex + tempPerm.Length, serverEnd - tempPerIndex - tempPerm.Length);
             }
             int.TryParse(tempServer, out index);
             return index;
@@ -544,12 +543,12 @@ namespace Zalrilia.Apis.CommBiz
         /// <param name="hisArgs"></param>
         public static void RequestMine(ReqViewHisArgs hisArgs)
         {
-            AppLink.RequestData((int)3027, LinkerFunction.BuildRecordSet(RequestItemsType.RequestXXDL, new string[] { ((int)3027).ToString(), hisArgs.ExchangeCode, hisArgs.WareCode,hisArgs.StartTime,hisArgs.EndTime }));
+            AppLink.RequestData((int)AppFunction.InformationMine, LinkerFunction.BuildRecordSet(RequestItemsType.RequestXXDL, new string[] { ((int)AppFunction.InformationMine).ToString(), hisArgs.ExchangeCode, hisArgs.WareCode,hisArgs.StartTime,hisArgs.EndTime }));
             // Exchanges "81", "17" and "18" also get requests 3028 and 4041 with the same fields.
             if (hisArgs.ExchangeCode == "81" || hisArgs.ExchangeCode == "17"||hisArgs.ExchangeCode=="18")
             {
-                AppLink.RequestData((int)3028, LinkerFunction.BuildRecordSet(RequestItemsType.RequestXXDL, new string[] { ((int)3028).ToString(), hisArgs.ExchangeCode, hisArgs.WareCode,hisArgs.StartTime,hisArgs.EndTime }));
-                AppLink.RequestData((int)4041, LinkerFunction.BuildRecordSet(RequestItemsType.RequestXXDL, new string[] { ((int)4041).ToString(), hisArgs.ExchangeCode, hisArgs.WareCode, hisArgs.StartTime, hisArgs.EndTime }));
+                AppLink.RequestData((int)AppFunction.InformationMineSimply, LinkerFunction.BuildRecordSet(RequestItemsType.RequestXXDL, new string[] { ((int)AppFunction.InformationMineSimply).ToString(), hisArgs.ExchangeCode, hisArgs.WareCode,hisArgs.StartTime,hisArgs.EndTime }));
+                AppLink.RequestData((int)AppFunction.InformationMineReright, LinkerFunction.BuildRecordSet(RequestItemsType.RequestXXDL, new string[] { ((int)AppFunction.InformationMineReright).ToString(), hisArgs.ExchangeCode, hisArgs.WareCode, hisArgs.StartTime, hisArgs.EndTime }));
             }
             
         }
@@ -560,8 +559,8 @@ namespace Zalrilia.Apis.CommBiz
         public static void RequestConditionIndex(String time)
         {
             // 4024 carries the time for the catalog. 4040 sends only the function code.
-            AppLink.RequestData((int)4024, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestCacheData, new string[]{ EnumTypeToString.GetStringAppFunctionCode(AppFunction.FactorList), time}));
-            AppLink.RequestData((int)4040, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestOnlyFunCode, new string[]{ EnumTypeToString.GetStringAppFunctionCode(AppFunction.FactorOption)}));
+            AppLink.RequestData((int)AppFunction.FactorList, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestCacheData, new string[]{ EnumTypeToString.GetStringAppFunctionCode(AppFunction.FactorList), time}));
+            AppLink.RequestData((int)AppFunction.FactorOption, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestOnlyFunCode, new string[]{ EnumTypeToString.GetStringAppFunctionCode(AppFunction.FactorOption)}));
         }
 
         /// <summary>
@@ -583,7 +582,7 @@ namespace Zalrilia.Apis.CommBiz
             record.Key = "SCodeRecord";
 
             Items items = new ItemsClass();
-            items.AddItem("FuncCode", ((int)4025).ToString(), EnumDataItemType.Integer);
+            items.AddItem("FuncCode", ((int)AppFunction.FactorContent).ToString(), EnumDataItemType.Integer);
             // Row 0 is a header. Its ID and Compare fields become IsSort and Range, and it is not
             // sent as a data row.
             DataRow dataRow = table.Rows[0];
@@ -622,7 +621,7 @@ namespace Zalrilia.Apis.CommBiz
             records.Add(record);
             recordSet.SetRecords(records);
             //把recordset送到队列里面向服务器发送请求
-            AppLink.RequestData((int)4025, recordSet);
+            AppLink.RequestData((int)AppFunction.FactorContent, recordSet);
         }
         /// <summary>
         /// 请求数据抽取方案目录
@@ -630,7 +629,7 @@ namespace Zalrilia.Apis.CommBiz
         /// <param name="time"></param>
         public static void RequestDataDistillCatalog(String time)
         {
-            AppLink.RequestData((int)4064, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestCacheData, new string[] { EnumTypeToString.GetStringAppFunctionCode(AppFunction.DataExtractorList), time }));
+            AppLink.RequestData((int)AppFunction.DataExtractorList, NetLinkerFunction.BuildRecordSet(RequestItemsType.RequestCacheData, new string[] { EnumTypeToString.GetStringAppFunctionCode(AppFunction.DataExtractorList), time }));
         }
         /// <summary>
         /// 请求数据抽取方案文件
@@ -652,7 +651,7 @@ namespace Zalrilia.Apis.CommBiz
             record.Key = "SCodeRecord";
 
             Items items = new ItemsClass();
-            items.AddItem("FuncCode", Convert.ToString(4068), EnumDataItemType.Integer);
+            items.AddItem("FuncCode", Convert.ToString((int)AppFunction.ReqDataDistllContent), EnumDataItemType.Integer);
             items.AddItem("Range", goodsList, EnumDataItemType.String);
             recordSet.SetItems(items);
             //设置记录集里面的rows
@@ -684,7 +683,7 @@ namespace Zalrilia.Apis.CommBiz
             records.Add(record);
             recordSet.SetRecords(records);
             //把recordset送到队列里面向服务器发送请求
-            AppLink.RequestData((int)4068, recordSet);
+            AppLink.RequestData((int)AppFunction.ReqDataDistllContent, recordSet);
         }
 
         /// <summary>

@@ -34,12 +34,10 @@ namespace Zalrilia.Apis.CommBiz
             // the tick still has a usable time.
             if (tikQuote.Time == DateTime.MinValue)
             {
-                DateTime time = ApplicationParamater.ServerTimeNow;
-                tikQuote.Time = time;
+                tikQuote.Time = ApplicationParamater.ServerTimeNow;
             }
-            DateTime nowTime = ApplicationParamater.ServerTimeNow;
             // LocalTime comes from the server clock as well, not the PC clock.
-            tikQuote.LocalTime = nowTime;
+            tikQuote.LocalTime = ApplicationParamater.ServerTimeNow;
 
             // Ask prices keep the tick's level names, Ask5 to Ask5 and so on, the same levels
             // QuoteGoods reads and the bid side below uses.
@@ -197,7 +195,7 @@ namespace Zalrilia.Apis.CommBiz
                             // For this link id, every exchange in the message is replaced by the
                             // nominal code unless that code is "250". Records from different
                             // exchanges then share one config id.
-                            if (netLink.Id == 999 && QuoteCategoryManager.NominalExchangeCode != "250")
+                            if (netLink.Id == (int)ServerType.AdditionalTrd && QuoteCategoryManager.NominalExchangeCode != "250")
                             {
                                 exchange = QuoteCategoryManager.NominalExchangeCode;
                             }
@@ -273,7 +271,7 @@ namespace Zalrilia.Apis.CommBiz
                         return;
                     }
                     string exchange1 = e.Data[1].ToString();
-                    if (netLink.Id == 999 && QuoteCategoryManager.NominalExchangeCode != "250")
+                    if (netLink.Id == (int)ServerType.AdditionalTrd && QuoteCategoryManager.NominalExchangeCode != "250")
                     {
                         exchange1 = QuoteCategoryManager.NominalExchangeCode;
                     }
@@ -369,7 +367,7 @@ namespace Zalrilia.Apis.CommBiz
 
 
                         string exchange = e.Data[n].ToString();
-                        if (netLink.Id == 999 && QuoteCategoryManager.NominalExchangeCode != "250")
+                        if (netLink.Id == (int)ServerType.AdditionalTrd && QuoteCategoryManager.NominalExchangeCode != "250")
                         {
                             exchange = QuoteCategoryManager.NominalExchangeCode;
                         }
@@ -472,9 +470,9 @@ namespace Zalrilia.Apis.CommBiz
 
             // Only ExchangeChange and unknown command types get here. TradeDate and CloseComp
             // return early, so listeners are not told about them.
-            if (f != null)
+            if (m_HisQuoteResponse != null)
             {
-                f(null, new ResponseEventArgs((ServerType)netLink.Id, (int)reqType, e.Data));
+                m_HisQuoteResponse(null, new ResponseEventArgs((ServerType)netLink.Id, (int)reqType, e.Data));
             }
         }
 

@@ -106,8 +106,8 @@ namespace Zalrilia.Apis.CommBiz
                                         //清空行情
                                         if (status == CommonControl.Quote.QuoteControlMessage.Opening)
                                             goods.QuoteClear();
-                                        if (g != null)
-                                            g(null, new CommonControl.Quote.QuoteControlMessageEventArgs(goods, status));
+                                        if (m_QuoteControl != null)
+                                            m_QuoteControl(null, new CommonControl.Quote.QuoteControlMessageEventArgs(goods, status));
                                     }
                                 }
                             }
@@ -186,9 +186,9 @@ namespace Zalrilia.Apis.CommBiz
                                 {
                                     goods.Time = time;
                                 }
-                                if (h != null)
+                                if (m_QuoteSettlement != null)
                                 {
-                                    h(null, new CommonControl.Quote.QuoteControlMessageEventArgs(
+                                    m_QuoteSettlement(null, new CommonControl.Quote.QuoteControlMessageEventArgs(
                                         goods, (CommonControl.Quote.QuoteControlMessage)goodsinfo.HqTradeStatus));
                                 }
                             }
@@ -244,12 +244,12 @@ namespace Zalrilia.Apis.CommBiz
                     System.Threading.Thread.Sleep(500);
                 }
 
-                GarviRel.Records rs1;
-                rs.GetRecords(out rs1);
-                GarviRel.Record r;
-                rs1.GetRecordByKey("CodeRecord", out r);
+                GarviRel.Records records;
+                rs.GetRecords(out records);
+                GarviRel.Record record;
+                records.GetRecordByKey("CodeRecord", out record);
                 GarviRel.Rows rows;
-                r.GetRows(out rows);
+                record.GetRows(out rows);
 
                 if (rows.Count > 0)
                 {
@@ -316,7 +316,7 @@ namespace Zalrilia.Apis.CommBiz
                                 // is ignored.
                                 if (exchange == "250")
                                 {
-                                    dr[CommonControl.Quote.QuoteItem.Sort.ToString()] = (int)23;
+                                    dr[CommonControl.Quote.QuoteItem.Sort.ToString()] = 23;
                                 }
                                 else
                                 {
@@ -396,7 +396,7 @@ namespace Zalrilia.Apis.CommBiz
                                     keyrow["ChooseCode"] = dr[CommonControl.Quote.QuoteItem.MarketCode.ToString()];
                                     keyrow["Name"] = dr[CommonControl.Quote.QuoteItem.Name.ToString()];
                                     keyrow["Remark"] = CommonControl.QuoteCategoryManager.NominalExchangeAbbr;
-                                    keyrow["Type"] = (int)1;
+                                    keyrow["Type"] = 1;
                                     keyrow["Spell"] = ConvertHelper.GetPinYinFromChsWord(dr[CommonControl.Quote.QuoteItem.Name.ToString()].ToString());
                                 }
                                 #endregion
@@ -482,20 +482,20 @@ namespace Zalrilia.Apis.CommBiz
             {
                 return;
             }
-            Dictionary<int, GarviRel.Rows> keyValuePairs =
+            Dictionary<int, GarviRel.Rows> requestRows =
                 new Dictionary<int, GarviRel.Rows>();
             // Every linker gets an entry first, so each one is sent a notify request below even
             // when none of the quotes maps to it.
             foreach (KeyValuePair<int, QuoteLinker> nLinker in netlinkerList)
             {
-                keyValuePairs.Add(nLinker.Key, new GarviRel.RowsClass());
+                requestRows.Add(nLinker.Key, new GarviRel.RowsClass());
             }
 
             // Any exception stops the remaining sends and is only logged. Requests already sent
             // stay sent.
             try
             {
-                string SpecialStr = EnumTypeToString.GetStringQuoteHistoryRequestType(
+                string notifyType = EnumTypeToString.GetStringQuoteHistoryRequestType(
                     Data.CommResponse.QuoteHistoryRequestType.Notifys);
                 foreach (var quote in reqQuotes)
                 {
@@ -505,15 +505,15 @@ namespace Zalrilia.Apis.CommBiz
                     // Sort goes out as its numeric value in text, so an enum value of 3 becomes
                     // "3".
                     goodsEntity.Sort = string.Empty + (int)quote.Sort;
-                    goodsEntity.Type = SpecialStr;
+                    goodsEntity.Type = notifyType;
                     int nIndex = GetServerIndex(goodsEntity.ExchangeId, goodsEntity.Sort);
                     //提取有效的请求信息
-                    AddSendQuest(nIndex, DateConversion.ReqHisQuoteTikToRow(goodsEntity), ref keyValuePairs);
+                    AddSendQuest(nIndex, DateConversion.ReqHisQuoteTikToRow(goodsEntity), ref requestRows);
                 }
 
-                foreach (KeyValuePair<int, GarviRel.Rows> nLinker in keyValuePairs)
+                foreach (KeyValuePair<int, GarviRel.Rows> pair in requestRows)
                 {
-                    RequestHisQuote(ReqHisQuote.ReqHisQuoteNotify, nLinker.Value, nLinker.Key);
+                    RequestHisQuote(ReqHisQuote.ReqHisQuoteNotify, pair.Value, pair.Key);
                 }
             }
             catch (Exception ex)
@@ -635,7 +635,7 @@ namespace Zalrilia.Apis.CommBiz
         {
             // Per-goods open/close requests only go to the linker stored under key 999. Nothing is
             // sent when that entry is absent or null.
-            int index = 999;
+            int index = (int)ServerType.AdditionalTrd;
             if (netlinkerList != null && netlinkerList.ContainsKey(index))
             {
                 var link = netlinkerList[index];
@@ -681,10 +681,10 @@ namespace Zalrilia.Apis.CommBiz
             row.SetItems(items);
 
             rows.Add(row);
-            linker.RequestQuoteData(6, rows);
+            linker.RequestQuoteData((int)ReqHisQuote.ReqHisOpenClose, rows);
         }
 
-        private static void AddAndSendRequest(int index, GarviRel.Row row, ReqHisQuote reqCode, ref Dictionary<int, GarviRel.Rows> rips)
+        private static void AddAndSendRequest(int index, GarviRel.Row row, ReqHisQuote reqCode, ref Dictionary<int, GarviRel.Rows> requestRows)
         {
             // Rows for index 0 are dropped.
             if (index == 0)
@@ -693,28 +693,28 @@ namespace Zalrilia.Apis.CommBiz
             }
 
             GarviRel.Rows rows = null;
-            if (rips.ContainsKey(index))
+            if (requestRows.ContainsKey(index))
             {
-                rows = rips[index];
+                rows = requestRows[index];
                 // A batch is sent as soon as it already holds 60 rows, and the new row then starts
                 // a fresh batch, so no batch passes 60. For example, the 61st row sends rows 1 to
-                // 60 and begins a new batch with row 61. A batch under 60 rows stays in rips for
+                // 60 and begins a new batch with row 61. A batch under 60 rows stays in requestRows for
                 // the caller to send.
                 if (rows.Count == 60)
                 {
                     RequestHisQuote(reqCode, rows, index);
-                    rips.Remove(index);
+                    requestRows.Remove(index);
                 }
             }
             rows = null;
-            if (rips.ContainsKey(index))
+            if (requestRows.ContainsKey(index))
             {
-                rows = rips[index];
+                rows = requestRows[index];
             }
             else
             {
                 rows = new GarviRel.RowsClass();
-                rips.Add(index, rows);
+                requestRows.Add(index, rows);
             }
             rows.Add(row);
         }
