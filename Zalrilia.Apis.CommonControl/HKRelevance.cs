@@ -47,7 +47,7 @@ namespace Zalrilia.Apis.CommonControl
 			FocusGoods = hkRelevanceGoods1.FocusGoods;
 			if (Events[focusGoodsChanged] != null )
 			{
-				((Delegate)Events[focusGoodsChanged]).DynamicInvoke(this, e);
+				Events[focusGoodsChanged].DynamicInvoke(this, e);
 			}
 		}
 		/// <summary>
@@ -283,7 +283,7 @@ namespace Zalrilia.Apis.CommonControl
 				;
 			if (Events[urlClick] != null && Url != null)
 			{
-				((Delegate)Events[urlClick]).DynamicInvoke(this, new UriEventArgs(Url));
+				Events[urlClick].DynamicInvoke(this, new UriEventArgs(Url));
 			}
 		}
 
@@ -292,7 +292,7 @@ namespace Zalrilia.Apis.CommonControl
 			Uri Url = NewsRelevanceExpress.GetKindNews(SelectedCNewsLine.Category, SelectedCNewsLine.Code);
 			if (Events[urlClick] != null && Url != null)
 			{
-				((Delegate)Events[urlClick]).DynamicInvoke(this, new UriEventArgs(Url));
+				Events[urlClick].DynamicInvoke(this, new UriEventArgs(Url));
 			}
 		}
 
@@ -341,7 +341,7 @@ namespace Zalrilia.Apis.CommonControl
             Uri Url = NewsRelevanceExpress.GetKindNews(SelectedFNewsLine.Category, SelectedFNewsLine.Code);
             if (Events[urlClick] != null && Url != null)
             {
-                ((Delegate)Events[urlClick]).DynamicInvoke(this, new UriEventArgs(Url));
+                Events[urlClick].DynamicInvoke(this, new UriEventArgs(Url));
             }
         }
 
@@ -351,7 +351,7 @@ namespace Zalrilia.Apis.CommonControl
                 ;
             if (Events[urlClick] != null && Url != null)
             {
-                ((Delegate)Events[urlClick]).DynamicInvoke(this, new UriEventArgs(Url));
+                Events[urlClick].DynamicInvoke(this, new UriEventArgs(Url));
             }
         }
 
@@ -359,7 +359,7 @@ namespace Zalrilia.Apis.CommonControl
         {
             if (Events[visibleNewsCountChanged] != null)
             {
-                ((Delegate)Events[visibleNewsCountChanged]).DynamicInvoke(this, e);
+                Events[visibleNewsCountChanged].DynamicInvoke(this, e);
             }
         }
 
@@ -367,7 +367,7 @@ namespace Zalrilia.Apis.CommonControl
         {
             if (Events[visibleNewsCountChanged] != null)
             {
-                ((Delegate)Events[visibleNewsCountChanged]).DynamicInvoke(this, e);
+                Events[visibleNewsCountChanged].DynamicInvoke(this, e);
             }
         }
 
@@ -376,7 +376,7 @@ namespace Zalrilia.Apis.CommonControl
             Uri Url = NewsRelevanceExpress.GetNewsUrlById(SelectedNewsLine.Category, Goods, SelectedNewsLine.Id);
             if (Events[urlClick] != null && Url != null)
             {
-                ((Delegate)Events[urlClick]).DynamicInvoke(this, new UriEventArgs(Url));
+                Events[urlClick].DynamicInvoke(this, new UriEventArgs(Url));
             }
         }
 
@@ -385,7 +385,7 @@ namespace Zalrilia.Apis.CommonControl
             Uri Url = NewsRelevanceExpress.GetKindNews(SelectedNewsLine.Category, SelectedNewsLine.Code);
             if (Events[urlClick] != null && Url != null)
             {
-                ((Delegate)Events[urlClick]).DynamicInvoke(this, new UriEventArgs(Url));
+                Events[urlClick].DynamicInvoke(this, new UriEventArgs(Url));
             }
         }
 
@@ -393,7 +393,7 @@ namespace Zalrilia.Apis.CommonControl
         {
             if (Events[visibleNewsCountChanged] != null)
             {
-                ((Delegate)Events[visibleNewsCountChanged]).DynamicInvoke(this, e);
+                Events[visibleNewsCountChanged].DynamicInvoke(this, e);
             }
         }
 	}

@@ -83,12 +83,11 @@ namespace Zalrilia.Apis.CommonControl.Quote
             quoteChart1.KLineMinuteDate = this.exchange.ToString("yyyyMMdd"); 
             quoteChart1.Goods = m_goods;
             quoteChart1.CycleType = CycleType.MinuteLine1;
-            // The casts throw if m_goods is not a Goods. The panel and splitter are hidden for
-            // these goods and shown again for any other.
-            if (((GoodsBase)m_goods).ExchangeCode == "250" || ((Goods)m_goods).Sort == GoodsType.TradeArams
-                || ((Goods)m_goods).Sort == GoodsType.WarrantType || ((Goods)m_goods).Sort == GoodsType.WarrantT
-                || ((Goods)m_goods).Sort == GoodsType.TradeArams01 || ((Goods)m_goods).Sort == GoodsType.TradeArams02
-                || ((Goods)m_goods).Sort == GoodsType.TradeArams03)
+            // The panel and splitter are hidden for these goods and shown again for any other.
+            if (m_goods.ExchangeCode == "250" || m_goods.Sort == GoodsType.TradeArams
+                || m_goods.Sort == GoodsType.WarrantType || m_goods.Sort == GoodsType.WarrantT
+                || m_goods.Sort == GoodsType.TradeArams01 || m_goods.Sort == GoodsType.TradeArams02
+                || m_goods.Sort == GoodsType.TradeArams03)
             {
                 priceDetailTabControl1.Visible = false;
                 splitter1.Visible = false;

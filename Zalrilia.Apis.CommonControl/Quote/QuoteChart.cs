@@ -1243,7 +1243,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
         }
         public void ChangeMainType(int message)
         {
-            QuoteChartManager.PostMessage(ViewHanlde, 1139, (int)message, 0);
+            QuoteChartManager.PostMessage(ViewHanlde, 1139, message, 0);
         }
 
 
