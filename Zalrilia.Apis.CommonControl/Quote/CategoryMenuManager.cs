@@ -59,8 +59,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
                 }
                 foreach (CategoryMenuData data in lstCategoryMenuData)
                 {
-                    DevExpress.XtraTab.XtraTabPage newObj = new DevExpress.XtraTab.XtraTabPage();
-                    e.AddTabPage(newObj, data);
+                    e.AddTabPage(new DevExpress.XtraTab.XtraTabPage(), data);
                 }
             }
         }

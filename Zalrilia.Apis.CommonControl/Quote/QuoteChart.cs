@@ -1191,8 +1191,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
 
         public CycleType GetBarCurrCyc()
         {
-            CycleType cs = this.quoteChartCycleBar1.CurrentCycle;
-            return cs;
+            return this.quoteChartCycleBar1.CurrentCycle;
         }
 
         public void ChartDataExport()
