@@ -1036,7 +1036,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
             // Other cycles ignore the flag.
             if (this.CycleType != CycleType.D_Day && this.CycleType != CycleType.M_Min)
             {
-                QuoteChartManager.PostMessage(ViewHanlde, 1156, (this.ChartlevelMove ? 1 : 0), 0);
+                QuoteChartManager.PostMessage(ViewHanlde, FUN_OPEN_CLICK_ViewPY, (this.ChartlevelMove ? 1 : 0), 0);
             }
         }
 
@@ -1348,7 +1348,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
 
         public void AddSubordinationIndex(int ViewHanlde, string index)
         {
-            QuoteChartManager.PostMessage(ViewHanlde, 1133, index, "1");
+            QuoteChartManager.PostMessage(ViewHanlde, FUN_SET_ADD_INDEX, index, "1");
         }
 
 
