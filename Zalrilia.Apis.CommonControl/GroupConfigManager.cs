@@ -70,7 +70,7 @@ namespace Zalrilia.Apis.CommonControl
           if (child.NodeType == XmlNodeType.Element)
           {
             string exchangeCode=child.Attributes["Exchange"].Value;
-            XmlNode itmes=null;
+            XmlNode properties=null;
             if (exchangeCode == QuoteCategoryManager.NominalExchangeCode)
             {
               // The lock covers reading and writing the shared collection; callers that enumerate
@@ -99,15 +99,15 @@ namespace Zalrilia.Apis.CommonControl
                   data=new GoodsGroupConfig(exchangeCode, (GoodsType)result);
                   GroupConfigManager.configs.Add(data);
                 }
-                itmes=child["Properties"];
+                properties=child["Properties"];
                 result=0;
-                if (!int.TryParse(itmes.Attributes["Category"].Value, out result))
+                if (!int.TryParse(properties.Attributes["Category"].Value, out result))
                 {
                   result=0;
                 }
                 data.QuoteCategory=(QuoteCategory)result;
                 result=0;
-                if (!int.TryParse(itmes.Attributes["Cycle"].Value, out result))
+                if (!int.TryParse(properties.Attributes["Cycle"].Value, out result))
                 {
                   result=0;
                 }
@@ -115,23 +115,23 @@ namespace Zalrilia.Apis.CommonControl
                 // TryParse sets its out value to zero on failure, so each fallback must be
                 // reassigned afterwards; Scale defaults to 120 and AverageLine to 2.
                 result=120;
-                if (!int.TryParse(itmes.Attributes["Scale"].Value, out result))
+                if (!int.TryParse(properties.Attributes["Scale"].Value, out result))
                 {
                   result=120;
                 }
                 data.Scale=result;
                 result=2;
-                if (!int.TryParse(itmes.Attributes["AverageLine"].Value, out result))
+                if (!int.TryParse(properties.Attributes["AverageLine"].Value, out result))
                 {
                   result=2;
                 }
                 data.AverageLineMode=(AveragePriceCalculateMode)result;                
-                bool flag=false;
-                if (!bool.TryParse(itmes.Attributes["HasVolume"].Value, out flag))
+                bool hasVolume=false;
+                if (!bool.TryParse(properties.Attributes["HasVolume"].Value, out hasVolume))
                 {
-                  flag=false;
+                  hasVolume=false;
                 }
-                data.HasVolume=flag;
+                data.HasVolume=hasVolume;
                 PriceSources.NominalPrefix=child.Attributes["Prefix"].Value;
                 string exchangeName=child.Attributes["ExchangeName"].Value;
                 if (ExchangeManager.Exchanges.Contains(exchangeCode))

@@ -15,7 +15,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
         private QuoteChart quoteChart1;
         private Splitter splitter1;
 
-        private DateTime exchange = new DateTime();
+        private DateTime m_Date = new DateTime();
 
         public HistoryMinuteTikForm()
         {
@@ -43,7 +43,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
         {
             // Must be set before Goods, whose setter runs FillGoods and reads this date for
             // KLineMinuteDate.
-            exchange = time;
+            m_Date = time;
             Goods = goods;
             this.Text = time.ToLongDateString() + "--历史分时图";
         }
@@ -80,7 +80,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
             quoteChart1.IsKLineMinuteTik = true;
             quoteChart1.IsDefaultCycle = false;
             // Passes the day as an eight-digit year, month, day string.
-            quoteChart1.KLineMinuteDate = this.exchange.ToString("yyyyMMdd"); 
+            quoteChart1.KLineMinuteDate = this.m_Date.ToString("yyyyMMdd"); 
             quoteChart1.Goods = m_goods;
             quoteChart1.CycleType = CycleType.MinuteLine1;
             // The panel and splitter are hidden for these goods and shown again for any other.

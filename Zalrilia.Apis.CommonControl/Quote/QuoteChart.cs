@@ -658,11 +658,11 @@ namespace Zalrilia.Apis.CommonControl.Quote
                         case MenuType.Index:
                             // The cursor position is saved so the menu commands can tell the chart
                             // which area or line was clicked.
-                            m_Y = Cursor.Position;
+                            m_MenuPoint = Cursor.Position;
                             this.CtMIndex.Show(Cursor.Position);
                             break;
                         case MenuType.Line:
-                            m_Y = Cursor.Position;
+                            m_MenuPoint = Cursor.Position;
                             this.DrawingLine.Show(Cursor.Position);
                             break;
                     }
@@ -883,28 +883,28 @@ namespace Zalrilia.Apis.CommonControl.Quote
         {
             // The Y of the saved right-click point tells the chart which index pane the command
             // applies to.
-            QuoteChartManager.PostMessage(ViewHanlde, 1139, (int)MenuItemMessage.IDM_FORMULA_USAGE, m_Y.Y);
+            QuoteChartManager.PostMessage(ViewHanlde, 1139, (int)MenuItemMessage.IDM_FORMULA_USAGE, m_MenuPoint.Y);
         }
 
         private void tsmTZZBCS_Click(object sender, EventArgs e)
         {
-            QuoteChartManager.PostMessage(ViewHanlde, 1139, (int)MenuItemMessage.IDM_CHANGE_FORMULA_ARG, m_Y.Y);
+            QuoteChartManager.PostMessage(ViewHanlde, 1139, (int)MenuItemMessage.IDM_CHANGE_FORMULA_ARG, m_MenuPoint.Y);
         }
 
         private void tsmXGZBGS_Click(object sender, EventArgs e)
         {
-            QuoteChartManager.PostMessage(ViewHanlde, 1139, (int)MenuItemMessage.IDM_CHANGE_FORMULA, m_Y.Y);
+            QuoteChartManager.PostMessage(ViewHanlde, 1139, (int)MenuItemMessage.IDM_CHANGE_FORMULA, m_MenuPoint.Y);
         }
 
         private void tsmSCDQZBGS_Click(object sender, EventArgs e)
         {
-            QuoteChartManager.PostMessage(ViewHanlde, 1139, (int)MenuItemMessage.SAI_DELETE_INDEX, m_Y.Y);
+            QuoteChartManager.PostMessage(ViewHanlde, 1139, (int)MenuItemMessage.SAI_DELETE_INDEX, m_MenuPoint.Y);
         }
 
         
 
 
-        System.Drawing.Point m_Y;
+        System.Drawing.Point m_MenuPoint;
         bool m_isDrawing = true;
         public bool AllowDrawLine
         {
@@ -972,7 +972,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
         private void DeleteDrawLine()
         {
             // The saved right-click point, sent as "x,y", picks the drawn line to delete.
-            QuoteChartManager.PostMessage(ViewHanlde, FUN_DRAW_LINE, ((int)KLineCommand.IDM_GLOBAL_DELETE_PAINT).ToString(), string.Empty + m_Y.X + "," + m_Y.Y);
+            QuoteChartManager.PostMessage(ViewHanlde, FUN_DRAW_LINE, ((int)KLineCommand.IDM_GLOBAL_DELETE_PAINT).ToString(), string.Empty + m_MenuPoint.X + "," + m_MenuPoint.Y);
 
 
         }
@@ -991,12 +991,12 @@ namespace Zalrilia.Apis.CommonControl.Quote
         private void DeleteLine_Click(object sender, EventArgs e)
         {
 
-            QuoteChartManager.PostMessage(ViewHanlde, FUN_DRAW_LINE, ((int)KLineCommand.IDM_GLOBAL_DELETE_PAINT).ToString(), string.Empty + m_Y.X + "," + m_Y.Y);
+            QuoteChartManager.PostMessage(ViewHanlde, FUN_DRAW_LINE, ((int)KLineCommand.IDM_GLOBAL_DELETE_PAINT).ToString(), string.Empty + m_MenuPoint.X + "," + m_MenuPoint.Y);
         }
 
         private void Drawproperty_Click(object sender, EventArgs e)
         {
-            QuoteChartManager.PostMessage(ViewHanlde, 1139, "32901", string.Empty + m_Y.X + "," + m_Y.Y);
+            QuoteChartManager.PostMessage(ViewHanlde, 1139, "32901", string.Empty + m_MenuPoint.X + "," + m_MenuPoint.Y);
         }
         public void ExportQuoteDataToExcel()
         {
