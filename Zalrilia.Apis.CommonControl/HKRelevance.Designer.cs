@@ -18,7 +18,7 @@ namespace Zalrilia.Apis.CommonControl
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			this.panel1 = new DevExpress.XtraTab.XtraTabControl();
+			this.tabRelevance = new DevExpress.XtraTab.XtraTabControl();
 			this.pageGoods = new DevExpress.XtraTab.XtraTabPage();
 			this.hkRelevanceGoods1 = new Zalrilia.Apis.CommonControl.Quote.HKRelevanceGoods();
 			this.pageComNews = new DevExpress.XtraTab.XtraTabPage();
@@ -27,43 +27,43 @@ namespace Zalrilia.Apis.CommonControl
 			this.newsList2 = new Zalrilia.Apis.CommonControl.NewsList(this.components);
 			this.pageNews = new DevExpress.XtraTab.XtraTabPage();
 			this.newsList3 = new Zalrilia.Apis.CommonControl.NewsList(this.components);
-			((System.ComponentModel.ISupportInitialize)(this.panel1)).BeginInit();
-			this.panel1.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)(this.tabRelevance)).BeginInit();
+			this.tabRelevance.SuspendLayout();
 			this.pageGoods.SuspendLayout();
 			this.pageComNews.SuspendLayout();
 			this.pageFinanceNews.SuspendLayout();
 			this.pageNews.SuspendLayout();
 			this.SuspendLayout();
 			// 
-			// panel1
+			// tabRelevance
 			// 
-			this.panel1.Appearance.BackColor = System.Drawing.Color.Black;
-			this.panel1.Appearance.ForeColor = System.Drawing.Color.WhiteSmoke;
-			this.panel1.Appearance.Options.UseBackColor = true;
-			this.panel1.Appearance.Options.UseForeColor = true;
-			this.panel1.AppearancePage.Header.BackColor = System.Drawing.Color.Black;
-			this.panel1.AppearancePage.Header.BorderColor = System.Drawing.Color.Red;
-			this.panel1.AppearancePage.Header.ForeColor = System.Drawing.Color.WhiteSmoke;
-			this.panel1.AppearancePage.Header.Options.UseBackColor = true;
-			this.panel1.AppearancePage.Header.Options.UseBorderColor = true;
-			this.panel1.AppearancePage.Header.Options.UseForeColor = true;
-			this.panel1.AppearancePage.HeaderActive.BorderColor = System.Drawing.Color.Red;
-			this.panel1.AppearancePage.HeaderActive.ForeColor = System.Drawing.Color.FromArgb(2, 226, 244);
-			this.panel1.AppearancePage.HeaderActive.Options.UseBorderColor = true;
-			this.panel1.AppearancePage.HeaderActive.Options.UseForeColor = true;
-			this.panel1.AppearancePage.PageClient.BackColor = System.Drawing.Color.Black;
-			this.panel1.AppearancePage.PageClient.Options.UseBackColor = true;
-			this.panel1.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-			this.panel1.BorderStylePage = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-			this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.panel1.HeaderLocation = DevExpress.XtraTab.TabHeaderLocation.Bottom;
-			this.panel1.Location = new System.Drawing.Point(0, 0);
-			this.panel1.Name = "panel1";
-			this.panel1.PaintStyleName = "PropertyView";
-			this.panel1.SelectedTabPage = this.pageGoods;
-			this.panel1.Size = new System.Drawing.Size(350, 249);
-			this.panel1.TabIndex = 0;
-			this.panel1.TabPages.AddRange(new DevExpress.XtraTab.XtraTabPage[] {
+			this.tabRelevance.Appearance.BackColor = System.Drawing.Color.Black;
+			this.tabRelevance.Appearance.ForeColor = System.Drawing.Color.WhiteSmoke;
+			this.tabRelevance.Appearance.Options.UseBackColor = true;
+			this.tabRelevance.Appearance.Options.UseForeColor = true;
+			this.tabRelevance.AppearancePage.Header.BackColor = System.Drawing.Color.Black;
+			this.tabRelevance.AppearancePage.Header.BorderColor = System.Drawing.Color.Red;
+			this.tabRelevance.AppearancePage.Header.ForeColor = System.Drawing.Color.WhiteSmoke;
+			this.tabRelevance.AppearancePage.Header.Options.UseBackColor = true;
+			this.tabRelevance.AppearancePage.Header.Options.UseBorderColor = true;
+			this.tabRelevance.AppearancePage.Header.Options.UseForeColor = true;
+			this.tabRelevance.AppearancePage.HeaderActive.BorderColor = System.Drawing.Color.Red;
+			this.tabRelevance.AppearancePage.HeaderActive.ForeColor = System.Drawing.Color.FromArgb(2, 226, 244);
+			this.tabRelevance.AppearancePage.HeaderActive.Options.UseBorderColor = true;
+			this.tabRelevance.AppearancePage.HeaderActive.Options.UseForeColor = true;
+			this.tabRelevance.AppearancePage.PageClient.BackColor = System.Drawing.Color.Black;
+			this.tabRelevance.AppearancePage.PageClient.Options.UseBackColor = true;
+			this.tabRelevance.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+			this.tabRelevance.BorderStylePage = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+			this.tabRelevance.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tabRelevance.HeaderLocation = DevExpress.XtraTab.TabHeaderLocation.Bottom;
+			this.tabRelevance.Location = new System.Drawing.Point(0, 0);
+			this.tabRelevance.Name = "tabRelevance";
+			this.tabRelevance.PaintStyleName = "PropertyView";
+			this.tabRelevance.SelectedTabPage = this.pageGoods;
+			this.tabRelevance.Size = new System.Drawing.Size(350, 249);
+			this.tabRelevance.TabIndex = 0;
+			this.tabRelevance.TabPages.AddRange(new DevExpress.XtraTab.XtraTabPage[] {
             this.pageGoods,
             this.pageComNews,
             this.pageFinanceNews,
@@ -177,12 +177,12 @@ namespace Zalrilia.Apis.CommonControl
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.BackColor = System.Drawing.Color.Black;
-			this.Controls.Add(this.panel1);
+			this.Controls.Add(this.tabRelevance);
 			this.ForeColor = System.Drawing.Color.WhiteSmoke;
 			this.Name = "HKRelevance";
 			this.Size = new System.Drawing.Size(350, 249);
-			((System.ComponentModel.ISupportInitialize)(this.panel1)).EndInit();
-			this.panel1.ResumeLayout(false);
+			((System.ComponentModel.ISupportInitialize)(this.tabRelevance)).EndInit();
+			this.tabRelevance.ResumeLayout(false);
 			this.pageGoods.ResumeLayout(false);
 			this.pageComNews.ResumeLayout(false);
 			this.pageFinanceNews.ResumeLayout(false);
@@ -193,7 +193,7 @@ namespace Zalrilia.Apis.CommonControl
 
 		#endregion
 
-		private DevExpress.XtraTab.XtraTabControl panel1;
+		private DevExpress.XtraTab.XtraTabControl tabRelevance;
 		private DevExpress.XtraTab.XtraTabPage pageGoods;
 		private DevExpress.XtraTab.XtraTabPage pageComNews;
 		private DevExpress.XtraTab.XtraTabPage pageFinanceNews;

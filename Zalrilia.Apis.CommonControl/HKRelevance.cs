@@ -126,7 +126,7 @@ namespace Zalrilia.Apis.CommonControl
 				
 				// Focus entering the tab control or these lists is reported as this control
 				// gaining focus.
-				panel1.GotFocus += Control_GotFocus;
+				tabRelevance.GotFocus += Control_GotFocus;
 				newsList1.GotFocus += Control_GotFocus;
 				newsList2.GotFocus += Control_GotFocus;
 			}
@@ -243,7 +243,7 @@ namespace Zalrilia.Apis.CommonControl
 				return;
 			}
 
-			foreach (DevExpress.XtraTab.XtraTabPage page in panel1.TabPages)
+			foreach (DevExpress.XtraTab.XtraTabPage page in tabRelevance.TabPages)
 			{
 				NewsKind kind = (NewsKind)page.Tag;
 				if (m_News.ContainsKey(kind))
@@ -267,7 +267,7 @@ namespace Zalrilia.Apis.CommonControl
 			}
 			// With no tab selected, the lists are emptied even though their pages were just made
 			// visible.
-			if (panel1.SelectedTabPage == null)
+			if (tabRelevance.SelectedTabPage == null)
 			{
 				newsList1.Items = null;
 				newsList2.Items = null;

@@ -22,7 +22,7 @@ namespace Zalrilia.Apis.CommonControl
         private System.Windows.Forms.Panel panel2;
         private DevExpress.XtraEditors.ComboBoxEdit comboBox1;
         private System.Windows.Forms.Splitter splitter1;
-        private DevExpress.XtraTab.XtraTabControl panel1;
+        private DevExpress.XtraTab.XtraTabControl tabNews;
         private DevExpress.XtraTab.XtraTabPage pageCompany;
         private DevExpress.XtraTab.XtraTabPage pageFinance;
         private DevExpress.XtraEditors.ButtonEdit buttonEdit1;
@@ -188,7 +188,7 @@ namespace Zalrilia.Apis.CommonControl
             this.quoteGrid1 = new QuoteGrid();
             this.splitter1 = new System.Windows.Forms.Splitter();
             this.newsList1 = new NewsList(this.components);
-            this.panel1 = new DevExpress.XtraTab.XtraTabControl();
+            this.tabNews = new DevExpress.XtraTab.XtraTabControl();
             this.pageCompany = new DevExpress.XtraTab.XtraTabPage();
             this.pageNew = new DevExpress.XtraTab.XtraTabPage();
             this.pageFinance = new DevExpress.XtraTab.XtraTabPage();
@@ -199,8 +199,8 @@ namespace Zalrilia.Apis.CommonControl
             this.panel3.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.comboBox1.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.buttonEdit1.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.panel1)).BeginInit();
-            this.panel1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.tabNews)).BeginInit();
+            this.tabNews.SuspendLayout();
             this.panel4.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -371,56 +371,56 @@ namespace Zalrilia.Apis.CommonControl
             this.newsList1.NewsKindClick += new System.EventHandler(this.newsList1_NewsKindClick);
             this.newsList1.NewsTitleClick += new System.EventHandler(this.newsList1_NewsTitleClick);
             // 
-            // panel1
+            // tabNews
             // 
-            this.panel1.Appearance.BackColor = System.Drawing.Color.Black;
-            this.panel1.Appearance.BorderColor = System.Drawing.Color.Red;
-            this.panel1.Appearance.Font = new System.Drawing.Font("宋体", 9.75F);
-            this.panel1.Appearance.ForeColor = System.Drawing.Color.WhiteSmoke;
-            this.panel1.Appearance.Options.UseBackColor = true;
-            this.panel1.Appearance.Options.UseBorderColor = true;
-            this.panel1.Appearance.Options.UseFont = true;
-            this.panel1.Appearance.Options.UseForeColor = true;
-            this.panel1.AppearancePage.Header.BackColor = System.Drawing.Color.Black;
-            this.panel1.AppearancePage.Header.BorderColor = System.Drawing.Color.Red;
-            this.panel1.AppearancePage.Header.Font = new System.Drawing.Font("宋体", 9.75F);
-            this.panel1.AppearancePage.Header.ForeColor = System.Drawing.Color.WhiteSmoke;
-            this.panel1.AppearancePage.Header.Options.UseBackColor = true;
-            this.panel1.AppearancePage.Header.Options.UseBorderColor = true;
-            this.panel1.AppearancePage.Header.Options.UseFont = true;
-            this.panel1.AppearancePage.Header.Options.UseForeColor = true;
-            this.panel1.AppearancePage.HeaderActive.BackColor = System.Drawing.Color.Black;
-            this.panel1.AppearancePage.HeaderActive.BorderColor = System.Drawing.Color.Red;
-            this.panel1.AppearancePage.HeaderActive.Font = new System.Drawing.Font("宋体", 9.75F, System.Drawing.FontStyle.Bold);
-            this.panel1.AppearancePage.HeaderActive.ForeColor = System.Drawing.Color.FromArgb(2, 226, 244);
-            this.panel1.AppearancePage.HeaderActive.Options.UseBackColor = true;
-            this.panel1.AppearancePage.HeaderActive.Options.UseBorderColor = true;
-            this.panel1.AppearancePage.HeaderActive.Options.UseFont = true;
-            this.panel1.AppearancePage.HeaderActive.Options.UseForeColor = true;
-            this.panel1.AppearancePage.HeaderDisabled.Font = new System.Drawing.Font("宋体", 9.75F);
-            this.panel1.AppearancePage.HeaderDisabled.Options.UseFont = true;
-            this.panel1.AppearancePage.PageClient.BackColor = System.Drawing.Color.Black;
-            this.panel1.AppearancePage.PageClient.BorderColor = System.Drawing.Color.Transparent;
-            this.panel1.AppearancePage.PageClient.Font = new System.Drawing.Font("宋体", 9.75F);
-            this.panel1.AppearancePage.PageClient.Options.UseBackColor = true;
-            this.panel1.AppearancePage.PageClient.Options.UseBorderColor = true;
-            this.panel1.AppearancePage.PageClient.Options.UseFont = true;
-            this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.panel1.HeaderLocation = DevExpress.XtraTab.TabHeaderLocation.Bottom;
-            this.panel1.Location = new System.Drawing.Point(0, 0);
-            this.panel1.LookAndFeel.UseDefaultLookAndFeel = false;
-            this.panel1.LookAndFeel.UseWindowsXPTheme = true;
-            this.panel1.Name = "panel1";
-            this.panel1.PaintStyleName = "PropertyView";
-            this.panel1.SelectedTabPage = this.pageCompany;
-            this.panel1.Size = new System.Drawing.Size(300, 20);
-            this.panel1.TabIndex = 0;
-            this.panel1.TabPages.AddRange(new DevExpress.XtraTab.XtraTabPage[] {
+            this.tabNews.Appearance.BackColor = System.Drawing.Color.Black;
+            this.tabNews.Appearance.BorderColor = System.Drawing.Color.Red;
+            this.tabNews.Appearance.Font = new System.Drawing.Font("宋体", 9.75F);
+            this.tabNews.Appearance.ForeColor = System.Drawing.Color.WhiteSmoke;
+            this.tabNews.Appearance.Options.UseBackColor = true;
+            this.tabNews.Appearance.Options.UseBorderColor = true;
+            this.tabNews.Appearance.Options.UseFont = true;
+            this.tabNews.Appearance.Options.UseForeColor = true;
+            this.tabNews.AppearancePage.Header.BackColor = System.Drawing.Color.Black;
+            this.tabNews.AppearancePage.Header.BorderColor = System.Drawing.Color.Red;
+            this.tabNews.AppearancePage.Header.Font = new System.Drawing.Font("宋体", 9.75F);
+            this.tabNews.AppearancePage.Header.ForeColor = System.Drawing.Color.WhiteSmoke;
+            this.tabNews.AppearancePage.Header.Options.UseBackColor = true;
+            this.tabNews.AppearancePage.Header.Options.UseBorderColor = true;
+            this.tabNews.AppearancePage.Header.Options.UseFont = true;
+            this.tabNews.AppearancePage.Header.Options.UseForeColor = true;
+            this.tabNews.AppearancePage.HeaderActive.BackColor = System.Drawing.Color.Black;
+            this.tabNews.AppearancePage.HeaderActive.BorderColor = System.Drawing.Color.Red;
+            this.tabNews.AppearancePage.HeaderActive.Font = new System.Drawing.Font("宋体", 9.75F, System.Drawing.FontStyle.Bold);
+            this.tabNews.AppearancePage.HeaderActive.ForeColor = System.Drawing.Color.FromArgb(2, 226, 244);
+            this.tabNews.AppearancePage.HeaderActive.Options.UseBackColor = true;
+            this.tabNews.AppearancePage.HeaderActive.Options.UseBorderColor = true;
+            this.tabNews.AppearancePage.HeaderActive.Options.UseFont = true;
+            this.tabNews.AppearancePage.HeaderActive.Options.UseForeColor = true;
+            this.tabNews.AppearancePage.HeaderDisabled.Font = new System.Drawing.Font("宋体", 9.75F);
+            this.tabNews.AppearancePage.HeaderDisabled.Options.UseFont = true;
+            this.tabNews.AppearancePage.PageClient.BackColor = System.Drawing.Color.Black;
+            this.tabNews.AppearancePage.PageClient.BorderColor = System.Drawing.Color.Transparent;
+            this.tabNews.AppearancePage.PageClient.Font = new System.Drawing.Font("宋体", 9.75F);
+            this.tabNews.AppearancePage.PageClient.Options.UseBackColor = true;
+            this.tabNews.AppearancePage.PageClient.Options.UseBorderColor = true;
+            this.tabNews.AppearancePage.PageClient.Options.UseFont = true;
+            this.tabNews.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabNews.HeaderLocation = DevExpress.XtraTab.TabHeaderLocation.Bottom;
+            this.tabNews.Location = new System.Drawing.Point(0, 0);
+            this.tabNews.LookAndFeel.UseDefaultLookAndFeel = false;
+            this.tabNews.LookAndFeel.UseWindowsXPTheme = true;
+            this.tabNews.Name = "tabNews";
+            this.tabNews.PaintStyleName = "PropertyView";
+            this.tabNews.SelectedTabPage = this.pageCompany;
+            this.tabNews.Size = new System.Drawing.Size(300, 20);
+            this.tabNews.TabIndex = 0;
+            this.tabNews.TabPages.AddRange(new DevExpress.XtraTab.XtraTabPage[] {
             this.pageNew,
             this.pageCompany,
             this.pageFinance,
             this.pageNominalGold});
-            this.panel1.SelectedPageChanged += new DevExpress.XtraTab.TabPageChangedEventHandler(this.panel1_SelectedPageChanged);
+            this.tabNews.SelectedPageChanged += new DevExpress.XtraTab.TabPageChangedEventHandler(this.tabNews_SelectedPageChanged);
             // 
             // pageCompany
             // 
@@ -452,7 +452,7 @@ namespace Zalrilia.Apis.CommonControl
             // 
             // panel4
             // 
-            this.panel4.Controls.Add(this.panel1);
+            this.panel4.Controls.Add(this.tabNews);
             this.panel4.Controls.Add(this.linkLabel1);
             this.panel4.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.panel4.Location = new System.Drawing.Point(0, 234);
@@ -493,8 +493,8 @@ namespace Zalrilia.Apis.CommonControl
             this.panel3.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.comboBox1.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.buttonEdit1.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.panel1)).EndInit();
-            this.panel1.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.tabNews)).EndInit();
+            this.tabNews.ResumeLayout(false);
             this.panel4.ResumeLayout(false);
             this.ResumeLayout(false);
         }
@@ -537,7 +537,7 @@ namespace Zalrilia.Apis.CommonControl
 
             // Each page's Tag must hold a NewsKind, set in the constructor. A page shows only when
             // news of its kind has arrived, so tab visibility follows the dictionary keys.
-            foreach (DevExpress.XtraTab.XtraTabPage item in panel1.TabPages)
+            foreach (DevExpress.XtraTab.XtraTabPage item in tabNews.TabPages)
             {
                 //新闻种类
                 NewsKind kind = (NewsKind)item.Tag;
@@ -553,9 +553,9 @@ namespace Zalrilia.Apis.CommonControl
 
             // Showing pages can change the selected page, which raises SelectedPageChanged. Either
             // way, the list is reloaded here for whichever page ends up selected.
-            if (panel1.SelectedTabPage != null)
+            if (tabNews.SelectedTabPage != null)
             {
-                NewsKind kind = (NewsKind)panel1.SelectedTabPage.Tag;
+                NewsKind kind = (NewsKind)tabNews.SelectedTabPage.Tag;
                 ChangeNews(kind);
             }
             else
@@ -601,7 +601,7 @@ namespace Zalrilia.Apis.CommonControl
                 // Focus on any child control is re-raised as this control's own GotFocus, so a
                 // host sees the whole panel as one focusable unit.
                 linkLabel1.GotFocus += Control_GotFocus;
-                panel1.GotFocus += Control_GotFocus;
+                tabNews.GotFocus += Control_GotFocus;
                 newsList1.GotFocus += Control_GotFocus;
                 quoteGrid1.GotFocus += Control_GotFocus;
                 buttonEdit1.GotFocus += Control_GotFocus;
@@ -749,7 +749,7 @@ namespace Zalrilia.Apis.CommonControl
             }
         }
 
-        private void panel1_SelectedPageChanged(object sender, DevExpress.XtraTab.TabPageChangedEventArgs e)
+        private void tabNews_SelectedPageChanged(object sender, DevExpress.XtraTab.TabPageChangedEventArgs e)
         {
             // The list is emptied before loading. If ChangeNews finds no acceptable batch for the
             // new kind, the old kind's items are not left on screen.
@@ -782,9 +782,9 @@ namespace Zalrilia.Apis.CommonControl
             //更多选项
             int type = -1;
             Uri url = null;
-             if (panel1.SelectedTabPage != null)
+             if (tabNews.SelectedTabPage != null)
             {
-                NewsKind kind=(NewsKind)panel1.SelectedTabPage.Tag;
+                NewsKind kind=(NewsKind)tabNews.SelectedTabPage.Tag;
                 if (kind == NewsKind.Finance)
                 {
                     type = 0;
