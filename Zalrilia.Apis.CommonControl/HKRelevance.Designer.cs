@@ -22,11 +22,11 @@ namespace Zalrilia.Apis.CommonControl
 			this.pageGoods = new DevExpress.XtraTab.XtraTabPage();
 			this.hkRelevanceGoods1 = new Zalrilia.Apis.CommonControl.Quote.HKRelevanceGoods();
 			this.pageComNews = new DevExpress.XtraTab.XtraTabPage();
-			this.newsList1 = new Zalrilia.Apis.CommonControl.NewsList(this.components);
+			this.comNewsList = new Zalrilia.Apis.CommonControl.NewsList(this.components);
 			this.pageFinanceNews = new DevExpress.XtraTab.XtraTabPage();
-			this.newsList2 = new Zalrilia.Apis.CommonControl.NewsList(this.components);
+			this.financeNewsList = new Zalrilia.Apis.CommonControl.NewsList(this.components);
 			this.pageNews = new DevExpress.XtraTab.XtraTabPage();
-			this.newsList3 = new Zalrilia.Apis.CommonControl.NewsList(this.components);
+			this.latestNewsList = new Zalrilia.Apis.CommonControl.NewsList(this.components);
 			((System.ComponentModel.ISupportInitialize)(this.tabRelevance)).BeginInit();
 			this.tabRelevance.SuspendLayout();
 			this.pageGoods.SuspendLayout();
@@ -90,87 +90,87 @@ namespace Zalrilia.Apis.CommonControl
 			// 
 			// pageComNews
 			// 
-			this.pageComNews.Controls.Add(this.newsList1);
+			this.pageComNews.Controls.Add(this.comNewsList);
 			this.pageComNews.Name = "pageComNews";
 			this.pageComNews.Size = new System.Drawing.Size(350, 228);
 			this.pageComNews.Text = "公司新闻";
 			// 
-			// newsList1
+			// comNewsList
 			// 
-			this.newsList1.BackColor = System.Drawing.Color.Black;
-			this.newsList1.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.newsList1.DisplayMember = "Title";
-			this.newsList1.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.newsList1.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
-			this.newsList1.Font = new System.Drawing.Font("宋体", 9.75F);
-			this.newsList1.ForeColor = System.Drawing.Color.WhiteSmoke;
-			this.newsList1.Goods = null;
-			this.newsList1.ItemHeight = 20;
-			this.newsList1.Items = null;
-			this.newsList1.Location = new System.Drawing.Point(0, 0);
-			this.newsList1.Name = "newsList1";
-			this.newsList1.Size = new System.Drawing.Size(350, 220);
-			this.newsList1.TabIndex = 0;
-			this.newsList1.ValueMember = "Id";
-			this.newsList1.VisibleItemCountChanged += new System.EventHandler(this.newsList1_VisibleItemCountChanged);
-			this.newsList1.NewsKindClick += new System.EventHandler(this.newsList1_NewsKindClick);
-			this.newsList1.NewsTitleClick += new System.EventHandler(this.newsList1_NewsTitleClick);
+			this.comNewsList.BackColor = System.Drawing.Color.Black;
+			this.comNewsList.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			this.comNewsList.DisplayMember = "Title";
+			this.comNewsList.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.comNewsList.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
+			this.comNewsList.Font = new System.Drawing.Font("宋体", 9.75F);
+			this.comNewsList.ForeColor = System.Drawing.Color.WhiteSmoke;
+			this.comNewsList.Goods = null;
+			this.comNewsList.ItemHeight = 20;
+			this.comNewsList.Items = null;
+			this.comNewsList.Location = new System.Drawing.Point(0, 0);
+			this.comNewsList.Name = "comNewsList";
+			this.comNewsList.Size = new System.Drawing.Size(350, 220);
+			this.comNewsList.TabIndex = 0;
+			this.comNewsList.ValueMember = "Id";
+			this.comNewsList.VisibleItemCountChanged += new System.EventHandler(this.comNewsList_VisibleItemCountChanged);
+			this.comNewsList.NewsKindClick += new System.EventHandler(this.comNewsList_NewsKindClick);
+			this.comNewsList.NewsTitleClick += new System.EventHandler(this.comNewsList_NewsTitleClick);
 			// 
 			// pageFinanceNews
 			// 
-			this.pageFinanceNews.Controls.Add(this.newsList2);
+			this.pageFinanceNews.Controls.Add(this.financeNewsList);
 			this.pageFinanceNews.Name = "pageFinanceNews";
 			this.pageFinanceNews.Size = new System.Drawing.Size(350, 228);
 			this.pageFinanceNews.Text = "财经新闻";
 			// 
-			// newsList2
+			// financeNewsList
 			// 
-			this.newsList2.BackColor = System.Drawing.Color.Black;
-			this.newsList2.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.newsList2.DisplayMember = "Title";
-			this.newsList2.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.newsList2.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
-			this.newsList2.Font = new System.Drawing.Font("宋体", 9.75F);
-			this.newsList2.ForeColor = System.Drawing.Color.WhiteSmoke;
-			this.newsList2.Goods = null;
-			this.newsList2.ItemHeight = 20;
-			this.newsList2.Items = null;
-			this.newsList2.Location = new System.Drawing.Point(0, 0);
-			this.newsList2.Name = "newsList2";
-			this.newsList2.Size = new System.Drawing.Size(350, 220);
-			this.newsList2.TabIndex = 0;
-			this.newsList2.ValueMember = "Id";
-			this.newsList2.VisibleItemCountChanged += new System.EventHandler(this.newsList2_VisibleItemCountChanged);
-			this.newsList2.NewsKindClick += new System.EventHandler(this.newsList2_NewsKindClick);
-			this.newsList2.NewsTitleClick += new System.EventHandler(this.newsList2_NewsTitleClick);
+			this.financeNewsList.BackColor = System.Drawing.Color.Black;
+			this.financeNewsList.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			this.financeNewsList.DisplayMember = "Title";
+			this.financeNewsList.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.financeNewsList.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
+			this.financeNewsList.Font = new System.Drawing.Font("宋体", 9.75F);
+			this.financeNewsList.ForeColor = System.Drawing.Color.WhiteSmoke;
+			this.financeNewsList.Goods = null;
+			this.financeNewsList.ItemHeight = 20;
+			this.financeNewsList.Items = null;
+			this.financeNewsList.Location = new System.Drawing.Point(0, 0);
+			this.financeNewsList.Name = "financeNewsList";
+			this.financeNewsList.Size = new System.Drawing.Size(350, 220);
+			this.financeNewsList.TabIndex = 0;
+			this.financeNewsList.ValueMember = "Id";
+			this.financeNewsList.VisibleItemCountChanged += new System.EventHandler(this.financeNewsList_VisibleItemCountChanged);
+			this.financeNewsList.NewsKindClick += new System.EventHandler(this.financeNewsList_NewsKindClick);
+			this.financeNewsList.NewsTitleClick += new System.EventHandler(this.financeNewsList_NewsTitleClick);
 			// 
 			// pageNews
 			// 
-			this.pageNews.Controls.Add(this.newsList3);
+			this.pageNews.Controls.Add(this.latestNewsList);
 			this.pageNews.Name = "pageNews";
 			this.pageNews.Size = new System.Drawing.Size(350, 228);
 			this.pageNews.Text = "最新新闻";
 			// 
-			// newsList3
+			// latestNewsList
 			// 
-			this.newsList3.BackColor = System.Drawing.Color.Black;
-			this.newsList3.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.newsList3.DisplayMember = "Title";
-			this.newsList3.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.newsList3.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
-			this.newsList3.Font = new System.Drawing.Font("宋体", 9.75F);
-			this.newsList3.ForeColor = System.Drawing.Color.WhiteSmoke;
-			this.newsList3.Goods = null;
-			this.newsList3.ItemHeight = 20;
-			this.newsList3.Items = null;
-			this.newsList3.Location = new System.Drawing.Point(0, 0);
-			this.newsList3.Name = "newsList3";
-			this.newsList3.Size = new System.Drawing.Size(350, 220);
-			this.newsList3.TabIndex = 1;
-			this.newsList3.ValueMember = "Id";
-			this.newsList3.VisibleItemCountChanged += new System.EventHandler(this.newsList3_VisibleItemCountChanged);
-			this.newsList3.NewsKindClick += new System.EventHandler(this.newsList3_NewsKindClick);
-			this.newsList3.NewsTitleClick += new System.EventHandler(this.newsList3_NewsTitleClick);
+			this.latestNewsList.BackColor = System.Drawing.Color.Black;
+			this.latestNewsList.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			this.latestNewsList.DisplayMember = "Title";
+			this.latestNewsList.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.latestNewsList.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
+			this.latestNewsList.Font = new System.Drawing.Font("宋体", 9.75F);
+			this.latestNewsList.ForeColor = System.Drawing.Color.WhiteSmoke;
+			this.latestNewsList.Goods = null;
+			this.latestNewsList.ItemHeight = 20;
+			this.latestNewsList.Items = null;
+			this.latestNewsList.Location = new System.Drawing.Point(0, 0);
+			this.latestNewsList.Name = "latestNewsList";
+			this.latestNewsList.Size = new System.Drawing.Size(350, 220);
+			this.latestNewsList.TabIndex = 1;
+			this.latestNewsList.ValueMember = "Id";
+			this.latestNewsList.VisibleItemCountChanged += new System.EventHandler(this.latestNewsList_VisibleItemCountChanged);
+			this.latestNewsList.NewsKindClick += new System.EventHandler(this.latestNewsList_NewsKindClick);
+			this.latestNewsList.NewsTitleClick += new System.EventHandler(this.latestNewsList_NewsTitleClick);
 			// 
 			// HKRelevance
 			// 
@@ -197,10 +197,10 @@ namespace Zalrilia.Apis.CommonControl
 		private DevExpress.XtraTab.XtraTabPage pageGoods;
 		private DevExpress.XtraTab.XtraTabPage pageComNews;
 		private DevExpress.XtraTab.XtraTabPage pageFinanceNews;
-		private NewsList newsList1;
-		private NewsList newsList2;
+		private NewsList comNewsList;
+		private NewsList financeNewsList;
 		private Zalrilia.Apis.CommonControl.Quote.HKRelevanceGoods hkRelevanceGoods1;
 		private DevExpress.XtraTab.XtraTabPage pageNews;
-		private NewsList newsList3;
+		private NewsList latestNewsList;
 	}
 }

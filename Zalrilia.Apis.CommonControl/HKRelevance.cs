@@ -127,8 +127,8 @@ namespace Zalrilia.Apis.CommonControl
 				// Focus entering the tab control or these lists is reported as this control
 				// gaining focus.
 				tabRelevance.GotFocus += Control_GotFocus;
-				newsList1.GotFocus += Control_GotFocus;
-				newsList2.GotFocus += Control_GotFocus;
+				comNewsList.GotFocus += Control_GotFocus;
+				financeNewsList.GotFocus += Control_GotFocus;
 			}
 		}
 
@@ -138,21 +138,21 @@ namespace Zalrilia.Apis.CommonControl
 		/// </summary>
 		public QuoteNewsLine SelectedNewsLine
 		{
-			get { return (QuoteNewsLine)newsList3.SelectedItem; }
+			get { return (QuoteNewsLine)latestNewsList.SelectedItem; }
 		}
         /// <summary>
         /// 当前财经新闻信息
         /// </summary>
         public QuoteNewsLine SelectedFNewsLine
         {
-            get { return (QuoteNewsLine)newsList2.SelectedItem; }
+            get { return (QuoteNewsLine)financeNewsList.SelectedItem; }
         }
 		/// <summary>
 		/// 当前公司新闻信息
 		/// </summary>
 		public QuoteNewsLine SelectedCNewsLine
 		{
-			get { return (QuoteNewsLine)newsList1.SelectedItem; }
+			get { return (QuoteNewsLine)comNewsList.SelectedItem; }
 		}
 		/// <summary>
 		/// 能可视状态下的条目数
@@ -161,15 +161,15 @@ namespace Zalrilia.Apis.CommonControl
 		{
 			// Counts only the company news list, though VisibleNewsCountChanged is raised by all
 			// three lists.
-			get { return newsList1.VisibleItemCount; }
+			get { return comNewsList.VisibleItemCount; }
 		}
 		#endregion 内部的 Property
 
 		private void OnGoodsChanged()
 		{
             hkRelevanceGoods1.Goods = m_goods;
-			newsList1.Goods = m_goods;
-			newsList2.Goods = m_goods;
+			comNewsList.Goods = m_goods;
+			financeNewsList.Goods = m_goods;
 			// A fresh dictionary drops the previous stock's news. Until Goods is first assigned,
 			// m_News stays null and ResponseNews ignores all news.
 			m_News = new Dictionary<NewsKind, QuoteNews>();
@@ -189,9 +189,9 @@ namespace Zalrilia.Apis.CommonControl
 		}
 		private void NewsRemoveAll()
 		{
-			newsList1.Items = null;
-			newsList2.Items = null;
-			newsList3.Items = null;
+			comNewsList.Items = null;
+			financeNewsList.Items = null;
+			latestNewsList.Items = null;
 			// The news tabs stay hidden until ResponseNews delivers their kind again; the goods
 			// tab is left as is.
 			pageComNews.PageVisible = false;
@@ -237,9 +237,9 @@ namespace Zalrilia.Apis.CommonControl
 		{
 			if (m_News == null)
 			{
-				newsList1.Items = null;
-				newsList2.Items = null;
-                newsList3.Items = null;
+				comNewsList.Items = null;
+				financeNewsList.Items = null;
+                latestNewsList.Items = null;
 				return;
 			}
 
@@ -254,13 +254,13 @@ namespace Zalrilia.Apis.CommonControl
 					switch (kind)
 					{
 						case NewsKind.All:
-							newsList3.Items = m_News[kind].List;
+							latestNewsList.Items = m_News[kind].List;
 							break;
 						case NewsKind.CompanyNews:
-							newsList1.Items = m_News[kind].List;
+							comNewsList.Items = m_News[kind].List;
 							break;
 						case NewsKind.FinanceNews:
-							newsList2.Items = m_News[kind].List;
+							financeNewsList.Items = m_News[kind].List;
 							break;
 					}
 				}
@@ -269,13 +269,13 @@ namespace Zalrilia.Apis.CommonControl
 			// visible.
 			if (tabRelevance.SelectedTabPage == null)
 			{
-				newsList1.Items = null;
-				newsList2.Items = null;
-				newsList3.Items = null;
+				comNewsList.Items = null;
+				financeNewsList.Items = null;
+				latestNewsList.Items = null;
 			}
 		}
 
-		private void newsList1_NewsTitleClick(object sender, EventArgs e)
+		private void comNewsList_NewsTitleClick(object sender, EventArgs e)
 		{
 			// The link is built from the company list's selected line. It is raised only when a
 			// handler is attached and a URL was produced.
@@ -287,7 +287,7 @@ namespace Zalrilia.Apis.CommonControl
 			}
 		}
 
-		private void newsList1_NewsKindClick(object sender, EventArgs e)
+		private void comNewsList_NewsKindClick(object sender, EventArgs e)
 		{
 			Uri Url = NewsRelevanceExpress.GetKindNews(SelectedCNewsLine.Category, SelectedCNewsLine.Code);
 			if (Events[urlClick] != null && Url != null)
@@ -336,7 +336,7 @@ namespace Zalrilia.Apis.CommonControl
 			this.OnMouseDown(e);
 		}
 
-        private void newsList2_NewsKindClick(object sender, EventArgs e)
+        private void financeNewsList_NewsKindClick(object sender, EventArgs e)
         {
             Uri Url = NewsRelevanceExpress.GetKindNews(SelectedFNewsLine.Category, SelectedFNewsLine.Code);
             if (Events[urlClick] != null && Url != null)
@@ -345,7 +345,7 @@ namespace Zalrilia.Apis.CommonControl
             }
         }
 
-        private void newsList2_NewsTitleClick(object sender, EventArgs e)
+        private void financeNewsList_NewsTitleClick(object sender, EventArgs e)
         {
             Uri Url = NewsRelevanceExpress.GetNewsUrlById(SelectedFNewsLine.Category, Goods, SelectedFNewsLine.Id)
                 ;
@@ -355,7 +355,7 @@ namespace Zalrilia.Apis.CommonControl
             }
         }
 
-        private void newsList1_VisibleItemCountChanged(object sender, EventArgs e)
+        private void comNewsList_VisibleItemCountChanged(object sender, EventArgs e)
         {
             if (Events[visibleNewsCountChanged] != null)
             {
@@ -363,7 +363,7 @@ namespace Zalrilia.Apis.CommonControl
             }
         }
 
-        private void newsList2_VisibleItemCountChanged(object sender, EventArgs e)
+        private void financeNewsList_VisibleItemCountChanged(object sender, EventArgs e)
         {
             if (Events[visibleNewsCountChanged] != null)
             {
@@ -371,7 +371,7 @@ namespace Zalrilia.Apis.CommonControl
             }
         }
 
-        private void newsList3_NewsTitleClick(object sender, EventArgs e)
+        private void latestNewsList_NewsTitleClick(object sender, EventArgs e)
         {
             Uri Url = NewsRelevanceExpress.GetNewsUrlById(SelectedNewsLine.Category, Goods, SelectedNewsLine.Id);
             if (Events[urlClick] != null && Url != null)
@@ -380,7 +380,7 @@ namespace Zalrilia.Apis.CommonControl
             }
         }
 
-        private void newsList3_NewsKindClick(object sender, EventArgs e)
+        private void latestNewsList_NewsKindClick(object sender, EventArgs e)
         {
             Uri Url = NewsRelevanceExpress.GetKindNews(SelectedNewsLine.Category, SelectedNewsLine.Code);
             if (Events[urlClick] != null && Url != null)
@@ -389,7 +389,7 @@ namespace Zalrilia.Apis.CommonControl
             }
         }
 
-        private void newsList3_VisibleItemCountChanged(object sender, EventArgs e)
+        private void latestNewsList_VisibleItemCountChanged(object sender, EventArgs e)
         {
             if (Events[visibleNewsCountChanged] != null)
             {
