@@ -74,11 +74,9 @@ namespace Zalrilia.Apis.CommonControl
                 throw new ArgumentNullException("content");
             }
             m_Secure = new SecureString();
-            char ch;
             foreach (char c in content)
             {
-                ch = c;
-                m_Secure.AppendChar(ch);
+                m_Secure.AppendChar(c);
             }
             m_Secure.MakeReadOnly();
         }

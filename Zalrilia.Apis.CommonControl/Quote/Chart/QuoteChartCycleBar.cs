@@ -81,8 +81,7 @@ namespace Zalrilia.Apis.CommonControl.Quote.Chart
             {
                 tag = 0;
             }
-            CycleType type = (CycleType)tag;
-            this.CurrentCycle = type;
+            this.CurrentCycle = (CycleType)tag;
         }
     }
 }
