@@ -373,7 +373,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
         /// Clicks that miss every tab page do nothing. A header hit runs the tab's menu or filter
         /// logic.
         /// </summary>
-        private void xtraTabControl1_MouseClick(object sender, MouseEventArgs e)
+        private void tabMenu_MouseClick(object sender, MouseEventArgs e)
         {
             DevExpress.XtraTab.ViewInfo.XtraTabHitInfo hitinfo = this.tabMenu.CalcHitInfo(e.Location);
 
@@ -709,7 +709,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
             this.Advance,
             this.pageCustom,
             this.pagePlate});
-            this.tabMenu.MouseClick += new System.Windows.Forms.MouseEventHandler(this.xtraTabControl1_MouseClick);
+            this.tabMenu.MouseClick += new System.Windows.Forms.MouseEventHandler(this.tabMenu_MouseClick);
             // 
             // pageCustom
             // 
@@ -755,7 +755,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
             this.quoteGrid1.ShowHScroll = true;
             this.quoteGrid1.Size = new System.Drawing.Size(499, 352);
             this.quoteGrid1.TabIndex = 6;
-            this.quoteGrid1.CustomDrawCell += new System.EventHandler<Zalrilia.Apis.CommonControl.CustomDrawCellEventArgs>(this.gridView1_CustomDrawCell);
+            this.quoteGrid1.CustomDrawCell += new System.EventHandler<Zalrilia.Apis.CommonControl.CustomDrawCellEventArgs>(this.quoteGrid1_CustomDrawCell);
             this.quoteGrid1.ScrollInfoPropertiesChanged += new System.EventHandler(this.quoteGrid1_ScrollInfoPropertiesChanged);
             this.quoteGrid1.FocusedRowChanged += new System.EventHandler<DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs>(this.quoteGrid1_FocusedRowChanged);
             this.quoteGrid1.ColumnSort += new System.EventHandler<Zalrilia.Apis.CommonControl.Quote.QuoteSortEventArgs>(this.quoteGrid1_ColumnSort);
@@ -809,7 +809,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
         /// </summary>
         private ContextMenuStrip categoryContextMenu; //市场->品种
 
-        private void gridView1_CustomDrawCell(object sender, Zalrilia.Apis.CommonControl.CustomDrawCellEventArgs e)
+        private void quoteGrid1_CustomDrawCell(object sender, Zalrilia.Apis.CommonControl.CustomDrawCellEventArgs e)
         {
             if (this.Events[customDrawCell] != null)
             {
