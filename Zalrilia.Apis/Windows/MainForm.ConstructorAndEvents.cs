@@ -59,7 +59,7 @@ namespace Zalrilia.Apis.Windows
         }
         #endregion
 
-        private QuoteLinkOutTimeForm from;
+        private QuoteLinkOutTimeForm linkOutTimeForm;
         //行情预警窗口
         private ConditionVigilanceForm ConditionVigilance = null;
         #region 构造
@@ -253,34 +253,34 @@ namespace Zalrilia.Apis.Windows
 
         private void CloseReLoginCountTime()
         {
-            if (fr != null)
+            if (reLoginForm != null)
             {
-                fr.CloseCountTime();
+                reLoginForm.CloseCountTime();
                 // Dropped so that the next timeout creates a fresh ReLoginFrom.
-                fr = null;
+                reLoginForm = null;
             }
         }
 
         /// <summary>
         /// The open relogin prompt; null when none is running.
         /// </summary>
-        private ReLoginFrom fr;
+        private ReLoginFrom reLoginForm;
         private void NotifyReLogin()
         {
-            if (fr != null)
+            if (reLoginForm != null)
             {
                 // A further timeout while a prompt is showing restarts its countdown only after
                 // the previous one has run out; until then it is ignored.
-                if (fr.IsCountTimeOut())
+                if (reLoginForm.IsCountTimeOut())
                 {
                     // Cleared so the restarted countdown can send its request again.
-                    fr.IsSendedRequest = false;
-                    fr.ReSetTime();
+                    reLoginForm.IsSendedRequest = false;
+                    reLoginForm.ReSetTime();
                 }
             }
             else
             {
-                fr = new ReLoginFrom();
+                reLoginForm = new ReLoginFrom();
             }
         }               
         

@@ -35,7 +35,7 @@ namespace Zalrilia.Apis.Windows
         private System.Windows.Forms.Timer InfromTime;
         private InformManagerFrom infromManager;
         // true while the program is shown (the boss key hides it).
-        private bool Flage = true;
+        private bool isShown = true;
         // Key of the Ready event in the component's Events list.
         private static readonly object ready = new object();
         // The tray icon and its menu, used while the rolling quote window stands in for this one.

@@ -224,49 +224,49 @@ namespace Zalrilia.Apis.Windows
                     // Each popup is created once and reused. It is recreated only after it has
                     // been disposed.
                     if (
-                       fr == null
+                       reLoginForm == null
                         )
                     {//一次打开
-                        fr = new ReLoginFrom();
-                        fr.StartPosition = FormStartPosition.Manual;
+                        reLoginForm = new ReLoginFrom();
+                        reLoginForm.StartPosition = FormStartPosition.Manual;
 
                         // The popup sits left of and above the link, converted from client to
                         // screen coordinates. For example, a link at (600, 5) with form Height 700
                         // and popup height 150 gives client (370, 485).
                         int x = e.Link.Bounds.Location.X - 230;
-                        int y = e.Link.Bounds.Location.Y + this.Height - 70 - fr.Height;
+                        int y = e.Link.Bounds.Location.Y + this.Height - 70 - reLoginForm.Height;
                         System.Drawing.Point p = new Point(x, y);
                         p = this.PointToScreen(p);
-                        fr.Location = p;
+                        reLoginForm.Location = p;
 
-                        fr.Visible = true;
-                        fr.Show();
+                        reLoginForm.Visible = true;
+                        reLoginForm.Show();
                     }
                     else
                     {
                         // While a request is in flight, hovering neither shows nor recreates the
                         // popup.
-                        if (!fr.IsSendedRequest)
+                        if (!reLoginForm.IsSendedRequest)
                         {//没在发送行情请求
-                            if (!fr.IsDisposed)
+                            if (!reLoginForm.IsDisposed)
                             {//窗体没有消亡
-                                fr.Visible = true;
-                                fr.WindowState = FormWindowState.Normal;
-                                fr.Activate();
-                                fr.Show();
+                                reLoginForm.Visible = true;
+                                reLoginForm.WindowState = FormWindowState.Normal;
+                                reLoginForm.Activate();
+                                reLoginForm.Show();
                             }
                             else
                             {//窗体消亡
-                                fr = new ReLoginFrom();
-                                fr.StartPosition = FormStartPosition.Manual;
+                                reLoginForm = new ReLoginFrom();
+                                reLoginForm.StartPosition = FormStartPosition.Manual;
 
                                 int x = e.Link.Bounds.Location.X - 230;
-                                int y = e.Link.Bounds.Location.Y + this.Height - 70 - fr.Height;
+                                int y = e.Link.Bounds.Location.Y + this.Height - 70 - reLoginForm.Height;
                                 System.Drawing.Point p = new Point(x, y);
                                 p = this.PointToScreen(p);
-                                fr.Location = p;
-                                fr.Visible = true;
-                                fr.Show();
+                                reLoginForm.Location = p;
+                                reLoginForm.Visible = true;
+                                reLoginForm.Show();
                             }
                         }
                     }
@@ -284,47 +284,47 @@ namespace Zalrilia.Apis.Windows
                         return;
 
                     if (
-                       from == null
+                       linkOutTimeForm == null
                         )
                     {
-                        from = new QuoteLinkOutTimeForm();
-                        from.StartPosition = FormStartPosition.Manual;
-                        #region 设置from的显示位置
+                        linkOutTimeForm = new QuoteLinkOutTimeForm();
+                        linkOutTimeForm.StartPosition = FormStartPosition.Manual;
+                        #region 设置linkOutTimeForm的显示位置
                         // This uses the same placement as the reconnect popup but with offsets 225
                         // and 60.
                         int x = e.Link.Bounds.Location.X - 225;
-                        int y = e.Link.Bounds.Location.Y + this.Height - 60 - from.Height;
+                        int y = e.Link.Bounds.Location.Y + this.Height - 60 - linkOutTimeForm.Height;
                         System.Drawing.Point p = new Point(x, y);
                         p = this.PointToScreen(p);
-                        from.Location = p;
-                        from.WindowState = FormWindowState.Normal;
-                        from.Visible = true;
-                        from.Show();
+                        linkOutTimeForm.Location = p;
+                        linkOutTimeForm.WindowState = FormWindowState.Normal;
+                        linkOutTimeForm.Visible = true;
+                        linkOutTimeForm.Show();
                         #endregion
                     }
                     else
                     {
                         //当不是first时
-                        if (!from.IsDisposed)
+                        if (!linkOutTimeForm.IsDisposed)
                         {//窗体没有消亡
-                            from.WindowState = FormWindowState.Normal;
-                            from.Visible = true;
-                            from.Activate();
-                            from.Show();
+                            linkOutTimeForm.WindowState = FormWindowState.Normal;
+                            linkOutTimeForm.Visible = true;
+                            linkOutTimeForm.Activate();
+                            linkOutTimeForm.Show();
                         }
                         else
                         {//窗体消亡
-                            from = new QuoteLinkOutTimeForm();
-                            from.StartPosition = FormStartPosition.Manual;
+                            linkOutTimeForm = new QuoteLinkOutTimeForm();
+                            linkOutTimeForm.StartPosition = FormStartPosition.Manual;
 
                             int x = e.Link.Bounds.Location.X - 225;
-                            int y = e.Link.Bounds.Location.Y + this.Height - 60 - from.Height;
+                            int y = e.Link.Bounds.Location.Y + this.Height - 60 - linkOutTimeForm.Height;
                             System.Drawing.Point p = new Point(x, y);
                             p = this.PointToScreen(p);
-                            from.Location = p;
-                            from.Visible = true;
-                            from.WindowState = FormWindowState.Normal;
-                            from.Show();
+                            linkOutTimeForm.Location = p;
+                            linkOutTimeForm.Visible = true;
+                            linkOutTimeForm.WindowState = FormWindowState.Normal;
+                            linkOutTimeForm.Show();
                         }
                     }
                 }

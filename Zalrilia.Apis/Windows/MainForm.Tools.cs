@@ -357,42 +357,42 @@ namespace Zalrilia.Apis.Windows
             {
                 if (e.Link != null && e.Link.Item.Name.Equals("barButtonItem4"))
                 {
-                    if (fr == null)
+                    if (reLoginForm == null)
                     {
-                        fr = new ReLoginFrom();
-                        fr.StartPosition = FormStartPosition.Manual;
+                        reLoginForm = new ReLoginFrom();
+                        reLoginForm.StartPosition = FormStartPosition.Manual;
                         // The popup is placed 230 px left of the hovered link, with its bottom 70
                         // px above the link's Y plus the form height. Then it is converted from
                         // client to screen coordinates. For example, a link at (900, 20), a form
                         // 700 high and a popup 150 high give client (670, 500).
-                        Point point = new Point(e.Link.Bounds.Location.X - 230, e.Link.Bounds.Location.Y + this.Height - 70 - fr.Height);
+                        Point point = new Point(e.Link.Bounds.Location.X - 230, e.Link.Bounds.Location.Y + this.Height - 70 - reLoginForm.Height);
                         point = this.PointToScreen(point);
-                        fr.Location = point;
-                        fr.Visible = true;
-                        fr.Show();
+                        reLoginForm.Location = point;
+                        reLoginForm.Visible = true;
+                        reLoginForm.Show();
                     }
                     else
                     {
                         // Once the relogin popup has sent its request it is left alone. Otherwise
                         // it is shown again, or built anew if it was closed and disposed.
-                        if (fr.IsSendedRequest != true)
+                        if (reLoginForm.IsSendedRequest != true)
                         {
-                            if (fr.IsDisposed == false)
+                            if (reLoginForm.IsDisposed == false)
                             {
-                                fr.Visible = true;
-                                fr.WindowState = FormWindowState.Normal;
-                                fr.Activate();
-                                fr.Show();
+                                reLoginForm.Visible = true;
+                                reLoginForm.WindowState = FormWindowState.Normal;
+                                reLoginForm.Activate();
+                                reLoginForm.Show();
                             }
                             else
                             {
-                                fr = new ReLoginFrom();
-                                fr.StartPosition = FormStartPosition.Manual;
-                                Point point = new Point(e.Link.Bounds.Location.X - 230, e.Link.Bounds.Location.Y + this.Height - 70 - fr.Height);
+                                reLoginForm = new ReLoginFrom();
+                                reLoginForm.StartPosition = FormStartPosition.Manual;
+                                Point point = new Point(e.Link.Bounds.Location.X - 230, e.Link.Bounds.Location.Y + this.Height - 70 - reLoginForm.Height);
                                 point = this.PointToScreen(point);
-                                fr.Location = point;
-                                fr.Visible = true;
-                                fr.Show();
+                                reLoginForm.Location = point;
+                                reLoginForm.Visible = true;
+                                reLoginForm.Show();
                             }
                         }
                     }
@@ -406,36 +406,36 @@ namespace Zalrilia.Apis.Windows
                 {
                     if (LinkerManager.OutTimeQuoteLinker.Count > 0)
                     {
-                        if (from == null)
+                        if (linkOutTimeForm == null)
                         {
-                            from = new QuoteLinkOutTimeForm();
-                            from.StartPosition = FormStartPosition.Manual;
-                            Point point = new Point(e.Link.Bounds.Location.X - 225, e.Link.Bounds.Location.Y + this.Height - 60 - from.Height);
+                            linkOutTimeForm = new QuoteLinkOutTimeForm();
+                            linkOutTimeForm.StartPosition = FormStartPosition.Manual;
+                            Point point = new Point(e.Link.Bounds.Location.X - 225, e.Link.Bounds.Location.Y + this.Height - 60 - linkOutTimeForm.Height);
                             point = this.PointToScreen(point);
-                            from.Location = point;
-                            from.WindowState = FormWindowState.Normal;
-                            from.Visible = true;
-                            from.Show();
+                            linkOutTimeForm.Location = point;
+                            linkOutTimeForm.WindowState = FormWindowState.Normal;
+                            linkOutTimeForm.Visible = true;
+                            linkOutTimeForm.Show();
                         }
                         else
                         {
-                            if (from.IsDisposed == false)
+                            if (linkOutTimeForm.IsDisposed == false)
                             {
-                                from.WindowState = FormWindowState.Normal;
-                                from.Visible = true;
-                                from.Activate();
-                                from.Show();
+                                linkOutTimeForm.WindowState = FormWindowState.Normal;
+                                linkOutTimeForm.Visible = true;
+                                linkOutTimeForm.Activate();
+                                linkOutTimeForm.Show();
                             }
                             else
                             {
-                                from = new QuoteLinkOutTimeForm();
-                                from.StartPosition = FormStartPosition.Manual;
-                                Point point = new Point(e.Link.Bounds.Location.X - 225, e.Link.Bounds.Location.Y + this.Height - 60 - from.Height);
+                                linkOutTimeForm = new QuoteLinkOutTimeForm();
+                                linkOutTimeForm.StartPosition = FormStartPosition.Manual;
+                                Point point = new Point(e.Link.Bounds.Location.X - 225, e.Link.Bounds.Location.Y + this.Height - 60 - linkOutTimeForm.Height);
                                 point = this.PointToScreen(point);
-                                from.Location = point;
-                                from.Visible = true;
-                                from.WindowState = FormWindowState.Normal;
-                                from.Show();
+                                linkOutTimeForm.Location = point;
+                                linkOutTimeForm.Visible = true;
+                                linkOutTimeForm.WindowState = FormWindowState.Normal;
+                                linkOutTimeForm.Show();
                             }
                         }
                     }
@@ -526,9 +526,9 @@ namespace Zalrilia.Apis.Windows
             //进入此方法说明按下了快捷键
             //当前程序处在显示状态影藏程序窗体
             this.Visible = !this.Visible;
-            // Flage true means the program is shown. Windows owned by this form are hidden or
+            // isShown true means the program is shown. Windows owned by this form are hidden or
             // restored with it.
-            if (Flage == true)
+            if (isShown == true)
             {
                 foreach (System.Windows.Forms.Form childForm in System.Windows.Forms.Application.OpenForms)
                 {
@@ -541,7 +541,7 @@ namespace Zalrilia.Apis.Windows
                 // is skipped when FindWindow returns IntPtr.Zero.
                 HideOrShowWindows(0);
                 this.Visible = false;
-                Flage = false;
+                isShown = false;
             }
             else
             {
@@ -556,7 +556,7 @@ namespace Zalrilia.Apis.Windows
                     }
                 }
                 HideOrShowWindows(1);
-                Flage = true;
+                isShown = true;
             }
 
         }

@@ -197,7 +197,7 @@ namespace Zalrilia.Tests
 
                 Next(netEvents, e => e.ServerInfo.ServerType == ServerType.Quote && e.ClientNetState == ClientNetState.ReConnected);
                 PumpUntil(() => countdown.IsDisposed);
-                Assert.Null(Field<ReLoginFrom>(main, "fr"));
+                Assert.Null(Field<ReLoginFrom>(main, "reLoginForm"));
             }
         }
     }
