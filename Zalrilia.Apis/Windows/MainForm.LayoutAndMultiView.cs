@@ -87,12 +87,12 @@ namespace Zalrilia.Apis.Windows
             QuoteGoods organizedGoods = QuoteGoodsManager.MainGoods;
             DataRow[] organizedRows = null;
             IQuoteListOperate op = this.ActiveMdiChild as IQuoteListOperate;
-            int tekIndex = -1;
+            int goodsIndex = -1;
             if (op != null)
             {
                 organizedGoods = op.MainGoods;
                 organizedRows = op.GoodsRow;
-                tekIndex = op.GoodsIndex;
+                goodsIndex = op.GoodsIndex;
             }
 
             // If either the goods or its row set is missing, both are taken from the cache
@@ -101,10 +101,10 @@ namespace Zalrilia.Apis.Windows
             {
                 organizedGoods = GetQuoteGoodsByCaches();
                 organizedRows = GetQuoteGoodsDataRowByCaches();
-                tekIndex = 0;
+                goodsIndex = 0;
             }
 
-            QuoteGoodsEventArgs ev = new QuoteGoodsEventArgs(organizedGoods, organizedRows, tekIndex);
+            QuoteGoodsEventArgs ev = new QuoteGoodsEventArgs(organizedGoods, organizedRows, goodsIndex);
             ShowMdi(CycViewManager.OpenMultionStockView(ev, organizedGoods.Config.DefaultCycle));
         }
 
@@ -148,16 +148,16 @@ namespace Zalrilia.Apis.Windows
                 XtraMdiTabPageCollection pageList = xtraTabbedMdiManager1.Pages;
 
                 //遍历取得多于的Page集合
-                XtraMdiTabPageCollection ret = new XtraMdiTabPageCollection();
+                XtraMdiTabPageCollection otherPages = new XtraMdiTabPageCollection();
                 for (int i = 0; i < pageList.Count; i++)
                 {
                     if (pageList[i] != currPage)
                     {
-                        ret.Add(pageList[i]);
+                        otherPages.Add(pageList[i]);
                     }
                 }
                 // 关闭
-                foreach (XtraMdiTabPage item in ret)
+                foreach (XtraMdiTabPage item in otherPages)
                 {
                     item.MdiChild.Close();
                 }
@@ -185,14 +185,14 @@ namespace Zalrilia.Apis.Windows
                 case Keys.F3:
                     // The F3, F4 and F7 hotkeys open a fixed exchange and code pair; nothing opens
                     // if the category data does not contain it.
-                    QuoteGoods gs1 = QuoteCategoryManager.FindGoods("17", "000001");
-                    if (gs1 != null)
-                        QuoteGoodsManager.Open(gs1);
+                    QuoteGoods shanghaiIndex = QuoteCategoryManager.FindGoods("17", "000001");
+                    if (shanghaiIndex != null)
+                        QuoteGoodsManager.Open(shanghaiIndex);
                     break;
                 case Keys.F4:
-                    QuoteGoods gs2 = QuoteCategoryManager.FindGoods("18", "399001");
-                    if (gs2 != null)
-                        QuoteGoodsManager.Open(gs2);
+                    QuoteGoods shenzhenIndex = QuoteCategoryManager.FindGoods("18", "399001");
+                    if (shenzhenIndex != null)
+                        QuoteGoodsManager.Open(shenzhenIndex);
                     break;
                 // F5 is caught but takes no action.
                 case Keys.F5:
@@ -201,9 +201,9 @@ namespace Zalrilia.Apis.Windows
                     ShowMdi(QuoteListManager.OpenQuoteList());
                     break;
                 case Keys.F7 :
-                    QuoteGoods gs3 = QuoteCategoryManager.FindGoods("81", "HSI");
-                    if (gs3 != null)
-                        QuoteGoodsManager.Open(gs3);
+                    QuoteGoods hangSengIndex = QuoteCategoryManager.FindGoods("81", "HSI");
+                    if (hangSengIndex != null)
+                        QuoteGoodsManager.Open(hangSengIndex);
                     break;
                       
             }
@@ -346,12 +346,12 @@ namespace Zalrilia.Apis.Windows
             QuoteGoods organizedGoods = QuoteGoodsManager.MainGoods;
             DataRow[] organizedRows = null;
             IQuoteListOperate op = this.ActiveMdiChild as IQuoteListOperate;
-            int tekIndex = -1;
+            int goodsIndex = -1;
             if (op != null)
             {
                 organizedGoods = op.MainGoods;
                 organizedRows = op.GoodsRow;
-                tekIndex = op.GoodsIndex;
+                goodsIndex = op.GoodsIndex;
             }
 
             // With no goods, the first cached row supplies exchange and code from its first two
@@ -363,7 +363,7 @@ namespace Zalrilia.Apis.Windows
                     organizedRows = GetQuoteGoodsDataRowByCaches();
                     if (organizedRows != null && organizedRows.Length > 0)
                         organizedGoods = QuoteCategoryManager.FindGoods(organizedRows[0].ItemArray[0].ToString(), organizedRows[0].ItemArray[1].ToString());
-                    tekIndex = 0;
+                    goodsIndex = 0;
                 }
             }
             else
@@ -378,7 +378,7 @@ namespace Zalrilia.Apis.Windows
                         DataRow d = organizedRows[i];
                         if (d["Exchange"].ToString() == organizedGoods.ExchangeCode && d["SecCode"].ToString() == organizedGoods.GoodsCode)
                         {
-                            tekIndex = i;
+                            goodsIndex = i;
                             break;
                         }
                     }
@@ -388,7 +388,7 @@ namespace Zalrilia.Apis.Windows
             // No view is opened when no row set could be found.
             if (organizedRows == null)
                 return;
-            QuoteGoodsEventArgs ev = new QuoteGoodsEventArgs(organizedGoods, organizedRows, tekIndex);
+            QuoteGoodsEventArgs ev = new QuoteGoodsEventArgs(organizedGoods, organizedRows, goodsIndex);
             ShowMdi(CycViewManager.OpenMultionCycView(ev));
         }
 
@@ -397,12 +397,12 @@ namespace Zalrilia.Apis.Windows
             QuoteGoods organizedGoods = QuoteGoodsManager.MainGoods;
             DataRow[] organizedRows = null;
             IQuoteListOperate op = this.ActiveMdiChild as IQuoteListOperate;
-            int tekIndex = -1;
+            int goodsIndex = -1;
             if (op != null)
             {
                 organizedGoods = op.MainGoods;
                 organizedRows = op.GoodsRow;
-                tekIndex = op.GoodsIndex;
+                goodsIndex = op.GoodsIndex;
             }
 
             if (organizedGoods == null)
@@ -412,7 +412,7 @@ namespace Zalrilia.Apis.Windows
                     organizedRows = GetQuoteGoodsDataRowByCaches();
                     if (organizedRows != null && organizedRows.Length > 0)
                         organizedGoods = QuoteCategoryManager.FindGoods(organizedRows[0].ItemArray[0].ToString(), organizedRows[0].ItemArray[1].ToString());
-                    tekIndex = 0;
+                    goodsIndex = 0;
                 }
             }
             else
@@ -427,14 +427,14 @@ namespace Zalrilia.Apis.Windows
                         DataRow d = organizedRows[i];
                         if (d["Exchange"].ToString() == organizedGoods.ExchangeCode && d["SecCode"].ToString() == organizedGoods.GoodsCode)
                         {
-                            tekIndex = i;
+                            goodsIndex = i;
                             break;
                         }
                     }
                 }
             }
 
-            QuoteGoodsEventArgs ev = new QuoteGoodsEventArgs(organizedGoods, organizedRows, tekIndex);
+            QuoteGoodsEventArgs ev = new QuoteGoodsEventArgs(organizedGoods, organizedRows, goodsIndex);
             ShowMdi(CycViewManager.OpenMultionStockView(ev, CycleType.MINUTE));
 
 
@@ -686,8 +686,8 @@ namespace Zalrilia.Apis.Windows
             Rectangle formRectangle = ActiveMdiChild.Bounds;
             Bitmap bm = new Bitmap(formRectangle.Width, formRectangle.Height);
             Graphics g = Graphics.FromImage(bm);
-            Point l1 = this.ActiveMdiChild.Parent.PointToScreen(formRectangle.Location);
-            g.CopyFromScreen(l1, new Point(0, 0), formRectangle.Size);
+            Point screenLocation = this.ActiveMdiChild.Parent.PointToScreen(formRectangle.Location);
+            g.CopyFromScreen(screenLocation, new Point(0, 0), formRectangle.Size);
             // Inverts every channel, e.g. (255, 0, 30) becomes (0, 255, 225); the three-argument
             // FromArgb also makes each pixel fully opaque. GetPixel and SetPixel make this cost
             // one call per pixel.

@@ -59,19 +59,19 @@ namespace Zalrilia.Apis.Windows
             }
             if (form is IQuoteViewOperate)
             {
-                IQuoteViewOperate jk = (IQuoteViewOperate)form;
-                jk.OnChangeMenuStatus -= new EventHandler(info_OnChangeMenuStatus);
-                jk.OnChangeMenuStatus += new EventHandler(info_OnChangeMenuStatus);
-                jk.TradeDetailOpen -= new EventHandler<Apis.CommonControl.TradeDetailEventArgs>(info_TradeDetailOpen);
-                jk.TradeDetailOpen += new EventHandler<Apis.CommonControl.TradeDetailEventArgs>(info_TradeDetailOpen);
-                jk.OpenRelevanceExpress -= new EventHandler(info_OpenRelevanceExpress);
-                jk.OpenRelevanceExpress += new EventHandler(info_OpenRelevanceExpress);
-                jk.OpenDrawTool -= new EventHandler(info_OpenDrawTool);
-                jk.OpenDrawTool += new EventHandler(info_OpenDrawTool);
-                jk.OpenGoodsF10 -= new EventHandler(info_OpenGoodsF10);
-                jk.OpenGoodsF10 += new EventHandler(info_OpenGoodsF10);
-                jk.CycChange -= new EventHandler(info_CycChange);
-                jk.CycChange += new EventHandler(info_CycChange);
+                IQuoteViewOperate quoteView = (IQuoteViewOperate)form;
+                quoteView.OnChangeMenuStatus -= new EventHandler(info_OnChangeMenuStatus);
+                quoteView.OnChangeMenuStatus += new EventHandler(info_OnChangeMenuStatus);
+                quoteView.TradeDetailOpen -= new EventHandler<Apis.CommonControl.TradeDetailEventArgs>(info_TradeDetailOpen);
+                quoteView.TradeDetailOpen += new EventHandler<Apis.CommonControl.TradeDetailEventArgs>(info_TradeDetailOpen);
+                quoteView.OpenRelevanceExpress -= new EventHandler(info_OpenRelevanceExpress);
+                quoteView.OpenRelevanceExpress += new EventHandler(info_OpenRelevanceExpress);
+                quoteView.OpenDrawTool -= new EventHandler(info_OpenDrawTool);
+                quoteView.OpenDrawTool += new EventHandler(info_OpenDrawTool);
+                quoteView.OpenGoodsF10 -= new EventHandler(info_OpenGoodsF10);
+                quoteView.OpenGoodsF10 += new EventHandler(info_OpenGoodsF10);
+                quoteView.CycChange -= new EventHandler(info_CycChange);
+                quoteView.CycChange += new EventHandler(info_CycChange);
             }
             if (form is IQuoteListOperate)
             {
@@ -81,9 +81,9 @@ namespace Zalrilia.Apis.Windows
             }
             if (form is IAHViewOperate)
             {
-                IAHViewOperate ilop = (IAHViewOperate)form;
-                ilop.TradeDetailOpen -= new EventHandler<Apis.CommonControl.TradeDetailEventArgs>(ilop_TradeDetailOpen);
-                ilop.TradeDetailOpen += new EventHandler<Apis.CommonControl.TradeDetailEventArgs>(ilop_TradeDetailOpen);
+                IAHViewOperate ahView = (IAHViewOperate)form;
+                ahView.TradeDetailOpen -= new EventHandler<Apis.CommonControl.TradeDetailEventArgs>(ilop_TradeDetailOpen);
+                ahView.TradeDetailOpen += new EventHandler<Apis.CommonControl.TradeDetailEventArgs>(ilop_TradeDetailOpen);
             }
             // Runs after this form's handlers are wired but before it becomes an MDI child and is
             // shown.
@@ -166,10 +166,10 @@ namespace Zalrilia.Apis.Windows
             // With no '?', nothing happens. A null UrlSite throws here.
             if (args.Split('?').Length > 1)
             {
-                string str = args.Split('?')[1];
+                string functionKey = args.Split('?')[1];
                 // Keys must match exactly, including case. Unknown keys are ignored without a
                 // message.
-                switch (str)
+                switch (functionKey)
                 {
                     case "sjzx_af10":
                         // Each permission check looks for the six-digit module code followed by a
@@ -219,8 +219,8 @@ namespace Zalrilia.Apis.Windows
                     case "sjgj_ysss":
                         if (PremissionHelper.ModulePremission.Contains("030003,"))
                         {
-                            QueryDerivativesStockFrom ekorder = Zalrilia.Apis.QuoteDataOperate.DataOperateManager.OpenQueryDerivativesStock();
-                            ShowMdi(ekorder);
+                            QueryDerivativesStockFrom derivativesForm = Zalrilia.Apis.QuoteDataOperate.DataOperateManager.OpenQueryDerivativesStock();
+                            ShowMdi(derivativesForm);
                         }
                         else
                             MessageDialog.Show("您没有此功能查看权限！");
@@ -228,8 +228,8 @@ namespace Zalrilia.Apis.Windows
                     case "sjgj_tjsg":
                         if (PremissionHelper.ModulePremission.Contains("030001,"))
                         {
-                            ConditionSelecedStockFrom sss = Zalrilia.Apis.QuoteDataOperate.DataOperateManager.OpenConditSelecedStock();
-                            ShowMdi(sss);
+                            ConditionSelecedStockFrom conditionForm = Zalrilia.Apis.QuoteDataOperate.DataOperateManager.OpenConditSelecedStock();
+                            ShowMdi(conditionForm);
                         }
                         else
                             MessageDialog.Show("您没有此功能查看权限！");
@@ -237,8 +237,8 @@ namespace Zalrilia.Apis.Windows
                     case "sjgj_nxss":
                         if (PremissionHelper.ModulePremission.Contains("030002,"))
                         {
-                            QueryCBBCFrom cby = Zalrilia.Apis.QuoteDataOperate.DataOperateManager.OpenQueryCBBC();
-                            ShowMdi(cby);
+                            QueryCBBCFrom cbbcForm = Zalrilia.Apis.QuoteDataOperate.DataOperateManager.OpenQueryCBBC();
+                            ShowMdi(cbbcForm);
                         }
                         else
                             MessageDialog.Show("您没有此功能查看权限！");
@@ -506,8 +506,8 @@ namespace Zalrilia.Apis.Windows
                     case "sjgj_gnsjtq":
                         if (PremissionHelper.ModulePremission.Contains("030016,"))
                         {
-                            QuoteDataDistillFrom divid = DataOperateManager.OpenDomesticDataDistill();
-                            ShowMdi(divid);
+                            QuoteDataDistillFrom distillForm = DataOperateManager.OpenDomesticDataDistill();
+                            ShowMdi(distillForm);
                         }
                         else
                             MessageDialog.Show("您没有此功能查看权限！");
@@ -515,8 +515,8 @@ namespace Zalrilia.Apis.Windows
                     case "sjgj_hksjtq":
                         if (PremissionHelper.ModulePremission.Contains("030017,"))
                         {
-                            QuoteDataDistillFrom divid = DataOperateManager.OpenHKStockDataDistill();
-                            ShowMdi(divid);
+                            QuoteDataDistillFrom distillForm = DataOperateManager.OpenHKStockDataDistill();
+                            ShowMdi(distillForm);
                         }
                         else
                             MessageDialog.Show("您没有此功能查看权限！");

@@ -40,8 +40,8 @@ namespace Zalrilia.Apis.Windows
             // nothing.
             if (null!=ActiveMdiChild && ActiveMdiChild is IQuoteListOperate)
             {
-                IQuoteListOperate qlArgs = (IQuoteListOperate)ActiveMdiChild;
-                qlArgs.MovePrevPage();
+                IQuoteListOperate quoteList = (IQuoteListOperate)ActiveMdiChild;
+                quoteList.MovePrevPage();
             }
         }
         /// <summary>
@@ -51,8 +51,8 @@ namespace Zalrilia.Apis.Windows
         {
             if (null!=ActiveMdiChild && ActiveMdiChild is IQuoteListOperate)
             {
-                IQuoteListOperate qlArgs = (IQuoteListOperate)ActiveMdiChild;
-                qlArgs.MoveNextPage();
+                IQuoteListOperate quoteList = (IQuoteListOperate)ActiveMdiChild;
+                quoteList.MoveNextPage();
             }
         }
         /// <summary>
@@ -63,8 +63,8 @@ namespace Zalrilia.Apis.Windows
         {
             if (null!=ActiveMdiChild && ActiveMdiChild is IQuoteListOperate)
             {
-                IQuoteListOperate qlArgs = (IQuoteListOperate)ActiveMdiChild;
-                qlArgs.MoveNext();
+                IQuoteListOperate quoteList = (IQuoteListOperate)ActiveMdiChild;
+                quoteList.MoveNext();
             }
         }
         /// <summary>
@@ -74,8 +74,8 @@ namespace Zalrilia.Apis.Windows
         {
             if (null!=ActiveMdiChild && ActiveMdiChild is IQuoteListOperate)
             {
-                IQuoteListOperate qlArgs = (IQuoteListOperate)ActiveMdiChild;
-                qlArgs.MoveLast();
+                IQuoteListOperate quoteList = (IQuoteListOperate)ActiveMdiChild;
+                quoteList.MoveLast();
             }
         }
         /// <summary>

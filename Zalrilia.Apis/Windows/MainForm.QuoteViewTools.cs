@@ -275,8 +275,8 @@ namespace Zalrilia.Apis.Windows
 			// Tag must hold a boxed int, or unboxing throws. 1 is left, 2 top, 3 right, 4
 			// floating, 5 bottom; any other value is ignored. Each branch acts only when its item
 			// is now checked, so unchecking an item leaves the toolbar where it is.
-			int ret = (int)e.Item.Tag;
-			switch (ret)
+			int position = (int)e.Item.Tag;
+			switch (position)
 			{
 				case 1:
 					if (miSetDrawLeft.Checked)

@@ -340,11 +340,11 @@ namespace Zalrilia.Apis.Windows
         /// </summary>
         private void btAddGoods_ItemClick(object sender, ItemClickEventArgs e)
         {
-            AddGoodsManageForm _AddGoodsManageForm = AddGoodsToViewManager.OpenAddGoodsManage();
+            AddGoodsManageForm addGoodsForm = AddGoodsToViewManager.OpenAddGoodsManage();
 
-            _AddGoodsManageForm.AddGoodsChange += new EventHandler(form_AddGoodsChange);
-            _AddGoodsManageForm.ShowDialog(this);
-            _AddGoodsManageForm.AddGoodsChange -= new EventHandler(form_AddGoodsChange);
+            addGoodsForm.AddGoodsChange += new EventHandler(form_AddGoodsChange);
+            addGoodsForm.ShowDialog(this);
+            addGoodsForm.AddGoodsChange -= new EventHandler(form_AddGoodsChange);
         }
         /// <summary>
         /// 控制重重窗体的显示链接按钮右键文字后会调用
@@ -564,8 +564,8 @@ namespace Zalrilia.Apis.Windows
         /// <summary>
         /// 把计算器的窗体隐藏/显示
         /// </summary>
-        /// <param name="temp"></param>
-        private void HideOrShowWindows(int temp)
+        /// <param name="showCommand"></param>
+        private void HideOrShowWindows(int showCommand)
         {
 
             // Windows are found by class name or by title, and only the first match of each is
@@ -573,23 +573,23 @@ namespace Zalrilia.Apis.Windows
             IntPtr calculator = CommonControl.NativeMethod.FindWindow("SciCalc", null);
             if (calculator != IntPtr.Zero)
             {
-                CommonControl.NativeMethod.ShowWindow(calculator, (uint)temp);
+                CommonControl.NativeMethod.ShowWindow(calculator, (uint)showCommand);
             }
-            IntPtr calculator2 = CommonControl.NativeMethod.FindWindow(null, "公式管理器");
-            if (calculator2 != IntPtr.Zero)
+            IntPtr formulaManager = CommonControl.NativeMethod.FindWindow(null, "公式管理器");
+            if (formulaManager != IntPtr.Zero)
             {
-                CommonControl.NativeMethod.ShowWindow(calculator2, (uint)temp);
+                CommonControl.NativeMethod.ShowWindow(formulaManager, (uint)showCommand);
             }
-            IntPtr calculator3 = CommonControl.NativeMethod.FindWindow(null, "公式编辑平台");
-            if (calculator3 != IntPtr.Zero)
+            IntPtr formulaEditor = CommonControl.NativeMethod.FindWindow(null, "公式编辑平台");
+            if (formulaEditor != IntPtr.Zero)
             {
-                CommonControl.NativeMethod.ShowWindow(calculator3, (uint)temp);
+                CommonControl.NativeMethod.ShowWindow(formulaEditor, (uint)showCommand);
             }
             IntPtr controlPanel = CommonControl.NativeMethod.FindWindow(null, "Control Panel");
 
             if (controlPanel != IntPtr.Zero)
             {
-                CommonControl.NativeMethod.ShowWindow(controlPanel, (uint)temp);
+                CommonControl.NativeMethod.ShowWindow(controlPanel, (uint)showCommand);
             }
         }
 

@@ -297,15 +297,15 @@ namespace Zalrilia.Apis.Windows
             // the field concerned. The order is: old password present, old password matches the
             // stored login, new password present, confirmation present, new password differs from
             // the old one, and confirmation equals the new password.
-            SensitiveString str1 = this.txtOldPassWord.GetPassword();
+            SensitiveString oldSecure = this.txtOldPassWord.GetPassword();
 
-            SensitiveString str2 = this.txtNewPassWord.GetPassword();
-            SensitiveString str3 = this.txtCheckPassWord.GetPassword();
+            SensitiveString newSecure = this.txtNewPassWord.GetPassword();
+            SensitiveString checkSecure = this.txtCheckPassWord.GetPassword();
 
             //释放出来
-            string psw = SensitiveString.ReleaseString(str1,true);
-            string newpsw = SensitiveString.ReleaseString(str2,true);
-            string checkpsw = SensitiveString.ReleaseString(str3, true);
+            string psw = SensitiveString.ReleaseString(oldSecure,true);
+            string newpsw = SensitiveString.ReleaseString(newSecure,true);
+            string checkpsw = SensitiveString.ReleaseString(checkSecure, true);
 
             if (string.IsNullOrEmpty(psw))
             {
