@@ -621,7 +621,7 @@ namespace Zalrilia.Apis.Windows
             ApplicationOptions.Default.NewsBarVisible = barNewsRolling.Checked;
             if (barNewsRolling.Checked)
             {
-                ISupportXtraAnimation supporter = barNewsRect as ISupportXtraAnimation;
+                ISupportXtraAnimation supporter = barNewsRect;
                 Control owner = supporter.OwnerControl.Parent;
                 // The news lane is laid over the bar's owner control, inset 2 pixels at the top
                 // and 4 pixels shorter, i.e. 2 pixels clear at top and bottom.

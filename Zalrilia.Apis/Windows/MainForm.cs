@@ -292,7 +292,7 @@ namespace Zalrilia.Apis.Windows
             {
                 CategoryMenuManager.dtMarketDetail = CacheManager.Caches[CacheType.MarketDetail];
                 CategoryMenuManager.lstCategoryMenuData.Clear();
-                DataRow[] drs = (CacheManager.Caches[CacheType.CCategoryMode] as DataTable).Select("vercode='" + PremissionHelper.UserGroupCode + " ' And isvalid='1'");
+                DataRow[] drs = CacheManager.Caches[CacheType.CCategoryMode].Select("vercode='" + PremissionHelper.UserGroupCode + " ' And isvalid='1'");
 
                 if (!CacheManager.Caches.ContainsKey(CacheType.MarketDetail))
                 {
@@ -300,7 +300,7 @@ namespace Zalrilia.Apis.Windows
                 }
                 foreach (DataRow dr in drs)
                 {
-                    DataRow[] drModeOrg = (CacheManager.Caches[CacheType.MarketDetail] as DataTable).
+                    DataRow[] drModeOrg = CacheManager.Caches[CacheType.MarketDetail].
                         Select("modecode='" + dr["modecode"] + "' and isvalid='1'");
                     if (drModeOrg.Length > 0)
                     {
@@ -318,7 +318,7 @@ namespace Zalrilia.Apis.Windows
                         if (cmd.strModeCode.Length <= 3)
                         {
                             DataRow[] drModeSub =
-                                (CacheManager.Caches[CacheType.MarketDetail] as DataTable).Select(
+                                CacheManager.Caches[CacheType.MarketDetail].Select(
                                     "modecode like '" + dr["modecode"] + "%' and modecode <> '" + dr["modecode"] +
                                     "' and isvalid='1'");
                             // When there are no child codes, lstSubCateMenuData is not assigned
@@ -364,7 +364,7 @@ namespace Zalrilia.Apis.Windows
             if(CacheManager.Caches.ContainsKey(CacheType.MarketDetail)&&
                 CacheManager.Caches[CacheType.MarketDetail]!=null)
             {
-                DataRow[] drs = (CacheManager.Caches[CacheType.MarketDetail] as DataTable).Select(
+                DataRow[] drs = CacheManager.Caches[CacheType.MarketDetail].Select(
                 "modecode like '" + moduleCode + "%' And modecode <> '" + moduleCode + "'  And isvalid='1'", "modecode ASC");
                 if (drs.Length > 0)
                 {
