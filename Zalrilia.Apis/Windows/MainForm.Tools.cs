@@ -510,8 +510,7 @@ namespace Zalrilia.Apis.Windows
             // match the ID used in MainForm_Activated and MainForm_Leave.
             if (messageCode == 0x0312)   //热键消息
             {
-                IntPtr tempPtr = m.WParam; //这个参数就是热键的ID
-                int hotkeyID = tempPtr.ToInt32();
+                int hotkeyID = m.WParam.ToInt32(); //这个参数就是热键的ID
                 if (hotkeyID == 1000)
                 {
                     this.Invoke(new MethodInvoker(HidForm));

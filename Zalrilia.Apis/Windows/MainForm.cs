@@ -195,9 +195,7 @@ namespace Zalrilia.Apis.Windows
                     {
                         Control c = statusBarControl.OwnerControl.Parent;
 
-                        Point pQuoteListMove = c.Location;
-                        Point pToolStrip = new Point(pQuoteListMove.X, c.Location.Y + 1);
-                        int y = pToolStrip.Y;
+                        int y = c.Location.Y + 1;
                         if (barNewsRect.Visible)
                         {
                             quoteNewsLane1.Location = new Point(c.Location.X, y);

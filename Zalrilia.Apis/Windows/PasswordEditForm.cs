@@ -176,8 +176,7 @@ namespace Zalrilia.Apis.Windows
         {
             if (e.ServerInfo.ServerType == ServerType.AccessServer)
             {
-                ClientNetState c = e.ClientNetState;
-                switch (c)
+                switch (e.ClientNetState)
                 {
                     case ClientNetState.Connected:
                        
@@ -201,11 +200,9 @@ namespace Zalrilia.Apis.Windows
         private void Login()
         {
             
-            string str = string.Empty;
-            str = str + UpdateManager.UpdateInfo.Version;
             // The backup server still holds the old password at this point, so the login must use
             // OldPassWord, not NewPassword.
-            LinkerManager.LoginTempApplink(UseName, OldPassWord, str);
+            LinkerManager.LoginTempApplink(UseName, OldPassWord, string.Empty + UpdateManager.UpdateInfo.Version);
         }
 
         /// <summary>
