@@ -95,7 +95,7 @@ namespace Zalrilia.Apis.Windows
             // thread, so ResponseModify runs on the form's, where its timers and dialogs belong.
             if (e.ServerType == ServerType.Transaction || e.ServerType == ServerType.AccessServer)
             {
-                if (e.FunCode == 38)
+                if (e.FunCode == (int)AppFunction.ModifyPassword)
                 {
                     if (e.ServerType == ServerType.Transaction)
                     {
