@@ -209,7 +209,7 @@ namespace Zalrilia.Apis.Windows
 
         /// <summary>
         /// Maps a site type to a relative page and opens it as an MDI child. Pages are built from
-        /// literal routes plus the current instrument. Types without a case, such as USCalendar
+        /// literal routes plus the current instrument. Types without a case, such as StockF10
         /// reached from elsewhere, open nothing.
         /// </summary>
         private void OpenWebSit(WebSiteType websitType)

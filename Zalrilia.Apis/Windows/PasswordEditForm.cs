@@ -111,7 +111,7 @@ namespace Zalrilia.Apis.Windows
         }
 
 
-        #region ModiPasswordForm2.cs
+        #region 主备连接
         /// <summary>
         /// 描述: 主备连接事件
         /// </summary>
