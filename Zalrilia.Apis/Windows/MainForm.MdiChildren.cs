@@ -82,8 +82,8 @@ namespace Zalrilia.Apis.Windows
             if (form is IAHViewOperate)
             {
                 IAHViewOperate ahView = (IAHViewOperate)form;
-                ahView.TradeDetailOpen -= new EventHandler<Apis.CommonControl.TradeDetailEventArgs>(ilop_TradeDetailOpen);
-                ahView.TradeDetailOpen += new EventHandler<Apis.CommonControl.TradeDetailEventArgs>(ilop_TradeDetailOpen);
+                ahView.TradeDetailOpen -= new EventHandler<Apis.CommonControl.TradeDetailEventArgs>(ahView_TradeDetailOpen);
+                ahView.TradeDetailOpen += new EventHandler<Apis.CommonControl.TradeDetailEventArgs>(ahView_TradeDetailOpen);
             }
             // Runs after this form's handlers are wired but before it becomes an MDI child and is
             // shown.
@@ -149,7 +149,7 @@ namespace Zalrilia.Apis.Windows
             }
         }
 
-        private void ilop_TradeDetailOpen(object sender, Apis.CommonControl.TradeDetailEventArgs e)
+        private void ahView_TradeDetailOpen(object sender, Apis.CommonControl.TradeDetailEventArgs e)
         {
             // A-H view requests open the same trade-detail window as quote-view requests.
             ShowMdi(TradeDetailManager.OpenTradeDetail(e.Goods, e.Type));

@@ -30,14 +30,14 @@ namespace Zalrilia.Apis.Windows
         {
             if (this.ActiveMdiChild is IQuoteListOperate)
             {
-                IQuoteListOperate qview = (IQuoteListOperate)this.ActiveMdiChild;
-                GoodsKeyedCollection dataSource = qview.DataSource;
+                IQuoteListOperate quoteList = (IQuoteListOperate)this.ActiveMdiChild;
+                GoodsKeyedCollection dataSource = quoteList.DataSource;
                 // The child window's caption is passed on as the quote type label for the export.
                 string quoteType = this.ActiveMdiChild.Text;
                 // Export needs at least one row and one column. Otherwise the click does nothing.
                 if (dataSource != null && dataSource.Count > 0)
                 {
-                    GridColumnCollection columns = qview.Columns;
+                    GridColumnCollection columns = quoteList.Columns;
                     if (columns.Count > 0)
                     {
                         ExportQuoteFrom frm = ExportQuoteManager.OpenQuoteListExport(dataSource, columns, quoteType);
@@ -68,11 +68,11 @@ namespace Zalrilia.Apis.Windows
         {
             if (this.ActiveMdiChild is IQuoteListOperate)
             {
-                IQuoteListOperate p = (IQuoteListOperate)this.ActiveMdiChild;
-                QuoteGoods m_QuoteGoods = p.MainGoods;
-                if (m_QuoteGoods != null)
+                IQuoteListOperate quoteList = (IQuoteListOperate)this.ActiveMdiChild;
+                QuoteGoods goods = quoteList.MainGoods;
+                if (goods != null)
                 {
-                    ShowMdi(RelevanceManager.Open(m_QuoteGoods));
+                    ShowMdi(RelevanceManager.Open(goods));
                 }
             }
         }
@@ -85,13 +85,13 @@ namespace Zalrilia.Apis.Windows
         {
             if (this.ActiveMdiChild is IQuoteListOperate)
             {
-                IQuoteListOperate p = (IQuoteListOperate)this.ActiveMdiChild;
-                QuoteGoods m_QuoteGoods = p.MainGoods;
-                if (m_QuoteGoods != null)
+                IQuoteListOperate quoteList = (IQuoteListOperate)this.ActiveMdiChild;
+                QuoteGoods goods = quoteList.MainGoods;
+                if (goods != null)
                 {
                     // Opens the selected goods directly in the ArtSystem cycle. Nothing opens when
                     // the list has no current goods.
-                    ShowMdi(QuoteViewManager.Open(m_QuoteGoods, CycleType.ArtSystem, null, -1));
+                    ShowMdi(QuoteViewManager.Open(goods, CycleType.ArtSystem, null, -1));
                 }
             }
         }
@@ -104,12 +104,12 @@ namespace Zalrilia.Apis.Windows
         {
             if (this.ActiveMdiChild is IQuoteListOperate)
             {
-                IQuoteListOperate p = (IQuoteListOperate)this.ActiveMdiChild;
-                QuoteGoods m_QuoteGoods = p.MainGoods;
-                if (m_QuoteGoods != null)
+                IQuoteListOperate quoteList = (IQuoteListOperate)this.ActiveMdiChild;
+                QuoteGoods goods = quoteList.MainGoods;
+                if (goods != null)
                 {
                     // Same as above but in the 分时 cycle.
-                    ShowMdi(QuoteViewManager.Open(m_QuoteGoods, CycleType.分时, null, -1));
+                    ShowMdi(QuoteViewManager.Open(goods, CycleType.分时, null, -1));
                 }
             }
         }

@@ -749,20 +749,20 @@ namespace Zalrilia.Apis.Windows
 					List<GoodsChangeDetail> lgcd = (List<GoodsChangeDetail>)detail.DataSource;
 					if (lgcd == null)
 						return;
-					ExportQuoteFrom fp = ExportQuoteManager.OpenGoodsChangeDetail(lgcd, qg);
+					ExportQuoteFrom exportForm = ExportQuoteManager.OpenGoodsChangeDetail(lgcd, qg);
 					// ShowDialog blocks until the export form is dismissed, and Dispose runs only
 					// after that.
-					fp.ShowDialog(this);
-					fp.Dispose();
+					exportForm.ShowDialog(this);
+					exportForm.Dispose();
 				}
 				else if (detail.DetailType == TradeDetailType.PriceVolumeRate)
 				{   //分价表
 					PriceVolumeRate pv = (PriceVolumeRate)detail.DataSource;
 					if (pv == null)
 						return;
-					ExportQuoteFrom fp = ExportQuoteManager.OpenPriceVolum(pv, qg);
-					fp.ShowDialog(this);
-					fp.Dispose();
+					ExportQuoteFrom exportForm = ExportQuoteManager.OpenPriceVolum(pv, qg);
+					exportForm.ShowDialog(this);
+					exportForm.Dispose();
 				}
 			}
 		}

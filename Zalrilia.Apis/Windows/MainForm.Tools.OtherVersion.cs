@@ -95,13 +95,13 @@ namespace Zalrilia.Apis.Windows
                // sound plays in either case.
                if (WindowState != FormWindowState.Minimized)
                {
-                   Invoke(new MethodInvoker(ResetCf));
+                   Invoke(new MethodInvoker(ShowConditionVigilance));
                }
 
            }
 
        }
-       private void ResetCf()
+       private void ShowConditionVigilance()
        {
            if (ConditionVigilance.WindowState == System.Windows.Forms.FormWindowState.Minimized)
            {

@@ -230,12 +230,12 @@ namespace Zalrilia.Apis.Windows
               
                 if (this.WindowState != FormWindowState.Minimized)
                 {
-                    this.Invoke(new MethodInvoker(ResetCf));
+                    this.Invoke(new MethodInvoker(ShowConditionVigilance));
                 }
             }
         }
 
-        private void ResetCf()
+        private void ShowConditionVigilance()
         {
             if (ConditionVigilance.WindowState != FormWindowState.Minimized)
             {

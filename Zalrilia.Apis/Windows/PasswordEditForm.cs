@@ -208,21 +208,21 @@ namespace Zalrilia.Apis.Windows
         /// <summary>
         /// 描述: 回应修改密码结果出来
         /// </summary>
-        /// <param name="modif"></param>
-        /// <param name="ser"></param>
-        private void ResponseModify(ModifyPasswordState modif, ServerType ser)
+        /// <param name="state"></param>
+        /// <param name="serverType"></param>
+        private void ResponseModify(ModifyPasswordState state, ServerType serverType)
         {
             // A reply of any kind cancels the 20 s timeout of the main request and the 30 s one of
             // the backup sync; a retry of the sync starts it again.
             timer1.Enabled = false;
             timer1.Stop();
             timer2.Stop();
-            switch (modif)
+            switch (state)
             {
                 case ModifyPasswordState.ModifySuccedd:
                     // Success from the backup link ends the backup sync, which closes the
                     // temporary link and the form without a second message.
-                    if (ser == ServerType.AccessServer)
+                    if (serverType == ServerType.AccessServer)
                     {
                         this.Invoke(new MethodInvoker(StopTimerAndClose));
                         return;
@@ -253,10 +253,10 @@ namespace Zalrilia.Apis.Windows
                         // A retry re-reads and re-checks all three fields, so edits the user made
                         // in the meantime are used. A failed backup sync is retried on the backup
                         // alone: the trading server already holds the new password.
-                        this.Invoke(ser == ServerType.AccessServer ? new MethodInvoker(CreateTmepLink) : new MethodInvoker(SendModifPassWord));
+                        this.Invoke(serverType == ServerType.AccessServer ? new MethodInvoker(CreateTmepLink) : new MethodInvoker(SendModifPassWord));
                         return;
                     }
-                    this.Invoke(ser == ServerType.AccessServer ? new MethodInvoker(StopTimerAndClose) : new MethodInvoker(Close));
+                    this.Invoke(serverType == ServerType.AccessServer ? new MethodInvoker(StopTimerAndClose) : new MethodInvoker(Close));
                     return;
                 default:
                     break;
