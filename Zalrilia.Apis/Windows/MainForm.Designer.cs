@@ -1619,8 +1619,8 @@ namespace Zalrilia.Apis.Windows
             // 
             this.repositoryItemRadioGroup1.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] {
             new DevExpress.XtraEditors.Controls.RadioGroupItem((int)QuoteGridFontStyle.Normal, "标准字体"),
-            new DevExpress.XtraEditors.Controls.RadioGroupItem(1, "大字体"),
-            new DevExpress.XtraEditors.Controls.RadioGroupItem(2, "特大字体")});
+            new DevExpress.XtraEditors.Controls.RadioGroupItem((int)QuoteGridFontStyle.Large, "大字体"),
+            new DevExpress.XtraEditors.Controls.RadioGroupItem((int)QuoteGridFontStyle.ExtraLarge, "特大字体")});
             this.repositoryItemRadioGroup1.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(this.repositoryItemRadioGroup1_EditValueChanging);
             // 
             // xtraTabbedMdiManager1

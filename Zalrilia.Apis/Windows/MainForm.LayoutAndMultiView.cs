@@ -47,7 +47,7 @@ namespace Zalrilia.Apis.Windows
             if (this.ActiveMdiChild is IQuoteListOperate)
             {
                 IQuoteListOperate op = (IQuoteListOperate)this.ActiveMdiChild;
-                // The radio group's new value is cast straight to QuoteGroupFontStyle, so its item
+                // The radio group's new value is cast straight to QuoteGridFontStyle, so its item
                 // values must equal the enum values.
                 op.FontStyle = (QuoteGridFontStyle)e.NewValue;
             }
