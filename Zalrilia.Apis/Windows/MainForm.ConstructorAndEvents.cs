@@ -113,9 +113,9 @@ namespace Zalrilia.Apis.Windows
                 bool result = true;
                 if (dic != null && dic.Count > 0)
                 {
-                    foreach (KeyValuePair<int, LinkerStatus> lst in dic)
+                    foreach (KeyValuePair<int, LinkerStatus> pair in dic)
                     {
-                        if (lst.Value != null && !lst.Value.IsEnabled)
+                        if (pair.Value != null && !pair.Value.IsEnabled)
                         {
                             result = false;
                             break;

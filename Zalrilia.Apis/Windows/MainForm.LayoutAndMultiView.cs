@@ -318,11 +318,11 @@ namespace Zalrilia.Apis.Windows
             if (File.Exists(p))
             {
                 p = Path.GetFullPath(p);
-                string d = Path.GetDirectoryName(p);
+                string directory = Path.GetDirectoryName(p);
                 ProcessStartInfo startInfo = new ProcessStartInfo(p);
                 // The working directory is set to the program's own folder so it finds files given
                 // by relative path.
-                startInfo.WorkingDirectory = d;
+                startInfo.WorkingDirectory = directory;
                 try
                 {
                     // The trade pipe is started before the trading program is launched; a failure

@@ -468,7 +468,7 @@ namespace Zalrilia.Apis.Windows
                 }
 
                 // The portal URL carries the user's group code and login name as query values.
-                string requestUrls = string.Format(requestUrl + "newsprop/Default.aspx?GroupID={0}&LoginName={1}", PremissionHelper.UserGroupCode.ToString(), UserManager.Users.Selected.UserName);
+                string portalUrl = string.Format(requestUrl + "newsprop/Default.aspx?GroupID={0}&LoginName={1}", PremissionHelper.UserGroupCode.ToString(), UserManager.Users.Selected.UserName);
 
                 string filePath = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, Zalrilia.Apis.Properties.Settings.Default.DefaultPage);
                 string errorPath = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, Zalrilia.Apis.Properties.Settings.Default.ErrorPage);
@@ -484,7 +484,7 @@ namespace Zalrilia.Apis.Windows
 
                 infromManager.Show();
 
-                infromManager.SetUrl(requestUrls, errorPath);
+                infromManager.SetUrl(portalUrl, errorPath);
             }
             else
             {
