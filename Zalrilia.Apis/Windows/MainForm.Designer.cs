@@ -35,7 +35,7 @@ namespace Zalrilia.Apis.Windows
         private System.Windows.Forms.Timer InfromTime;
         private InformManagerFrom infromManager;
         // true while the program is shown (the boss key hides it).
-        private bool Flage = true;
+        private bool isShown = true;
         // Key of the Ready event in the component's Events list.
         private static readonly object ready = new object();
         // The tray icon and its menu, used while the rolling quote window stands in for this one.
@@ -1619,8 +1619,8 @@ namespace Zalrilia.Apis.Windows
             // 
             this.repositoryItemRadioGroup1.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] {
             new DevExpress.XtraEditors.Controls.RadioGroupItem((int)QuoteGridFontStyle.Normal, "标准字体"),
-            new DevExpress.XtraEditors.Controls.RadioGroupItem(1, "大字体"),
-            new DevExpress.XtraEditors.Controls.RadioGroupItem(2, "特大字体")});
+            new DevExpress.XtraEditors.Controls.RadioGroupItem((int)QuoteGridFontStyle.Large, "大字体"),
+            new DevExpress.XtraEditors.Controls.RadioGroupItem((int)QuoteGridFontStyle.ExtraLarge, "特大字体")});
             this.repositoryItemRadioGroup1.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(this.repositoryItemRadioGroup1_EditValueChanging);
             // 
             // xtraTabbedMdiManager1

@@ -95,7 +95,7 @@ namespace Zalrilia.Apis.Windows
             // thread, so ResponseModify runs on the form's, where its timers and dialogs belong.
             if (e.ServerType == ServerType.Transaction || e.ServerType == ServerType.AccessServer)
             {
-                if (e.FunCode == 38)
+                if (e.FunCode == (int)AppFunction.ModifyPassword)
                 {
                     if (e.ServerType == ServerType.Transaction)
                     {
@@ -111,7 +111,7 @@ namespace Zalrilia.Apis.Windows
         }
 
 
-        #region ModiPasswordForm2.cs
+        #region 主备连接
         /// <summary>
         /// 描述: 主备连接事件
         /// </summary>
@@ -176,8 +176,7 @@ namespace Zalrilia.Apis.Windows
         {
             if (e.ServerInfo.ServerType == ServerType.AccessServer)
             {
-                ClientNetState c = e.ClientNetState;
-                switch (c)
+                switch (e.ClientNetState)
                 {
                     case ClientNetState.Connected:
                        
@@ -201,31 +200,29 @@ namespace Zalrilia.Apis.Windows
         private void Login()
         {
             
-            string str = string.Empty;
-            str = str + UpdateManager.UpdateInfo.Version;
             // The backup server still holds the old password at this point, so the login must use
             // OldPassWord, not NewPassword.
-            LinkerManager.LoginTempApplink(UseName, OldPassWord, str);
+            LinkerManager.LoginTempApplink(UseName, OldPassWord, string.Empty + UpdateManager.UpdateInfo.Version);
         }
 
         /// <summary>
         /// 描述: 回应修改密码结果出来
         /// </summary>
-        /// <param name="modif"></param>
-        /// <param name="ser"></param>
-        private void ResponseModify(ModifyPasswordState modif, ServerType ser)
+        /// <param name="state"></param>
+        /// <param name="serverType"></param>
+        private void ResponseModify(ModifyPasswordState state, ServerType serverType)
         {
             // A reply of any kind cancels the 20 s timeout of the main request and the 30 s one of
             // the backup sync; a retry of the sync starts it again.
             timer1.Enabled = false;
             timer1.Stop();
             timer2.Stop();
-            switch (modif)
+            switch (state)
             {
                 case ModifyPasswordState.ModifySuccedd:
                     // Success from the backup link ends the backup sync, which closes the
                     // temporary link and the form without a second message.
-                    if (ser == ServerType.AccessServer)
+                    if (serverType == ServerType.AccessServer)
                     {
                         this.Invoke(new MethodInvoker(StopTimerAndClose));
                         return;
@@ -256,10 +253,10 @@ namespace Zalrilia.Apis.Windows
                         // A retry re-reads and re-checks all three fields, so edits the user made
                         // in the meantime are used. A failed backup sync is retried on the backup
                         // alone: the trading server already holds the new password.
-                        this.Invoke(ser == ServerType.AccessServer ? new MethodInvoker(CreateTmepLink) : new MethodInvoker(SendModifPassWord));
+                        this.Invoke(serverType == ServerType.AccessServer ? new MethodInvoker(CreateTmepLink) : new MethodInvoker(SendModifPassWord));
                         return;
                     }
-                    this.Invoke(ser == ServerType.AccessServer ? new MethodInvoker(StopTimerAndClose) : new MethodInvoker(Close));
+                    this.Invoke(serverType == ServerType.AccessServer ? new MethodInvoker(StopTimerAndClose) : new MethodInvoker(Close));
                     return;
                 default:
                     break;
@@ -297,15 +294,15 @@ namespace Zalrilia.Apis.Windows
             // the field concerned. The order is: old password present, old password matches the
             // stored login, new password present, confirmation present, new password differs from
             // the old one, and confirmation equals the new password.
-            SensitiveString str1 = this.txtOldPassWord.GetPassword();
+            SensitiveString oldSecure = this.txtOldPassWord.GetPassword();
 
-            SensitiveString str2 = this.txtNewPassWord.GetPassword();
-            SensitiveString str3 = this.txtCheckPassWord.GetPassword();
+            SensitiveString newSecure = this.txtNewPassWord.GetPassword();
+            SensitiveString checkSecure = this.txtCheckPassWord.GetPassword();
 
             //释放出来
-            string psw = SensitiveString.ReleaseString(str1,true);
-            string newpsw = SensitiveString.ReleaseString(str2,true);
-            string checkpsw = SensitiveString.ReleaseString(str3, true);
+            string psw = SensitiveString.ReleaseString(oldSecure,true);
+            string newpsw = SensitiveString.ReleaseString(newSecure,true);
+            string checkpsw = SensitiveString.ReleaseString(checkSecure, true);
 
             if (string.IsNullOrEmpty(psw))
             {

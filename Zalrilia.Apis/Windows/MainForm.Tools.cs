@@ -230,12 +230,12 @@ namespace Zalrilia.Apis.Windows
               
                 if (this.WindowState != FormWindowState.Minimized)
                 {
-                    this.Invoke(new MethodInvoker(ResetCf));
+                    this.Invoke(new MethodInvoker(ShowConditionVigilance));
                 }
             }
         }
 
-        private void ResetCf()
+        private void ShowConditionVigilance()
         {
             if (ConditionVigilance.WindowState != FormWindowState.Minimized)
             {
@@ -340,11 +340,11 @@ namespace Zalrilia.Apis.Windows
         /// </summary>
         private void btAddGoods_ItemClick(object sender, ItemClickEventArgs e)
         {
-            AddGoodsManageForm _AddGoodsManageForm = AddGoodsToViewManager.OpenAddGoodsManage();
+            AddGoodsManageForm addGoodsForm = AddGoodsToViewManager.OpenAddGoodsManage();
 
-            _AddGoodsManageForm.AddGoodsChange += new EventHandler(form_AddGoodsChange);
-            _AddGoodsManageForm.ShowDialog(this);
-            _AddGoodsManageForm.AddGoodsChange -= new EventHandler(form_AddGoodsChange);
+            addGoodsForm.AddGoodsChange += new EventHandler(form_AddGoodsChange);
+            addGoodsForm.ShowDialog(this);
+            addGoodsForm.AddGoodsChange -= new EventHandler(form_AddGoodsChange);
         }
         /// <summary>
         /// 控制重重窗体的显示链接按钮右键文字后会调用
@@ -357,42 +357,42 @@ namespace Zalrilia.Apis.Windows
             {
                 if (e.Link != null && e.Link.Item.Name.Equals("barButtonItem4"))
                 {
-                    if (fr == null)
+                    if (reLoginForm == null)
                     {
-                        fr = new ReLoginFrom();
-                        fr.StartPosition = FormStartPosition.Manual;
+                        reLoginForm = new ReLoginFrom();
+                        reLoginForm.StartPosition = FormStartPosition.Manual;
                         // The popup is placed 230 px left of the hovered link, with its bottom 70
                         // px above the link's Y plus the form height. Then it is converted from
                         // client to screen coordinates. For example, a link at (900, 20), a form
                         // 700 high and a popup 150 high give client (670, 500).
-                        Point point = new Point(e.Link.Bounds.Location.X - 230, e.Link.Bounds.Location.Y + this.Height - 70 - fr.Height);
+                        Point point = new Point(e.Link.Bounds.Location.X - 230, e.Link.Bounds.Location.Y + this.Height - 70 - reLoginForm.Height);
                         point = this.PointToScreen(point);
-                        fr.Location = point;
-                        fr.Visible = true;
-                        fr.Show();
+                        reLoginForm.Location = point;
+                        reLoginForm.Visible = true;
+                        reLoginForm.Show();
                     }
                     else
                     {
                         // Once the relogin popup has sent its request it is left alone. Otherwise
                         // it is shown again, or built anew if it was closed and disposed.
-                        if (fr.IsSendedRequest != true)
+                        if (reLoginForm.IsSendedRequest != true)
                         {
-                            if (fr.IsDisposed == false)
+                            if (reLoginForm.IsDisposed == false)
                             {
-                                fr.Visible = true;
-                                fr.WindowState = FormWindowState.Normal;
-                                fr.Activate();
-                                fr.Show();
+                                reLoginForm.Visible = true;
+                                reLoginForm.WindowState = FormWindowState.Normal;
+                                reLoginForm.Activate();
+                                reLoginForm.Show();
                             }
                             else
                             {
-                                fr = new ReLoginFrom();
-                                fr.StartPosition = FormStartPosition.Manual;
-                                Point point = new Point(e.Link.Bounds.Location.X - 230, e.Link.Bounds.Location.Y + this.Height - 70 - fr.Height);
+                                reLoginForm = new ReLoginFrom();
+                                reLoginForm.StartPosition = FormStartPosition.Manual;
+                                Point point = new Point(e.Link.Bounds.Location.X - 230, e.Link.Bounds.Location.Y + this.Height - 70 - reLoginForm.Height);
                                 point = this.PointToScreen(point);
-                                fr.Location = point;
-                                fr.Visible = true;
-                                fr.Show();
+                                reLoginForm.Location = point;
+                                reLoginForm.Visible = true;
+                                reLoginForm.Show();
                             }
                         }
                     }
@@ -406,36 +406,36 @@ namespace Zalrilia.Apis.Windows
                 {
                     if (LinkerManager.OutTimeQuoteLinker.Count > 0)
                     {
-                        if (from == null)
+                        if (linkOutTimeForm == null)
                         {
-                            from = new QuoteLinkOutTimeForm();
-                            from.StartPosition = FormStartPosition.Manual;
-                            Point point = new Point(e.Link.Bounds.Location.X - 225, e.Link.Bounds.Location.Y + this.Height - 60 - from.Height);
+                            linkOutTimeForm = new QuoteLinkOutTimeForm();
+                            linkOutTimeForm.StartPosition = FormStartPosition.Manual;
+                            Point point = new Point(e.Link.Bounds.Location.X - 225, e.Link.Bounds.Location.Y + this.Height - 60 - linkOutTimeForm.Height);
                             point = this.PointToScreen(point);
-                            from.Location = point;
-                            from.WindowState = FormWindowState.Normal;
-                            from.Visible = true;
-                            from.Show();
+                            linkOutTimeForm.Location = point;
+                            linkOutTimeForm.WindowState = FormWindowState.Normal;
+                            linkOutTimeForm.Visible = true;
+                            linkOutTimeForm.Show();
                         }
                         else
                         {
-                            if (from.IsDisposed == false)
+                            if (linkOutTimeForm.IsDisposed == false)
                             {
-                                from.WindowState = FormWindowState.Normal;
-                                from.Visible = true;
-                                from.Activate();
-                                from.Show();
+                                linkOutTimeForm.WindowState = FormWindowState.Normal;
+                                linkOutTimeForm.Visible = true;
+                                linkOutTimeForm.Activate();
+                                linkOutTimeForm.Show();
                             }
                             else
                             {
-                                from = new QuoteLinkOutTimeForm();
-                                from.StartPosition = FormStartPosition.Manual;
-                                Point point = new Point(e.Link.Bounds.Location.X - 225, e.Link.Bounds.Location.Y + this.Height - 60 - from.Height);
+                                linkOutTimeForm = new QuoteLinkOutTimeForm();
+                                linkOutTimeForm.StartPosition = FormStartPosition.Manual;
+                                Point point = new Point(e.Link.Bounds.Location.X - 225, e.Link.Bounds.Location.Y + this.Height - 60 - linkOutTimeForm.Height);
                                 point = this.PointToScreen(point);
-                                from.Location = point;
-                                from.Visible = true;
-                                from.WindowState = FormWindowState.Normal;
-                                from.Show();
+                                linkOutTimeForm.Location = point;
+                                linkOutTimeForm.Visible = true;
+                                linkOutTimeForm.WindowState = FormWindowState.Normal;
+                                linkOutTimeForm.Show();
                             }
                         }
                     }
@@ -468,7 +468,7 @@ namespace Zalrilia.Apis.Windows
                 }
 
                 // The portal URL carries the user's group code and login name as query values.
-                string requestUrls = string.Format(requestUrl + "newsprop/Default.aspx?GroupID={0}&LoginName={1}", PremissionHelper.UserGroupCode.ToString(), UserManager.Users.Selected.UserName);
+                string portalUrl = string.Format(requestUrl + "newsprop/Default.aspx?GroupID={0}&LoginName={1}", PremissionHelper.UserGroupCode.ToString(), UserManager.Users.Selected.UserName);
 
                 string filePath = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, Zalrilia.Apis.Properties.Settings.Default.DefaultPage);
                 string errorPath = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, Zalrilia.Apis.Properties.Settings.Default.ErrorPage);
@@ -484,7 +484,7 @@ namespace Zalrilia.Apis.Windows
 
                 infromManager.Show();
 
-                infromManager.SetUrl(requestUrls, errorPath);
+                infromManager.SetUrl(portalUrl, errorPath);
             }
             else
             {
@@ -510,8 +510,7 @@ namespace Zalrilia.Apis.Windows
             // match the ID used in MainForm_Activated and MainForm_Leave.
             if (messageCode == 0x0312)   //热键消息
             {
-                IntPtr tempPtr = m.WParam; //这个参数就是热键的ID
-                int hotkeyID = tempPtr.ToInt32();
+                int hotkeyID = m.WParam.ToInt32(); //这个参数就是热键的ID
                 if (hotkeyID == 1000)
                 {
                     this.Invoke(new MethodInvoker(HidForm));
@@ -526,9 +525,9 @@ namespace Zalrilia.Apis.Windows
             //进入此方法说明按下了快捷键
             //当前程序处在显示状态影藏程序窗体
             this.Visible = !this.Visible;
-            // Flage true means the program is shown. Windows owned by this form are hidden or
+            // isShown true means the program is shown. Windows owned by this form are hidden or
             // restored with it.
-            if (Flage == true)
+            if (isShown == true)
             {
                 foreach (System.Windows.Forms.Form childForm in System.Windows.Forms.Application.OpenForms)
                 {
@@ -541,7 +540,7 @@ namespace Zalrilia.Apis.Windows
                 // is skipped when FindWindow returns IntPtr.Zero.
                 HideOrShowWindows(0);
                 this.Visible = false;
-                Flage = false;
+                isShown = false;
             }
             else
             {
@@ -556,7 +555,7 @@ namespace Zalrilia.Apis.Windows
                     }
                 }
                 HideOrShowWindows(1);
-                Flage = true;
+                isShown = true;
             }
 
         }
@@ -564,8 +563,8 @@ namespace Zalrilia.Apis.Windows
         /// <summary>
         /// 把计算器的窗体隐藏/显示
         /// </summary>
-        /// <param name="temp"></param>
-        private void HideOrShowWindows(int temp)
+        /// <param name="showCommand"></param>
+        private void HideOrShowWindows(int showCommand)
         {
 
             // Windows are found by class name or by title, and only the first match of each is
@@ -573,23 +572,23 @@ namespace Zalrilia.Apis.Windows
             IntPtr calculator = CommonControl.NativeMethod.FindWindow("SciCalc", null);
             if (calculator != IntPtr.Zero)
             {
-                CommonControl.NativeMethod.ShowWindow(calculator, (uint)temp);
+                CommonControl.NativeMethod.ShowWindow(calculator, (uint)showCommand);
             }
-            IntPtr calculator2 = CommonControl.NativeMethod.FindWindow(null, "公式管理器");
-            if (calculator2 != IntPtr.Zero)
+            IntPtr formulaManager = CommonControl.NativeMethod.FindWindow(null, "公式管理器");
+            if (formulaManager != IntPtr.Zero)
             {
-                CommonControl.NativeMethod.ShowWindow(calculator2, (uint)temp);
+                CommonControl.NativeMethod.ShowWindow(formulaManager, (uint)showCommand);
             }
-            IntPtr calculator3 = CommonControl.NativeMethod.FindWindow(null, "公式编辑平台");
-            if (calculator3 != IntPtr.Zero)
+            IntPtr formulaEditor = CommonControl.NativeMethod.FindWindow(null, "公式编辑平台");
+            if (formulaEditor != IntPtr.Zero)
             {
-                CommonControl.NativeMethod.ShowWindow(calculator3, (uint)temp);
+                CommonControl.NativeMethod.ShowWindow(formulaEditor, (uint)showCommand);
             }
             IntPtr controlPanel = CommonControl.NativeMethod.FindWindow(null, "Control Panel");
 
             if (controlPanel != IntPtr.Zero)
             {
-                CommonControl.NativeMethod.ShowWindow(controlPanel, (uint)temp);
+                CommonControl.NativeMethod.ShowWindow(controlPanel, (uint)showCommand);
             }
         }
 

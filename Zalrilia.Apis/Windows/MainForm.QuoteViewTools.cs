@@ -275,8 +275,8 @@ namespace Zalrilia.Apis.Windows
 			// Tag must hold a boxed int, or unboxing throws. 1 is left, 2 top, 3 right, 4
 			// floating, 5 bottom; any other value is ignored. Each branch acts only when its item
 			// is now checked, so unchecking an item leaves the toolbar where it is.
-			int ret = (int)e.Item.Tag;
-			switch (ret)
+			int position = (int)e.Item.Tag;
+			switch (position)
 			{
 				case 1:
 					if (miSetDrawLeft.Checked)
@@ -749,20 +749,20 @@ namespace Zalrilia.Apis.Windows
 					List<GoodsChangeDetail> lgcd = (List<GoodsChangeDetail>)detail.DataSource;
 					if (lgcd == null)
 						return;
-					ExportQuoteFrom fp = ExportQuoteManager.OpenGoodsChangeDetail(lgcd, qg);
+					ExportQuoteFrom exportForm = ExportQuoteManager.OpenGoodsChangeDetail(lgcd, qg);
 					// ShowDialog blocks until the export form is dismissed, and Dispose runs only
 					// after that.
-					fp.ShowDialog(this);
-					fp.Dispose();
+					exportForm.ShowDialog(this);
+					exportForm.Dispose();
 				}
 				else if (detail.DetailType == TradeDetailType.PriceVolumeRate)
 				{   //分价表
 					PriceVolumeRate pv = (PriceVolumeRate)detail.DataSource;
 					if (pv == null)
 						return;
-					ExportQuoteFrom fp = ExportQuoteManager.OpenPriceVolum(pv, qg);
-					fp.ShowDialog(this);
-					fp.Dispose();
+					ExportQuoteFrom exportForm = ExportQuoteManager.OpenPriceVolum(pv, qg);
+					exportForm.ShowDialog(this);
+					exportForm.Dispose();
 				}
 			}
 		}
