@@ -107,7 +107,7 @@ namespace UpdateStudio
             }
             try
             {
-                this.webClient.DownloadFile(new Uri(string.Concat(new object[] { string.Empty, this.localSetting.Url, "/", UpdateList.UpdateListFileName })), System.IO.Path.Combine(this.m_TempPath, UpdateList.UpdateListFileName));
+                this.webClient.DownloadFile(new Uri(this.localSetting.Url + "/" + UpdateList.UpdateListFileName), System.IO.Path.Combine(this.m_TempPath, UpdateList.UpdateListFileName));
                 e.Result = new CompleteResult(true, null);
             }
             catch (WebException exception)
@@ -174,7 +174,7 @@ namespace UpdateStudio
                                 {
                                     try
                                     {
-                                        this.m_UpdatingContent = this.webClient.DownloadString(string.Concat(new object[] { string.Empty, this.serverSetting.Url, this.serverSetting.Content }));
+                                        this.m_UpdatingContent = this.webClient.DownloadString(this.serverSetting.Url + this.serverSetting.Content);
                                     }
                                     catch (WebException)
                                     {
@@ -268,7 +268,7 @@ namespace UpdateStudio
                         {
                             UpdateFile file = this.m_CompareList.NeedUpdateFiles[i];
                             this.bgwUpdating.ReportProgress(currentProgress, new ProgressState(allProgress, currentProgress, file.Name, ProgressStatus.DownloadStart));
-                            string address = string.Concat(new object[] { string.Empty, this.localSetting.Url, file.Name, compressExtension });
+                            string address = this.localSetting.Url + file.Name + compressExtension;
                             string tempFileName = System.IO.Path.Combine(this.m_TempPath, file.Name + compressExtension);
                             if (!IsInsideFolder(this.m_TempPath, tempFileName))
                             {
